@@ -1,0 +1,14 @@
+namespace TALTAREL.MobHelper
+{
+    /// <summary>
+    /// Request for the sign-up lookup lists.
+    /// </summary>
+    public class FetchRegistrationRequest
+    {
+        public string signature { get; set; }
+        public string serviceName { get; set; }
+        public string dateStamp { get; set; }
+        public string CompanyCode { get; set; }
+        public string DeviceID { get; set; }
+    }
+}
