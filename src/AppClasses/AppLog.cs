@@ -14,7 +14,7 @@ namespace TALTAREL.AppClasses
             {
                 GC.Collect();
                 string strPath = string.Empty;
-                strPath = ConfigurationManager.AppSettings["SummaryLogPath"].ToString() + "\\";
+                strPath = ConfigurationManager.AppSettings["SummaryLogPath"].ToString() + Path.DirectorySeparatorChar;
                 string strDate = string.Empty;
                 string strFileName = string.Empty;
                 StreamWriter sw;
@@ -66,7 +66,7 @@ namespace TALTAREL.AppClasses
             {
                 GC.Collect();
                 string strPath = string.Empty;
-                strPath = ConfigurationManager.AppSettings["ErrorLogPath"].ToString() + "\\";
+                strPath = ConfigurationManager.AppSettings["ErrorLogPath"].ToString() + Path.DirectorySeparatorChar;
                 string strDate = string.Empty;
                 string strFileName = string.Empty;
                 StreamWriter sw;

@@ -104,7 +104,7 @@ namespace TALTAREL.Commonclasses
 
                 // A missing "SummaryLogPath" setting throws inside the try, and the entry is
                 // silently lost.
-                LogPath = ConfigurationManager.AppSettings["SummaryLogPath"].ToString() + "\\";
+                LogPath = ConfigurationManager.AppSettings["SummaryLogPath"].ToString() + Path.DirectorySeparatorChar;
 
                 if (!Directory.Exists(LogPath))
                 {
@@ -113,7 +113,7 @@ namespace TALTAREL.Commonclasses
 
                 GC.Collect();
 
-                // The path mixes "\\" and "/", and Windows accepts both as separators.
+                // The path mixes the platform separator and "/", which both Windows and Unix accept.
                 strFilePath = LogPath + "/" + strFileName + ".log";
                 // The file is created and its handle closed before AppendText, though AppendText
                 // would also create a missing file.
@@ -167,7 +167,7 @@ namespace TALTAREL.Commonclasses
                 GC.Collect();
 
                 // The folder comes from the "ErrorLogPath" setting and is created on first use.
-                LogPath = ConfigurationManager.AppSettings["ErrorLogPath"].ToString() + "\\";
+                LogPath = ConfigurationManager.AppSettings["ErrorLogPath"].ToString() + Path.DirectorySeparatorChar;
 
                 if (!Directory.Exists(LogPath))
                 {

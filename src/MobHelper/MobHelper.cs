@@ -33,6 +33,30 @@ namespace TALTAREL.MobHelper
         private delegate void AsyncMethodCaller(string toEmail, string Name, string otp, string fromMethod, string mesg);
         private TORNENO_LOGIC logic;
 
+        public enum ResponseCode { SUCCESS = 1, FAILURE = 2, duplicaterecord = 4 }
+        public enum ResponseStatus { SUCCESS, FAILURE }
+
+        /// <summary>
+        /// The status block of every response: code, status word, message and the UTC time.
+        /// </summary>
+        public ApiResponseData GetApiResponse(int statusCode, string status, string message)
+        {
+            return new ApiResponseData { StatusCode = statusCode, Message = status, Details = message, TimeStamp = DateTime.UtcNow.ToString("yyyy-MM-dd HH:mm:ss") };
+        }
+
+        private static byte[] HmacSHA256(string data, byte[] key)
+        {
+            using (HMACSHA256 hmac = new HMACSHA256(key))
+            {
+                return hmac.ComputeHash(Encoding.UTF8.GetBytes(data));
+            }
+        }
+
+        private static List<T> ConvertDataTable<T>(DataTable dt) where T : new()
+        {
+            return TORNENO_LOGIC.ToList<T>(dt);
+        }
+
         void AsyncCallback(IAsyncResult ar)
         {
             try

@@ -25,7 +25,7 @@ namespace TALTAREL.MobHelper
                    objRespRate.ApiResponse = GetApiResponse(2, "FAILURE", "Authentication is failed");
                }
                #region Log
-               Commonclasses.MLog mlog = new Commonclasses.MLog();
+               MLog mlog = new MLog();
                mlog.tableName = "PBC143BENE";
                mlog.serviceName = "AuthenticateBeneRate";
 
@@ -60,7 +60,7 @@ namespace TALTAREL.MobHelper
                objRespReceipt.ApiResponse = GetApiResponse(2, "FAILURE", "Authentication is failed");
            }
            #region Log
-           Commonclasses.MLog mlog = new Commonclasses.MLog();
+           MLog mlog = new MLog();
            mlog.tableName = "PBC143BENE";
            mlog.serviceName = "FetchTXNReceipt";
 
@@ -96,7 +96,7 @@ namespace TALTAREL.MobHelper
                objRespReceipt.ApiResponse = GetApiResponse(2, "FAILURE", "Authentication is failed");
            }
            #region Log
-           Commonclasses.MLog mlog = new Commonclasses.MLog();
+           MLog mlog = new MLog();
            mlog.tableName = "PBC143BENE";
            mlog.serviceName = "FetchAgentTXNReceipt";
 
@@ -127,7 +127,7 @@ namespace TALTAREL.MobHelper
                    objAndsrRateResponse.latestDataFetchTime = DateTime.UtcNow.Date.ToString();
                    objAndsrRateResponse.ApiResponse = GetApiResponse(1, "SUCCESS", "Insert Details Succesfully");
                #region Log
-               Commonclasses.MLog mlog = new Commonclasses.MLog();
+               MLog mlog = new MLog();
                mlog.tableName = "PBC143BENE";
                mlog.serviceName = "AuthenticateUserDisplayRate";
                mlog.reqValue = Newtonsoft.Json.JsonConvert.SerializeObject(objRate);
@@ -161,7 +161,7 @@ namespace TALTAREL.MobHelper
             objRespTxnStatus.ApiResponse = GetApiResponse(1, "SUCCESS", "Details fetched Succesfully");
 
             #region Log
-            Commonclasses.MLog mlog = new Commonclasses.MLog();
+            MLog mlog = new MLog();
             mlog.tableName = "PBC147RM";
             mlog.serviceName = "FetchTransactions";
 
@@ -199,7 +199,7 @@ namespace TALTAREL.MobHelper
             objRespTxnStatus.ApiResponse = GetApiResponse(1, "SUCCESS", "Details fetched Succesfully");
 
             #region Log
-            Commonclasses.MLog mlog = new Commonclasses.MLog();
+            MLog mlog = new MLog();
             mlog.tableName = "[PBC485LPCMPY]";
             mlog.serviceName = "FetchLPCmpy";
 
@@ -243,7 +243,7 @@ namespace TALTAREL.MobHelper
             }
 
             #region Log
-            Commonclasses.MLog mlog = new Commonclasses.MLog();
+            MLog mlog = new MLog();
             mlog.tableName = "[PBC485LPCMPY]";
             mlog.serviceName = "VerifyPromotionCode";
 
@@ -329,7 +329,7 @@ namespace TALTAREL.MobHelper
                 objRespPwd.ApiResponse = GetApiResponse(5, "FAILURE", "Authentication is failed");
             }
             #region Log
-            Commonclasses.MLog mlog = new Commonclasses.MLog();
+            MLog mlog = new MLog();
             mlog.tableName = "PBC143MUSR";
             mlog.serviceName = "AuthenticateUserChangePwd";
 
@@ -392,7 +392,7 @@ namespace TALTAREL.MobHelper
                 addCustomerLoyaltyRedeemResponse.ApiResponse = GetApiResponse(2, "FAILURE", "Authentication is failed");
             }
             #region Log
-            Commonclasses.MLog mlog = new Commonclasses.MLog();
+            MLog mlog = new MLog();
             mlog.tableName = "PBC485LPCUST";
             mlog.serviceName = "AddCustomerLoyaltyRedeem";
 
@@ -450,7 +450,7 @@ namespace TALTAREL.MobHelper
                 merchantRedeemApproveResponse.ApiResponse = GetApiResponse(2, "FAILURE", "Authentication is failed");
             }
             #region Log
-            Commonclasses.MLog mlog = new Commonclasses.MLog();
+            MLog mlog = new MLog();
             mlog.tableName = "PBC485LPCUST";
             mlog.serviceName = "AddMerchantRedeemApprove";
 
@@ -499,7 +499,7 @@ namespace TALTAREL.MobHelper
                 updateCustomerLoyalityStatusResponse.ApiResponse = GetApiResponse(2, "FAILURE", "Authentication is failed");
             }
             #region Log
-            Commonclasses.MLog mlog = new Commonclasses.MLog();
+            MLog mlog = new MLog();
             mlog.tableName = "PBC485LPCUST";
             mlog.serviceName = "UpdateCustomerLoyaltyStatus";
 
@@ -531,7 +531,7 @@ namespace TALTAREL.MobHelper
             }
 
             #region Log
-            Commonclasses.MLog mlog = new Commonclasses.MLog();
+            MLog mlog = new MLog();
             mlog.tableName = "[PBC485LPCUST]";
             mlog.serviceName = "DisplayMerchantList";
 
@@ -569,6 +569,54 @@ namespace TALTAREL.MobHelper
             return kSigning;
 
 
+        }
+
+        /// <summary>
+        /// Customer redeem, redeem cancel and merchant list share the getCustomerRate chain (same fields, same order).
+        /// </summary>
+        private bool VerifySignatureForAddCustomerLoyalityRedeem(string signatureReceived, string dateStamp, string serviceName, string CompanyCode, string deviceID)
+        {
+            string Message = Convert.ToBase64String(getCustomerRate(dateStamp, serviceName, CompanyCode, deviceID));
+            if (Message.Trim().Equals(signatureReceived.Trim()))
+                return true;
+            else
+                return false;
+        }
+        private bool VerifySignatureForCustomerChangeRedeem(string signatureReceived, string dateStamp, string serviceName, string CompanyCode, string deviceID)
+        {
+            string Message = Convert.ToBase64String(getCustomerRate(dateStamp, serviceName, CompanyCode, deviceID));
+            if (Message.Trim().Equals(signatureReceived.Trim()))
+                return true;
+            else
+                return false;
+        }
+        private bool VerifySignatureForFetchMerchantDetails(string signatureReceived, string dateStamp, string serviceName, string CompanyCode, string deviceID)
+        {
+            string Message = Convert.ToBase64String(getCustomerRate(dateStamp, serviceName, CompanyCode, deviceID));
+            if (Message.Trim().Equals(signatureReceived.Trim()))
+                return true;
+            else
+                return false;
+        }
+        private bool VerifySignatureForMerchantApproveDetails(string signatureReceived, string dateStamp, string serviceName, string CompanyCode, string deviceID, string refno)
+        {
+            string Message = Convert.ToBase64String(getMerchantApproveDetails(dateStamp, serviceName, CompanyCode, deviceID, refno));
+            if (Message.Trim().Equals(signatureReceived.Trim()))
+                return true;
+            else
+                return false;
+        }
+        private byte[] getMerchantApproveDetails(string dateStamp, string serviceName, string CompanyCode, string deviceID, string refno)
+        {
+            var secret = "YOUR_SIGNING_SECRET";
+            byte[] kSecret = Encoding.UTF8.GetBytes((secret).ToCharArray());
+            byte[] kDate = HmacSHA256(dateStamp, kSecret);
+            byte[] kService = HmacSHA256(serviceName, kDate);
+            byte[] kcompanyCode = HmacSHA256(CompanyCode, kService);
+            byte[] kdeviceID = HmacSHA256(deviceID, kcompanyCode);
+            byte[] krefno = HmacSHA256(refno, kdeviceID);
+            byte[] kSigning = HmacSHA256("SignatureVersion4", krefno);
+            return kSigning;
         }
 
         /// <summary>
@@ -616,7 +664,7 @@ namespace TALTAREL.MobHelper
 
 
            #region Log Request and Response
-           Commonclasses.MLog mlog = new Commonclasses.MLog();
+           MLog mlog = new MLog();
            mlog.tableName = "PBC147RM";
            mlog.serviceName = "AddTransReceipt";
 

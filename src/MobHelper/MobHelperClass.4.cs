@@ -32,7 +32,7 @@ namespace TALTAREL.MobHelper
                 {
                     resp.ApiResponse = GetApiResponse(2, "FAILURE", "Authentication is failed");
                 }
-            MobHelperClass.MLog log = new MobHelperClass.MLog();
+            MLog log = new MLog();
             log.tableName = "PBC143REMCARD";
             log.serviceName = "CustCardDetails";
             log.reqValue = JsonConvert.SerializeObject(CustCardData);
@@ -86,7 +86,7 @@ namespace TALTAREL.MobHelper
                 {
                     resp.ApiResponse = GetApiResponse(2, "FAILURE", "Authentication is failed");
                 }
-            MobHelperClass.MLog log = new MobHelperClass.MLog();
+            MLog log = new MLog();
             log.tableName = "PBC143REMCARD";
             log.serviceName = "CustCardDetails";
             log.reqValue = JsonConvert.SerializeObject(TxnSucessData);
@@ -121,7 +121,7 @@ namespace TALTAREL.MobHelper
             {
                 resp.ApiResponse = GetApiResponse(2, "FAILURE", "Authentication is failed");
             }
-            MobHelperClass.MLog log = new MobHelperClass.MLog();
+            MLog log = new MLog();
             log.tableName = "PBC143REM ";
             log.serviceName = "FetchContactus";
             log.reqValue = JsonConvert.SerializeObject(FetchContact);
@@ -187,7 +187,7 @@ namespace TALTAREL.MobHelper
                 {
                     resp.ApiResponse = GetApiResponse(6, "FAILURE", "Authentication is failed");
                 }
-                MobHelperClass.MLog log = new MobHelperClass.MLog();
+                MLog log = new MLog();
                 log.tableName = "PBC143MUSR";
                 log.serviceName = "FetchFCMCheck";
                 log.reqValue = JsonConvert.SerializeObject(FetchFCMCheckData);
@@ -198,7 +198,7 @@ namespace TALTAREL.MobHelper
             }
             catch (Exception ex)
             {
-                MobHelperClass.MLog log = new MobHelperClass.MLog();
+                MLog log = new MLog();
                 log.tableName = "Catch Error-Helper";
                 log.serviceName = "FetchFCMCheck";
                 log.reqValue = JsonConvert.SerializeObject(FetchFCMCheckData);
@@ -229,7 +229,7 @@ namespace TALTAREL.MobHelper
             {
                 resp.ApiResponse = GetApiResponse(2, "FAILURE", "Authentication is failed");
             }
-            MobHelperClass.MLog log = new MobHelperClass.MLog();
+            MLog log = new MLog();
             log.tableName = "PBC143LIVECHAT";
             log.serviceName = "LiveChatOpr";
             log.reqValue = JsonConvert.SerializeObject(LiveChat);
@@ -282,7 +282,7 @@ namespace TALTAREL.MobHelper
                 {
                     resp.ApiResponse = GetApiResponse(2, "FAILURE", "Authentication is failed");
                 }
-                MobHelperClass.MLog log = new MobHelperClass.MLog();
+                MLog log = new MLog();
                 log.tableName = "FetchPOTSOI";
                 log.serviceName = "FetchPOTSOI";
                 log.reqValue = JsonConvert.SerializeObject(FetchPOTSOIData);
@@ -296,7 +296,7 @@ namespace TALTAREL.MobHelper
             }
             catch (Exception ex)
             {
-                MobHelperClass.MLog log = new MobHelperClass.MLog();
+                MLog log = new MLog();
                 log.tableName = "Catch Error-Helper";
                 log.serviceName = "FetchPOTSOI";
                 log.reqValue = JsonConvert.SerializeObject(FetchPOTSOIData);
@@ -402,7 +402,7 @@ namespace TALTAREL.MobHelper
                 if (IsValid)
                 {
                     DataSet ChargeDetailsDs = logic.FetchCharge(Convert.ToInt32(FetchChargeData.PdtCode), resp);
-                    if (ChargeDetailsDs.Tables[0] != null || ChargeDetailsDs.Tables[0].Rows.Count > 0)
+                    if (ChargeDetailsDs.Tables[0] != null && ChargeDetailsDs.Tables[0].Rows.Count > 0)
                     {
                         List<ChargeDetails> Chargedetailslist = new List<ChargeDetails>();
                         Chargedetailslist = ConvertDataTable<ChargeDetails>(ChargeDetailsDs.Tables[0]);
@@ -423,7 +423,7 @@ namespace TALTAREL.MobHelper
                 {
                     resp.ApiResponse = GetApiResponse(2, "FAILURE", "Authentication is failed");
                 }
-                MobHelperClass.MLog log = new MobHelperClass.MLog();
+                MLog log = new MLog();
                 log.tableName = "FetchCharge";
                 log.serviceName = "FetchCharge";
                 log.reqValue = JsonConvert.SerializeObject(FetchChargeData);
@@ -438,7 +438,7 @@ namespace TALTAREL.MobHelper
             }
             catch (Exception ex)
             {
-                MobHelperClass.MLog log = new MobHelperClass.MLog();
+                MLog log = new MLog();
                 log.tableName = "Catch Error-Helper";
                 log.serviceName = "FetchPOTSOI";
                 log.reqValue = JsonConvert.SerializeObject(FetchChargeData);
@@ -458,7 +458,7 @@ namespace TALTAREL.MobHelper
             logic = new MobBLL.TORNENO_LOGIC();
             resp = logic.FetchJudoTxn(regData);
             resp.ApiResponse = GetApiResponse(1, "SUCCESS", "Succesfully logged in and Fetch Details");
-            MobHelperClass.MLog log = new MobHelperClass.MLog();
+            MLog log = new MLog();
             log.tableName = "PBC147RM";
             log.serviceName = "JudoTxn";
             log.reqValue = JsonConvert.SerializeObject(regData);
@@ -505,7 +505,7 @@ namespace TALTAREL.MobHelper
                 }               
             }
             resp.latestDataFetchTime = DateTime.UtcNow.Date.ToString();
-            MobHelperClass.MLog log = new MobHelperClass.MLog();
+            MLog log = new MLog();
             log.tableName = "PBC147RM";
             log.serviceName = "EditProfile";
             log.reqValue = JsonConvert.SerializeObject(EditProfile);
@@ -542,7 +542,7 @@ namespace TALTAREL.MobHelper
                 resp.ApiResponse = GetApiResponse(2, "Failure", "Record failed please try again.");
             }
             resp.latestDataFetchTime = DateTime.UtcNow.Date.ToString();
-            MobHelperClass.MLog log = new MobHelperClass.MLog();
+            MLog log = new MLog();
             log.tableName = "PBC143KYCDOCU";
             log.serviceName = "Rekyc";
             log.reqValue = JsonConvert.SerializeObject(objRekycRequest);
@@ -572,7 +572,7 @@ namespace TALTAREL.MobHelper
                 {
                     resp1.ApiResponse = GetApiResponse(2, "FAILURE", "Authentication is failed");
                 }
-                MobHelperClass.MLog log = new MobHelperClass.MLog();
+                MLog log = new MLog();
                 log.tableName = "FetchPOTSOI";
                 log.serviceName = "FetchPOTSOI";
                 log.reqValue = JsonConvert.SerializeObject(FetchParameterData);
@@ -587,7 +587,7 @@ namespace TALTAREL.MobHelper
             }
             catch (Exception ex)
             {
-                MobHelperClass.MLog log = new MobHelperClass.MLog();
+                MLog log = new MLog();
                 log.tableName = "Catch Error-Helper";
                 log.serviceName = "FetchPOTSOI";
                 log.reqValue = JsonConvert.SerializeObject(FetchParameterData);
@@ -626,7 +626,7 @@ namespace TALTAREL.MobHelper
             {
                 resp.ApiResponse = GetApiResponse(2, "FAILURE", "Authentication is failed");
             }
-            MobHelperClass.MLog log = new MobHelperClass.MLog();
+            MLog log = new MLog();
             log.tableName = "PBC800AGENTSUB";
             log.serviceName = "FetchSubAgent";
             log.reqValue = JsonConvert.SerializeObject(FetchSubAgentData);

@@ -1,5 +1,4 @@
 using TALTAREL.AppClasses;
-using TALTAREL.MelvaNor;
 using System;
 using System.Configuration;
 using System.Linq;
@@ -11,10 +10,6 @@ using System.IO;
 using System.Text;
 using System.Data;
 using System.Net.Mail;
-using TALTAREL.MoneyTransferCMPService;
-using TALTAREL.SenderMobileRegServices;
-using TALTAREL.CustIDServices;
-using TALTAREL.ToKenValidateServices;
 
 
 

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Data.SqlClient;
 using System.Security.Cryptography;
+using System.Text;
 using TALTAREL.MobBLL;
 using Newtonsoft.Json;
 
@@ -10,7 +11,6 @@ namespace TALTAREL.MobHelper
 {
     public partial class MobHelperClass
     {
-        TORNENO_LOGIC logic;
 
         internal ActivateAccountResponse authenticateAndFetchDeviceId(FetchActivateAccountRequest userData)
         {
@@ -27,7 +27,6 @@ namespace TALTAREL.MobHelper
                             response.UID = row["MUSR_DEVICEUID"].ToString();
                             response.fcmToken = row["MUSR_FCMCODE"].ToString();
                         }
-                        response.ApiResponse.StatusCode = 1;
                         response.ApiResponse = GetApiResponse(1, "Sucess", "Sucess");
                         response.ApiResponse.Message = "Deviced id fetched successfully";
                     }
@@ -736,6 +735,306 @@ namespace TALTAREL.MobHelper
             }
 
             return response;
+        }
+
+        /// <summary>
+        /// Terms and notification requests (FetchTermCondition passes lang as custId).
+        /// </summary>
+        private bool VerifySignatureNotification(string signatureReceived, string dateStamp, string DeviceId, string serviceName, string custId, string CompanyCode)
+        {
+            string testSignature = Convert.ToBase64String(getNotificationSignatureKey(dateStamp, DeviceId, serviceName, custId, CompanyCode));
+            if (testSignature.Trim().Equals(signatureReceived.Trim()))
+            {
+                return true;
+            }
+            return false;
+        }
+
+        private byte[] getNotificationSignatureKey(string dateStamp, string DeviceId, string serviceName, string custId, string CompanyCode)
+        {
+            string key = "SIGNING_KEY_PLACEHOLDER";
+            var kSecret = Encoding.UTF8.GetBytes(key.ToCharArray());
+            var kDateStamp = HmacSHA256(dateStamp, kSecret);
+            var kDeviceId = HmacSHA256(DeviceId, kDateStamp);
+            var kServiceName = HmacSHA256(serviceName, kDeviceId);
+            var kCustId = HmacSHA256(custId, kServiceName);
+            var kCompanyCode = HmacSHA256(CompanyCode, kCustId);
+            var kSigning = HmacSHA256("SignatureVersion4", kCompanyCode);
+            return kSigning;
+        }
+
+        /// <summary>
+        /// Beneficiary and transaction OTP resend.
+        /// </summary>
+        private bool VerifySignatureResendOTPBENE(string signatureReceived, string dateStamp, string DeviceId, string serviceName, string CompanyCode)
+        {
+            string testSignature = Convert.ToBase64String(getResendOTPBENESignatureKey(dateStamp, DeviceId, serviceName, CompanyCode));
+            if (testSignature.Trim().Equals(signatureReceived.Trim()))
+            {
+                return true;
+            }
+            return false;
+        }
+
+        private byte[] getResendOTPBENESignatureKey(string dateStamp, string DeviceId, string serviceName, string CompanyCode)
+        {
+            string key = "SIGNING_KEY_PLACEHOLDER";
+            var kSecret = Encoding.UTF8.GetBytes(key.ToCharArray());
+            var kDateStamp = HmacSHA256(dateStamp, kSecret);
+            var kDeviceId = HmacSHA256(DeviceId, kDateStamp);
+            var kServiceName = HmacSHA256(serviceName, kDeviceId);
+            var kCompanyCode = HmacSHA256(CompanyCode, kServiceName);
+            var kSigning = HmacSHA256("SignatureVersion4", kCompanyCode);
+            return kSigning;
+        }
+
+        /// <summary>
+        /// OTP resend by phone.
+        /// </summary>
+        private bool VerifySignatureResendOTP(string signatureReceived, string dateStamp, string DeviceId, string serviceName, string Phone, string CompanyCode)
+        {
+            string testSignature = Convert.ToBase64String(getResendOTPSignatureKey(dateStamp, DeviceId, serviceName, Phone, CompanyCode));
+            if (testSignature.Trim().Equals(signatureReceived.Trim()))
+            {
+                return true;
+            }
+            return false;
+        }
+
+        private byte[] getResendOTPSignatureKey(string dateStamp, string DeviceId, string serviceName, string Phone, string CompanyCode)
+        {
+            string key = "YOUR_SIGNATURE_KEY";
+            var kSecret = Encoding.UTF8.GetBytes(key.ToCharArray());
+            var kDateStamp = HmacSHA256(dateStamp, kSecret);
+            var kDeviceId = HmacSHA256(DeviceId, kDateStamp);
+            var kServiceName = HmacSHA256(serviceName, kDeviceId);
+            var kPhone = HmacSHA256(Phone, kServiceName);
+            var kCompanyCode = HmacSHA256(CompanyCode, kPhone);
+            var kSigning = HmacSHA256("SignatureVersion4", kCompanyCode);
+            return kSigning;
+        }
+
+        /// <summary>
+        /// MPIN OTP resend by phone.
+        /// </summary>
+        private bool VerifySignatureResendOTPMPIN(string signatureReceived, string dateStamp, string DeviceId, string serviceName, string Phone, string CompanyCode)
+        {
+            string testSignature = Convert.ToBase64String(getResendOTPMPINSignatureKey(dateStamp, DeviceId, serviceName, Phone, CompanyCode));
+            if (testSignature.Trim().Equals(signatureReceived.Trim()))
+            {
+                return true;
+            }
+            return false;
+        }
+
+        private byte[] getResendOTPMPINSignatureKey(string dateStamp, string DeviceId, string serviceName, string Phone, string CompanyCode)
+        {
+            string key = "YOUR_SIGNATURE_KEY";
+            var kSecret = Encoding.UTF8.GetBytes(key.ToCharArray());
+            var kDateStamp = HmacSHA256(dateStamp, kSecret);
+            var kDeviceId = HmacSHA256(DeviceId, kDateStamp);
+            var kServiceName = HmacSHA256(serviceName, kDeviceId);
+            var kPhone = HmacSHA256(Phone, kServiceName);
+            var kCompanyCode = HmacSHA256(CompanyCode, kPhone);
+            var kSigning = HmacSHA256("SignatureVersion4", kCompanyCode);
+            return kSigning;
+        }
+
+        /// <summary>
+        /// OTP check by phone.
+        /// </summary>
+        private bool VerifySignatureForOTPVerification(string signatureReceived, string dateStamp, string DeviceId, string serviceName, string Phone, string CompanyCode, string OTP)
+        {
+            string testSignature = Convert.ToBase64String(getOTPVerificationSignatureKey(dateStamp, DeviceId, serviceName, Phone, CompanyCode, OTP));
+            if (testSignature.Trim().Equals(signatureReceived.Trim()))
+            {
+                return true;
+            }
+            return false;
+        }
+
+        private byte[] getOTPVerificationSignatureKey(string dateStamp, string DeviceId, string serviceName, string Phone, string CompanyCode, string OTP)
+        {
+            string key = "YOUR_SIGNATURE_KEY";
+            var kSecret = Encoding.UTF8.GetBytes(key.ToCharArray());
+            var kDateStamp = HmacSHA256(dateStamp, kSecret);
+            var kDeviceId = HmacSHA256(DeviceId, kDateStamp);
+            var kServiceName = HmacSHA256(serviceName, kDeviceId);
+            var kPhone = HmacSHA256(Phone, kServiceName);
+            var kCompanyCode = HmacSHA256(CompanyCode, kPhone);
+            var kOTP = HmacSHA256(OTP, kCompanyCode);
+            var kSigning = HmacSHA256("SignatureVersion4", kOTP);
+            return kSigning;
+        }
+
+        /// <summary>
+        /// MPIN OTP check by phone.
+        /// </summary>
+        private bool VerifySignatureForMPINOTPVerification(string signatureReceived, string dateStamp, string DeviceId, string serviceName, string Phone, string CompanyCode, string OTP)
+        {
+            string testSignature = Convert.ToBase64String(getMPINOTPVerificationSignatureKey(dateStamp, DeviceId, serviceName, Phone, CompanyCode, OTP));
+            if (testSignature.Trim().Equals(signatureReceived.Trim()))
+            {
+                return true;
+            }
+            return false;
+        }
+
+        private byte[] getMPINOTPVerificationSignatureKey(string dateStamp, string DeviceId, string serviceName, string Phone, string CompanyCode, string OTP)
+        {
+            string key = "YOUR_SIGNATURE_KEY";
+            var kSecret = Encoding.UTF8.GetBytes(key.ToCharArray());
+            var kDateStamp = HmacSHA256(dateStamp, kSecret);
+            var kDeviceId = HmacSHA256(DeviceId, kDateStamp);
+            var kServiceName = HmacSHA256(serviceName, kDeviceId);
+            var kPhone = HmacSHA256(Phone, kServiceName);
+            var kCompanyCode = HmacSHA256(CompanyCode, kPhone);
+            var kOTP = HmacSHA256(OTP, kCompanyCode);
+            var kSigning = HmacSHA256("SignatureVersion4", kOTP);
+            return kSigning;
+        }
+
+        /// <summary>
+        /// Transaction OTP check.
+        /// </summary>
+        private bool VerifySignatureForTXNOTPVerification(string signatureReceived, string dateStamp, string DeviceId, string serviceName, string CompanyCode, string OTP)
+        {
+            string testSignature = Convert.ToBase64String(getTXNOTPVerificationSignatureKey(dateStamp, DeviceId, serviceName, CompanyCode, OTP));
+            if (testSignature.Trim().Equals(signatureReceived.Trim()))
+            {
+                return true;
+            }
+            return false;
+        }
+
+        private byte[] getTXNOTPVerificationSignatureKey(string dateStamp, string DeviceId, string serviceName, string CompanyCode, string OTP)
+        {
+            string key = "SIGNING_KEY_PLACEHOLDER";
+            var kSecret = Encoding.UTF8.GetBytes(key.ToCharArray());
+            var kDateStamp = HmacSHA256(dateStamp, kSecret);
+            var kDeviceId = HmacSHA256(DeviceId, kDateStamp);
+            var kServiceName = HmacSHA256(serviceName, kDeviceId);
+            var kCompanyCode = HmacSHA256(CompanyCode, kServiceName);
+            var kOTP = HmacSHA256(OTP, kCompanyCode);
+            var kSigning = HmacSHA256("SignatureVersion4", kOTP);
+            return kSigning;
+        }
+
+        /// <summary>
+        /// Beneficiary OTP check.
+        /// </summary>
+        private bool VerifySignatureForBENEOTPVerification(string signatureReceived, string dateStamp, string DeviceId, string serviceName, string CompanyCode, string OTP)
+        {
+            string testSignature = Convert.ToBase64String(getBENEOTPVerificationSignatureKey(dateStamp, DeviceId, serviceName, CompanyCode, OTP));
+            if (testSignature.Trim().Equals(signatureReceived.Trim()))
+            {
+                return true;
+            }
+            return false;
+        }
+
+        private byte[] getBENEOTPVerificationSignatureKey(string dateStamp, string DeviceId, string serviceName, string CompanyCode, string OTP)
+        {
+            string key = "SIGNING_KEY_PLACEHOLDER";
+            var kSecret = Encoding.UTF8.GetBytes(key.ToCharArray());
+            var kDateStamp = HmacSHA256(dateStamp, kSecret);
+            var kDeviceId = HmacSHA256(DeviceId, kDateStamp);
+            var kServiceName = HmacSHA256(serviceName, kDeviceId);
+            var kCompanyCode = HmacSHA256(CompanyCode, kServiceName);
+            var kOTP = HmacSHA256(OTP, kCompanyCode);
+            var kSigning = HmacSHA256("SignatureVersion4", kOTP);
+            return kSigning;
+        }
+
+        /// <summary>
+        /// New remittance.
+        /// </summary>
+        private bool VerifySignatureForAddTransaction(string signatureReceived, string dateStamp, string CompanyCode, string serviceName, string CustomerID, string DeviceId, string REMITTERID, string RMFCAmount, string RMRate, string RMLCAmt, string Charge, string BackendCharge, string REMPOT, string REMSRCINCOME, string BeneficiaryAmount, string ChargeinUSD)
+        {
+            string testSignature = Convert.ToBase64String(getAddTransactionSignatureKey(dateStamp, CompanyCode, serviceName, CustomerID, DeviceId, REMITTERID, RMFCAmount, RMRate, RMLCAmt, Charge, BackendCharge, REMPOT, REMSRCINCOME, BeneficiaryAmount, ChargeinUSD));
+            if (testSignature.Trim().Equals(signatureReceived.Trim()))
+            {
+                return true;
+            }
+            return false;
+        }
+
+        private byte[] getAddTransactionSignatureKey(string dateStamp, string CompanyCode, string serviceName, string CustomerID, string DeviceId, string REMITTERID, string RMFCAmount, string RMRate, string RMLCAmt, string Charge, string BackendCharge, string REMPOT, string REMSRCINCOME, string BeneficiaryAmount, string ChargeinUSD)
+        {
+            string key = "SIGNING_KEY_PLACEHOLDER";
+            var kSecret = Encoding.UTF8.GetBytes(key.ToCharArray());
+            var kDateStamp = HmacSHA256(dateStamp, kSecret);
+            var kCompanyCode = HmacSHA256(CompanyCode, kDateStamp);
+            var kServiceName = HmacSHA256(serviceName, kCompanyCode);
+            var kCustomerID = HmacSHA256(CustomerID, kServiceName);
+            var kDeviceId = HmacSHA256(DeviceId, kCustomerID);
+            var kREMITTERID = HmacSHA256(REMITTERID, kDeviceId);
+            var kRMFCAmount = HmacSHA256(RMFCAmount, kREMITTERID);
+            var kRMRate = HmacSHA256(RMRate, kRMFCAmount);
+            var kRMLCAmt = HmacSHA256(RMLCAmt, kRMRate);
+            var kCharge = HmacSHA256(Charge, kRMLCAmt);
+            var kBackendCharge = HmacSHA256(BackendCharge, kCharge);
+            var kREMPOT = HmacSHA256(REMPOT, kBackendCharge);
+            var kREMSRCINCOME = HmacSHA256(REMSRCINCOME, kREMPOT);
+            var kBeneficiaryAmount = HmacSHA256(BeneficiaryAmount, kREMSRCINCOME);
+            var kChargeinUSD = HmacSHA256(ChargeinUSD, kBeneficiaryAmount);
+            var kSigning = HmacSHA256("SignatureVersion4", kChargeinUSD);
+            return kSigning;
+        }
+
+        /// <summary>
+        /// Remittance status update.
+        /// </summary>
+        private bool VerifySignatureForTransactionStatusUpdate(string signatureReceived, string dateStamp, string CompanyCode, string serviceName, string CustomerID, string DeviceId, string REMITTERID, string Status, string txnRefNo)
+        {
+            string testSignature = Convert.ToBase64String(getTransactionStatusUpdateSignatureKey(dateStamp, CompanyCode, serviceName, CustomerID, DeviceId, REMITTERID, Status, txnRefNo));
+            if (testSignature.Trim().Equals(signatureReceived.Trim()))
+            {
+                return true;
+            }
+            return false;
+        }
+
+        private byte[] getTransactionStatusUpdateSignatureKey(string dateStamp, string CompanyCode, string serviceName, string CustomerID, string DeviceId, string REMITTERID, string Status, string txnRefNo)
+        {
+            string key = "SIGNATURE_KEY_PLACEHOLDER";
+            var kSecret = Encoding.UTF8.GetBytes(key.ToCharArray());
+            var kDateStamp = HmacSHA256(dateStamp, kSecret);
+            var kCompanyCode = HmacSHA256(CompanyCode, kDateStamp);
+            var kServiceName = HmacSHA256(serviceName, kCompanyCode);
+            var kCustomerID = HmacSHA256(CustomerID, kServiceName);
+            var kDeviceId = HmacSHA256(DeviceId, kCustomerID);
+            var kREMITTERID = HmacSHA256(REMITTERID, kDeviceId);
+            var kStatus = HmacSHA256(Status, kREMITTERID);
+            var kTxnRefNo = HmacSHA256(txnRefNo, kStatus);
+            var kSigning = HmacSHA256("SignatureVersion4", kTxnRefNo);
+            return kSigning;
+        }
+
+        /// <summary>
+        /// MPIN activation: signs the fields the web method requires, in the order the request declares them.
+        /// </summary>
+        private bool VerifySignatureForActivateMPIN(FetchActivateMPINRequest ActivateMPIN)
+        {
+            string testSignature = Convert.ToBase64String(getActivateMPINSignatureKey(ActivateMPIN));
+            if (testSignature.Trim().Equals(ActivateMPIN.signature.Trim()))
+            {
+                return true;
+            }
+            return false;
+        }
+
+        private byte[] getActivateMPINSignatureKey(FetchActivateMPINRequest ActivateMPIN)
+        {
+            string key = "SIGNING_KEY_PLACEHOLDER";
+            var kSecret = Encoding.UTF8.GetBytes(key.ToCharArray());
+            var kPhone = HmacSHA256(ActivateMPIN.Phone, kSecret);
+            var kDeviceId = HmacSHA256(ActivateMPIN.DeviceId, kPhone);
+            var kServiceName = HmacSHA256(ActivateMPIN.serviceName, kDeviceId);
+            var kDateStamp = HmacSHA256(ActivateMPIN.dateStamp, kServiceName);
+            var kCompanyCode = HmacSHA256(ActivateMPIN.CompanyCode, kDateStamp);
+            var kSigning = HmacSHA256("SignatureVersion4", kCompanyCode);
+            return kSigning;
         }
     }
 }

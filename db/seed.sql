@@ -1,0 +1,3 @@
+-- Reference rows that the jobs read and that no call creates (the company, a country, currencies,
+-- a product, a bank, rates). Loaded last by db/load.sh. None is needed yet: the geographic
+-- procedures take the company code (CCODE) from their caller and read no other table.
