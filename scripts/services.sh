@@ -12,6 +12,11 @@ export SQLSTUB_PORT="${SQLSTUB_PORT:-1433}"
 export SQLSTUB_MARIADB="Server=127.0.0.1;Port=$MARIADB_PORT;User ID=root;Database=TALTAREL;AllowUserVariables=true;SslMode=None"
 WEB_PORT="${WEB_PORT:-8080}"
 export TMPDIR="$RUN/tmp"
+mkdir -p "$RUN/logs" "$RUN/kycimg" "$TMPDIR"
+
+build() { # project [options]: a build whose output is shown only when it fails
+  dotnet build "$@" -nologo -nodeReuse:false -p:UseSharedCompilation=false >"$RUN/build.log" 2>&1 || { cat "$RUN/build.log"; return 1; }
+}
 
 wait_port() { # host port seconds
   for _ in $(seq 1 $(( $3 * 10 ))); do
@@ -22,15 +27,14 @@ wait_port() { # host port seconds
 }
 
 start_database() {
-  mkdir -p "$RUN/logs" "$RUN/kycimg" "$TMPDIR"
   if [ ! -d "$RUN/mariadb/mysql" ]; then
     mariadb-install-db --user=root --datadir="$RUN/mariadb" --auth-root-authentication-method=normal >"$RUN/mariadb-install.log" 2>&1
   fi
   mariadbd --no-defaults --user=root --datadir="$RUN/mariadb" --socket="$MARIADB_SOCKET" \
-    --port="$MARIADB_PORT" --bind-address=127.0.0.1 --log-error="$RUN/mariadb.log" --pid-file="$RUN/mariadb.pid" &
+    --port="$MARIADB_PORT" --bind-address=127.0.0.1 --log-error="$RUN/mariadb.log" --pid-file="$RUN/mariadb.pid" >/dev/null 2>&1 &
   wait_port 127.0.0.1 "$MARIADB_PORT" 30
   bash "$ROOT/db/load.sh"
-  dotnet build "$ROOT/stubs/SqlServer/SqlServer.csproj" -c Release -o "$RUN/sqlserver" -v q -nologo >/dev/null
+  build "$ROOT/stubs/SqlServer/SqlServer.csproj" -c Release -o "$RUN/sqlserver"
   dotnet "$RUN/sqlserver/SqlServer.dll" >"$RUN/sqlserver.log" 2>&1 &
   echo $! >"$RUN/sqlserver.pid"
   wait_port 127.0.0.1 "$SQLSTUB_PORT" 30
@@ -43,10 +47,12 @@ start_mail() {
 }
 
 start_web() {
-  dotnet build "$ROOT/src/TALTAREL.csproj" -v q -nologo >/dev/null
-  (cd "$ROOT" && fastcgi-mono-server4 /applications=/:"$ROOT/src" /socket=tcp:127.0.0.1:9000 >"$RUN/fastcgi.log" 2>&1 & echo $! >"$RUN/fastcgi.pid")
+  build "$ROOT/src/TALTAREL.csproj"
+  (cd "$ROOT" && exec fastcgi-mono-server4 /applications=/:"$ROOT/src" /socket=tcp:127.0.0.1:9000) >"$RUN/fastcgi.log" 2>&1 </dev/null &
+  echo $! >"$RUN/fastcgi.pid"
+  wait_port 127.0.0.1 9000 60
   sed -e "s#@ROOT@#$ROOT#g" -e "s#@RUN@#$RUN#g" -e "s#@PORT@#$WEB_PORT#g" "$ROOT/scripts/nginx.conf" >"$RUN/nginx.conf"
-  nginx -c "$RUN/nginx.conf"
+  nginx -c "$RUN/nginx.conf" >/dev/null 2>&1
   wait_port 127.0.0.1 "$WEB_PORT" 30
 }
 

@@ -1,5 +1,7 @@
 using System;
 using System.IO;
+using System.Security.Cryptography;
+using System.Text;
 using System.Threading;
 
 namespace TALTAREL.Tests
@@ -10,6 +12,15 @@ namespace TALTAREL.Tests
         internal static readonly string Root = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../.."));
         internal static readonly string LogFolder = Path.Combine(Root, ".run/logs");
         internal static readonly string MailLog = Path.Combine(Root, ".run/mail.log");
+
+        /// <summary>Signs as the mobile app does: HMAC-SHA256 chained over the fields from the secret, then "SignatureVersion4", in Base64.</summary>
+        internal static string Sign(string secret, params string[] fields)
+        {
+            byte[] key = Encoding.UTF8.GetBytes(secret);
+            foreach (string field in fields)
+                key = new HMACSHA256(key).ComputeHash(Encoding.UTF8.GetBytes(field));
+            return Convert.ToBase64String(new HMACSHA256(key).ComputeHash(Encoding.UTF8.GetBytes("SignatureVersion4")));
+        }
 
         internal static bool WaitFor(Func<bool> condition)
         {
