@@ -115,3 +115,113 @@ CREATE TABLE PBC116CT (
     CT_MODIDT   DATETIME     NULL,
     PRIMARY KEY (CT_CCODE, CT_CODE)
 );
+
+-- MOBOTP: one-time passwords the mobile procedures make, with their expiry (OTPLIMIT minutes).
+-- OTP_PURPOSE: REG (self-registration), PREREG (e-KYC), ACT (account activation), MPIN (PIN
+-- reset), BENE (beneficiary), TXN (remittance); OTP_REF: the beneficiary, transaction or
+-- pre-registration it belongs to.
+CREATE TABLE MOBOTP (
+    OTP_ID      INT          NOT NULL AUTO_INCREMENT,
+    OTP_CCODE   INT          NOT NULL,
+    OTP_REMCODE INT          NULL,
+    OTP_PURPOSE VARCHAR(10)  NOT NULL,
+    OTP_REF     BIGINT       NULL,
+    OTP_VALUE   VARCHAR(10)  NOT NULL,
+    OTP_EXPIRY  DATETIME     NOT NULL,
+    OTP_USED    INT          NOT NULL DEFAULT 0,
+    PRIMARY KEY (OTP_ID)
+);
+
+-- MOBUSR: the mobile-app user of a customer: device binding, password, PIN, push token.
+CREATE TABLE MOBUSR (
+    MUSR_CCODE      INT          NOT NULL,
+    MUSR_REMCODE    INT          NOT NULL,
+    MUSR_USERNAME   VARCHAR(100) NULL,
+    MUSR_PASSWORD   VARCHAR(100) NULL,
+    MUSR_MPIN       VARCHAR(20)  NULL,
+    MUSR_DEVICEUID  VARCHAR(200) NULL,
+    MUSR_MOBILE     VARCHAR(30)  NULL,
+    MUSR_FCMCODE    VARCHAR(500) NULL,
+    MUSR_EXPDATE    DATETIME     NULL,
+    MUSR_STATUS     INT          NOT NULL DEFAULT 0,
+    MUSR_ISFIRSTLOG INT          NOT NULL DEFAULT 1,
+    MUSR_LASTLOGIN  DATETIME     NULL,
+    PRIMARY KEY (MUSR_CCODE, MUSR_REMCODE)
+);
+
+-- PBC143REM: customers (remitters), shared by the mobile jobs and the back office.
+CREATE TABLE PBC143REM (
+    REM_CCODE       INT           NOT NULL,
+    REM_CODE        INT           NOT NULL AUTO_INCREMENT,
+    REM_FNAME       VARCHAR(100)  NULL,
+    REM_MNAME       VARCHAR(100)  NULL,
+    REM_LNAME       VARCHAR(100)  NULL,
+    REM_FULLNAME    VARCHAR(300)  NULL,
+    REM_GENDER      VARCHAR(10)   NULL,
+    REM_DOB         DATETIME      NULL,
+    REM_EMAIL       VARCHAR(200)  NULL,
+    REM_LMOBILE     VARCHAR(30)   NULL,
+    REM_NATIONALITY VARCHAR(20)   NULL,
+    REM_IDTYPE      INT           NULL,
+    REM_IDNO        VARCHAR(50)   NULL,
+    REM_EXPDATE     DATETIME      NULL,
+    REM_LANGUAGE    INT           NULL,
+    REM_PROF        VARCHAR(100)  NULL,
+    REM_EMPLYR      VARCHAR(200)  NULL,
+    REM_SOURCE      VARCHAR(20)   NULL,
+    REM_ISVERIFY    INT           NOT NULL DEFAULT 0,
+    REM_STATUS      INT           NOT NULL DEFAULT 0,
+    REM_ISAGENT     INT           NOT NULL DEFAULT 0,
+    REM_CASHIERID   VARCHAR(50)   NULL,
+    REM_PHOTO       VARCHAR(300)  NULL,
+    REM_MADEBY      INT           NULL,
+    REM_MADEDT      DATETIME      NULL,
+    PRIMARY KEY (REM_CODE),
+    KEY (REM_CCODE)
+);
+
+-- PBC144BENE: beneficiaries of a customer (BEN_REM). BEN_STATUS 0 until its OTP is verified.
+CREATE TABLE PBC144BENE (
+    BEN_CCODE     INT          NOT NULL,
+    BEN_SLNO      INT          NOT NULL AUTO_INCREMENT,
+    BEN_REM       INT          NOT NULL,
+    BEN_FNAME     VARCHAR(100) NULL,
+    BEN_MNAME     VARCHAR(100) NULL,
+    BEN_LNAME     VARCHAR(100) NULL,
+    BEN_NICKNAME  VARCHAR(100) NULL,
+    BEN_MOB       VARCHAR(30)  NULL,
+    BEN_DCOU      VARCHAR(20)  NULL,
+    BEN_TTCURR    VARCHAR(20)  NULL,
+    BEN_TTPROD    BIGINT       NULL,
+    BEN_DELTYPE   INT          NULL,
+    BEN_DDACCNAME VARCHAR(200) NULL,
+    BEN_DDACCNO   VARCHAR(50)  NULL,
+    BEN_DDBBANKC  INT          NULL,
+    BEN_DDBBRC    INT          NULL,
+    BEN_STATUS    INT          NOT NULL DEFAULT 0,
+    BEN_MADEDT    DATETIME     NULL,
+    PRIMARY KEY (BEN_SLNO),
+    KEY (BEN_REM)
+);
+
+-- PBC147RM: remittance transactions (RM_REF), shared by the mobile jobs and the back office.
+CREATE TABLE PBC147RM (
+    RM_CCODE    INT           NOT NULL,
+    RM_REF      BIGINT        NOT NULL AUTO_INCREMENT,
+    RM_REM      INT           NOT NULL,
+    RM_BENSLNO  INT           NULL,
+    RM_DATE     DATETIME      NULL,
+    RM_PRODUCT  BIGINT        NULL,
+    RM_CURR     VARCHAR(20)   NULL,
+    RM_FCAMT    DECIMAL(18,4) NULL,
+    RM_RATE     DECIMAL(18,8) NULL,
+    RM_LCAMT    DECIMAL(18,4) NULL,
+    RM_CHARGE   DECIMAL(18,4) NULL,
+    RM_BACKCHG  DECIMAL(18,4) NULL,
+    RM_POT      VARCHAR(20)   NULL,
+    RM_SOI      VARCHAR(20)   NULL,
+    RM_STATUS   VARCHAR(20)   NULL,
+    RM_MADEDT   DATETIME      NULL,
+    PRIMARY KEY (RM_REF),
+    KEY (RM_REM)
+);
