@@ -612,7 +612,7 @@ namespace TALTAREL
         {
             MobHelperClass mobhelper = new MobHelperClass();
             AuthenticateAndFetchDataResponse response = new AuthenticateAndFetchDataResponse();
-            if (string.IsNullOrEmpty(signatureDataWithPIN.signature) || string.IsNullOrEmpty(signatureDataWithPIN.serviceName) || string.IsNullOrEmpty(signatureDataWithPIN.dateStamp) || string.IsNullOrEmpty(signatureDataWithPIN.Password))
+            if (string.IsNullOrEmpty(signatureDataWithPIN.signature) || string.IsNullOrEmpty(signatureDataWithPIN.serviceName) || string.IsNullOrEmpty(signatureDataWithPIN.dateStamp) || string.IsNullOrEmpty(signatureDataWithPIN.mPIN))
             {
                 response.ApiResponse = mobhelper.GetApiResponse(Constants.FAILURE_CODE, Constants.FAILURE_MESSAGE, Constants.INVALID_REQUEST);
                 response.latestDataFetchTime = DateTime.UtcNow.Date.ToString();

@@ -2082,8 +2082,7 @@ namespace TALTAREL.Commonclasses
             {
                 SqlCommand command = new SqlCommand();
                 command.CommandType = CommandType.StoredProcedure;
-                // @CCODE is always 100 here. The CCode argument is not sent.
-                command.Parameters.AddWithValue("@CCODE", 100);
+                command.Parameters.AddWithValue("@CCODE", CCode);
                 command.Parameters.AddWithValue("@REM_EMAIL", userName);
                 command.Parameters.AddWithValue("@REM_PASSWORD", Password);
                 return objComCls.SpDtTbl("SPMON_REM_VALIDATECUSTOMER", command);

@@ -1,0 +1,481 @@
+-- Procedures called by src/Commonclasses/Currency.cs: currency master (PBC117CM, its grid rows in
+-- PBC117CMD), exchange rates (PBC118CRMT: the rate of each currency pair with its approval
+-- status, 1 = approved), rate variance (RTVAR), rate discount (RTDIS, slabs in RTDISD)
+-- and charge variance (PBC967CHVAR, slabs in PBC967CHVARD).
+--
+-- Conventions: operations (case-insensitive, trimmed) insert I/INSERT/ADD/NEW/SAVE/1, update
+-- U/UPDATE/EDIT/MODIFY/2, delete D/DELETE/DEL/3, approve A/APPROVE/AUTHORISE/AUTHORIZE/AUTH/4
+-- (STATE 1), reject R/REJECT/5 (STATE 2); anything else raises SQLSTATE 45000 (the C# returns -1
+-- or 0). A NULL/empty string or a NULL/0 number as a filter matches all. The @xmlString grids
+-- (commonclass.ConvertDataTableToXML) are stored row by row: the first four columns of each row,
+-- in the sent column order, go to COL1..COL4. Rows affected, as SQL Server counts them without
+-- NOCOUNT, add up every row a save writes (a currency with two grid rows: 3).
+DELIMITER $$
+
+CREATE FUNCTION Currency_XmlCell(x LONGTEXT, i INT, k INT) RETURNS VARCHAR(200) DETERMINISTIC
+BEGIN
+    -- Helper: column k of row i of an @xmlString grid (matched by the column names in its inline
+    -- schema; .NET leaves a NULL value out, which gives NULL). A function, so the saves' rows
+    -- affected count only their own tables' rows.
+    DECLARE a VARCHAR(200);
+    DECLARE v VARCHAR(200);
+    -- XPath text from the counters and the XML's own column names; no SQL is built.
+    SET a = ExtractValue(x, CONCAT('//xs:element[@name="dtDetails"]//xs:attribute[', k, ']/@name'));
+    IF IFNULL(a, '') = '' THEN
+        SET v = NULLIF(ExtractValue(x, CONCAT('//dtDetails[', i, ']/@*[', k, ']')), '');
+    ELSE
+        SET v = NULLIF(ExtractValue(x, CONCAT('//dtDetails[', i, ']/@', a)), '');
+    END IF;
+    RETURN REPLACE(REPLACE(REPLACE(REPLACE(REPLACE(v, '&lt;', '<'), '&gt;', '>'), '&quot;', '"'), '&apos;', ''''), '&amp;', '&');
+END $$
+
+CREATE FUNCTION Currency_XmlCount(x LONGTEXT) RETURNS INT DETERMINISTIC
+BEGIN
+    -- Helper: the number of rows of an @xmlString grid (0 for NULL or empty text).
+    RETURN IF(IFNULL(x, '') = '', 0, IFNULL(ExtractValue(x, 'count(//dtDetails)'), 0));
+END $$
+
+-- ---------------------------------------------------------------- currency master
+
+CREATE PROCEDURE SPBACKOFF_CHKCURRENCYDUP(IN CM_CCODE INT, IN CM_CODE VARCHAR(20), IN CM_NAME VARCHAR(100), IN Operation VARCHAR(20))
+BEGIN
+    -- Duplicate check: for an update-type Operation another currency (other code) with the same
+    -- name; otherwise a currency with the same code or the same name.
+    DECLARE isUpd INT DEFAULT UPPER(TRIM(IFNULL(Operation, ''))) IN ('U', 'UPDATE', 'EDIT', 'MODIFY', '2');
+    SELECT c.* FROM PBC117CM c
+    WHERE c.CM_CCODE = CM_CCODE
+      AND ((isUpd = 1 AND c.CM_CODE <> IFNULL(CM_CODE, '') AND c.CM_NAME = CM_NAME)
+        OR (isUpd = 0 AND (c.CM_CODE = CM_CODE OR c.CM_NAME = CM_NAME)));
+END $$
+
+CREATE PROCEDURE SPBACKOFF_PBC117INSERTCM(IN CM_CODE VARCHAR(20), IN CM_NAME VARCHAR(100), IN CM_ANAME VARCHAR(100),
+    IN CM_FRNME VARCHAR(100), IN CM_AFRNME VARCHAR(100), IN CM_RG VARCHAR(50), IN CM_ORD INT, IN CM_DEC VARCHAR(50),
+    IN CM_VAR1 DECIMAL(18,8), IN CM_VAR2 DECIMAL(18,8), IN CM_VAR3 DECIMAL(18,8), IN CM_MADEBY INT, IN CM_FCALLOWED INT,
+    IN operation VARCHAR(20), IN CM_CCODE INT, IN State INT, IN CM_IRALLOWED INT, IN CM_OTALLOWED INT, IN CM_EXP INT,
+    IN CM_OPER VARCHAR(10), IN xmlString LONGTEXT, IN CM_RTFRMT VARCHAR(50))
+BEGIN
+    -- Currency save: insert / update (with its grid rows, replaced by the sent ones) / approve /
+    -- reject / delete of one PBC117CM row; @State is the currency's status (CM_STATUS). Ends with
+    -- the currency's DML: rows affected 1 when done, 0 when the currency is not there; inserting
+    -- an existing code raises an error.
+    DECLARE op VARCHAR(20) DEFAULT UPPER(TRIM(IFNULL(operation, '')));
+    DECLARE isIns INT DEFAULT op IN ('I', 'INSERT', 'ADD', 'NEW', 'SAVE', '1');
+    DECLARE isUpd INT DEFAULT op IN ('U', 'UPDATE', 'EDIT', 'MODIFY', '2');
+    IF NOT (isIns OR isUpd OR op IN ('D', 'DELETE', 'DEL', '3', 'A', 'APPROVE', 'AUTHORISE', 'AUTHORIZE', 'AUTH', '4', 'R', 'REJECT', '5')) THEN
+        SIGNAL SQLSTATE '45000' SET MESSAGE_TEXT = 'SPBACKOFF_PBC117INSERTCM: unknown operation';
+    END IF;
+    IF isIns AND EXISTS (SELECT 1 FROM PBC117CM c WHERE c.CM_CCODE = CM_CCODE AND c.CM_CODE = CM_CODE) THEN
+        SIGNAL SQLSTATE '45000' SET MESSAGE_TEXT = 'SPBACKOFF_PBC117INSERTCM: currency code exists';
+    END IF;
+    IF isIns OR isUpd OR op IN ('D', 'DELETE', 'DEL', '3') THEN
+        DELETE d FROM PBC117CMD d WHERE d.CMD_CCODE = CM_CCODE AND d.CMD_CM = CM_CODE;
+    END IF;
+    IF isIns OR (isUpd AND EXISTS (SELECT 1 FROM PBC117CM c WHERE c.CM_CCODE = CM_CCODE AND c.CM_CODE = CM_CODE)) THEN
+        INSERT INTO PBC117CMD (CMD_CCODE, CMD_CM, CMD_SLNO, CMD_COL1, CMD_COL2, CMD_COL3, CMD_COL4)
+        WITH RECURSIVE seq(i) AS (SELECT 1 UNION ALL SELECT i + 1 FROM seq WHERE i < Currency_XmlCount(xmlString))
+        SELECT CM_CCODE, CM_CODE, s.i, Currency_XmlCell(xmlString, s.i, 1), Currency_XmlCell(xmlString, s.i, 2),
+            Currency_XmlCell(xmlString, s.i, 3), Currency_XmlCell(xmlString, s.i, 4)
+        FROM seq s WHERE s.i <= Currency_XmlCount(xmlString);
+    END IF;
+    IF isIns THEN
+        INSERT INTO PBC117CM (CM_CCODE, CM_CODE, CM_NAME, CM_ANAME, CM_FRNME, CM_AFRNME, CM_RG, CM_ORD, CM_DEC,
+            CM_VAR1, CM_VAR2, CM_VAR3, CM_FCALLOWED, CM_IRALLOWED, CM_OTALLOWED, CM_EXP, CM_OPER, CM_RTFRMT,
+            CM_STATUS, CM_STATE, CM_MADEBY, CM_MADEDT)
+        VALUES (CM_CCODE, CM_CODE, CM_NAME, CM_ANAME, CM_FRNME, CM_AFRNME, CM_RG, CM_ORD, CM_DEC,
+            CM_VAR1, CM_VAR2, CM_VAR3, CM_FCALLOWED, CM_IRALLOWED, CM_OTALLOWED, CM_EXP, CM_OPER, CM_RTFRMT,
+            IFNULL(State, 1), 0, CM_MADEBY, NOW());
+    ELSEIF isUpd THEN
+        UPDATE PBC117CM c
+        SET c.CM_NAME = COALESCE(CM_NAME, c.CM_NAME), c.CM_ANAME = COALESCE(CM_ANAME, c.CM_ANAME),
+            c.CM_FRNME = COALESCE(CM_FRNME, c.CM_FRNME), c.CM_AFRNME = COALESCE(CM_AFRNME, c.CM_AFRNME),
+            c.CM_RG = COALESCE(CM_RG, c.CM_RG), c.CM_ORD = COALESCE(CM_ORD, c.CM_ORD), c.CM_DEC = COALESCE(CM_DEC, c.CM_DEC),
+            c.CM_VAR1 = COALESCE(CM_VAR1, c.CM_VAR1), c.CM_VAR2 = COALESCE(CM_VAR2, c.CM_VAR2),
+            c.CM_VAR3 = COALESCE(CM_VAR3, c.CM_VAR3), c.CM_FCALLOWED = COALESCE(CM_FCALLOWED, c.CM_FCALLOWED),
+            c.CM_IRALLOWED = COALESCE(CM_IRALLOWED, c.CM_IRALLOWED), c.CM_OTALLOWED = COALESCE(CM_OTALLOWED, c.CM_OTALLOWED),
+            c.CM_EXP = COALESCE(CM_EXP, c.CM_EXP), c.CM_OPER = COALESCE(CM_OPER, c.CM_OPER),
+            c.CM_RTFRMT = COALESCE(CM_RTFRMT, c.CM_RTFRMT), c.CM_STATUS = COALESCE(State, c.CM_STATUS),
+            c.CM_STATE = 0, c.CM_MODIBY = CM_MADEBY, c.CM_MODIDT = NOW()
+        WHERE c.CM_CCODE = CM_CCODE AND c.CM_CODE = CM_CODE;
+    ELSEIF op IN ('D', 'DELETE', 'DEL', '3') THEN
+        DELETE c FROM PBC117CM c WHERE c.CM_CCODE = CM_CCODE AND c.CM_CODE = CM_CODE;
+    ELSE
+        UPDATE PBC117CM c
+        SET c.CM_STATE = IF(op IN ('R', 'REJECT', '5'), 2, 1), c.CM_APPBY = CM_MADEBY, c.CM_APPDT = NOW()
+        WHERE c.CM_CCODE = CM_CCODE AND c.CM_CODE = CM_CODE;
+    END IF;
+END $$
+
+CREATE PROCEDURE SPBACKOFF_PBC117DELETECM(IN CM_CODE VARCHAR(20), IN CM_CCODE INT, IN USERID INT)
+BEGIN
+    -- Currency delete with its grid rows; rows affected 1 when it was there.
+    DELETE d FROM PBC117CMD d WHERE d.CMD_CCODE = CM_CCODE AND d.CMD_CM = CM_CODE;
+    DELETE c FROM PBC117CM c WHERE c.CM_CCODE = CM_CCODE AND c.CM_CODE = CM_CODE;
+END $$
+
+CREATE PROCEDURE SPBACKOFF_PBC117FETCHCURRENCYDETAIL(IN CM_CCODE INT, IN CM_CODE VARCHAR(20))
+BEGIN
+    -- Table 0: the currency; table 1: its grid rows.
+    SELECT c.* FROM PBC117CM c WHERE c.CM_CCODE = CM_CCODE AND c.CM_CODE = CM_CODE;
+    SELECT d.* FROM PBC117CMD d WHERE d.CMD_CCODE = CM_CCODE AND d.CMD_CM = CM_CODE ORDER BY d.CMD_SLNO;
+END $$
+
+CREATE PROCEDURE sp_PBC117_FetchCurrDetails(IN CM_CODE VARCHAR(20), IN CM_NAME VARCHAR(100), IN CM_REGION VARCHAR(50),
+    IN CM_CCODE INT, IN CM_STATUS VARCHAR(10))
+BEGIN
+    -- Currency search: code and name as "contains", region and status exactly.
+    SELECT c.* FROM PBC117CM c
+    WHERE (IFNULL(CM_CCODE, 0) = 0 OR c.CM_CCODE = CM_CCODE)
+      AND (IFNULL(CM_CODE, '') = '' OR c.CM_CODE LIKE CONCAT('%', CM_CODE, '%'))
+      AND (IFNULL(CM_NAME, '') = '' OR c.CM_NAME LIKE CONCAT('%', CM_NAME, '%'))
+      AND (IFNULL(CM_REGION, '') = '' OR c.CM_RG = CM_REGION)
+      AND (IFNULL(CM_STATUS, '') = '' OR CAST(c.CM_STATUS AS CHAR) = TRIM(CM_STATUS))
+    ORDER BY c.CM_ORD, c.CM_CODE;
+END $$
+
+CREATE PROCEDURE SP_GETVARIANCE(IN CURRENCY VARCHAR(20), IN CCODE INT)
+BEGIN
+    -- The currency's rate variances (currency master CM_VAR1..3).
+    SELECT c.CM_CODE, c.CM_NAME, c.CM_VAR1, c.CM_VAR2, c.CM_VAR3 FROM PBC117CM c
+    WHERE c.CM_CCODE = CCODE AND c.CM_CODE = CURRENCY;
+END $$
+
+-- ---------------------------------------------------------------- exchange rates
+
+CREATE PROCEDURE SPBACKOFF_PBC118CRMTUPDATE(IN CRMT_BC VARCHAR(10), IN CRMT_CR VARCHAR(10), IN CRMT_OPR VARCHAR(2),
+    IN CRMT_TYP VARCHAR(20), IN CRMT_NOR DECIMAL(18,8), IN CRMT_GRP VARCHAR(20), IN CRMT_BANK INT, IN CRMT_PRODUCT INT,
+    IN CRMT_STATUS INT, IN CRMT_MODIBY INT, IN CCODE INT, IN CRMT_HORATE DECIMAL(18,8), IN CRMT_BRRATE DECIMAL(18,8),
+    IN CRMT_TELLRATE DECIMAL(18,8), IN CRMT_TELLMIN DECIMAL(18,8), IN CRMT_TELLMAX DECIMAL(18,8),
+    IN CRMT_CORRDEALMIN DECIMAL(18,8), IN CRMT_CORRDEALMAX DECIMAL(18,8), IN CRMT_CUSTDEALMIN DECIMAL(18,8),
+    IN CRMT_CUSTDEALMAX DECIMAL(18,8))
+BEGIN
+    -- Rate maintenance: stores the rate of currency CR against base BC (one per pair: a new row,
+    -- or the pair's row changed) with its type, group, bank, product and the status sent, for
+    -- approval; rows affected 1.
+    IF EXISTS (SELECT 1 FROM PBC118CRMT t WHERE t.CRMT_CCODE = CCODE AND t.CRMT_BC = CRMT_BC AND t.CRMT_CR = CRMT_CR) THEN
+        UPDATE PBC118CRMT t
+        SET t.CRMT_OPR = CRMT_OPR, t.CRMT_TYP = CRMT_TYP, t.CRMT_GRP = CRMT_GRP, t.CRMT_BANK = CRMT_BANK,
+            t.CRMT_PRODUCT = CRMT_PRODUCT, t.CRMT_NOR = CRMT_NOR, t.CRMT_HORATE = CRMT_HORATE, t.CRMT_BRRATE = CRMT_BRRATE,
+            t.CRMT_TELLRATE = CRMT_TELLRATE, t.CRMT_TELLMIN = CRMT_TELLMIN, t.CRMT_TELLMAX = CRMT_TELLMAX,
+            t.CRMT_CORRDEALMIN = CRMT_CORRDEALMIN, t.CRMT_CORRDEALMAX = CRMT_CORRDEALMAX,
+            t.CRMT_CUSTDEALMIN = CRMT_CUSTDEALMIN, t.CRMT_CUSTDEALMAX = CRMT_CUSTDEALMAX,
+            t.CRMT_STATUS = IFNULL(CRMT_STATUS, 0), t.CRMT_MODIBY = CRMT_MODIBY, t.CRMT_MODIDT = NOW()
+        WHERE t.CRMT_CCODE = CCODE AND t.CRMT_BC = CRMT_BC AND t.CRMT_CR = CRMT_CR;
+    ELSE
+        INSERT INTO PBC118CRMT (CRMT_CCODE, CRMT_BC, CRMT_CR, CRMT_OPR, CRMT_TYP, CRMT_GRP, CRMT_BANK, CRMT_PRODUCT,
+            CRMT_NOR, CRMT_HORATE, CRMT_BRRATE, CRMT_TELLRATE, CRMT_TELLMIN, CRMT_TELLMAX, CRMT_CORRDEALMIN,
+            CRMT_CORRDEALMAX, CRMT_CUSTDEALMIN, CRMT_CUSTDEALMAX, CRMT_STATUS, CRMT_MODIBY, CRMT_MODIDT)
+        VALUES (CCODE, CRMT_BC, CRMT_CR, CRMT_OPR, CRMT_TYP, CRMT_GRP, CRMT_BANK, CRMT_PRODUCT,
+            CRMT_NOR, CRMT_HORATE, CRMT_BRRATE, CRMT_TELLRATE, CRMT_TELLMIN, CRMT_TELLMAX, CRMT_CORRDEALMIN,
+            CRMT_CORRDEALMAX, CRMT_CUSTDEALMIN, CRMT_CUSTDEALMAX, IFNULL(CRMT_STATUS, 0), CRMT_MODIBY, NOW());
+    END IF;
+END $$
+
+CREATE PROCEDURE SPBACKOFF_PBC118CRMUPDATE(IN CRMT_BC VARCHAR(10), IN CRMT_CR VARCHAR(10), IN CRMT_OPR VARCHAR(2),
+    IN CRMT_TYP VARCHAR(20), IN CRMT_GRP VARCHAR(20), IN CRMT_BANK INT, IN CRMT_PRODUCT INT, IN CRMT_STATUS INT,
+    IN CRMT_APPBY INT, IN CCODE INT)
+BEGIN
+    -- Rate approval: sets the status of the maintained rate of CR against BC to CRMT_STATUS
+    -- (1 = approved: the rate in force). Rows affected 1 when the rate is there.
+    UPDATE PBC118CRMT t
+    SET t.CRMT_STATUS = IFNULL(CRMT_STATUS, t.CRMT_STATUS), t.CRMT_APPBY = CRMT_APPBY, t.CRMT_APPDT = NOW()
+    WHERE t.CRMT_CCODE = CCODE AND t.CRMT_BC = CRMT_BC AND t.CRMT_CR = CRMT_CR;
+END $$
+
+CREATE PROCEDURE SPBACKOFF_FILLCURRENCYRATE(IN CURRENCY VARCHAR(20), IN TYPE VARCHAR(20), IN STATUS INT, IN CCODE INT,
+    IN `GROUP` VARCHAR(20))
+BEGIN
+    -- The maintained rates (with the currency's name) by currency, type, status and group, e.g.
+    -- the rates awaiting approval.
+    SELECT t.*, c.CM_NAME FROM PBC118CRMT t
+    LEFT JOIN PBC117CM c ON c.CM_CCODE = t.CRMT_CCODE AND c.CM_CODE = t.CRMT_CR
+    WHERE (IFNULL(CCODE, 0) = 0 OR t.CRMT_CCODE = CCODE)
+      AND (IFNULL(CURRENCY, '') = '' OR t.CRMT_CR = CURRENCY)
+      AND (IFNULL(TYPE, '') = '' OR t.CRMT_TYP = TYPE)
+      AND (IFNULL(STATUS, 0) = 0 OR t.CRMT_STATUS = STATUS)
+      AND (IFNULL(`GROUP`, '') = '' OR t.CRMT_GRP = `GROUP`)
+    ORDER BY t.CRMT_CR, t.CRMT_BC;
+END $$
+
+CREATE PROCEDURE SPBACKOFF_SELECTCURRENCYRATE(IN CURRENCY VARCHAR(20), IN CCODE INT, IN BANK INT, IN PRODUCT BIGINT,
+    IN `GROUP` VARCHAR(20), IN TYPE VARCHAR(20))
+BEGIN
+    -- The maintained rate(s) of a currency for a bank, product, group and type.
+    SELECT t.* FROM PBC118CRMT t
+    WHERE (IFNULL(CCODE, 0) = 0 OR t.CRMT_CCODE = CCODE)
+      AND (IFNULL(CURRENCY, '') = '' OR t.CRMT_CR = CURRENCY)
+      AND (IFNULL(BANK, 0) = 0 OR t.CRMT_BANK = BANK)
+      AND (IFNULL(PRODUCT, 0) = 0 OR t.CRMT_PRODUCT = PRODUCT)
+      AND (IFNULL(`GROUP`, '') = '' OR t.CRMT_GRP = `GROUP`)
+      AND (IFNULL(TYPE, '') = '' OR t.CRMT_TYP = TYPE)
+    ORDER BY t.CRMT_CR, t.CRMT_BC;
+END $$
+
+CREATE PROCEDURE PBC118CRM_Fetch(IN Curr VARCHAR(20), IN BCurr VARCHAR(20), IN CCODE INT)
+BEGIN
+    -- The approved rates (status 1) of currency Curr against base currency BCurr.
+    SELECT t.* FROM PBC118CRMT t
+    WHERE t.CRMT_STATUS = 1
+      AND (IFNULL(CCODE, 0) = 0 OR t.CRMT_CCODE = CCODE)
+      AND (IFNULL(Curr, '') = '' OR t.CRMT_CR = Curr)
+      AND (IFNULL(BCurr, '') = '' OR t.CRMT_BC = BCurr)
+    ORDER BY t.CRMT_CR, t.CRMT_BC;
+END $$
+
+-- ---------------------------------------------------------------- rate variance
+
+CREATE PROCEDURE SPBACKOFF_SPRATEVARINS(IN CCODE INT, IN RTVAR_CURR VARCHAR(20), IN RTVAR_GROUP VARCHAR(20),
+    IN RTVAR_STATUS INT, IN RTVAR_STATE INT, IN RTVAR_TRANTYPE VARCHAR(20), IN RTVAR_MGRINTYPE INT,
+    IN RTVAR_BHO DECIMAL(18,8), IN RTVAR_HOB DECIMAL(18,8), IN RTVAR_BC DECIMAL(18,8), IN RTVAR_VTYPE INT,
+    IN RTVAR_TMIN DECIMAL(18,8), IN RTVAR_TMAX DECIMAL(18,8), IN RTVAR_DDRMIN DECIMAL(18,8), IN RTVAR_DDRMAX DECIMAL(18,8),
+    IN RTVAR_DCRMIN DECIMAL(18,8), IN RTVAR_DCRMAX DECIMAL(18,8), IN RTVAR_MADEBY INT, IN RTVAR_MODIBY INT,
+    IN RTVAR_DELBY INT, IN RTVAR_SLNO INT, IN Operation VARCHAR(20), OUT Newno INT)
+BEGIN
+    -- Rate variance save. Newno: the variance's serial number (a new one on insert), -1 when a
+    -- variance for the same currency, group and transaction type exists (insert), 0 when the
+    -- serial number is not there.
+    DECLARE op VARCHAR(20) DEFAULT UPPER(TRIM(IFNULL(Operation, '')));
+    DECLARE found INT DEFAULT EXISTS (SELECT 1 FROM RTVAR r WHERE r.RTVAR_CCODE = CCODE AND r.RTVAR_SLNO = RTVAR_SLNO);
+    IF op IN ('I', 'INSERT', 'ADD', 'NEW', 'SAVE', '1') THEN
+        IF EXISTS (SELECT 1 FROM RTVAR r WHERE r.RTVAR_CCODE = CCODE AND r.RTVAR_CURR = RTVAR_CURR
+                   AND IFNULL(r.RTVAR_GROUP, '') = IFNULL(RTVAR_GROUP, '') AND IFNULL(r.RTVAR_TRANTYPE, '') = IFNULL(RTVAR_TRANTYPE, '')) THEN
+            SET Newno = -1;
+        ELSE
+            INSERT INTO RTVAR (RTVAR_CCODE, RTVAR_CURR, RTVAR_GROUP, RTVAR_STATUS, RTVAR_STATE, RTVAR_TRANTYPE,
+                RTVAR_MGRINTYPE, RTVAR_BHO, RTVAR_HOB, RTVAR_BC, RTVAR_VTYPE, RTVAR_TMIN, RTVAR_TMAX, RTVAR_DDRMIN,
+                RTVAR_DDRMAX, RTVAR_DCRMIN, RTVAR_DCRMAX, RTVAR_MADEBY, RTVAR_MADEDT)
+            VALUES (CCODE, RTVAR_CURR, RTVAR_GROUP, RTVAR_STATUS, IFNULL(RTVAR_STATE, 0), RTVAR_TRANTYPE,
+                RTVAR_MGRINTYPE, RTVAR_BHO, RTVAR_HOB, RTVAR_BC, RTVAR_VTYPE, RTVAR_TMIN, RTVAR_TMAX, RTVAR_DDRMIN,
+                RTVAR_DDRMAX, RTVAR_DCRMIN, RTVAR_DCRMAX, RTVAR_MADEBY, NOW());
+            SET Newno = LAST_INSERT_ID();
+        END IF;
+    ELSEIF op IN ('U', 'UPDATE', 'EDIT', 'MODIFY', '2') THEN
+        SET Newno = IF(found, RTVAR_SLNO, 0);
+        UPDATE RTVAR r
+        SET r.RTVAR_CURR = COALESCE(RTVAR_CURR, r.RTVAR_CURR), r.RTVAR_GROUP = COALESCE(RTVAR_GROUP, r.RTVAR_GROUP),
+            r.RTVAR_STATUS = COALESCE(RTVAR_STATUS, r.RTVAR_STATUS), r.RTVAR_STATE = COALESCE(RTVAR_STATE, r.RTVAR_STATE),
+            r.RTVAR_TRANTYPE = COALESCE(RTVAR_TRANTYPE, r.RTVAR_TRANTYPE),
+            r.RTVAR_MGRINTYPE = COALESCE(RTVAR_MGRINTYPE, r.RTVAR_MGRINTYPE), r.RTVAR_BHO = COALESCE(RTVAR_BHO, r.RTVAR_BHO),
+            r.RTVAR_HOB = COALESCE(RTVAR_HOB, r.RTVAR_HOB), r.RTVAR_BC = COALESCE(RTVAR_BC, r.RTVAR_BC),
+            r.RTVAR_VTYPE = COALESCE(RTVAR_VTYPE, r.RTVAR_VTYPE), r.RTVAR_TMIN = COALESCE(RTVAR_TMIN, r.RTVAR_TMIN),
+            r.RTVAR_TMAX = COALESCE(RTVAR_TMAX, r.RTVAR_TMAX), r.RTVAR_DDRMIN = COALESCE(RTVAR_DDRMIN, r.RTVAR_DDRMIN),
+            r.RTVAR_DDRMAX = COALESCE(RTVAR_DDRMAX, r.RTVAR_DDRMAX), r.RTVAR_DCRMIN = COALESCE(RTVAR_DCRMIN, r.RTVAR_DCRMIN),
+            r.RTVAR_DCRMAX = COALESCE(RTVAR_DCRMAX, r.RTVAR_DCRMAX), r.RTVAR_MODIBY = RTVAR_MODIBY, r.RTVAR_MODIDT = NOW()
+        WHERE r.RTVAR_CCODE = CCODE AND r.RTVAR_SLNO = RTVAR_SLNO;
+    ELSEIF op IN ('A', 'APPROVE', 'AUTHORISE', 'AUTHORIZE', 'AUTH', '4', 'R', 'REJECT', '5') THEN
+        SET Newno = IF(found, RTVAR_SLNO, 0);
+        UPDATE RTVAR r
+        SET r.RTVAR_STATE = IF(op IN ('R', 'REJECT', '5'), 2, 1), r.RTVAR_MODIBY = RTVAR_MODIBY, r.RTVAR_MODIDT = NOW()
+        WHERE r.RTVAR_CCODE = CCODE AND r.RTVAR_SLNO = RTVAR_SLNO;
+    ELSEIF op IN ('D', 'DELETE', 'DEL', '3') THEN
+        SET Newno = IF(found, RTVAR_SLNO, 0);
+        DELETE r FROM RTVAR r WHERE r.RTVAR_CCODE = CCODE AND r.RTVAR_SLNO = RTVAR_SLNO;
+    ELSE
+        SIGNAL SQLSTATE '45000' SET MESSAGE_TEXT = 'SPBACKOFF_SPRATEVARINS: unknown operation';
+    END IF;
+END $$
+
+CREATE PROCEDURE SPBACKOFF_SPRATEVARSELECT(IN RTVAR_CURR VARCHAR(20), IN RTVAR_GROUP VARCHAR(20), IN RTVAR_TRANTYPE VARCHAR(20),
+    IN CCODE INT)
+BEGIN
+    -- The active (RTVAR_STATUS 1) rate variances by currency, group and transaction type: the
+    -- ones that apply.
+    SELECT r.* FROM RTVAR r
+    WHERE r.RTVAR_CCODE = CCODE AND r.RTVAR_STATUS = 1
+      AND (IFNULL(RTVAR_CURR, '') = '' OR r.RTVAR_CURR = RTVAR_CURR)
+      AND (IFNULL(RTVAR_GROUP, '') = '' OR r.RTVAR_GROUP = RTVAR_GROUP)
+      AND (IFNULL(RTVAR_TRANTYPE, '') = '' OR r.RTVAR_TRANTYPE = RTVAR_TRANTYPE)
+    ORDER BY r.RTVAR_SLNO;
+END $$
+
+CREATE PROCEDURE SPRATEVAR_SELECTALL(IN RTVAR_CURR VARCHAR(20), IN RTVAR_GROUP VARCHAR(20), IN RTVAR_TRANTYPE VARCHAR(20),
+    IN CCODE INT)
+BEGIN
+    -- Every rate variance (any status or state) by currency, group and transaction type, with
+    -- the currency's name: the maintenance list.
+    SELECT r.*, c.CM_NAME FROM RTVAR r
+    LEFT JOIN PBC117CM c ON c.CM_CCODE = r.RTVAR_CCODE AND c.CM_CODE = r.RTVAR_CURR
+    WHERE (IFNULL(CCODE, 0) = 0 OR r.RTVAR_CCODE = CCODE)
+      AND (IFNULL(RTVAR_CURR, '') = '' OR r.RTVAR_CURR = RTVAR_CURR)
+      AND (IFNULL(RTVAR_GROUP, '') = '' OR r.RTVAR_GROUP = RTVAR_GROUP)
+      AND (IFNULL(RTVAR_TRANTYPE, '') = '' OR r.RTVAR_TRANTYPE = RTVAR_TRANTYPE)
+    ORDER BY r.RTVAR_SLNO;
+END $$
+
+-- ---------------------------------------------------------------- rate discount
+
+CREATE PROCEDURE SPRTDISCNT_INS(IN RTDIS_CCODE INT, IN RTDIS_CURR VARCHAR(20), IN RTDIS_GROUP VARCHAR(20),
+    IN RTDIS_STATUS INT, IN RTDIS_STATE INT, IN RTDIS_TRANTYPE VARCHAR(20), IN RTDIS_CAT INT, IN RTDIS_SUBCAT INT,
+    IN RTDIS_CATVAL VARCHAR(100), IN RTDIS_CALTYPE INT, IN RTDIS_MADEBY INT, IN RTDIS_SLNO INT, IN Operation VARCHAR(20),
+    IN xmlString LONGTEXT, OUT Newno INT)
+BEGIN
+    -- Rate discount save with its slabs (the @xmlString grid, replaced on insert/update). Newno:
+    -- the discount's serial number (a new one on insert), -1 when a discount for the same
+    -- currency, group, transaction type, category, subcategory and value exists (insert), 0 when
+    -- the serial number is not there.
+    DECLARE op VARCHAR(20) DEFAULT UPPER(TRIM(IFNULL(Operation, '')));
+    DECLARE found INT DEFAULT EXISTS (SELECT 1 FROM RTDIS r WHERE r.RTDIS_CCODE = RTDIS_CCODE AND r.RTDIS_SLNO = RTDIS_SLNO);
+    DECLARE sl INT;
+    IF op IN ('I', 'INSERT', 'ADD', 'NEW', 'SAVE', '1') THEN
+        IF EXISTS (SELECT 1 FROM RTDIS r WHERE r.RTDIS_CCODE = RTDIS_CCODE AND r.RTDIS_CURR = RTDIS_CURR
+                   AND IFNULL(r.RTDIS_GROUP, '') = IFNULL(RTDIS_GROUP, '') AND IFNULL(r.RTDIS_TRANTYPE, '') = IFNULL(RTDIS_TRANTYPE, '')
+                   AND IFNULL(r.RTDIS_CAT, 0) = IFNULL(RTDIS_CAT, 0) AND IFNULL(r.RTDIS_SUBCAT, 0) = IFNULL(RTDIS_SUBCAT, 0)
+                   AND IFNULL(r.RTDIS_CATVAL, '') = IFNULL(RTDIS_CATVAL, '')) THEN
+            SET Newno = -1;
+        ELSE
+            INSERT INTO RTDIS (RTDIS_CCODE, RTDIS_CURR, RTDIS_GROUP, RTDIS_STATUS, RTDIS_STATE, RTDIS_TRANTYPE, RTDIS_CAT,
+                RTDIS_SUBCAT, RTDIS_CATVAL, RTDIS_CALTYPE, RTDIS_MADEBY, RTDIS_MADEDT)
+            VALUES (RTDIS_CCODE, RTDIS_CURR, RTDIS_GROUP, RTDIS_STATUS, IFNULL(RTDIS_STATE, 0), RTDIS_TRANTYPE, RTDIS_CAT,
+                RTDIS_SUBCAT, RTDIS_CATVAL, RTDIS_CALTYPE, RTDIS_MADEBY, NOW());
+            SET sl = LAST_INSERT_ID();
+            INSERT INTO RTDISD (RTDISD_SLNO, RTDISD_LINE, RTDISD_COL1, RTDISD_COL2, RTDISD_COL3, RTDISD_COL4)
+            WITH RECURSIVE seq(i) AS (SELECT 1 UNION ALL SELECT i + 1 FROM seq WHERE i < Currency_XmlCount(xmlString))
+            SELECT sl, s.i, Currency_XmlCell(xmlString, s.i, 1), Currency_XmlCell(xmlString, s.i, 2),
+                Currency_XmlCell(xmlString, s.i, 3), Currency_XmlCell(xmlString, s.i, 4)
+            FROM seq s WHERE s.i <= Currency_XmlCount(xmlString);
+            SET Newno = sl;
+        END IF;
+    ELSEIF op IN ('U', 'UPDATE', 'EDIT', 'MODIFY', '2') THEN
+        SET Newno = IF(found, RTDIS_SLNO, 0);
+        IF found THEN
+            DELETE d FROM RTDISD d WHERE d.RTDISD_SLNO = RTDIS_SLNO;
+            INSERT INTO RTDISD (RTDISD_SLNO, RTDISD_LINE, RTDISD_COL1, RTDISD_COL2, RTDISD_COL3, RTDISD_COL4)
+            WITH RECURSIVE seq(i) AS (SELECT 1 UNION ALL SELECT i + 1 FROM seq WHERE i < Currency_XmlCount(xmlString))
+            SELECT RTDIS_SLNO, s.i, Currency_XmlCell(xmlString, s.i, 1), Currency_XmlCell(xmlString, s.i, 2),
+                Currency_XmlCell(xmlString, s.i, 3), Currency_XmlCell(xmlString, s.i, 4)
+            FROM seq s WHERE s.i <= Currency_XmlCount(xmlString);
+        END IF;
+        UPDATE RTDIS r
+        SET r.RTDIS_CURR = COALESCE(RTDIS_CURR, r.RTDIS_CURR), r.RTDIS_GROUP = COALESCE(RTDIS_GROUP, r.RTDIS_GROUP),
+            r.RTDIS_STATUS = COALESCE(RTDIS_STATUS, r.RTDIS_STATUS), r.RTDIS_STATE = COALESCE(RTDIS_STATE, r.RTDIS_STATE),
+            r.RTDIS_TRANTYPE = COALESCE(RTDIS_TRANTYPE, r.RTDIS_TRANTYPE), r.RTDIS_CAT = COALESCE(RTDIS_CAT, r.RTDIS_CAT),
+            r.RTDIS_SUBCAT = COALESCE(RTDIS_SUBCAT, r.RTDIS_SUBCAT), r.RTDIS_CATVAL = COALESCE(RTDIS_CATVAL, r.RTDIS_CATVAL),
+            r.RTDIS_CALTYPE = COALESCE(RTDIS_CALTYPE, r.RTDIS_CALTYPE), r.RTDIS_MODIBY = RTDIS_MADEBY, r.RTDIS_MODIDT = NOW()
+        WHERE r.RTDIS_CCODE = RTDIS_CCODE AND r.RTDIS_SLNO = RTDIS_SLNO;
+    ELSEIF op IN ('A', 'APPROVE', 'AUTHORISE', 'AUTHORIZE', 'AUTH', '4', 'R', 'REJECT', '5') THEN
+        SET Newno = IF(found, RTDIS_SLNO, 0);
+        UPDATE RTDIS r
+        SET r.RTDIS_STATE = IF(op IN ('R', 'REJECT', '5'), 2, 1), r.RTDIS_MODIBY = RTDIS_MADEBY, r.RTDIS_MODIDT = NOW()
+        WHERE r.RTDIS_CCODE = RTDIS_CCODE AND r.RTDIS_SLNO = RTDIS_SLNO;
+    ELSEIF op IN ('D', 'DELETE', 'DEL', '3') THEN
+        SET Newno = IF(found, RTDIS_SLNO, 0);
+        IF found THEN
+            DELETE d FROM RTDISD d WHERE d.RTDISD_SLNO = RTDIS_SLNO;
+        END IF;
+        DELETE r FROM RTDIS r WHERE r.RTDIS_CCODE = RTDIS_CCODE AND r.RTDIS_SLNO = RTDIS_SLNO;
+    ELSE
+        SIGNAL SQLSTATE '45000' SET MESSAGE_TEXT = 'SPRTDISCNT_INS: unknown operation';
+    END IF;
+END $$
+
+CREATE PROCEDURE SPRATEDIS_SELECT(IN RTDIS_CURR VARCHAR(20), IN RTDIS_GROUP VARCHAR(20), IN RTDIS_TRANTYPE VARCHAR(20),
+    IN RTDIS_CATEGORY VARCHAR(20), IN RTDIS_SUBCATEGORY VARCHAR(20), IN RTDIS_CATEGORYVAL VARCHAR(100), IN CCODE INT)
+BEGIN
+    -- Table 0: the rate discounts matching the filters (category and subcategory as their numbers
+    -- in text); table 1: their slabs.
+    DROP TEMPORARY TABLE IF EXISTS tmp_rtdis_sel;
+    CREATE TEMPORARY TABLE tmp_rtdis_sel AS
+    SELECT r.RTDIS_SLNO FROM RTDIS r
+    WHERE (IFNULL(CCODE, 0) = 0 OR r.RTDIS_CCODE = CCODE)
+      AND (IFNULL(RTDIS_CURR, '') = '' OR r.RTDIS_CURR = RTDIS_CURR)
+      AND (IFNULL(RTDIS_GROUP, '') = '' OR r.RTDIS_GROUP = RTDIS_GROUP)
+      AND (IFNULL(RTDIS_TRANTYPE, '') = '' OR r.RTDIS_TRANTYPE = RTDIS_TRANTYPE)
+      AND (IFNULL(RTDIS_CATEGORY, '') = '' OR CAST(r.RTDIS_CAT AS CHAR) = TRIM(RTDIS_CATEGORY))
+      AND (IFNULL(RTDIS_SUBCATEGORY, '') = '' OR CAST(r.RTDIS_SUBCAT AS CHAR) = TRIM(RTDIS_SUBCATEGORY))
+      AND (IFNULL(RTDIS_CATEGORYVAL, '') = '' OR r.RTDIS_CATVAL = RTDIS_CATEGORYVAL);
+    SELECT r.* FROM RTDIS r JOIN tmp_rtdis_sel s ON s.RTDIS_SLNO = r.RTDIS_SLNO ORDER BY r.RTDIS_SLNO;
+    SELECT d.* FROM RTDISD d JOIN tmp_rtdis_sel s ON s.RTDIS_SLNO = d.RTDISD_SLNO ORDER BY d.RTDISD_SLNO, d.RTDISD_LINE;
+    DROP TEMPORARY TABLE IF EXISTS tmp_rtdis_sel;
+END $$
+
+-- ---------------------------------------------------------------- charge variance
+
+CREATE PROCEDURE PBC967CHVAR_Operations(IN Operation VARCHAR(20), IN CCODE INT, IN CHVAR_SLNO BIGINT,
+    IN CHVAR_CURR VARCHAR(20), IN CHVAR_GROUP VARCHAR(20), IN CHVAR_STATUS INT, IN CHVAR_STATE INT,
+    IN CHVAR_TRANTYPE VARCHAR(20), IN CHVAR_CHRGTYPE VARCHAR(20), IN CHVAR_CAT INT, IN CHVAR_SUBCAT INT,
+    IN CHVAR_CATVAL VARCHAR(100), IN CHVAR_CALTYPE INT, IN CHVAR_DISCOUNT DECIMAL(18,8), IN MADEBY INT,
+    IN xmlString LONGTEXT, OUT Newno BIGINT)
+BEGIN
+    -- Charge variance save with its slabs (the @xmlString grid, replaced on insert/update).
+    -- Newno: the serial number (a new one on insert), -1 when a variance for the same currency,
+    -- group, transaction type, charge type, category, subcategory and value exists (insert), 0
+    -- when the serial number is not there.
+    DECLARE op VARCHAR(20) DEFAULT UPPER(TRIM(IFNULL(Operation, '')));
+    DECLARE found INT DEFAULT EXISTS (SELECT 1 FROM PBC967CHVAR v WHERE v.CHVAR_CCODE = CCODE AND v.CHVAR_SLNO = CHVAR_SLNO);
+    DECLARE sl BIGINT;
+    IF op IN ('I', 'INSERT', 'ADD', 'NEW', 'SAVE', '1') THEN
+        IF EXISTS (SELECT 1 FROM PBC967CHVAR v WHERE v.CHVAR_CCODE = CCODE AND v.CHVAR_CURR = CHVAR_CURR
+                   AND IFNULL(v.CHVAR_GROUP, '') = IFNULL(CHVAR_GROUP, '') AND IFNULL(v.CHVAR_TRANTYPE, '') = IFNULL(CHVAR_TRANTYPE, '')
+                   AND IFNULL(v.CHVAR_CHRGTYPE, '') = IFNULL(CHVAR_CHRGTYPE, '')
+                   AND IFNULL(v.CHVAR_CAT, 0) = IFNULL(CHVAR_CAT, 0) AND IFNULL(v.CHVAR_SUBCAT, 0) = IFNULL(CHVAR_SUBCAT, 0)
+                   AND IFNULL(v.CHVAR_CATVAL, '') = IFNULL(CHVAR_CATVAL, '')) THEN
+            SET Newno = -1;
+        ELSE
+            INSERT INTO PBC967CHVAR (CHVAR_CCODE, CHVAR_CURR, CHVAR_GROUP, CHVAR_STATUS, CHVAR_STATE, CHVAR_TRANTYPE,
+                CHVAR_CHRGTYPE, CHVAR_CAT, CHVAR_SUBCAT, CHVAR_CATVAL, CHVAR_CALTYPE, CHVAR_DISCOUNT, CHVAR_MADEBY, CHVAR_MADEDT)
+            VALUES (CCODE, CHVAR_CURR, CHVAR_GROUP, CHVAR_STATUS, IFNULL(CHVAR_STATE, 0), CHVAR_TRANTYPE,
+                CHVAR_CHRGTYPE, CHVAR_CAT, CHVAR_SUBCAT, CHVAR_CATVAL, CHVAR_CALTYPE, CHVAR_DISCOUNT, MADEBY, NOW());
+            SET sl = LAST_INSERT_ID();
+            INSERT INTO PBC967CHVARD (CHVARD_SLNO, CHVARD_LINE, CHVARD_COL1, CHVARD_COL2, CHVARD_COL3, CHVARD_COL4)
+            WITH RECURSIVE seq(i) AS (SELECT 1 UNION ALL SELECT i + 1 FROM seq WHERE i < Currency_XmlCount(xmlString))
+            SELECT sl, s.i, Currency_XmlCell(xmlString, s.i, 1), Currency_XmlCell(xmlString, s.i, 2),
+                Currency_XmlCell(xmlString, s.i, 3), Currency_XmlCell(xmlString, s.i, 4)
+            FROM seq s WHERE s.i <= Currency_XmlCount(xmlString);
+            SET Newno = sl;
+        END IF;
+    ELSEIF op IN ('U', 'UPDATE', 'EDIT', 'MODIFY', '2') THEN
+        SET Newno = IF(found, CHVAR_SLNO, 0);
+        IF found THEN
+            DELETE d FROM PBC967CHVARD d WHERE d.CHVARD_SLNO = CHVAR_SLNO;
+            INSERT INTO PBC967CHVARD (CHVARD_SLNO, CHVARD_LINE, CHVARD_COL1, CHVARD_COL2, CHVARD_COL3, CHVARD_COL4)
+            WITH RECURSIVE seq(i) AS (SELECT 1 UNION ALL SELECT i + 1 FROM seq WHERE i < Currency_XmlCount(xmlString))
+            SELECT CHVAR_SLNO, s.i, Currency_XmlCell(xmlString, s.i, 1), Currency_XmlCell(xmlString, s.i, 2),
+                Currency_XmlCell(xmlString, s.i, 3), Currency_XmlCell(xmlString, s.i, 4)
+            FROM seq s WHERE s.i <= Currency_XmlCount(xmlString);
+        END IF;
+        UPDATE PBC967CHVAR v
+        SET v.CHVAR_CURR = COALESCE(CHVAR_CURR, v.CHVAR_CURR), v.CHVAR_GROUP = COALESCE(CHVAR_GROUP, v.CHVAR_GROUP),
+            v.CHVAR_STATUS = COALESCE(CHVAR_STATUS, v.CHVAR_STATUS), v.CHVAR_STATE = COALESCE(CHVAR_STATE, v.CHVAR_STATE),
+            v.CHVAR_TRANTYPE = COALESCE(CHVAR_TRANTYPE, v.CHVAR_TRANTYPE), v.CHVAR_CHRGTYPE = COALESCE(CHVAR_CHRGTYPE, v.CHVAR_CHRGTYPE),
+            v.CHVAR_CAT = COALESCE(CHVAR_CAT, v.CHVAR_CAT), v.CHVAR_SUBCAT = COALESCE(CHVAR_SUBCAT, v.CHVAR_SUBCAT),
+            v.CHVAR_CATVAL = COALESCE(CHVAR_CATVAL, v.CHVAR_CATVAL), v.CHVAR_CALTYPE = COALESCE(CHVAR_CALTYPE, v.CHVAR_CALTYPE),
+            v.CHVAR_DISCOUNT = COALESCE(CHVAR_DISCOUNT, v.CHVAR_DISCOUNT), v.CHVAR_MODIBY = MADEBY, v.CHVAR_MODIDT = NOW()
+        WHERE v.CHVAR_CCODE = CCODE AND v.CHVAR_SLNO = CHVAR_SLNO;
+    ELSEIF op IN ('A', 'APPROVE', 'AUTHORISE', 'AUTHORIZE', 'AUTH', '4', 'R', 'REJECT', '5') THEN
+        SET Newno = IF(found, CHVAR_SLNO, 0);
+        UPDATE PBC967CHVAR v
+        SET v.CHVAR_STATE = IF(op IN ('R', 'REJECT', '5'), 2, 1), v.CHVAR_MODIBY = MADEBY, v.CHVAR_MODIDT = NOW()
+        WHERE v.CHVAR_CCODE = CCODE AND v.CHVAR_SLNO = CHVAR_SLNO;
+    ELSEIF op IN ('D', 'DELETE', 'DEL', '3') THEN
+        SET Newno = IF(found, CHVAR_SLNO, 0);
+        IF found THEN
+            DELETE d FROM PBC967CHVARD d WHERE d.CHVARD_SLNO = CHVAR_SLNO;
+        END IF;
+        DELETE v FROM PBC967CHVAR v WHERE v.CHVAR_CCODE = CCODE AND v.CHVAR_SLNO = CHVAR_SLNO;
+    ELSE
+        SIGNAL SQLSTATE '45000' SET MESSAGE_TEXT = 'PBC967CHVAR_Operations: unknown operation';
+    END IF;
+END $$
+
+CREATE PROCEDURE PBC967CHVAR_retrive(IN CCODE INT, IN CHVAR_CURR VARCHAR(20), IN CHVAR_GROUP VARCHAR(20),
+    IN CHVAR_TRANTYPE VARCHAR(20), IN CHVAR_CHRGTYPE VARCHAR(20), IN CHVAR_CAT INT, IN CHVAR_SUBCAT INT,
+    IN CHVAR_CATVAL VARCHAR(100), IN CHVAR_CALTYPE INT)
+BEGIN
+    -- Table 0: the charge variances matching the filters; table 1: their slabs.
+    DROP TEMPORARY TABLE IF EXISTS tmp_chvar_sel;
+    CREATE TEMPORARY TABLE tmp_chvar_sel AS
+    SELECT v.CHVAR_SLNO FROM PBC967CHVAR v
+    WHERE (IFNULL(CCODE, 0) = 0 OR v.CHVAR_CCODE = CCODE)
+      AND (IFNULL(CHVAR_CURR, '') = '' OR v.CHVAR_CURR = CHVAR_CURR)
+      AND (IFNULL(CHVAR_GROUP, '') = '' OR v.CHVAR_GROUP = CHVAR_GROUP)
+      AND (IFNULL(CHVAR_TRANTYPE, '') = '' OR v.CHVAR_TRANTYPE = CHVAR_TRANTYPE)
+      AND (IFNULL(CHVAR_CHRGTYPE, '') = '' OR v.CHVAR_CHRGTYPE = CHVAR_CHRGTYPE)
+      AND (IFNULL(CHVAR_CAT, 0) = 0 OR v.CHVAR_CAT = CHVAR_CAT)
+      AND (IFNULL(CHVAR_SUBCAT, 0) = 0 OR v.CHVAR_SUBCAT = CHVAR_SUBCAT)
+      AND (IFNULL(CHVAR_CATVAL, '') = '' OR v.CHVAR_CATVAL = CHVAR_CATVAL)
+      AND (IFNULL(CHVAR_CALTYPE, 0) = 0 OR v.CHVAR_CALTYPE = CHVAR_CALTYPE);
+    SELECT v.* FROM PBC967CHVAR v JOIN tmp_chvar_sel s ON s.CHVAR_SLNO = v.CHVAR_SLNO ORDER BY v.CHVAR_SLNO;
+    SELECT d.* FROM PBC967CHVARD d JOIN tmp_chvar_sel s ON s.CHVAR_SLNO = d.CHVARD_SLNO ORDER BY d.CHVARD_SLNO, d.CHVARD_LINE;
+    DROP TEMPORARY TABLE IF EXISTS tmp_chvar_sel;
+END $$
+
+DELIMITER ;
