@@ -114,3 +114,15 @@ INSERT INTO MOBREGLIST (LST_CCODE, LST_TYPE, LST_CODE, LST_NAME, LST_EXTRA, LST_
     (100, 'SECACT', '11', 'Retail trade', '1', 1),
     (100, 'SECACT', '12', 'Wholesale trade', '1', 2),
     (100, 'SECACT', '21', 'Consulting', '2', 1);
+
+-- Loyalty-point sources the back office sets points for (AdministratorCls.GetLoyaltySource).
+INSERT INTO PBC485LPSRC (LPS_CCODE, LP_CODE, LPS_NAME, LPS_POINTS) VALUES
+    (100, 1, 'Registration', 10),
+    (100, 2, 'Remittance', 5),
+    (100, 3, 'Referral', 20);
+
+-- Two bank (nostro) accounts of the chart of accounts, under level-4 group 1101, type 1, that the
+-- bank master offers (AdministratorCls.GETCOAACCTNO / GETCOAACCTNOALL).
+INSERT INTO PBC138COA5 (COA5_CCODE, COA5_NO, COA5_COA1, COA5_COA2, COA5_COA3, COA5_COA4, COA5_NAME, COA5_TYP, COA5_STAT) VALUES
+    (100, 110100001, 1, 11, 110, 1101, 'Nostro - Bank of Ceylon LKR', '1', 1),
+    (100, 110100002, 1, 11, 110, 1101, 'Nostro - Gulf Bank USD', '1', 1);

@@ -314,6 +314,32 @@ CREATE TABLE PBC144BENE (
     BEN_CITY            VARCHAR(100) NULL,
     BEN_MADEBY          INT          NULL,
     BEN_MODIDT          DATETIME     NULL,
+    -- Back-office beneficiary screen (AdministratorCls.InsertBene): @BEN_IDTYP/@BEN_IDREF are kept in
+    -- BEN_IDTYPE/BEN_IDNO, @BEN_PRADD in BEN_BENADDRESS, @BEN_STREET in BEN_BENSTREET, @BEN_DDBBAD1 in
+    -- BEN_BANKADDRESS.
+    BEN_PREFIX    VARCHAR(20)  NULL,
+    BEN_ALTBENE   VARCHAR(200) NULL,
+    BEN_DOB       DATETIME     NULL,
+    BEN_PHONE     VARCHAR(30)  NULL,
+    BEN_EMAIL     VARCHAR(200) NULL,
+    BEN_POTRF     VARCHAR(50)  NULL,
+    BEN_IDPLISS   VARCHAR(100) NULL,
+    BEN_IDIDT     DATETIME     NULL,
+    BEN_IDEDT     DATETIME     NULL,
+    BEN_NAT       VARCHAR(20)  NULL,
+    BEN_ROUTTYPE  VARCHAR(20)  NULL,
+    BEN_ROUTCODE  VARCHAR(50)  NULL,
+    BEN_DDBBAD2   VARCHAR(300) NULL,
+    BEN_INTBANK1  VARCHAR(200) NULL,
+    BEN_INTBANK2  VARCHAR(200) NULL,
+    BEN_LTRDATE   DATETIME     NULL,
+    BEN_LTRREF    INT          NULL,
+    BEN_RMRK      VARCHAR(500) NULL,
+    BEN_CSTAT     INT          NULL,
+    BEN_STATE     INT          NULL,
+    BEN_FLAG      INT          NULL,
+    BEN_CORRBNK   BIGINT       NULL,
+    BEN_ORDERNO   VARCHAR(50)  NULL,
     PRIMARY KEY (BEN_SLNO),
     KEY (BEN_REM)
 );
@@ -358,6 +384,37 @@ CREATE TABLE PBC147RM (
     RM_BALAMT        DECIMAL(18,4) NULL,
     RM_AGENTMSG      VARCHAR(500)  NULL,
     RM_COLLDT        DATETIME      NULL,
+    -- Back-office outward TT (Transaction.cs; db/procedures/Transaction.sql): @RM_BCRATE is kept in
+    -- RM_RATE, @RM_REMARK in RM_REMARKS; RM_PRODUCT, RM_CURR and RM_BANK (the product's correspondent
+    -- bank) come from the beneficiary. RM_STATUS there: 0 entered, 1 approved (ApproveTT), 2 on a
+    -- payment order (RM_POREF), 3 order sent, 4 stopped (stop-payment confirmed), 5 refunded.
+    -- RM_SPLSTAT: 1 deal rate awaiting special-rate approval, 2 approved. RM_SUSPSTAT 1 = oversold;
+    -- RM_OSPREF/RM_OSPNO its oversold batch and number there.
+    RM_VALUEDATE     DATETIME      NULL,
+    RM_BANK          INT           NULL,
+    RM_STAFF         INT           NULL,
+    RM_DEAL          INT           NULL,
+    RM_OTHERCHG      DECIMAL(18,4) NULL,
+    RM_DISCOUNT      DECIMAL(18,4) NULL,
+    RM_NETAMOUNT     DECIMAL(18,4) NULL,
+    RM_PAYTYPE       INT           NULL,
+    RM_DRACCNO       VARCHAR(50)   NULL,
+    RM_CLIENT        INT           NULL,
+    RM_AMTRECEIVED   DECIMAL(18,4) NULL,
+    RM_BALAMOUNT     DECIMAL(18,4) NULL,
+    RM_SUSPSTAT      INT           NULL,
+    RM_BR            INT           NULL,
+    RM_MADEBY        INT           NULL,
+    RM_MODIBY        INT           NULL,
+    RM_MODIDT        DATETIME      NULL,
+    RM_APPBY         INT           NULL,
+    RM_APPDT         DATETIME      NULL,
+    RM_REFUNDSTATUS  INT           NULL,
+    RM_COMMENTS      VARCHAR(500)  NULL,
+    RM_SPLSTAT       INT           NULL,
+    RM_POREF         BIGINT        NULL,
+    RM_OSPREF        BIGINT        NULL,
+    RM_OSPNO         INT           NULL,
     PRIMARY KEY (RM_REF),
     KEY (RM_REM)
 );
@@ -650,6 +707,13 @@ CREATE TABLE MOBREGLIST (
     LST_EXTRA   VARCHAR(100) NULL,
     LST_STATUS  INT          NOT NULL DEFAULT 1,
     LST_SORT    INT          NOT NULL DEFAULT 0,
+    -- Back-office POT / SOI masters (InterfaceCls POTProcess / SOIProcess): the correspondent
+    -- bank's own code for the item, a description, the correspondent bank (PBC123BM.BM_CODE).
+    LST_BCODE   VARCHAR(50)  NULL,
+    LST_DESC    VARCHAR(500) NULL,
+    LST_CORBANK INT          NULL,
+    LST_MADEBY  INT          NULL,
+    LST_MADEDT  DATETIME     NULL,
     PRIMARY KEY (LST_CCODE, LST_TYPE, LST_CODE)
 );
 
@@ -1105,6 +1169,9 @@ CREATE TABLE PBC485LPCUST (
     LPC_SCANIMG     VARCHAR(300)  NULL,
     LPC_STATUS      INT           NOT NULL DEFAULT 1,
     LPC_DATE        DATETIME      NULL,
+    -- LPC_DESC, LPC_MADEBY: points given or redeemed by the back office (SPONLINE_LOYALTYOPERATION).
+    LPC_DESC        VARCHAR(500)  NULL,
+    LPC_MADEBY      INT           NULL,
     PRIMARY KEY (LPC_CODE),
     KEY (LPC_REMCODE)
 );
@@ -1284,6 +1351,39 @@ CREATE TABLE PBC142PDT (
     PDT_STATUS       INT           NOT NULL DEFAULT 1,
     -- PDT_CORRBNK: the correspondent bank (PBC123BM.BM_CODE) that pays the product out.
     PDT_CORRBNK      INT           NULL,
+    -- Product master set-up (InterfaceCls ProductProcess / ProductProcessNew; @PDT_BANK goes to
+    -- PDT_CORRBNK): service, settlement, charge posting, file generation, transaction types.
+    PDT_SERVICECOD    VARCHAR(50)   NULL,
+    PDT_SERVICENM     VARCHAR(200)  NULL,
+    PDT_SETCUR        VARCHAR(10)   NULL,
+    PDT_BNKACCNT      VARCHAR(50)   NULL,
+    PDT_EXCHCHARGEACC VARCHAR(50)   NULL,
+    PDT_CHGPOSTTYPE   INT           NULL,
+    PDT_TRANSTYPE     INT           NULL,
+    PDT_FILEGENTYPE   INT           NULL,
+    PDT_FILEMODE      INT           NULL,
+    PDT_FILEGENPATH   VARCHAR(300)  NULL,
+    PDT_FILELAYOUT    INT           NULL,
+    PDT_POSTTYPE      INT           NULL,
+    PDT_STATE         INT           NULL,
+    PDT_BENTYPE       INT           NULL,
+    PDT_BRCODE        INT           NULL,
+    PDT_TRNSTYPEII    INT           NULL,
+    PDT_TRNSTYPEIC    INT           NULL,
+    PDT_TRNSTYPECI    INT           NULL,
+    PDT_TRNSTYPECC    INT           NULL,
+    PDT_BRANCHSHARE   DECIMAL(18,4) NULL,
+    PDT_CHARGECURR    VARCHAR(10)   NULL,
+    PDT_CHARGETYPE    INT           NULL,
+    PDT_CHARGE        DECIMAL(18,4) NULL,
+    PDT_SETTLCURR     VARCHAR(10)   NULL,
+    PDT_POSTMETHOD    VARCHAR(50)   NULL,
+    PDT_POSTACC       BIGINT        NULL,
+    PDT_ISPREFERED    INT           NULL,
+    PDT_TRANSMMODE    INT           NULL,
+    PDT_DURATION      INT           NULL,
+    PDT_MADEBY        INT           NULL,
+    PDT_MADEDT        DATETIME      NULL,
     PRIMARY KEY (PDT_CCODE, PDT_CODE)
 );
 
@@ -1738,4 +1838,1384 @@ CREATE TABLE PBC333YKFC (
     YKFC_PREFIX  INT          NULL,
     YKFC_MADEBY  INT          NULL,
     PRIMARY KEY (YKFC_CCODE, YKFC_BANK, YKFC_TYPE)
+);
+
+-- PBC144BENEP: beneficiary-form parameter sets (AdministratorCls beneficiary parameters): one per
+-- destination country, currency, delivery type, product, correspondent bank and customer
+-- category (0 / empty = any). Their field flags are in PBC144BENEPD; fields without a row there
+-- keep PBC144BENEF's defaults.
+CREATE TABLE PBC144BENEP (
+    BP_CCODE     INT          NOT NULL,
+    BP_CODE      INT          NOT NULL AUTO_INCREMENT,
+    BP_DCOU      VARCHAR(20)  NOT NULL DEFAULT '',
+    BP_CURR      VARCHAR(10)  NOT NULL DEFAULT '',
+    BP_DELVTYPE  INT          NOT NULL DEFAULT 0,
+    BP_PRODID    BIGINT       NOT NULL DEFAULT 0,
+    BP_CORRBANK  INT          NOT NULL DEFAULT 0,
+    BP_CATEGORY  INT          NOT NULL DEFAULT 0,
+    BP_MADEBY    INT          NULL,
+    BP_MADEDT    DATETIME     NULL,
+    BP_MODIBY    INT          NULL,
+    BP_MODIDT    DATETIME     NULL,
+    PRIMARY KEY (BP_CODE),
+    UNIQUE KEY (BP_CCODE, BP_DCOU, BP_CURR, BP_DELVTYPE, BP_PRODID, BP_CORRBANK, BP_CATEGORY)
+);
+
+-- PBC144BENEPD: a parameter set's field flags (BPD_FLD = PBC144BENEF.FLD_ID).
+CREATE TABLE PBC144BENEPD (
+    BPD_CCODE   INT          NOT NULL,
+    BPD_CODE    INT          NOT NULL,
+    BPD_FLD     VARCHAR(50)  NOT NULL,
+    VBEN_FLAG   INT          NOT NULL DEFAULT 1,
+    MBEN_FLAG   INT          NOT NULL DEFAULT 0,
+    PRIMARY KEY (BPD_CCODE, BPD_CODE, BPD_FLD)
+);
+
+-- PBC485LPSRC: loyalty-point sources (what earns points, and how many) kept by the back office
+-- (AdministratorCls GetLoyaltySource / PromoOperationsSource).
+CREATE TABLE PBC485LPSRC (
+    LPS_CCODE   INT          NOT NULL,
+    LP_CODE     INT          NOT NULL,
+    LPS_NAME    VARCHAR(200) NULL,
+    LPS_POINTS  INT          NOT NULL DEFAULT 0,
+    LPS_MODIBY  INT          NULL,
+    LPS_MODIDT  DATETIME     NULL,
+    PRIMARY KEY (LPS_CCODE, LP_CODE)
+);
+
+-- PBC352SUSSRC: sources of suspect (watch-list) entries, e.g. a sanctions list (AMLCls).
+-- State (all AML maker/checker tables): 1 entered/changed, 2 approved, 3 rejected; STATUS 1 active.
+CREATE TABLE PBC352SUSSRC (
+    SUSSRC_CCODE   INT          NOT NULL,
+    SUSSRC_SRNO    INT          NOT NULL,
+    SUSSRC_NME     VARCHAR(200) NULL,
+    SUSSRC_STATE   INT          NULL,
+    SUSSRC_STATUS  INT          NULL,
+    SUSSRC_MADEBY  INT          NULL,
+    SUSSRC_MADEDT  DATETIME     NULL,
+    PRIMARY KEY (SUSSRC_CCODE, SUSSRC_SRNO)
+);
+
+-- PBC352SUSTYP: kinds of suspect entry (name, ID number, ...) offered by PBC352SUSDB_TYPEDDL (seeded).
+CREATE TABLE PBC352SUSTYP (
+    SUSTYP_CCODE  INT          NOT NULL,
+    SUSTYP_CODE   INT          NOT NULL,
+    SUSTYP_NME    VARCHAR(100) NULL,
+    PRIMARY KEY (SUSTYP_CCODE, SUSTYP_CODE)
+);
+
+-- PBC352SUS: suspect entries (watch list): a value (name, ID number ...) of type SUS_BLSTTYP from source SUS_SRCNO.
+CREATE TABLE PBC352SUS (
+    SUS_CCODE    INT          NOT NULL,
+    SUS_SLNO     INT          NOT NULL,
+    SUS_SRCNO    INT          NULL,
+    SUS_BLSTTYP  INT          NULL,
+    SUS_VALUE    VARCHAR(300) NULL,
+    SUS_STATE    INT          NULL,
+    SUS_STATUS   INT          NULL,
+    SUS_MADEBY   INT          NULL,
+    SUS_MADEDT   DATETIME     NULL,
+    PRIMARY KEY (SUS_CCODE, SUS_SLNO)
+);
+
+-- PBC352SUSCTL: suspect controls: what a hit of a source and type does (SUSCTL_STAT check status,
+-- SUSCTL_ALDOTXN / SUSCTL_ALGOTXN 1 = a transaction may go on / be sent). One per source and type.
+CREATE TABLE PBC352SUSCTL (
+    SUSCTL_CCODE    INT          NOT NULL,
+    SUSCTL_SLNO     INT          NOT NULL,
+    SUSCTL_SRC      INT          NULL,
+    SUSCTL_TYPE     INT          NULL,
+    SUSCTL_STAT     INT          NULL,
+    SUSCTL_ALDOTXN  INT          NULL,
+    SUSCTL_ALGOTXN  INT          NULL,
+    SUSCTL_DESC     VARCHAR(500) NULL,
+    SUSCTL_STATE    INT          NULL,
+    SUSCTL_STATUS   INT          NULL,
+    SUSCTL_MADEBY   INT          NULL,
+    SUSCTL_MADEDT   DATETIME     NULL,
+    PRIMARY KEY (SUSCTL_CCODE, SUSCTL_SLNO)
+);
+
+-- PBC351AMLRD: AML rules (a customer's transactions per period above a count or an amount, ...).
+CREATE TABLE PBC351AMLRD (
+    AMLRD_CCODE        INT           NOT NULL,
+    AMLRD_NO           INT           NOT NULL,
+    AMLRD_NAME         VARCHAR(200)  NULL,
+    AMLRD_DESC         VARCHAR(500)  NULL,
+    AMLRD_STATE        INT           NULL,
+    AMLRD_STATUS       INT           NULL,
+    AMLRD_TYPE         INT           NULL,
+    AMLRD_NUMBER       INT           NULL,
+    AMLRD_CUSDEP       INT           NULL,
+    AMLRD_CUSBENREL    INT           NULL,
+    AMLRD_MAXTRANCOUNT INT           NULL,
+    AMLRD_MAXTRANAMT   DECIMAL(18,4) NULL,
+    AMLRD_VIOLMSG      VARCHAR(500)  NULL,
+    AMLRD_ACTMSG       VARCHAR(500)  NULL,
+    AMLRD_BRCODE       INT           NULL,
+    AMLRD_MADEBY       INT           NULL,
+    AMLRD_MADEDT       DATETIME      NULL,
+    PRIMARY KEY (AMLRD_CCODE, AMLRD_NO)
+);
+
+-- PBC351AMLRLD: a rule's detail rows from SP_PBC351AMLRD_PROCESS's two table parameters
+-- (AMLRLD_SET 1 = @xmlString, 2 = @xmlString1); COL1..4 the first four values of each row.
+CREATE TABLE PBC351AMLRLD (
+    AMLRLD_CCODE  INT          NOT NULL,
+    AMLRLD_RLNO   INT          NOT NULL,
+    AMLRLD_SET    INT          NOT NULL,
+    AMLRLD_SLNO   INT          NOT NULL,
+    AMLRLD_COL1   VARCHAR(200) NULL,
+    AMLRLD_COL2   VARCHAR(200) NULL,
+    AMLRLD_COL3   VARCHAR(200) NULL,
+    AMLRLD_COL4   VARCHAR(200) NULL,
+    PRIMARY KEY (AMLRLD_CCODE, AMLRLD_RLNO, AMLRLD_SET, AMLRLD_SLNO)
+);
+
+-- PBC354SUSRD: suspect-check results written by the screening of a customer, beneficiary or
+-- transaction (SUSRD_SOURCE 1 customer, 2 beneficiary, 3 transaction; SUSRD_CHKLOC where it was
+-- checked; SUSRD_REF the checked record). SUSRD_STATUS 0 pending, 1 cleared, 2 held.
+CREATE TABLE PBC354SUSRD (
+    SUSRD_CCODE    INT          NOT NULL,
+    SUSRD_SLNO     BIGINT       NOT NULL AUTO_INCREMENT,
+    SUSRD_SOURCE   INT          NULL,
+    SUSRD_CHKLOC   INT          NULL,
+    SUSRD_REF      BIGINT       NULL,
+    SUSRD_NAME     VARCHAR(300) NULL,
+    SUSRD_DATE     DATETIME     NULL,
+    SUSRD_STATUS   INT          NOT NULL DEFAULT 0,
+    SUSRD_REMARKS  VARCHAR(500) NULL,
+    SUSRD_CLRBY    INT          NULL,
+    SUSRD_CLRDT    DATETIME     NULL,
+    PRIMARY KEY (SUSRD_SLNO)
+);
+
+-- PBC354SUSRDW: the words/values a suspect-check result matched (SUSRDW_TYPE 1 suspect entry,
+-- 2 blocked word, 3 blacklisted country; SUSRDW_MATCH the matched entry's number or code).
+CREATE TABLE PBC354SUSRDW (
+    SUSRDW_SLNO   BIGINT       NOT NULL,
+    SUSRDW_NO     INT          NOT NULL,
+    SUSRDW_TYPE   INT          NULL,
+    SUSRDW_WORD   VARCHAR(300) NULL,
+    SUSRDW_MATCH  VARCHAR(50)  NULL,
+    PRIMARY KEY (SUSRDW_SLNO, SUSRDW_NO)
+);
+
+-- PBC353AMLRM: AML-rule violations found by the screening (AMLRM_RLNO the rule, AMLRM_REF the
+-- transaction PBC147RM.RM_REF, AMLRM_REM the customer). AMLRM_STATUS 0 pending, 1 cleared, 2 held.
+CREATE TABLE PBC353AMLRM (
+    AMLRM_CCODE    INT           NOT NULL,
+    AMLRM_SLNO     BIGINT        NOT NULL AUTO_INCREMENT,
+    AMLRM_SOURCE   INT           NULL,
+    AMLRM_CHKLOC   INT           NULL,
+    AMLRM_RLNO     INT           NULL,
+    AMLRM_REF      BIGINT        NULL,
+    AMLRM_REM      INT           NULL,
+    AMLRM_AMT      DECIMAL(18,4) NULL,
+    AMLRM_VIOLMSG  VARCHAR(500)  NULL,
+    AMLRM_DATE     DATETIME      NULL,
+    AMLRM_STATUS   INT           NOT NULL DEFAULT 0,
+    AMLRM_REMARKS  VARCHAR(500)  NULL,
+    AMLRM_CLRBY    INT           NULL,
+    AMLRM_CLRDT    DATETIME      NULL,
+    PRIMARY KEY (AMLRM_SLNO)
+);
+
+-- PBC357SUSCHKCLR: clearances of suspect/AML results (CLR_TYP 1 = PBC354SUSRD, 2 = PBC353AMLRM;
+-- CLR_SLNO the result; CLR_BATCH the SPBACKOFF_PBC357SUSCHKCLR_OPR call that made it).
+CREATE TABLE PBC357SUSCHKCLR (
+    CLR_CCODE    INT          NOT NULL,
+    CLR_NO       BIGINT       NOT NULL AUTO_INCREMENT,
+    CLR_BATCH    BIGINT       NULL,
+    CLR_TYP      INT          NULL,
+    CLR_SLNO     BIGINT       NULL,
+    CLR_OPR      VARCHAR(20)  NULL,
+    CLR_STATUS   INT          NULL,
+    CLR_REMARKS  VARCHAR(500) NULL,
+    CLR_BY       INT          NULL,
+    CLR_DATE     DATETIME     NULL,
+    PRIMARY KEY (CLR_NO)
+);
+
+-- PBC357BLCOU: blacklisted countries (BLCOU_CODE = PBC113COU.COU_CODE) and whether the block applies
+-- to customers, beneficiaries, transactions; maker/checker per company (BLCOU_STATE as above).
+CREATE TABLE PBC357BLCOU (
+    BLCOU_CCODE    INT          NOT NULL,
+    BLCOU_SLNO     INT          NOT NULL,
+    BLCOU_CODE     VARCHAR(50)  NOT NULL,
+    BLCOU_RISK     INT          NULL,
+    BLCOU_CUST     INT          NULL,
+    BLCOU_BEN      INT          NULL,
+    BLCOU_TRAN     INT          NULL,
+    BLCOU_REMARKS  VARCHAR(500) NULL,
+    BLCOU_STATUS   INT          NULL,
+    BLCOU_STATE    INT          NULL,
+    BLCOU_MADEBY   INT          NULL,
+    BLCOU_MADEDT   DATETIME     NULL,
+    BLCOU_APPBY    INT          NULL,
+    BLCOU_APPDT    DATETIME     NULL,
+    PRIMARY KEY (BLCOU_CCODE, BLCOU_SLNO),
+    UNIQUE KEY (BLCOU_CCODE, BLCOU_CODE)
+);
+
+-- PBC357BLK: blocked words/names; maker/checker per company as PBC357BLCOU.
+CREATE TABLE PBC357BLK (
+    BLK_CCODE    INT          NOT NULL,
+    BLK_SLNO     INT          NOT NULL,
+    BLK_NAME     VARCHAR(300) NULL,
+    BLK_CUST     INT          NULL,
+    BLK_BEN      INT          NULL,
+    BLK_TRAN     INT          NULL,
+    BLK_REMARKS  VARCHAR(500) NULL,
+    BLK_STATUS   INT          NULL,
+    BLK_STATE    INT          NULL,
+    BLK_MADEBY   INT          NULL,
+    BLK_MADEDT   DATETIME     NULL,
+    BLK_APPBY    INT          NULL,
+    BLK_APPDT    DATETIME     NULL,
+    PRIMARY KEY (BLK_CCODE, BLK_SLNO)
+);
+
+-- PBC357SUSPCHKLST: suspect check lists: which customer/beneficiary nationalities, bank, country,
+-- currency and service a check applies to (LIST1/LIST2 the checked lists), with the reference
+-- series it was given (CHK_REF, CHK_NME, CHK_YR, CHK_EN, CHK_NO as sent).
+CREATE TABLE PBC357SUSPCHKLST (
+    CHK_CCODE    INT          NOT NULL,
+    CHK_REFNO    BIGINT       NOT NULL,
+    CHK_TYP      INT          NULL,
+    CHK_STATE    INT          NULL,
+    CHK_STATUS   INT          NULL,
+    CHK_CUSTNAT  VARCHAR(50)  NULL,
+    CHK_BENNAT   VARCHAR(50)  NULL,
+    CHK_BANK     INT          NULL,
+    CHK_COU      VARCHAR(50)  NULL,
+    CHK_CURR     VARCHAR(20)  NULL,
+    CHK_SRV      INT          NULL,
+    CHK_LIST1    VARCHAR(1000) NULL,
+    CHK_LIST2    VARCHAR(1000) NULL,
+    CHK_REMARKS  VARCHAR(500) NULL,
+    CHK_REF      INT          NULL,
+    CHK_NME      VARCHAR(100) NULL,
+    CHK_YR       VARCHAR(10)  NULL,
+    CHK_EN       VARCHAR(50)  NULL,
+    CHK_NO       INT          NULL,
+    CHK_MADEBY   INT          NULL,
+    CHK_MADEDT   DATETIME     NULL,
+    CHK_APPBY    INT          NULL,
+    CHK_APPDT    DATETIME     NULL,
+    PRIMARY KEY (CHK_CCODE, CHK_REFNO)
+);
+
+-- PBC357SCR: the company's screening risk configuration (one per company): word/list check flags,
+-- low/high risk bounds and the L/M/H weights for customer, beneficiary and transaction.
+CREATE TABLE PBC357SCR (
+    SCR_CCODE    INT          NOT NULL,
+    SCR_SLNO     INT          NOT NULL,
+    SCR_CHKW     INT          NULL,
+    SCR_CHKL     INT          NULL,
+    SCR_WORD     VARCHAR(300) NULL,
+    SCR_SND      INT          NULL,
+    SCR_LRISK    VARCHAR(50)  NULL,
+    SCR_HRISK    VARCHAR(50)  NULL,
+    SCR_REML     INT          NULL,
+    SCR_REMM     INT          NULL,
+    SCR_REMH     INT          NULL,
+    SCR_BENL     INT          NULL,
+    SCR_BENM     INT          NULL,
+    SCR_BENH     INT          NULL,
+    SCR_TRANL    INT          NULL,
+    SCR_TRANM    INT          NULL,
+    SCR_TRANH    INT          NULL,
+    SCR_REM      VARCHAR(50)  NULL,
+    SCR_BEN      VARCHAR(50)  NULL,
+    SCR_TRAN     VARCHAR(50)  NULL,
+    SCR_REMARKS  VARCHAR(500) NULL,
+    SCR_STATUS   INT          NULL,
+    SCR_STATE    INT          NULL,
+    SCR_MADEBY   INT          NULL,
+    SCR_MADEDT   DATETIME     NULL,
+    SCR_APPBY    INT          NULL,
+    SCR_APPDT    DATETIME     NULL,
+    PRIMARY KEY (SCR_CCODE)
+);
+
+-- PBC357SUSPCHKFLD: the fields the suspect check compares (one setting per company; FLD_LIST1 the
+-- chosen field codes, comma separated, from SP_FILLSUSCHKFLD's list).
+CREATE TABLE PBC357SUSPCHKFLD (
+    FLD_CCODE    INT           NOT NULL,
+    FLD_SLNO     INT           NOT NULL,
+    FLD_LIST1    VARCHAR(1000) NULL,
+    FLD_REMARKS  VARCHAR(500)  NULL,
+    FLD_STATUS   INT           NULL,
+    FLD_STATE    INT           NULL,
+    FLD_MADEBY   INT           NULL,
+    FLD_MADEDT   DATETIME      NULL,
+    FLD_APPBY    INT           NULL,
+    FLD_APPDT    DATETIME      NULL,
+    PRIMARY KEY (FLD_CCODE)
+);
+
+-- PBC141INF: TT interfaces (InterfaceCls.InterFaceProcess): number, name, the folder its files go to.
+CREATE TABLE PBC141INF (
+    INF_CCODE    INT          NOT NULL,
+    INF_NO       INT          NOT NULL,
+    INF_NAME     VARCHAR(200) NULL,
+    INF_FOLDERNM VARCHAR(300) NULL,
+    INF_DESC     VARCHAR(500) NULL,
+    INF_STATUS   INT          NOT NULL DEFAULT 1,
+    INF_MADEBY   INT          NULL,
+    INF_MADEON   DATETIME     NULL,
+    PRIMARY KEY (INF_CCODE, INF_NO)
+);
+
+-- PBC145MSG: standard messages (InterfaceCls.MessageProcess).
+CREATE TABLE PBC145MSG (
+    MSG_CCODE   INT          NOT NULL,
+    MSG_CODE    INT          NOT NULL,
+    MSG_NAME    VARCHAR(500) NULL,
+    MSG_DESC    VARCHAR(1000) NULL,
+    MSG_STATUS  INT          NOT NULL DEFAULT 1,
+    MSG_MADEBY  INT          NULL,
+    MSG_MADEDT  DATETIME     NULL,
+    PRIMARY KEY (MSG_CCODE, MSG_CODE)
+);
+
+-- PBC320EX: deal clients (InterfaceCls.ClientProcess): name, address, contact, nationality, ID.
+CREATE TABLE PBC320EX (
+    EX_CCODE    INT          NOT NULL,
+    EX_CODE     INT          NOT NULL,
+    EX_NME      VARCHAR(200) NULL,
+    EX_ADDR     VARCHAR(500) NULL,
+    EX_CONTACT  VARCHAR(200) NULL,
+    EX_NAT      VARCHAR(20)  NULL,
+    EX_IDTYP    INT          NULL,
+    EX_IDREF    VARCHAR(50)  NULL,
+    EX_MOB      VARCHAR(30)  NULL,
+    EX_STATUS   INT          NOT NULL DEFAULT 1,
+    EX_MADEBY   INT          NULL,
+    EX_MADEDT   DATETIME     NULL,
+    PRIMARY KEY (EX_CCODE, EX_CODE)
+);
+
+-- PBC142PDTD: a product's grid rows from the product save's @xmlString (first four columns).
+CREATE TABLE PBC142PDTD (
+    PDTD_CCODE  INT          NOT NULL,
+    PDTD_PDT    BIGINT       NOT NULL,
+    PDTD_SLNO   INT          NOT NULL,
+    PDTD_COL1   VARCHAR(200) NULL,
+    PDTD_COL2   VARCHAR(200) NULL,
+    PDTD_COL3   VARCHAR(200) NULL,
+    PDTD_COL4   VARCHAR(200) NULL,
+    PRIMARY KEY (PDTD_CCODE, PDTD_PDT, PDTD_SLNO)
+);
+
+-- PBC157CCM: credit-card companies (InterfaceCls CCMaster*): the card bank and the bank's, our
+-- and the total commission.
+CREATE TABLE PBC157CCM (
+    CCM_CCODE   INT           NOT NULL,
+    CCM_NO      INT           NOT NULL,
+    CCM_BRCODE  INT           NULL,
+    CCM_NAME    VARCHAR(200)  NULL,
+    CCM_BANK    INT           NULL,
+    CCM_BCOM    DECIMAL(18,4) NULL,
+    CCM_OCOM    DECIMAL(18,4) NULL,
+    CCM_TCOM    DECIMAL(18,4) NULL,
+    CCM_STATUS  INT           NOT NULL DEFAULT 1,
+    CCM_MADEBY  INT           NULL,
+    CCM_MADEDT  DATETIME      NULL,
+    PRIMARY KEY (CCM_CCODE, CCM_NO)
+);
+
+-- PBC175TTDL: TT / bank-note deals with an agent (InterfaceCls.TTDealProcess); TTDL_Status 0 open,
+-- 1 approved, 9 deleted.
+CREATE TABLE PBC175TTDL (
+    TTDL_CCODE      INT           NOT NULL,
+    TTDL_REF        BIGINT        NOT NULL,
+    TTDL_DATE       DATETIME      NULL,
+    TTDL_TYP        VARCHAR(20)   NULL,
+    TTDL_DLAGENT    INT           NULL,
+    TTDL_DLCUR      VARCHAR(10)   NULL,
+    TTDL_DLAMT      DECIMAL(18,4) NULL,
+    TTDL_SETCURR    VARCHAR(10)   NULL,
+    TTDL_DLRATE     DECIMAL(18,8) NULL,
+    TTDL_OPR        VARCHAR(2)    NULL,
+    TTDL_SETAMT     DECIMAL(18,4) NULL,
+    TTDL_BC         VARCHAR(10)   NULL,
+    TTDL_SETBCRT    DECIMAL(18,8) NULL,
+    TTDL_BCAMT      DECIMAL(18,4) NULL,
+    TTDL_SETAGNT    BIGINT        NULL,
+    TTDL_MATDT      DATETIME      NULL,
+    TTDL_REMARK     VARCHAR(500)  NULL,
+    TTDL_Status     INT           NOT NULL DEFAULT 0,
+    TTDL_DELRMRK    VARCHAR(500)  NULL,
+    TTDL_SETRMRK    VARCHAR(500)  NULL,
+    TTDL_DEALTCKTNO INT           NULL,
+    TTDL_MADEBY     INT           NULL,
+    TTDL_MADEDT     DATETIME      NULL,
+    PRIMARY KEY (TTDL_CCODE, TTDL_REF)
+);
+
+-- PBC175TTDLBR: a branch's deal request (InterfaceCls.BranchDealProcess) that head office approves
+-- against an agent deal (TTDLB_DLREF = PBC175TTDL.TTDL_REF; BranchHOApprove). TTDLB_STATUS 0 open,
+-- 1 approved, 2 rejected.
+CREATE TABLE PBC175TTDLBR (
+    TTDLB_CCODE     INT           NOT NULL,
+    TTDLB_REF       BIGINT        NOT NULL,
+    TTDLB_DATE      DATETIME      NULL,
+    TTDLB_VALDT     DATETIME      NULL,
+    TTDLB_STAFF     INT           NULL,
+    TTDLB_DLCUR     VARCHAR(10)   NULL,
+    TTDLB_DLAMT     DECIMAL(18,4) NULL,
+    TTDLB_INTBRATE  DECIMAL(18,8) NULL,
+    TTDLB_OPR       VARCHAR(2)    NULL,
+    TTDLB_MINSRATE  DECIMAL(18,8) NULL,
+    TTDLB_NORSRATE  DECIMAL(18,8) NULL,
+    TTDLB_DLRATE    DECIMAL(18,8) NULL,
+    TTDLB_AVLAMT    DECIMAL(18,4) NULL,
+    TTDLB_DLREF     BIGINT        NULL,
+    TTDLB_AGDLRATE  DECIMAL(18,8) NULL,
+    TTDLB_HORMRK    VARCHAR(500)  NULL,
+    TTDLB_REMARK    VARCHAR(500)  NULL,
+    TTDLB_STATUS    INT           NOT NULL DEFAULT 0,
+    TTDLB_AGENT     INT           NULL,
+    TTDLB_TYPE      INT           NULL,
+    TTDLB_MADEBY    INT           NULL,
+    TTDLB_MADEDT    DATETIME      NULL,
+    TTDLB_APPBY     INT           NULL,
+    TTDLB_APPDT     DATETIME      NULL,
+    PRIMARY KEY (TTDLB_CCODE, TTDLB_REF)
+);
+
+-- PBC921CB5BORROW: central-bank return CB5, borrowals (InterfaceCls.BorrowalProcess).
+CREATE TABLE PBC921CB5BORROW (
+    CCODE     INT           NOT NULL,
+    SLNO      INT           NOT NULL,
+    NAMELOC   VARCHAR(300)  NULL,
+    OUTSTAND  DECIMAL(18,4) NULL,
+    TYPLIMIT  VARCHAR(200)  NULL,
+    DOFORG    DATETIME      NULL,
+    PURPOSE   VARCHAR(500)  NULL,
+    DOFEXP    DATETIME      NULL,
+    SECURITY  DECIMAL(18,4) NULL,
+    STATUS    INT           NOT NULL DEFAULT 1,
+    MADEBY    INT           NULL,
+    MADEDT    DATETIME      NULL,
+    PRIMARY KEY (CCODE, SLNO)
+);
+
+-- PBC922CB8GUARANTEE: central-bank return CB8, guarantees issued (InterfaceCls.GuaranteeProcess).
+CREATE TABLE PBC922CB8GUARANTEE (
+    CCODE     INT           NOT NULL,
+    SLNO      INT           NOT NULL,
+    LOG       VARCHAR(300)  NULL,
+    DOFEXP    DATETIME      NULL,
+    ISSBANK   INT           NULL,
+    BENE      VARCHAR(300)  NULL,
+    AMT       DECIMAL(18,4) NULL,
+    PURPOSE   VARCHAR(500)  NULL,
+    SECURITY  DECIMAL(18,4) NULL,
+    STATUS    INT           NOT NULL DEFAULT 1,
+    MADEBY    INT           NULL,
+    MADEDT    DATETIME      NULL,
+    PRIMARY KEY (CCODE, SLNO)
+);
+
+-- PBC923CB16BRABOAD: central-bank return CB16, branches abroad (InterfaceCls.BIAProcess).
+CREATE TABLE PBC923CB16BRABOAD (
+    CCODE     INT           NOT NULL,
+    SLNO      INT           NOT NULL,
+    NAME      VARCHAR(300)  NULL,
+    `ADD`     VARCHAR(500)  NULL,
+    TYPOFUNT  VARCHAR(200)  NULL,
+    DOFOP     DATETIME      NULL,
+    OWNDET    VARCHAR(500)  NULL,
+    FUN       VARCHAR(500)  NULL,
+    LICAPPBY  VARCHAR(300)  NULL,
+    STATUS    INT           NOT NULL DEFAULT 1,
+    MADEBY    INT           NULL,
+    MADEDT    DATETIME      NULL,
+    PRIMARY KEY (CCODE, SLNO)
+);
+
+-- PBC241PACC: payments received against a customer's credit card (InterfaceCls
+-- PaymentAganistCreditcardProcess); PACC_CARDNO = the card company (PBC157CCM.CCM_NO).
+CREATE TABLE PBC241PACC (
+    PACC_CCODE    INT           NOT NULL,
+    PACC_REF      BIGINT        NOT NULL,
+    PACC_BRCODE   INT           NULL,
+    PACC_DATE     DATETIME      NULL,
+    PACC_CARDNO   INT           NULL,
+    PACC_BANK     VARCHAR(100)  NULL,
+    PACC_CCNO     VARCHAR(50)   NULL,
+    PACC_VALIDM   INT           NULL,
+    PACC_VALIDYR  INT           NULL,
+    PACC_HNAME    VARCHAR(200)  NULL,
+    PACC_NATION   VARCHAR(20)   NULL,
+    PACC_IDDET    VARCHAR(200)  NULL,
+    PACC_AMT      DECIMAL(18,4) NULL,
+    PACC_BCOMM    DECIMAL(18,4) NULL,
+    PACC_OCOMM    DECIMAL(18,4) NULL,
+    PACC_TTL      DECIMAL(18,4) NULL,
+    PACC_REMARKS  VARCHAR(500)  NULL,
+    PACC_IDNO     VARCHAR(50)   NULL,
+    PACC_STATUS   INT           NOT NULL DEFAULT 0,
+    PACC_MADEBY   INT           NULL,
+    PACC_MADEDT   DATETIME      NULL,
+    PRIMARY KEY (PACC_CCODE, PACC_REF)
+);
+
+-- PBC170FCM: foreign-currency (bank-note) buy/sell transactions (FCCls.InterBranchFCProcess);
+-- FCM_TYP 1 buy (currency in), 2 sell (out); FCM_STATUS 0 made, 1 approved; FCM_DEL 1 deleted.
+CREATE TABLE PBC170FCM (
+    FCM_CCODE    INT           NOT NULL,
+    FCM_REF      BIGINT        NOT NULL,
+    FCM_BRCODE   INT           NULL,
+    FCM_DATE     DATETIME      NULL,
+    FCM_TYP      INT           NULL,
+    FCM_BC       VARCHAR(10)   NULL,
+    FCM_DACC     BIGINT        NULL,
+    FCM_NTRCV    DECIMAL(18,4) NULL,
+    FCM_TOTAMT   DECIMAL(18,4) NULL,
+    FCM_CHRG     DECIMAL(18,4) NULL,
+    FCM_CRVD     DECIMAL(18,4) NULL,
+    FCM_CHRVD    DECIMAL(18,4) NULL,
+    FCM_TTLRVD   DECIMAL(18,4) NULL,
+    FCM_BTOPY    DECIMAL(18,4) NULL,
+    FCM_CARDNO   INT           NULL,
+    FCM_NAME     VARCHAR(200)  NULL,
+    FCM_ADDR     VARCHAR(500)  NULL,
+    FCM_PH       VARCHAR(30)   NULL,
+    FCM_MOB      VARCHAR(30)   NULL,
+    FCM_EMAIL    VARCHAR(200)  NULL,
+    FCM_NAT      VARCHAR(20)   NULL,
+    FCM_IDTYP    INT           NULL,
+    FCM_IDREF    VARCHAR(50)   NULL,
+    FCM_IDEXPDT  DATETIME      NULL,
+    FCM_PLISS    VARCHAR(100)  NULL,
+    FCM_POT      VARCHAR(100)  NULL,
+    FCM_SOI      VARCHAR(100)  NULL,
+    FCM_RMRK     VARCHAR(500)  NULL,
+    FCM_STATUS   INT           NOT NULL DEFAULT 0,
+    FCM_DEL      INT           NOT NULL DEFAULT 0,
+    FCM_REMTYP   INT           NULL,
+    FCM_WCUS     INT           NULL,
+    FCM_IBPREF   BIGINT        NULL,
+    FCM_IBPFLAG  INT           NULL,
+    FCM_MADEBY   INT           NULL,
+    FCM_MADEDT   DATETIME      NULL,
+    FCM_APPBY    INT           NULL,
+    FCM_APPDT    DATETIME      NULL,
+    PRIMARY KEY (FCM_CCODE, FCM_REF)
+);
+
+-- PBC170FCMD: the currency lines of an FC transaction, from its @xmlString grid (columns in sent
+-- order: currency, FC amount, rate, local amount).
+CREATE TABLE PBC170FCMD (
+    FCMD_CCODE  INT           NOT NULL,
+    FCMD_REF    BIGINT        NOT NULL,
+    FCMD_SLNO   INT           NOT NULL,
+    FCMD_CURR   VARCHAR(10)   NULL,
+    FCMD_FCAMT  DECIMAL(18,4) NULL,
+    FCMD_RATE   DECIMAL(18,8) NULL,
+    FCMD_LCAMT  DECIMAL(18,4) NULL,
+    PRIMARY KEY (FCMD_CCODE, FCMD_REF, FCMD_SLNO)
+);
+
+-- PBC177FCDL: FC deals with a customer (FCCls.FCDealProcess): FCDL_TYPE the customer type,
+-- FCDL_TYPEID the customer; FCDL_STATUS 0 open, 1 approved, 2 rejected, 3 cancelled.
+CREATE TABLE PBC177FCDL (
+    FCDL_CCODE    INT           NOT NULL,
+    FCDL_REF      BIGINT        NOT NULL,
+    FCDL_BRCODE   INT           NULL,
+    FCDL_DATE     DATETIME      NULL,
+    FCDL_TYPE     INT           NULL,
+    FCDL_TYPEID   INT           NULL,
+    FCDL_CURR     VARCHAR(10)   NULL,
+    FCDL_DLTYPE   VARCHAR(10)   NULL,
+    FCDL_FCAMT    DECIMAL(18,4) NULL,
+    FCDL_RATE     DECIMAL(18,8) NULL,
+    FCDL_VALDATE  DATETIME      NULL,
+    FCDL_MARGADV  DECIMAL(18,4) NULL,
+    FCDL_MARGTYPE INT           NULL,
+    FCDL_STATUS   INT           NOT NULL DEFAULT 0,
+    FCDL_REMARK   VARCHAR(500)  NULL,
+    FCDL_MADEBY   INT           NULL,
+    FCDL_MADEDT   DATETIME      NULL,
+    FCDL_MODIBY   INT           NULL,
+    FCDL_MODIDT   DATETIME      NULL,
+    PRIMARY KEY (FCDL_CCODE, FCDL_REF)
+);
+
+-- PBC189SGL: general-ledger postings (one row a debit or credit line; SGL_LCAMT / SGL_FCAMT signed:
+-- + debit, - credit). SGL_ACC the account (chart of accounts, level 5), SGL_ACCTYP its class:
+-- A asset, L liability, C capital, I income, E expense. SGL_GLTYPE: 1 general, 2 customer
+-- (SGL_CUST), 3 bank (SGL_BANK = PBC123BM.BM_CODE), 4 cash. SGL_SRC the voucher kind that posted
+-- it (1 JV, 2 cash deposit, 3 cash withdrawal, 4 PV, 5 RV, 6 TT, 7 FC, 8 revaluation), SGL_SRCREF
+-- its reference; SGL_USER the cashier/user. Read by the Report class's ledger reports.
+CREATE TABLE PBC189SGL (
+    SGL_CCODE   INT           NOT NULL,
+    SGL_SLNO    BIGINT        NOT NULL AUTO_INCREMENT,
+    SGL_EN      INT           NULL,
+    SGL_DATE    DATETIME      NULL,
+    SGL_ACC     BIGINT        NULL,
+    SGL_ACCTYP  VARCHAR(2)    NULL,
+    SGL_GLTYPE  INT           NULL,
+    SGL_CUST    INT           NULL,
+    SGL_BANK    INT           NULL,
+    SGL_CURR    VARCHAR(10)   NULL,
+    SGL_FCAMT   DECIMAL(18,4) NULL,
+    SGL_RATE    DECIMAL(18,8) NULL,
+    SGL_LCAMT   DECIMAL(18,4) NULL,
+    SGL_SRC     INT           NULL,
+    SGL_SRCREF  BIGINT        NULL,
+    SGL_NARR    VARCHAR(500)  NULL,
+    SGL_USER    INT           NULL,
+    SGL_MADEDT  DATETIME      NULL,
+    PRIMARY KEY (SGL_SLNO),
+    KEY (SGL_CCODE, SGL_ACC)
+);
+
+-- PBC106LOGFAIL: failed log-in attempts (LF_TYPE 1 back-office user, 2 online/mobile customer;
+-- LF_USER the user name or customer code tried; LF_BRANCH the branch). Read by the Report class's
+-- failed-login report.
+CREATE TABLE PBC106LOGFAIL (
+    LF_CCODE   INT          NOT NULL,
+    LF_ID      BIGINT       NOT NULL AUTO_INCREMENT,
+    LF_TYPE    INT          NULL,
+    LF_USER    VARCHAR(100) NULL,
+    LF_BRANCH  VARCHAR(50)  NULL,
+    LF_DATE    DATETIME     NULL,
+    LF_IP      VARCHAR(50)  NULL,
+    LF_REASON  VARCHAR(300) NULL,
+    PRIMARY KEY (LF_ID)
+);
+
+-- ---- Accounts (src/Commonclasses/Accounts.cs; procedures in db/procedures/Accounts.sql) ----
+
+-- PBC134COA1..PBC138COA5: the chart of accounts, five levels; a level-5 row is a ledger account
+-- (COA5_ACCODE, numbered on save). COA5_TYP: C cash, B bank, I income, E expense, A asset, L liability.
+CREATE TABLE PBC134COA1 (
+    COA1_CCODE   INT          NOT NULL,
+    COA1_CODE    INT          NOT NULL,
+    COA1_NAME    VARCHAR(200) NULL,
+    COA1_DESC    VARCHAR(500) NULL,
+    COA1_MADEBY  INT          NULL,
+    COA1_MADEDT  DATETIME     NULL,
+    PRIMARY KEY (COA1_CCODE, COA1_CODE)
+);
+
+CREATE TABLE PBC135COA2 (
+    COA2_CCODE   INT          NOT NULL,
+    COA2_COA1    INT          NOT NULL,
+    COA2_NO      INT          NOT NULL,
+    COA2_NAME    VARCHAR(200) NULL,
+    COA2_DESC    VARCHAR(500) NULL,
+    COA2_MADEBY  INT          NULL,
+    COA2_MADEDT  DATETIME     NULL,
+    PRIMARY KEY (COA2_CCODE, COA2_COA1, COA2_NO)
+);
+
+CREATE TABLE PBC136COA3 (
+    COA3_CCODE   INT          NOT NULL,
+    COA3_COA1    INT          NOT NULL,
+    COA3_COA2    INT          NOT NULL,
+    COA3_NO      INT          NOT NULL,
+    COA3_NAME    VARCHAR(200) NULL,
+    COA3_4STAT   INT          NULL,
+    COA3_REMARK  VARCHAR(500) NULL,
+    COA3_MADEBY  INT          NULL,
+    COA3_MADEDT  DATETIME     NULL,
+    PRIMARY KEY (COA3_CCODE, COA3_COA1, COA3_COA2, COA3_NO)
+);
+
+CREATE TABLE PBC137COA4 (
+    COA4_CCODE   INT          NOT NULL,
+    COA4_COA1    INT          NOT NULL,
+    COA4_COA2    INT          NOT NULL,
+    COA4_COA3    INT          NOT NULL,
+    COA4_NO      INT          NOT NULL,
+    COA4_NAME    VARCHAR(200) NULL,
+    COA4_REMARK  VARCHAR(500) NULL,
+    COA4_MADEBY  INT          NULL,
+    COA4_MADEDT  DATETIME     NULL,
+    PRIMARY KEY (COA4_CCODE, COA4_COA1, COA4_COA2, COA4_COA3, COA4_NO)
+);
+
+CREATE TABLE PBC138COA5 (
+    COA5_ACCODE  BIGINT       NOT NULL AUTO_INCREMENT,
+    COA5_CCODE   INT          NOT NULL,
+    COA5_COA1    INT          NOT NULL,
+    COA5_COA2    INT          NOT NULL,
+    COA5_COA3    INT          NOT NULL,
+    COA5_COA4    INT          NOT NULL,
+    COA5_NO      INT          NOT NULL,
+    COA5_NAME    VARCHAR(200) NULL,
+    COA5_TYP     VARCHAR(10)  NULL,
+    COA5_STAT    INT          NULL,
+    COA5_REMARK  VARCHAR(500) NULL,
+    COA5_MADEBY  INT          NULL,
+    COA5_MADEDT  DATETIME     NULL,
+    PRIMARY KEY (COA5_ACCODE),
+    UNIQUE KEY (COA5_CCODE, COA5_COA1, COA5_COA2, COA5_COA3, COA5_COA4, COA5_NO)
+) AUTO_INCREMENT = 100001;
+
+-- PBC139CHQ: cheque leaves of the company's own banks (CHQ_BANK = PBC230RBANK.RBANK_CODE);
+-- CHQ_STAT 1 unused, 2 used.
+CREATE TABLE PBC139CHQ (
+    CHQ_CCODE    INT          NOT NULL,
+    CHQ_BANK     INT          NOT NULL,
+    CHQ_CUR      VARCHAR(10)  NOT NULL,
+    CHQ_CHQNO    INT          NOT NULL,
+    CHQ_STAT     INT          NULL,
+    CHQ_MADEBY   INT          NULL,
+    CHQ_MADEDT   DATETIME     NULL,
+    PRIMARY KEY (CHQ_CCODE, CHQ_BANK, CHQ_CUR, CHQ_CHQNO)
+);
+
+-- PBC181JVM: journal vouchers (JVM_STATUS 1 pending, 2 approved, 3 rejected); lines in PBC182JVD.
+CREATE TABLE PBC181JVM (
+    JVM_CCODE    INT          NOT NULL,
+    JVM_REF      BIGINT       NOT NULL AUTO_INCREMENT,
+    JVM_JVMREF   BIGINT       NULL,
+    JVM_DATE     DATETIME     NULL,
+    JVM_TYPE     INT          NULL,
+    JVM_JVMTYPE  INT          NULL,
+    JVM_STATUS   INT          NULL,
+    JVM_REMARKS  VARCHAR(500) NULL,
+    JVM_BR       VARCHAR(50)  NULL,
+    JVM_MADEBY   INT          NULL,
+    JVM_MADEDT   DATETIME     NULL,
+    JVM_APPBY    INT          NULL,
+    JVM_APPDT    DATETIME     NULL,
+    PRIMARY KEY (JVM_REF),
+    KEY (JVM_CCODE)
+);
+
+CREATE TABLE PBC182JVD (
+    JVD_CCODE    INT           NOT NULL,
+    JVD_REF      BIGINT        NOT NULL,
+    JVD_SNO      INT           NOT NULL,
+    JVD_ACC      BIGINT        NULL,
+    JVD_DRAMT    DECIMAL(18,3) NOT NULL DEFAULT 0,
+    JVD_CRAMT    DECIMAL(18,3) NOT NULL DEFAULT 0,
+    JVD_RMRK     VARCHAR(500)  NULL,
+    PRIMARY KEY (JVD_REF, JVD_SNO)
+);
+
+-- PBC183CD: cash deposits (cash account CD_CACC to bank account CD_DACC); CD_STATUS 1 pending, 2 approved.
+CREATE TABLE PBC183CD (
+    CD_CCODE     INT           NOT NULL,
+    CD_REF       BIGINT        NOT NULL AUTO_INCREMENT,
+    CD_BR        INT           NULL,
+    CD_DATE      DATETIME      NULL,
+    CD_CURR      VARCHAR(10)   NULL,
+    CD_AMT       DECIMAL(18,3) NULL,
+    CD_DACC      BIGINT        NULL,
+    CD_CACC      BIGINT        NULL,
+    CD_RMRK      VARCHAR(500)  NULL,
+    CD_STATUS    INT           NULL,
+    CD_INSERT    INT           NULL,
+    CD_MADEBY    INT           NULL,
+    CD_MADEDT    DATETIME      NULL,
+    PRIMARY KEY (CD_REF),
+    KEY (CD_CCODE)
+);
+
+-- PBC184CW: cash withdrawals from a bank account by cheque (CW_CHQNO a PBC139CHQ leaf).
+CREATE TABLE PBC184CW (
+    CW_CCODE     INT           NOT NULL,
+    CW_REF       BIGINT        NOT NULL AUTO_INCREMENT,
+    CW_BR        INT           NULL,
+    CW_DATE      DATETIME      NULL,
+    CW_CURR      VARCHAR(10)   NULL,
+    CW_AMT       DECIMAL(18,3) NULL,
+    CW_DACC      BIGINT        NULL,
+    CW_CACC      BIGINT        NULL,
+    CW_CHQNO     INT           NULL,
+    CW_CHQDT     DATETIME      NULL,
+    CW_RMRK      VARCHAR(500)  NULL,
+    CW_STATUS    INT           NULL,
+    CW_INSERT    INT           NULL,
+    CW_MADEBY    INT           NULL,
+    CW_MADEDT    DATETIME      NULL,
+    PRIMARY KEY (CW_REF),
+    KEY (CW_CCODE)
+);
+
+-- PBC185PVM: payment vouchers (PVM_TYP C cash / Q cheque); PVM_STAT 1 pending, 2 approved.
+CREATE TABLE PBC185PVM (
+    PVM_CCODE    INT           NOT NULL,
+    PVM_REF      BIGINT        NOT NULL AUTO_INCREMENT,
+    PVM_BR       INT           NULL,
+    PVM_DATE     DATETIME      NULL,
+    PVM_TYP      VARCHAR(10)   NULL,
+    PVM_CURR     VARCHAR(10)   NULL,
+    PVM_AMT      DECIMAL(18,3) NULL,
+    PVM_CACC     BIGINT        NULL,
+    PVM_DACC     BIGINT        NULL,
+    PVM_PAYTO    VARCHAR(200)  NULL,
+    PVM_CHQNO    INT           NULL,
+    PVM_CHQDT    DATETIME      NULL,
+    PVM_RMRK     VARCHAR(500)  NULL,
+    PVM_STAT     INT           NULL,
+    PVM_INSERT   INT           NULL,
+    PVM_DELETE   INT           NULL,
+    PVM_CUS      INT           NULL,
+    PVM_ENT      INT           NULL,
+    PVM_MADEBY   INT           NULL,
+    PVM_MADEDT   DATETIME      NULL,
+    PRIMARY KEY (PVM_REF),
+    KEY (PVM_CCODE)
+);
+
+-- PBC187RVM: receipt vouchers (cash, or a cheque that also enters PBC155RCH).
+CREATE TABLE PBC187RVM (
+    RVM_CCODE    INT           NOT NULL,
+    RVM_REF      BIGINT        NOT NULL AUTO_INCREMENT,
+    RVM_DATE     DATETIME      NULL,
+    RVM_TYP      VARCHAR(10)   NULL,
+    RVM_CURR     VARCHAR(10)   NULL,
+    RVM_AMT      DECIMAL(18,3) NULL,
+    RVM_RVMAMT   DECIMAL(18,3) NULL,
+    RVM_CHRG     DECIMAL(18,3) NULL,
+    RVM_CACC     BIGINT        NULL,
+    RVM_RVDFRM   VARCHAR(200)  NULL,
+    RVM_DACC     BIGINT        NULL,
+    RVM_CHQNO    VARCHAR(50)   NULL,
+    RVM_BANK     VARCHAR(200)  NULL,
+    RVM_BR       VARCHAR(200)  NULL,
+    RVM_CHQDT    DATETIME      NULL,
+    RVM_RMRK     VARCHAR(500)  NULL,
+    RVM_STAT     INT           NULL,
+    RVM_INSERT   INT           NULL,
+    RVM_CUS      INT           NULL,
+    RVM_ENT      INT           NULL,
+    RVM_PVREF    BIGINT        NULL,
+    RVM_MADEBY   INT           NULL,
+    RVM_MADEDT   DATETIME      NULL,
+    PRIMARY KEY (RVM_REF),
+    KEY (RVM_CCODE)
+);
+
+-- PBC155RCH: received cheques (RCH_STATUS 1 in hand, 2 sent to bank, 3 returned); RCH_DEPREF the
+-- cheque deposit (PBC155CHQDM) that took it.
+CREATE TABLE PBC155RCH (
+    RCH_CCODE    INT           NOT NULL,
+    RCH_REF      BIGINT        NOT NULL,
+    RCH_EN       INT           NULL,
+    RCH_DATE     DATETIME      NULL,
+    RCH_CHQNO    VARCHAR(50)   NULL,
+    RCH_BANK     VARCHAR(200)  NULL,
+    RCH_DRAWER   VARCHAR(200)  NULL,
+    RCH_CURR     VARCHAR(10)   NULL,
+    RCH_AMT      DECIMAL(18,3) NULL,
+    RCH_MATDT    DATETIME      NULL,
+    RCH_STATUS   INT           NULL,
+    RCH_DEPREF   BIGINT        NULL,
+    PRIMARY KEY (RCH_CCODE, RCH_REF)
+);
+
+-- PBC155CHQDM: cheque deposits to a bank (the cheques are PBC155RCH rows with RCH_DEPREF = CHQDM_REF).
+CREATE TABLE PBC155CHQDM (
+    CHQDM_CCODE  INT          NOT NULL,
+    CHQDM_REF    BIGINT       NOT NULL AUTO_INCREMENT,
+    CHQDM_BR     INT          NULL,
+    CHQDM_DATE   DATETIME     NULL,
+    CHQDM_TYPE   INT          NULL,
+    CHQDM_BANK   INT          NULL,
+    CHQDM_SUBDT  DATETIME     NULL,
+    CHQDM_REMARK VARCHAR(500) NULL,
+    CHQDM_STATUS INT          NULL,
+    CHQDM_INSERT INT          NULL,
+    CHQDM_MADEBY INT          NULL,
+    CHQDM_MADEDT DATETIME     NULL,
+    PRIMARY KEY (CHQDM_REF),
+    KEY (CHQDM_CCODE)
+);
+
+-- PBC225CHREF: returned received cheques (CHREF_SRCREF = PBC155RCH.RCH_REF).
+CREATE TABLE PBC225CHREF (
+    CHREF_CCODE  INT           NOT NULL,
+    CHREF_REFNO  BIGINT        NOT NULL AUTO_INCREMENT,
+    CHREF_BR     INT           NULL,
+    CHREF_DATE   DATETIME      NULL,
+    CHREF_SRC    INT           NULL,
+    CHREF_SRCREF BIGINT        NULL,
+    CHREF_SRCAMT DECIMAL(18,3) NULL,
+    CHREF_NETAMT DECIMAL(18,3) NULL,
+    CHREF_CHQAMT DECIMAL(18,3) NULL,
+    CHREF_STATUS INT           NULL,
+    CHREF_MADEBY INT           NULL,
+    PRIMARY KEY (CHREF_REFNO),
+    KEY (CHREF_CCODE)
+);
+
+-- PBC261FDM: fixed deposits placed with a bank (FDM_BANK = PBC230RBANK.RBANK_CODE).
+CREATE TABLE PBC261FDM (
+    FDM_CCODE    INT           NOT NULL,
+    FDM_REF      BIGINT        NOT NULL AUTO_INCREMENT,
+    FDM_BR       INT           NULL,
+    FDM_DATE     DATETIME      NULL,
+    FDM_NAME     VARCHAR(200)  NULL,
+    FDM_BANK     BIGINT        NULL,
+    FDM_CURR     VARCHAR(10)   NULL,
+    FDM_RATE     DOUBLE        NULL,
+    FDM_OPR      VARCHAR(5)    NULL,
+    FDM_DEPAMT   DOUBLE        NULL,
+    FDM_DEPVAL   DOUBLE        NULL,
+    FDM_DOD      DATETIME      NULL,
+    FDM_DOM      DATETIME      NULL,
+    FDM_ROI      DOUBLE        NULL,
+    FDM_INTACC   BIGINT        NULL,
+    FDM_OPITILL  DATETIME      NULL,
+    FDM_OPIFC    DOUBLE        NULL,
+    FDM_OPILC    DOUBLE        NULL,
+    FDM_CALCTILL DATETIME      NULL,
+    FDM_CALCFC   DOUBLE        NULL,
+    FDM_CALCLC   DOUBLE        NULL,
+    FDM_RMRK     VARCHAR(500)  NULL,
+    FDM_STATUS   INT           NULL,
+    FDM_DEPTYP   INT           NULL,
+    FDM_INDT     DATETIME      NULL,
+    FDM_MADEBY   INT           NULL,
+    FDM_MADEDT   DATETIME      NULL,
+    PRIMARY KEY (FDM_REF),
+    KEY (FDM_CCODE)
+);
+
+-- PBC262FDJV: fixed-deposit interest vouchers (FDJV_STATUS 1 pending, 2 approved, 3 rejected).
+CREATE TABLE PBC262FDJV (
+    FDJV_CCODE   INT          NOT NULL,
+    FDJV_REF     BIGINT       NOT NULL AUTO_INCREMENT,
+    FDJV_BR      INT          NULL,
+    FDJV_DATE    DATETIME     NULL,
+    FDJV_RMRK    VARCHAR(500) NULL,
+    FDJV_STATUS  INT          NULL,
+    FDJV_MADEBY  INT          NULL,
+    FDJV_MADEDT  DATETIME     NULL,
+    FDJV_APPBY   INT          NULL,
+    FDJV_APPDT   DATETIME     NULL,
+    PRIMARY KEY (FDJV_REF),
+    KEY (FDJV_CCODE)
+);
+
+-- PBC262FDJVD: one deposit's interest in an FD interest voucher.
+CREATE TABLE PBC262FDJVD (
+    FDJVD_REF    BIGINT        NOT NULL,
+    FDJVD_SNO    INT           NOT NULL,
+    FDJVD_FDM    BIGINT        NULL,
+    FDJVD_FC     DECIMAL(18,3) NULL,
+    FDJVD_LC     DECIMAL(18,3) NULL,
+    PRIMARY KEY (FDJVD_REF, FDJVD_SNO)
+);
+
+-- PBC263IEBUD: income (I) / expense (E) budget of an account for an entity and year, by month.
+CREATE TABLE PBC263IEBUD (
+    IEBUD_CCODE  INT           NOT NULL,
+    IEBUD_EN     INT           NOT NULL,
+    IEBUD_ACC    BIGINT        NOT NULL,
+    IEBUD_YR     INT           NOT NULL,
+    IEBUD_TYP    VARCHAR(5)    NOT NULL,
+    IEBUD_JAN    DECIMAL(18,3) NULL,
+    IEBUD_FEB    DECIMAL(18,3) NULL,
+    IEBUD_MAR    DECIMAL(18,3) NULL,
+    IEBUD_APR    DECIMAL(18,3) NULL,
+    IEBUD_MAY    DECIMAL(18,3) NULL,
+    IEBUD_JUN    DECIMAL(18,3) NULL,
+    IEBUD_JUL    DECIMAL(18,3) NULL,
+    IEBUD_AUG    DECIMAL(18,3) NULL,
+    IEBUD_SEP    DECIMAL(18,3) NULL,
+    IEBUD_OCT    DECIMAL(18,3) NULL,
+    IEBUD_NOV    DECIMAL(18,3) NULL,
+    IEBUD_DEC    DECIMAL(18,3) NULL,
+    IEBUD_MADEBY INT           NULL,
+    IEBUD_MADEDT DATETIME      NULL,
+    PRIMARY KEY (IEBUD_CCODE, IEBUD_EN, IEBUD_ACC, IEBUD_YR, IEBUD_TYP)
+);
+
+-- PBC264RMBUD: remittance budget (DD / TT count and amount) of an entity, currency, year and month.
+CREATE TABLE PBC264RMBUD (
+    RMBUD_CCODE  INT          NOT NULL,
+    RMBUD_EN     INT          NOT NULL,
+    RMBUD_CURR   VARCHAR(10)  NOT NULL,
+    RMBUD_YR     INT          NOT NULL,
+    RMBUD_MN     INT          NOT NULL,
+    RMBUD_DDQTY  BIGINT       NULL,
+    RMBUD_DDAMT  DOUBLE       NULL,
+    RMBUD_TTQTY  BIGINT       NULL,
+    RMBUD_TTAMT  DOUBLE       NULL,
+    RMBUD_MADEBY INT          NULL,
+    RMBUD_MADEDT DATETIME     NULL,
+    PRIMARY KEY (RMBUD_CCODE, RMBUD_EN, RMBUD_CURR, RMBUD_YR, RMBUD_MN)
+);
+
+-- PBC230RBANK: the company's own bank accounts (a bank code per currency, RBANK_ACC its ledger
+-- account PBC138COA5.COA5_ACCODE), set up for reconciliation, cheque books and fixed deposits.
+CREATE TABLE PBC230RBANK (
+    RBANK_CCODE  INT          NOT NULL,
+    RBANK_CODE   BIGINT       NOT NULL,
+    RBANK_CURR   VARCHAR(10)  NOT NULL,
+    RBANK_NAME   VARCHAR(200) NULL,
+    RBANK_ACC    BIGINT       NULL,
+    RBANK_STATUS INT          NULL,
+    RBANK_MADEBY INT          NULL,
+    RBANK_MADEDT DATETIME     NULL,
+    PRIMARY KEY (RBANK_CCODE, RBANK_CODE, RBANK_CURR)
+);
+
+-- PBC231ROGLA: our book for reconciliation: the bank account's ledger postings copied up to a date
+-- (OGL_SRC: JV, CD, CW, PV, RV + OGL_SRCREF); OGL_MRNO the match (PBC237RECOM) once matched.
+CREATE TABLE PBC231ROGLA (
+    OGL_ID       BIGINT        NOT NULL AUTO_INCREMENT,
+    OGL_CCODE    INT           NOT NULL,
+    OGL_ACC      BIGINT        NULL,
+    OGL_CURR     VARCHAR(10)   NULL,
+    OGL_DT       DATETIME      NULL,
+    OGL_SRC      VARCHAR(5)    NULL,
+    OGL_SRCREF   BIGINT        NULL,
+    OGL_SRCSNO   INT           NOT NULL DEFAULT 0,
+    OGL_DR       DECIMAL(18,3) NOT NULL DEFAULT 0,
+    OGL_CR       DECIMAL(18,3) NOT NULL DEFAULT 0,
+    OGL_NARR     VARCHAR(500)  NULL,
+    OGL_MRNO     INT           NULL,
+    PRIMARY KEY (OGL_ID),
+    UNIQUE KEY (OGL_CCODE, OGL_ACC, OGL_SRC, OGL_SRCREF, OGL_SRCSNO)
+);
+
+-- PBC235RBSTM: bank statements entered or imported (BSTM_STATUS 1 entered, 2 approved,
+-- 3 reconciled); their lines (the bank's book) in PBC236RBSTD.
+CREATE TABLE PBC235RBSTM (
+    BSTM_CCODE   INT           NOT NULL,
+    BSTM_STNO    INT           NOT NULL,
+    BSTM_BANK    INT           NULL,
+    BSTM_ACC     BIGINT        NULL,
+    BSTM_CURR    VARCHAR(10)   NULL,
+    BSTM_FRM     DATETIME      NULL,
+    BSTM_TO      DATETIME      NULL,
+    BSTM_OPBAL   DECIMAL(18,3) NULL,
+    BSTM_CLBAL   DECIMAL(18,3) NULL,
+    BSTM_STATUS  INT           NULL,
+    BSTM_RMRK    VARCHAR(500)  NULL,
+    BSTM_MADEBY  INT           NULL,
+    BSTM_MADEDT  DATETIME      NULL,
+    BSTM_APPBY   INT           NULL,
+    BSTM_APPDT   DATETIME      NULL,
+    PRIMARY KEY (BSTM_CCODE, BSTM_STNO)
+);
+
+CREATE TABLE PBC236RBSTD (
+    BSTD_CCODE   INT           NOT NULL,
+    BSTD_STNO    INT           NOT NULL,
+    BSTD_SNO     INT           NOT NULL,
+    BSTD_DATE    DATETIME      NULL,
+    BSTD_DESC    VARCHAR(500)  NULL,
+    BSTD_DR      DECIMAL(18,3) NOT NULL DEFAULT 0,
+    BSTD_CR      DECIMAL(18,3) NOT NULL DEFAULT 0,
+    BSTD_MRNO    INT           NULL,
+    PRIMARY KEY (BSTD_CCODE, BSTD_STNO, BSTD_SNO)
+);
+
+-- PBC237RECOM: reconciliation matches: a statement line (RECOM_ST, RECOM_SNO) matched with an
+-- our-book entry (RECOM_OGL = PBC231ROGLA.OGL_ID) under match number RECOM_MRNO.
+CREATE TABLE PBC237RECOM (
+    RECOM_CCODE  INT           NOT NULL,
+    RECOM_MRNO   INT           NOT NULL,
+    RECOM_ST     INT           NOT NULL,
+    RECOM_SNO    INT           NOT NULL,
+    RECOM_OGL    BIGINT        NOT NULL,
+    RECOM_BANK   INT           NULL,
+    RECOM_CURR   VARCHAR(10)   NULL,
+    RECOM_AMT    DECIMAL(18,3) NULL,
+    RECOM_DT     DATETIME      NULL,
+    RECOM_APPBY  INT           NULL,
+    PRIMARY KEY (RECOM_CCODE, RECOM_MRNO)
+);
+
+-- PBC161TSP: stop-payment requests on an outward TT (TSP_TTREF = PBC147RM.RM_REF; Transaction.SPProcess).
+-- TSP_STATUS: as the screen sends it (0 requested, 1 approved), 2 confirmed by the bank (SPConfirm),
+-- 9 deleted. TSP_PCOUNT: how often its letter was printed.
+CREATE TABLE PBC161TSP (
+    TSP_CCODE     INT           NOT NULL,
+    TSP_REF       BIGINT        NOT NULL AUTO_INCREMENT,
+    TSP_TTREF     BIGINT        NOT NULL,
+    TSP_SPDATE    DATETIME      NULL,
+    TSP_SPCHARGS  DECIMAL(18,4) NULL,
+    TSP_SPPTYP    INT           NULL,
+    TSP_SPCHDACC  BIGINT        NULL,
+    TSP_RMRK      VARCHAR(500)  NULL,
+    TSP_APPRMRK   VARCHAR(500)  NULL,
+    TSP_STATUS    INT           NULL,
+    TSP_ACCNAME   VARCHAR(200)  NULL,
+    TSP_BR        INT           NULL,
+    TSP_MADEBY    INT           NULL,
+    TSP_MADEDT    DATETIME      NULL,
+    TSP_CONFBY    INT           NULL,
+    TSP_CONFDT    DATETIME      NULL,
+    TSP_CONFRMRK  VARCHAR(500)  NULL,
+    TSP_CONFREF   VARCHAR(100)  NULL,
+    TSP_PCOUNT    INT           NOT NULL DEFAULT 0,
+    PRIMARY KEY (TSP_REF),
+    KEY (TSP_TTREF)
+);
+
+-- PBC162TRF: refunds of an outward TT (TRF_TTREF = PBC147RM.RM_REF; Transaction.RefundProcess).
+-- TRF_STATUS: as sent (0 entered), 1 approved (the TT becomes refunded), 2 rejected, 9 deleted.
+CREATE TABLE PBC162TRF (
+    TRF_CCODE      INT           NOT NULL,
+    TRF_REF        BIGINT        NOT NULL AUTO_INCREMENT,
+    TRF_DATE       DATETIME      NULL,
+    TRF_TTREF      BIGINT        NOT NULL,
+    TRF_RFCHARGS   DECIMAL(18,4) NULL,
+    TRF_RFCHPB     DECIMAL(18,4) NULL,
+    TRF_RFNET      DECIMAL(18,4) NULL,
+    TRF_RFPTYP     INT           NULL,
+    TRF_RFCACC     BIGINT        NULL,
+    TRF_RFACCNAME  VARCHAR(200)  NULL,
+    TRF_DRBANK     INT           NULL,
+    TRF_CHQNO      INT           NULL,
+    TRF_CHQDT      DATETIME      NULL,
+    TRF_AGRMRK     VARCHAR(500)  NULL,
+    TRF_RMRK       VARCHAR(500)  NULL,
+    TRF_STATUS     INT           NULL,
+    TRF_BR         INT           NULL,
+    TRF_MADEBY     INT           NULL,
+    TRF_MADEDT     DATETIME      NULL,
+    TRF_APPBY      INT           NULL,
+    TRF_APPDT      DATETIME      NULL,
+    PRIMARY KEY (TRF_REF),
+    KEY (TRF_TTREF)
+);
+
+-- PBC147CUSTTDEAL: customer TT deals (a rate booked for a customer and beneficiary; CTD_REF, which an
+-- outward TT names as RM_DEAL; Transaction.CUSTTTDEALProcess). CTD_STATUS as sent (1 = open), 9 deleted.
+CREATE TABLE PBC147CUSTTDEAL (
+    CTD_CCODE        INT           NOT NULL,
+    CTD_REF          BIGINT        NOT NULL AUTO_INCREMENT,
+    CTD_CUSTID       BIGINT        NULL,
+    CTD_BENEID       BIGINT        NULL,
+    CTD_CURR         VARCHAR(20)   NULL,
+    CTD_FCAMT        DECIMAL(18,4) NULL,
+    CTD_RATE         DECIMAL(18,8) NULL,
+    CTD_LCAMT        DECIMAL(18,4) NULL,
+    CTD_VALUEDATE    DATETIME      NULL,
+    CTD_CUTFTIME     INT           NULL,
+    CTD_DEALMARGIN   INT           NULL,
+    CTD_DEALMARGAMT  DECIMAL(18,4) NULL,
+    CTD_REMARK       VARCHAR(500)  NULL,
+    CTD_STATUS       INT           NULL,
+    CTD_DATE         DATETIME      NULL,
+    CTD_TXNTYPE      INT           NULL,
+    CTD_BR           INT           NULL,
+    CTD_MADEBY       INT           NULL,
+    CTD_MADEDT       DATETIME      NULL,
+    PRIMARY KEY (CTD_REF),
+    KEY (CTD_CUSTID)
+);
+
+-- PBC147OSPBATCH: oversold-TT batches (Transaction.Insert_OVERSOLD): series name, year, entity and
+-- first number; the TTs carry RM_OSPREF/RM_OSPNO. OSP_STATUS 0 new, then what UPDATE_OVERSOLD sets.
+CREATE TABLE PBC147OSPBATCH (
+    OSP_CCODE    INT          NOT NULL,
+    OSP_REF      BIGINT       NOT NULL AUTO_INCREMENT,
+    OSP_NME      VARCHAR(50)  NULL,
+    OSP_YR       VARCHAR(10)  NULL,
+    OSP_EN       VARCHAR(20)  NULL,
+    OSP_NO       INT          NULL,
+    OSP_STATUS   INT          NOT NULL DEFAULT 0,
+    OSP_MADEBY   INT          NULL,
+    OSP_MADEDT   DATETIME     NULL,
+    PRIMARY KEY (OSP_REF)
+);
+
+-- PBC167IBT: inter-branch TTs (Transaction.IBTTProcess): remitter (R), agent (AG) and beneficiary (B)
+-- details. IBT_STATUS as sent (0 awaiting head-office approval), then what IBTApproveHO sets
+-- (1 approved); 9 deleted. IBT_RREF: the earlier reference it replaces.
+CREATE TABLE PBC167IBT (
+    IBT_CCODE     INT           NOT NULL,
+    IBT_REF       BIGINT        NOT NULL AUTO_INCREMENT,
+    IBT_DATE      DATETIME      NULL,
+    IBT_RREF      BIGINT        NULL,
+    IBT_CARDNO    INT           NULL,
+    IBT_RFNAME    VARCHAR(100)  NULL,
+    IBT_RMNAME    VARCHAR(100)  NULL,
+    IBT_RLNAME    VARCHAR(100)  NULL,
+    IBT_RADD1     VARCHAR(200)  NULL,
+    IBT_RADD2     VARCHAR(200)  NULL,
+    IBT_RADD3     VARCHAR(200)  NULL,
+    IBT_RPHONE    VARCHAR(50)   NULL,
+    IBT_RFAX      VARCHAR(50)   NULL,
+    IBT_RMOBILE   VARCHAR(50)   NULL,
+    IBT_REMAIL    VARCHAR(200)  NULL,
+    IBT_RNAT      VARCHAR(20)   NULL,
+    IBT_RIDTYPE   INT           NULL,
+    IBT_RIDREF    VARCHAR(50)   NULL,
+    IBT_RIDIDT    DATETIME      NULL,
+    IBT_RIDEDT    DATETIME      NULL,
+    IBT_RIDPLISS  VARCHAR(100)  NULL,
+    IBT_RPOT      VARCHAR(50)   NULL,
+    IBT_RSOI      VARCHAR(50)   NULL,
+    IBT_RREMARK   VARCHAR(500)  NULL,
+    IBT_AGCARD    INT           NULL,
+    IBT_AGNAME    VARCHAR(200)  NULL,
+    IBT_AGADD     VARCHAR(300)  NULL,
+    IBT_AGPHONE   VARCHAR(50)   NULL,
+    IBT_AGNAT     VARCHAR(20)   NULL,
+    IBT_AGIDTYPE  INT           NULL,
+    IBT_AGIDREF   VARCHAR(50)   NULL,
+    IBT_AGIDIDT   DATETIME      NULL,
+    IBT_AGIDEDT   DATETIME      NULL,
+    IBT_AGIDPLISS VARCHAR(100)  NULL,
+    IBT_RWR       VARCHAR(100)  NULL,
+    IBT_BCARDSL   INT           NULL,
+    IBT_BFNAME    VARCHAR(100)  NULL,
+    IBT_BMNAME    VARCHAR(100)  NULL,
+    IBT_BLNAME    VARCHAR(100)  NULL,
+    IBT_BALTBEN   VARCHAR(200)  NULL,
+    IBT_BENSNAME  VARCHAR(200)  NULL,
+    IBT_BADD1     VARCHAR(200)  NULL,
+    IBT_BADD2     VARCHAR(200)  NULL,
+    IBT_BADD3     VARCHAR(200)  NULL,
+    IBT_BPHONE    VARCHAR(50)   NULL,
+    IBT_BFAX      VARCHAR(50)   NULL,
+    IBT_BMOBILE   VARCHAR(50)   NULL,
+    IBT_BEMAIL    VARCHAR(200)  NULL,
+    IBT_BNAT      VARCHAR(20)   NULL,
+    IBT_BIDTYE    INT           NULL,
+    IBT_BIDREF    VARCHAR(50)   NULL,
+    IBT_DEST      VARCHAR(50)   NULL,
+    IBT_CURR      VARCHAR(20)   NULL,
+    IBT_DEN       INT           NULL,
+    IBT_AMT       DECIMAL(18,4) NULL,
+    IBT_CHRG1     DECIMAL(18,4) NULL,
+    IBT_CHRG2     DECIMAL(18,4) NULL,
+    IBT_NET       DECIMAL(18,4) NULL,
+    IBT_PTYPE     VARCHAR(20)   NULL,
+    IBT_DACC      BIGINT        NULL,
+    IBT_PRMARK    VARCHAR(500)  NULL,
+    IBT_RMRK      VARCHAR(500)  NULL,
+    IBT_STATUS    INT           NULL,
+    IBT_BR        INT           NULL,
+    IBT_MADEBY    INT           NULL,
+    IBT_MADEDT    DATETIME      NULL,
+    IBT_APPBY     INT           NULL,
+    IBT_APPDT     DATETIME      NULL,
+    PRIMARY KEY (IBT_REF)
+);
+
+-- PBC169IBST: settlements (pay-outs) of inter-branch TTs (IBST_IBTTREF = PBC167IBT.IBT_REF;
+-- Transaction.IBSettelment). IBST_STATUS as sent; 9 deleted.
+CREATE TABLE PBC169IBST (
+    IBST_CCODE       INT           NOT NULL,
+    IBST_REF         BIGINT        NOT NULL AUTO_INCREMENT,
+    IBST_DATE        DATETIME      NULL,
+    IBST_IBTTREF     BIGINT        NOT NULL,
+    IBST_AMT         DECIMAL(18,4) NULL,
+    IBST_BFLAG       VARCHAR(20)   NULL,
+    IBST_CHGDEST     DECIMAL(18,4) NULL,
+    IBST_NETAMT      DECIMAL(18,4) NULL,
+    IBST_CHQISSUETO  VARCHAR(200)  NULL,
+    IBST_REMARK1     VARCHAR(500)  NULL,
+    IBST_REMARK2     VARCHAR(500)  NULL,
+    IBST_AGCARD      INT           NULL,
+    IBST_AGNAME      VARCHAR(200)  NULL,
+    IBST_AGADD       VARCHAR(300)  NULL,
+    IBST_AGPHONE     VARCHAR(50)   NULL,
+    IBST_AGNAT       VARCHAR(20)   NULL,
+    IBST_AGIDTYP     INT           NULL,
+    IBST_AGIDREF     VARCHAR(50)   NULL,
+    IBST_AGIDIDT     DATETIME      NULL,
+    IBST_AGIDEDT     DATETIME      NULL,
+    IBST_AGIDPLISS   VARCHAR(100)  NULL,
+    IBST_RWR         VARCHAR(100)  NULL,
+    IBST_PTYP        VARCHAR(20)   NULL,
+    IBST_BANK        INT           NULL,
+    IBST_CHQ         INT           NULL,
+    IBST_CHDT        DATETIME      NULL,
+    IBST_CACC        BIGINT        NULL,
+    IBST_RMRK        VARCHAR(500)  NULL,
+    IBST_STATUS      INT           NULL,
+    IBST_BR          INT           NULL,
+    IBST_MADEBY      INT           NULL,
+    IBST_MADEDT      DATETIME      NULL,
+    PRIMARY KEY (IBST_REF),
+    KEY (IBST_IBTTREF)
+);
+
+-- PBC164IR: inward remittances (IRCls.IRProcess): remitter (R) abroad, local beneficiary (B, a customer
+-- whose code is IR_BCARD), the sending agent (IR_AGENT = PBC266EXM.EXM_CODE, from the first agent row).
+-- IR_STATUS as sent; 9 deleted. The agent rows are PBC164IRAG.
+CREATE TABLE PBC164IR (
+    IR_CCODE     INT           NOT NULL,
+    IR_REF       BIGINT        NOT NULL AUTO_INCREMENT,
+    IR_BR        INT           NULL,
+    IR_DATE      DATETIME      NULL,
+    IR_AGENT     VARCHAR(50)   NULL,
+    IR_COMM      DECIMAL(18,4) NULL,
+    IR_NET       DECIMAL(18,4) NULL,
+    IR_RFNAME    VARCHAR(100)  NULL,
+    IR_RMNAME    VARCHAR(100)  NULL,
+    IR_RLNAME    VARCHAR(100)  NULL,
+    IR_RCOU      VARCHAR(20)   NULL,
+    IR_RPHONE    VARCHAR(50)   NULL,
+    IR_RMOB      VARCHAR(50)   NULL,
+    IR_RRMRK     VARCHAR(500)  NULL,
+    IR_POT       VARCHAR(50)   NULL,
+    IR_BCARD     INT           NULL,
+    IR_BFNAME    VARCHAR(100)  NULL,
+    IR_BMNAME    VARCHAR(100)  NULL,
+    IR_BLNAME    VARCHAR(100)  NULL,
+    IR_BNAT      VARCHAR(20)   NULL,
+    IR_BIDTYP    INT           NULL,
+    IR_BIDREF    VARCHAR(50)   NULL,
+    IR_BIDATE    VARCHAR(30)   NULL,
+    IR_BEXPDATE  VARCHAR(30)   NULL,
+    IR_BPH       VARCHAR(50)   NULL,
+    IR_BMOB      VARCHAR(50)   NULL,
+    IR_BRMRK     VARCHAR(500)  NULL,
+    IR_SETTAMT   DECIMAL(18,4) NULL,
+    IR_CEN       INT           NULL,
+    IR_STATUS    INT           NULL,
+    IR_MADEBY    INT           NULL,
+    IR_MADEDT    DATETIME      NULL,
+    IR_MODIDT    DATETIME      NULL,
+    PRIMARY KEY (IR_REF)
+);
+
+-- PBC164IRAG: the agent rows of an inward remittance (the screen's DtAgent grid: agent code, the
+-- agent's reference, currency, foreign amount, rate, local amount).
+CREATE TABLE PBC164IRAG (
+    IRA_REF     BIGINT        NOT NULL,
+    IRA_SLNO    INT           NOT NULL,
+    IRA_AGENT   VARCHAR(50)   NULL,
+    IRA_AGREF   VARCHAR(100)  NULL,
+    IRA_CURR    VARCHAR(20)   NULL,
+    IRA_FCAMT   DECIMAL(18,4) NULL,
+    IRA_RATE    DECIMAL(18,8) NULL,
+    IRA_LCAMT   DECIMAL(18,4) NULL,
+    PRIMARY KEY (IRA_REF, IRA_SLNO)
+);
+
+-- PBC166IRST: settlements (pay-outs) of inward remittances (IRST_IRREF = PBC164IR.IR_REF); an
+-- inward remittance saved with a settlement amount (IR_SETTAMT > 0) is settled at once.
+CREATE TABLE PBC166IRST (
+    IRST_CCODE   INT           NOT NULL,
+    IRST_REF     BIGINT        NOT NULL AUTO_INCREMENT,
+    IRST_IRREF   BIGINT        NOT NULL,
+    IRST_DATE    DATETIME      NULL,
+    IRST_AMT     DECIMAL(18,4) NULL,
+    IRST_BR      INT           NULL,
+    IRST_STATUS  INT           NULL,
+    IRST_MADEBY  INT           NULL,
+    PRIMARY KEY (IRST_REF),
+    KEY (IRST_IRREF)
+);
+
+-- PBC266EXM: exchange houses abroad that send inward remittances (IRCls.GetIrAgent).
+CREATE TABLE PBC266EXM (
+    EXM_CCODE   INT          NOT NULL,
+    EXM_CODE    VARCHAR(50)  NOT NULL,
+    EXM_NAME    VARCHAR(200) NULL,
+    EXM_COU     VARCHAR(20)  NULL,
+    EXM_STATUS  INT          NOT NULL DEFAULT 1,
+    PRIMARY KEY (EXM_CCODE, EXM_CODE)
 );

@@ -939,7 +939,7 @@ namespace TALTAREL.Commonclasses
 
                 sqlcom.Parameters.AddWithValue("@CCODE", CCODE);
                 sqlcom.Parameters.AddWithValue("@EN", BrCode);
-                sqlcom.Parameters.AddWithValue("@TYPE", TYPE);
+                sqlcom.Parameters.AddWithValue("@TYPE", TYPE.ToString());
                 sqlcom.Parameters.AddWithValue("@YEAR", YEAR);
                 DataTable dt = objComCls.SpDtTbl("PBC263IEBUD_IncomeExp", sqlcom);
                 return dt;
@@ -972,7 +972,7 @@ namespace TALTAREL.Commonclasses
                 sqlcom.Parameters.AddWithValue("@IEBUD_YR", Year);
                 // The parameter name contains a trailing space, as do JUN and DEC below. Names are
                 // matched to the procedure's parameters as written.
-                sqlcom.Parameters.AddWithValue("@IEBUD_TYP ", Type);
+                sqlcom.Parameters.AddWithValue("@IEBUD_TYP ", Type.ToString());
                 sqlcom.Parameters.AddWithValue("@IEBUD_JAN", JAN);
                 sqlcom.Parameters.AddWithValue("@IEBUD_FEB", FEB);
                 sqlcom.Parameters.AddWithValue("@IEBUD_MAR", MAR);
@@ -1075,7 +1075,7 @@ namespace TALTAREL.Commonclasses
                 sqlcom.Parameters.AddWithValue("@CCODE", CCODE);
                 sqlcom.Parameters.AddWithValue("@YEAR", YEAR);
                 sqlcom.Parameters.AddWithValue("@MONTH", MONTH);
-                sqlcom.Parameters.AddWithValue("@TYPE", TYPE);
+                sqlcom.Parameters.AddWithValue("@TYPE", TYPE.ToString());
                 DataTable dt = objComCls.SpDtTbl("PBC263IEBUD_BUDAnalysis", sqlcom);
                 return dt;
             }

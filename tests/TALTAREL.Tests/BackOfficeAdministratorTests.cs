@@ -158,6 +158,18 @@ namespace TALTAREL.Tests
         }
 
         [Fact]
+        public void BankAccounts_OfferedUntilABankHoldsThem()
+        {
+            Assert.Equal(2, adm.GETCOAACCTNOALL(100, 1101, 1).Rows.Count);
+            Assert.Equal(2, adm.GETCOAACCTNO(100, 1101, 1).Rows.Count);
+            Assert.True(adm.InsertBank(100, 1, "BNK", "2026", "1", 1, 0, "Nostro Bank " + Next(), "", "", "", "", "", "", "LK",
+                "", "", "", "", "", "", "", "", "", "", 1, "", 1, 1, "", 1, "", 0, "I", Grid("USD", "110100002"), 0, Grid(), "I") > 0);
+            Assert.Equal(110100001L, Convert.ToInt64(adm.GETCOAACCTNO(100, 1101, 1).Rows[0]["COA5_NO"]));
+            Assert.Single(adm.GETCOAACCTNO(100, 1101, 1).Rows);
+            Assert.Equal(2, adm.GETCOAACCTNOALL(100, 0, 0).Rows.Count);
+        }
+
+        [Fact]
         public void BeneficiaryBankAndBranch_SaveFetchSearchLookUps_AndDuplicates()
         {
             string name = "Bank" + Next();
@@ -282,6 +294,89 @@ namespace TALTAREL.Tests
             Assert.Empty(adm.FCMLIST(100, code).Rows);
             Assert.Empty(adm.USERLIST(100).Select("MUSR_REMCODE = " + code));
             Assert.Empty(adm.SEARCHPUSHCUSTOMER(100, code.ToString(), "", "", "", "", "", "", "", "", "").Rows);
+        }
+        // ------------------------------------------------------- beneficiaries and their look-ups
+
+        int SaveBene(int rem, int slno, string first, string op)
+        {
+            DateTime d = new DateTime(2026, 1, 1);
+            return adm.InsertBene(100, rem, slno, "LK", 1, "LKR", 1, "Mr", first, "", "Perera", "", "", new DateTime(1985, 1, 1),
+                "9477" + rem, "", "", "", 1, "N" + rem, "", d, d.AddYears(5), "Colombo", "Colombo", "", "", "LK", first + " Perera",
+                "1234567890", 1, 1, "", "", "", "", "", "", "", d, 0, "", 1, 0, 0, 1, 0, op, 0, "Kamal", "");
+        }
+
+        [Fact]
+        public void BeneficiaryComboLookUps_FillFromProductsBanksAndBranches()
+        {
+            Assert.Equal("Bank transfer", adm.FillDelType(100, "LK", "LKR").Rows[0]["DEL_NAME"]);
+            Assert.Equal("LKR", adm.FillPrdtCurrency(100, "LK").Rows[0]["CM_CODE"]);
+            Assert.Equal(1L, Convert.ToInt64(adm.GetProductByCurr(100, "LKR", "LK", 1).Rows[0]["PDT_CODE"]));
+            Assert.Empty(adm.GetProductByCurr(100, "LKR", "LK", 2).Rows);
+            Assert.Equal("Bank of Ceylon", adm.GetBenBankByCntry(100, "LK").Rows[0]["BBM_BNAME"]);
+            Assert.Equal("Bank of Ceylon", adm.GetBenBankByPrdt(100, 1, "").Rows[0]["BBM_BNAME"]);
+            Assert.Equal("Colombo Fort", adm.GetBenBranchByBnk(100, 1).Rows[0]["BBR_NAME"]);
+            Assert.Empty(adm.GetCorrBnkByPrdt(100, 1).Rows);
+            Assert.Equal("LK", adm.FILLBENECOUNTRY(100, 0).Rows[0]["COU_CODE"]);
+            int n = Next();
+            int rem = SaveCustomer(0, "Only", "O" + n, "", "", "I");   // its country grid lists only IN
+            Assert.Empty(adm.FILLBENECOUNTRY(100, rem).Rows);
+        }
+
+        [Fact]
+        public void Beneficiary_SaveSearchFetchUpdateDelete()
+        {
+            int n = Next();
+            int rem = SaveCustomer(0, "Sender", "S" + n, "", "", "I");
+            int ben = SaveBene(rem, 0, "Kamal", "I");
+            Assert.True(ben > 0);
+            Assert.Equal("Kamal", adm.SearchBene(100, rem, 0, "Kam", "", "", "", "").Rows[0]["BEN_FNAME"]);
+            DataRow row = adm.GetBeneByCode(100, rem, ben).Rows[0];
+            Assert.Equal("Colombo Fort", row["BBR_NAME"]);
+            Assert.Equal("N" + rem, row["BEN_IDNO"]);
+            Assert.Equal(ben, SaveBene(rem, ben, "Kamala", "U"));
+            Assert.Equal("Kamala", adm.GetBeneByCode(100, rem, ben).Rows[0]["BEN_FNAME"]);
+            Assert.Equal(0, SaveBene(999999, 0, "Nobody", "I"));
+            Assert.Equal(ben, SaveBene(rem, ben, "", "D"));
+            Assert.Empty(adm.SearchBene(100, rem, 0, "", "", "", "", "").Rows);
+        }
+
+        [Fact]
+        public void BeneficiaryParameters_FetchUpdateThenControls()
+        {
+            int cat = Next();
+            DataSet ps = adm.FetchBeneficiaryParameters(100, "LK", "LKR", 1, 1, 0, cat, 1);
+            int code = Convert.ToInt32(ps.Tables[0].Rows[0]["BP_CODE"]);
+            DataTable fields = ps.Tables[1];
+            Assert.Equal(4, fields.Rows.Count);
+            foreach (DataRow f in fields.Rows)
+                if ((string)f["FLD_ID"] == "BEN_MOB") f["MBEN_FLAG"] = 1;
+            fields.TableName = "dt";
+            Assert.Equal(code, adm.UpdateBeneficiaryParameters(100, code, fields, 1));
+            DataRow mob = adm.GetBeneficiaryControls(100, "LK", "LKR", 1, 1, 0, cat).Select("FLD_ID = 'BEN_MOB'")[0];
+            Assert.Equal(1, Convert.ToInt32(mob["MBEN_FLAG"]));
+            Assert.Equal(0, Convert.ToInt32(adm.GetBeneficiaryControls(100, "LK", "LKR", 1, 1, 0, cat + 1)
+                .Select("FLD_ID = 'BEN_MOB'")[0]["MBEN_FLAG"]));
+            Assert.Equal(code, Convert.ToInt32(adm.FetchBeneficiaryParameters(100, "LK", "LKR", 1, 1, 0, cat, 1).Tables[0].Rows[0]["BP_CODE"]));
+            Assert.Equal(0, adm.UpdateBeneficiaryParameters(100, 999999, fields, 1));
+        }
+
+        // -------------------------------------------------------------------------- loyalty
+
+        [Fact]
+        public void Loyalty_AddRedeemBalance_AndSourcePoints()
+        {
+            int n = Next();
+            int rem = SaveCustomer(0, "Loyal", "L" + n, "", "", "I");
+            Assert.Equal(50L, Convert.ToInt64(adm.PromoOperations(100, rem, "ADD", "PROMO", "Welcome", 50, 1).Tables[0].Rows[0]["TOTALPTS"]));
+            DataSet after = adm.PromoOperations(100, rem, "REDEEM", "SHOP", "Voucher", 20, 1);
+            Assert.Equal(30L, Convert.ToInt64(after.Tables[0].Rows[0]["TOTALPTS"]));
+            Assert.Equal(2, after.Tables[1].Rows.Count);
+            Assert.Null(adm.PromoOperations(100, rem, "REDEEM", "SHOP", "Too much", 100, 1));
+            Assert.Null(adm.PromoOperations(100, 999999, "ADD", "PROMO", "", 5, 1));
+
+            Assert.Equal(15, Convert.ToInt32(adm.PromoOperationsSource(100, 2, 15, 1).Rows[0]["LPS_POINTS"]));
+            Assert.Equal(15, Convert.ToInt32(adm.GetLoyaltySource(100, 1).Select("LP_CODE = 2")[0]["LPS_POINTS"]));
+            Assert.Empty(adm.PromoOperationsSource(100, 99, 1, 1).Rows);
         }
     }
 }

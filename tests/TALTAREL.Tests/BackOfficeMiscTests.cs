@@ -24,14 +24,14 @@ namespace TALTAREL.Tests
         }
 
         /// <summary>Setup only: a row that another part of the program writes (SQL text, values as @p0, @p1...).</summary>
-        static void Sql(string text, params object[] values)
+        static object Sql(string text, params object[] values)
         {
             using (SqlConnection con = new SqlConnection(ConfigurationManager.ConnectionStrings["con_string"].ConnectionString))
             using (SqlCommand cmd = new SqlCommand(text, con))
             {
                 for (int i = 0; i < values.Length; i++) cmd.Parameters.AddWithValue("@p" + i, values[i]);
                 con.Open();
-                cmd.ExecuteNonQuery();
+                return cmd.ExecuteScalar();
             }
         }
 
@@ -86,9 +86,8 @@ namespace TALTAREL.Tests
 
         static long NewCustomer(string first)
         {
-            long code = 800000 + Next();
-            Sql("INSERT INTO PBC143REM (REM_CCODE, REM_CODE, REM_FNAME, REM_LNAME, REM_LMOBILE, REM_NATIONALITY) VALUES (100, @p0, @p1, 'Tester', @p2, 'AE')", code, first, "0500" + code);
-            return code;
+            Sql("INSERT INTO PBC143REM (REM_CCODE, REM_FNAME, REM_LNAME, REM_LMOBILE, REM_NATIONALITY) VALUES (100, @p0, 'Tester', '0500000', 'AE')", first);
+            return Convert.ToInt64(Sql("SELECT REM_CODE FROM PBC143REM WHERE REM_FNAME = @p0", first));
         }
 
         static long NewProduct(BillProductCLS bill, string name, int provider)
@@ -131,7 +130,7 @@ namespace TALTAREL.Tests
             Assert.Equal(first, saved.Tables[0].Rows[0]["REM_FNAME"]);
             Assert.Equal("ACC-1", saved.Tables[2].Rows[0]["CBEB_AccNo"]);
             Assert.Single(bill.CheckPRDTShortname(100, "Home power", cust).Rows);
-            Assert.Equal(0, bill.CustBillRegOperations(1, "", 1, 7, 100, 1, "I", bills));
+            Assert.Equal(0, bill.CustBillRegOperations(int.MaxValue, "", 1, 7, 100, 1, "I", bills));
         }
 
         [Fact]
@@ -367,10 +366,10 @@ namespace TALTAREL.Tests
         {
             TestKeyCls tk = new TestKeyCls();
             int bank = 50000 + Next();
-            long po = 700000 + Next();
             DateTime day = new DateTime(2026, 3, 15);
             Sql("INSERT INTO PBC123BM (BM_CCODE, BM_CODE, BM_NME, BM_STATUS) VALUES (100, @p0, @p1, 1)", bank, "Corr Bank " + bank);
-            Sql("INSERT INTO PBC159POM (POM_CCODE, POM_REF, POM_DATE, POM_BANK, POM_CURR, POM_AMT) VALUES (100, @p0, @p1, @p2, 'USD', 5000)", po, day, bank);
+            Sql("INSERT INTO PBC159POM (POM_CCODE, POM_DATE, POM_BANK, POM_CURR, POM_AMT) VALUES (100, @p0, @p1, 'USD', 5000)", day, bank);
+            long po = Convert.ToInt64(Sql("SELECT POM_REF FROM PBC159POM WHERE POM_BANK = @p0", bank));
             tk.UpdatePrefix(100, 7, bank, 1, 1, 11, "PO");
             tk.UpdateFixMonth(100, 7, bank, 1, 3, 200);
             tk.UpdateFixDate(100, 7, bank, 1, 15, 30);
