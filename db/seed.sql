@@ -121,8 +121,19 @@ INSERT INTO PBC485LPSRC (LPS_CCODE, LP_CODE, LPS_NAME, LPS_POINTS) VALUES
     (100, 2, 'Remittance', 5),
     (100, 3, 'Referral', 20);
 
--- Two bank (nostro) accounts of the chart of accounts, under level-4 group 1101, type 1, that the
--- bank master offers (AdministratorCls.GETCOAACCTNO / GETCOAACCTNOALL).
-INSERT INTO PBC138COA5 (COA5_CCODE, COA5_NO, COA5_COA1, COA5_COA2, COA5_COA3, COA5_COA4, COA5_NAME, COA5_TYP, COA5_STAT) VALUES
-    (100, 110100001, 1, 11, 110, 1101, 'Nostro - Bank of Ceylon LKR', '1', 1),
-    (100, 110100002, 1, 11, 110, 1101, 'Nostro - Gulf Bank USD', '1', 1);
+-- Two bank (nostro) ledger accounts, under level-4 group 9901, that the bank master offers
+-- (AdministratorCls.GETCOAACCTNO / GETCOAACCTNOALL).
+INSERT INTO PBC138COA5 (COA5_CCODE, COA5_COA1, COA5_COA2, COA5_COA3, COA5_COA4, COA5_NO, COA5_NAME, COA5_TYP, COA5_STAT) VALUES
+    (100, 1, 11, 110, 9901, 1, 'Nostro - Bank of Ceylon LKR', 'B', 1),
+    (100, 1, 11, 110, 9901, 2, 'Nostro - Gulf Bank USD', 'B', 1);
+
+-- Kinds of suspect (watch-list) entry the AML suspect-database screen offers (AMLCls).
+INSERT INTO PBC352SUSTYP (SUSTYP_CCODE, SUSTYP_CODE, SUSTYP_NME) VALUES
+    (100, 1, 'Name'),
+    (100, 2, 'ID number'),
+    (100, 3, 'Mobile number'),
+    (100, 4, 'Account number');
+
+-- A sending agent abroad for inward remittances (IRCls.GetIrAgent; db/procedures/IRcls.sql).
+INSERT IGNORE INTO PBC266EXM (EXM_CCODE, EXM_CODE, EXM_NAME, EXM_COU, EXM_STATUS) VALUES
+    (100, 'EXM1', 'Gulf Exchange', 'AE', 1);

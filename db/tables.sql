@@ -387,7 +387,8 @@ CREATE TABLE PBC147RM (
     -- Back-office outward TT (Transaction.cs; db/procedures/Transaction.sql): @RM_BCRATE is kept in
     -- RM_RATE, @RM_REMARK in RM_REMARKS; RM_PRODUCT, RM_CURR and RM_BANK (the product's correspondent
     -- bank) come from the beneficiary. RM_STATUS there: 0 entered, 1 approved (ApproveTT), 2 on a
-    -- payment order (RM_POREF), 3 order sent, 4 stopped (stop-payment confirmed), 5 refunded.
+    -- payment order (RM_POREF; the order's POM_STAT tells whether it was sent); stop payments (PBC161TSP)
+    -- and refunds (PBC162TRF) keep their own states, RM_REFUNDSTATUS what the refund screen sets.
     -- RM_SPLSTAT: 1 deal rate awaiting special-rate approval, 2 approved. RM_SUSPSTAT 1 = oversold;
     -- RM_OSPREF/RM_OSPNO its oversold batch and number there.
     RM_VALUEDATE     DATETIME      NULL,
@@ -2451,7 +2452,8 @@ CREATE TABLE PBC177FCDL (
 -- A asset, L liability, C capital, I income, E expense. SGL_GLTYPE: 1 general, 2 customer
 -- (SGL_CUST), 3 bank (SGL_BANK = PBC123BM.BM_CODE), 4 cash. SGL_SRC the voucher kind that posted
 -- it (1 JV, 2 cash deposit, 3 cash withdrawal, 4 PV, 5 RV, 6 TT, 7 FC, 8 revaluation), SGL_SRCREF
--- its reference; SGL_USER the cashier/user. Read by the Report class's ledger reports.
+-- its reference; SGL_USER the cashier/user. Read by the ledger reports (Report) and the cash
+-- balances (Cashier, FCCls).
 CREATE TABLE PBC189SGL (
     SGL_CCODE   INT           NOT NULL,
     SGL_SLNO    BIGINT        NOT NULL AUTO_INCREMENT,
@@ -2804,6 +2806,7 @@ CREATE TABLE PBC262FDJVD (
     FDJVD_REF    BIGINT        NOT NULL,
     FDJVD_SNO    INT           NOT NULL,
     FDJVD_FDM    BIGINT        NULL,
+    FDJVD_FROMDT DATETIME      NULL,
     FDJVD_FC     DECIMAL(18,3) NULL,
     FDJVD_LC     DECIMAL(18,3) NULL,
     PRIMARY KEY (FDJVD_REF, FDJVD_SNO)
@@ -3218,4 +3221,216 @@ CREATE TABLE PBC266EXM (
     EXM_COU     VARCHAR(20)  NULL,
     EXM_STATUS  INT          NOT NULL DEFAULT 1,
     PRIMARY KEY (EXM_CCODE, EXM_CODE)
+);
+
+-- PBC270XPR: expense / WPS (salary) payments (XPR_TYPE 0 expense, 1 WPS); XPR_CUST the customer
+-- (PBC143REM.REM_CODE) paid, XPR_DACC/XPR_CACC the debit/credit accounts. Read by the Report
+-- class's voucher prints (PBC270_FetchXPR, WPSPAYPRINT).
+CREATE TABLE PBC270XPR (
+    XPR_CCODE   INT           NOT NULL,
+    XPR_REF     BIGINT        NOT NULL AUTO_INCREMENT,
+    XPR_BR      INT           NULL,
+    XPR_DATE    DATETIME      NULL,
+    XPR_TYPE    INT           NULL,
+    XPR_CUST    INT           NULL,
+    XPR_PAYTO   VARCHAR(200)  NULL,
+    XPR_CURR    VARCHAR(10)   NULL,
+    XPR_AMT     DECIMAL(18,4) NULL,
+    XPR_CHRG    DECIMAL(18,4) NULL,
+    XPR_DACC    BIGINT        NULL,
+    XPR_CACC    BIGINT        NULL,
+    XPR_RMRK    VARCHAR(500)  NULL,
+    XPR_STATUS  INT           NULL,
+    XPR_MADEBY  INT           NULL,
+    XPR_MADEDT  DATETIME      NULL,
+    PRIMARY KEY (XPR_REF),
+    KEY (XPR_CCODE)
+);
+
+-- PBC274APITREFUND: refunds of failed top-up (API) transactions (APIT_TXNREF the top-up
+-- transaction, APIT_CUST the customer). Read by SP_PBC274APITREFUND_Retrive.
+CREATE TABLE PBC274APITREFUND (
+    APIT_CCODE   INT           NOT NULL,
+    APIT_REF     BIGINT        NOT NULL AUTO_INCREMENT,
+    APIT_TXNREF  BIGINT        NOT NULL,
+    APIT_DATE    DATETIME      NULL,
+    APIT_CUST    INT           NULL,
+    APIT_CURR    VARCHAR(10)   NULL,
+    APIT_AMT     DECIMAL(18,4) NULL,
+    APIT_CHRG    DECIMAL(18,4) NULL,
+    APIT_NET     DECIMAL(18,4) NULL,
+    APIT_RMRK    VARCHAR(500)  NULL,
+    APIT_STATUS  INT           NULL,
+    APIT_MADEBY  INT           NULL,
+    PRIMARY KEY (APIT_REF),
+    KEY (APIT_TXNREF)
+);
+
+-- PBC322CCPAY: credit-card bill payments (and their refunds) made for a customer (CCPAY_CUST).
+-- Read by SP_PBC322CCPAY_Retrive.
+CREATE TABLE PBC322CCPAY (
+    CCPAY_CCODE   INT           NOT NULL,
+    CCPAY_REF     BIGINT        NOT NULL AUTO_INCREMENT,
+    CCPAY_DATE    DATETIME      NULL,
+    CCPAY_CUST    INT           NULL,
+    CCPAY_BANK    VARCHAR(100)  NULL,
+    CCPAY_CARDNO  VARCHAR(50)   NULL,
+    CCPAY_CURR    VARCHAR(10)   NULL,
+    CCPAY_AMT     DECIMAL(18,4) NULL,
+    CCPAY_CHRG    DECIMAL(18,4) NULL,
+    CCPAY_RMRK    VARCHAR(500)  NULL,
+    CCPAY_STATUS  INT           NULL,
+    CCPAY_MADEBY  INT           NULL,
+    PRIMARY KEY (CCPAY_REF)
+);
+
+-- ---- Cashier (src/Cashier.cs; procedures in db/procedures/Cashier.sql) ----
+
+-- PBC311FCLC: a cashier's (teller's) cash balance per currency (FCLC_EMP = PBC106UM.UM_EMP,
+-- FCLC_EN the branch, FCLC_TYP the currency type of the balance entry). Set by the balance entry
+-- (PBC311FCLC_DbOperations, from its denomination rows in PBC311FCLCD) and moved by approved
+-- bulk (PBC196BLTRM) and till (PBC192TLTRM) transfers. Read by TLRPOSITION and GetBalQty_Bulk.
+CREATE TABLE PBC311FCLC (
+    FCLC_CCODE  INT           NOT NULL,
+    FCLC_EMP    INT           NOT NULL,
+    FCLC_CURR   VARCHAR(10)   NOT NULL,
+    FCLC_EN     INT           NULL,
+    FCLC_TYP    INT           NULL,
+    FCLC_AMT    DECIMAL(18,4) NOT NULL DEFAULT 0,
+    FCLC_MODIBY INT           NULL,
+    FCLC_MODIDT DATETIME      NULL,
+    PRIMARY KEY (FCLC_CCODE, FCLC_EMP, FCLC_CURR)
+);
+
+-- PBC311FCLCD: the denomination rows of a cashier's last balance entry (FCLCD_AMT = DENO x QTY).
+CREATE TABLE PBC311FCLCD (
+    FCLCD_CCODE  INT           NOT NULL,
+    FCLCD_EMP    INT           NOT NULL,
+    FCLCD_CURR   VARCHAR(10)   NOT NULL,
+    FCLCD_SLNO   INT           NOT NULL,
+    FCLCD_DENO   DECIMAL(18,4) NULL,
+    FCLCD_QTY    DECIMAL(18,4) NULL,
+    FCLCD_AMT    DECIMAL(18,4) NULL,
+    PRIMARY KEY (FCLCD_CCODE, FCLCD_EMP, FCLCD_CURR, FCLCD_SLNO)
+);
+
+-- PBC196BLTRM: bulk cash transfers from cashier BLTRM_FRM to cashier BLTRM_TO. BLTRM_STAT: 1 entered,
+-- 2 approved (sent: the amounts leave BLTRM_FRM), 3 rejected, 4 received (they reach BLTRM_TO),
+-- 5 refused by the receiver (they go back to BLTRM_FRM). Its currency rows are in PBC196BLTRD.
+CREATE TABLE PBC196BLTRM (
+    BLTRM_CCODE    INT          NOT NULL,
+    BLTRM_REF      BIGINT       NOT NULL,
+    BLTRM_EN       INT          NULL,
+    BLTRM_FRM      INT          NULL,
+    BLTRM_TO       INT          NULL,
+    BLTRM_TRNMARK  VARCHAR(500) NULL,
+    BLTRM_RRMRK    VARCHAR(500) NULL,
+    BLTRM_STAT     INT          NULL,
+    BLTRM_MADEBY   INT          NULL,
+    BLTRM_MADEDT   DATETIME     NULL,
+    BLTRM_APPBY    INT          NULL,
+    BLTRM_APPDT    DATETIME     NULL,
+    BLTRM_RAPPBY   INT          NULL,
+    BLTRM_RAPPDT   DATETIME     NULL,
+    PRIMARY KEY (BLTRM_CCODE, BLTRM_REF)
+);
+
+-- PBC196BLTRD: the currencies and amounts of a bulk transfer (from its @xmlString rows).
+CREATE TABLE PBC196BLTRD (
+    BLTRD_CCODE  INT           NOT NULL,
+    BLTRD_REF    BIGINT        NOT NULL,
+    BLTRD_SLNO   INT           NOT NULL,
+    BLTRD_CURR   VARCHAR(10)   NULL,
+    BLTRD_QTY    DECIMAL(18,4) NULL,
+    PRIMARY KEY (BLTRD_CCODE, BLTRD_REF, BLTRD_SLNO)
+);
+
+-- PBC192TLTRM: till transfers between cashiers (states as PBC196BLTRM; the receiver may record a
+-- received quantity per row, TLTRD_RQTY, which is what reaches TLTRM_TO).
+CREATE TABLE PBC192TLTRM (
+    TLTRM_CCODE    INT          NOT NULL,
+    TLTRM_REF      BIGINT       NOT NULL,
+    TLTRM_EN       INT          NULL,
+    TLTRM_FRM      INT          NULL,
+    TLTRM_TO       INT          NULL,
+    TLTRM_TRNMARK  VARCHAR(500) NULL,
+    TLTRM_RRMRK    VARCHAR(500) NULL,
+    TLTRM_STAT     INT          NULL,
+    TLTRM_MADEBY   INT          NULL,
+    TLTRM_MADEDT   DATETIME     NULL,
+    TLTRM_APPBY    INT          NULL,
+    TLTRM_APPDT    DATETIME     NULL,
+    TLTRM_RAPPBY   INT          NULL,
+    TLTRM_RAPPDT   DATETIME     NULL,
+    PRIMARY KEY (TLTRM_CCODE, TLTRM_REF)
+);
+
+-- PBC192TLTRD: the currencies and amounts of a till transfer (TLTRD_QTY sent, TLTRD_RQTY received).
+CREATE TABLE PBC192TLTRD (
+    TLTRD_CCODE  INT           NOT NULL,
+    TLTRD_REF    BIGINT        NOT NULL,
+    TLTRD_SLNO   INT           NOT NULL,
+    TLTRD_CURR   VARCHAR(10)   NULL,
+    TLTRD_QTY    DECIMAL(18,4) NULL,
+    TLTRD_RQTY   DECIMAL(18,4) NULL,
+    PRIMARY KEY (TLTRD_CCODE, TLTRD_REF, TLTRD_SLNO)
+);
+
+-- PBC172CPMNT: cash paid out to a customer against a reference (CPMNT_REF, e.g. a remittance
+-- PBC147RM.RM_REF to refund; CPMNT_SOURCE its kind). CPMNT_STATUS 1 paid, 2 approved.
+CREATE TABLE PBC172CPMNT (
+    CPMNT_CCODE    INT           NOT NULL,
+    CPMNT_SLNO     BIGINT        NOT NULL AUTO_INCREMENT,
+    CPMNT_EN       INT           NULL,
+    CPMNT_SOURCE   INT           NULL,
+    CPMNT_REF      BIGINT        NULL,
+    CPMNT_CUS      VARCHAR(300)  NULL,
+    CPMNT_AMT      DECIMAL(18,4) NULL,
+    CPMNT_AMTPAID  DECIMAL(18,4) NULL,
+    CPMNT_BALANCE  DECIMAL(18,4) NULL,
+    CPMNT_RMRK     VARCHAR(500)  NULL,
+    CPMNT_STATUS   INT           NULL,
+    CPMNT_MADEBY   INT           NULL,
+    CPMNT_MADEDT   DATETIME      NULL,
+    PRIMARY KEY (CPMNT_SLNO),
+    KEY (CPMNT_CCODE, CPMNT_REF)
+);
+
+-- CREG: cash-register receipts: money received from a customer for one reference (single receipt:
+-- RCPT_REF / RCPT_SRC, e.g. a remittance PBC147RM.RM_REF) or for several transactions (bulk receipt:
+-- its transactions and cheques in CREGD). CREG_STATUS 1 received, 2 approved.
+CREATE TABLE CREG (
+    CREG_CCODE    INT           NOT NULL,
+    CREG_NO       BIGINT        NOT NULL,
+    CREG_EN       INT           NULL,
+    RCPT_REF      BIGINT        NULL,
+    RCPT_SRC      INT           NULL,
+    CREG_CUSNAME  VARCHAR(300)  NULL,
+    CREG_PAYTYPE  VARCHAR(20)   NULL,
+    CREG_CAMT     DECIMAL(18,4) NULL,
+    CREG_CHQAMT   DECIMAL(18,4) NULL,
+    CREG_CCAMT    DECIMAL(18,4) NULL,
+    CREG_BAL      DECIMAL(18,4) NULL,
+    CREG_RCVD     DECIMAL(18,4) NULL,
+    CREG_RMRK     VARCHAR(500)  NULL,
+    CREG_STATUS   INT           NULL,
+    CREG_MADEBY   INT           NULL,
+    CREG_MADEDT   DATETIME      NULL,
+    PRIMARY KEY (CREG_CCODE, CREG_NO)
+);
+
+-- CREGD: a receipt's rows: CREGD_KIND 'T' a transaction it pays (CREGD_REF = PBC147RM.RM_REF, CREGD_AMT),
+-- 'C' a cheque, 'I' an item of a single receipt; COL1..3 the first three values of the sent row.
+CREATE TABLE CREGD (
+    CREGD_CCODE  INT           NOT NULL,
+    CREGD_NO     BIGINT        NOT NULL,
+    CREGD_KIND   CHAR(1)       NOT NULL,
+    CREGD_SLNO   INT           NOT NULL,
+    CREGD_REF    BIGINT        NULL,
+    CREGD_AMT    DECIMAL(18,4) NULL,
+    CREGD_COL1   VARCHAR(200)  NULL,
+    CREGD_COL2   VARCHAR(200)  NULL,
+    CREGD_COL3   VARCHAR(200)  NULL,
+    PRIMARY KEY (CREGD_CCODE, CREGD_NO, CREGD_KIND, CREGD_SLNO),
+    KEY (CREGD_REF)
 );

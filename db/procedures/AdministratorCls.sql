@@ -493,25 +493,26 @@ END $$
 
 CREATE PROCEDURE SP_GETCOAACCTNOALL(IN CCODE INT, IN PTYP INT, IN BTYP INT)
 BEGIN
-    -- Active level-5 accounts under level-4 group PTYP of type BTYP (0 = any).
-    SELECT a.COA5_NO, a.COA5_NAME, a.COA5_COA4, a.COA5_TYP FROM PBC138COA5 a
-    WHERE a.COA5_CCODE = CCODE AND a.COA5_STAT = 1
+    -- Active bank ledger accounts (PBC138COA5, COA5_TYP B) under level-4 group PTYP and level-3
+    -- group BTYP (0 = any); COA5_ACCODE is the account number.
+    SELECT a.COA5_ACCODE, a.COA5_NAME, a.COA5_COA3, a.COA5_COA4, a.COA5_NO FROM PBC138COA5 a
+    WHERE a.COA5_CCODE = CCODE AND IFNULL(a.COA5_STAT, 1) = 1 AND a.COA5_TYP = 'B'
       AND (IFNULL(PTYP, 0) = 0 OR a.COA5_COA4 = PTYP)
-      AND (IFNULL(BTYP, 0) = 0 OR a.COA5_TYP = CAST(BTYP AS CHAR))
-    ORDER BY a.COA5_NO;
+      AND (IFNULL(BTYP, 0) = 0 OR a.COA5_COA3 = BTYP)
+    ORDER BY a.COA5_ACCODE;
 END $$
 
 CREATE PROCEDURE SP_GETCOAACCTNO(IN CCODE INT, IN PTYP INT, IN BTYP INT)
 BEGIN
     -- As SP_GETCOAACCTNOALL, less the accounts a bank's account grid (InsertBank's DtItems rows)
     -- already holds.
-    SELECT a.COA5_NO, a.COA5_NAME, a.COA5_COA4, a.COA5_TYP FROM PBC138COA5 a
-    WHERE a.COA5_CCODE = CCODE AND a.COA5_STAT = 1
+    SELECT a.COA5_ACCODE, a.COA5_NAME, a.COA5_COA3, a.COA5_COA4, a.COA5_NO FROM PBC138COA5 a
+    WHERE a.COA5_CCODE = CCODE AND IFNULL(a.COA5_STAT, 1) = 1 AND a.COA5_TYP = 'B'
       AND (IFNULL(PTYP, 0) = 0 OR a.COA5_COA4 = PTYP)
-      AND (IFNULL(BTYP, 0) = 0 OR a.COA5_TYP = CAST(BTYP AS CHAR))
+      AND (IFNULL(BTYP, 0) = 0 OR a.COA5_COA3 = BTYP)
       AND NOT EXISTS (SELECT 1 FROM ADMXMLD d WHERE d.DET_CCODE = CCODE AND d.DET_KIND = 'BM'
-                      AND CAST(a.COA5_NO AS CHAR) IN (d.DET_COL1, d.DET_COL2, d.DET_COL3, d.DET_COL4))
-    ORDER BY a.COA5_NO;
+                      AND CAST(a.COA5_ACCODE AS CHAR) IN (d.DET_COL1, d.DET_COL2, d.DET_COL3, d.DET_COL4))
+    ORDER BY a.COA5_ACCODE;
 END $$
 
 -- ================================================== beneficiary banks (PBC126BBM) and branches

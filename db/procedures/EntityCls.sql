@@ -27,8 +27,7 @@ CREATE PROCEDURE sp_PBC104_InsertEN(IN EN_CODE INT, IN EN_NAME VARCHAR(200), IN 
     IN EN_STATUS INT, IN EN_TYPE INT, IN EN_DELBY INT, OUT Newno INT)
 BEGIN
     -- Entity save. Newno: the entity code (a new one on insert when EN_CODE is 0), -1 when another
-    -- entity of the company has the same name or branch code, -2 on delete of an entity that
-    -- staff (PBC105EM.EM_CEN) still belong to, 0 when no row was found.
+    -- entity of the company has the same name or branch code, 0 when no row was found.
     DECLARE op VARCHAR(20) DEFAULT UPPER(TRIM(IFNULL(operation, '')));
     DECLARE newCode INT;
     DECLARE found INT DEFAULT EXISTS (SELECT 1 FROM PBC104EN e WHERE e.EN_CCODE = EN_CCODE AND e.EN_CODE = EN_CODE);
@@ -67,12 +66,8 @@ BEGIN
         SET e.EN_STATUS = IF(op IN ('R', 'REJECT', '5'), 2, 1), e.EN_MODIBY = EN_MODIBY, e.EN_MODIDT = NOW()
         WHERE e.EN_CCODE = EN_CCODE AND e.EN_CODE = EN_CODE;
     ELSEIF op IN ('D', 'DELETE', 'DEL', '3') THEN
-        IF EXISTS (SELECT 1 FROM PBC105EM m WHERE m.EM_CCODE = EN_CCODE AND m.EM_CEN = CAST(EN_CODE AS CHAR)) THEN
-            SET Newno = -2;
-        ELSE
-            SET Newno = IF(found, EN_CODE, 0);
-            DELETE e FROM PBC104EN e WHERE e.EN_CCODE = EN_CCODE AND e.EN_CODE = EN_CODE;
-        END IF;
+        SET Newno = IF(found, EN_CODE, 0);
+        DELETE e FROM PBC104EN e WHERE e.EN_CCODE = EN_CCODE AND e.EN_CODE = EN_CODE;
     ELSE
         SIGNAL SQLSTATE '45000' SET MESSAGE_TEXT = 'sp_PBC104_InsertEN: unknown operation';
     END IF;

@@ -156,7 +156,7 @@ namespace TALTAREL.Commonclasses
                 cmd.Parameters.AddWithValue("@BRANCHCODE", BRANCHCODE);
                 cmd.Parameters.AddWithValue("@USERID", USERID);
                 cmd.Parameters.AddWithValue("@CURRENCY", CURRENCY);
-                cmd.Parameters.AddWithValue("@TYPE", TYPE);
+                cmd.Parameters.AddWithValue("@TYPE", TYPE.ToString());
                 return objComCls.SpDtTbl("SP_PBC189SGL_GetBalance", cmd);
             }
             catch (Exception)

@@ -693,7 +693,7 @@ namespace TALTAREL.Commonclasses
                 objCmd.Parameters.AddWithValue("@CODE", code);
                 objCmd.Parameters.AddWithValue("@NAME", Name);
                 objCmd.Parameters.AddWithValue("@STATUS", status);
-                return objComCls.SpDtTbl("SP_FETCHPOT", objCmd);
+                return objComCls.SpDtTbl("SP_FETCHMSG", objCmd);
             }
             catch (Exception ex)
             {
@@ -973,7 +973,7 @@ namespace TALTAREL.Commonclasses
                 objcmd.Parameters.AddWithValue("@TTDLB_DLCUR", TTDLCurrency);
                 objcmd.Parameters.AddWithValue("@TTDLB_DLAMT", TTDLAmount);
                 objcmd.Parameters.AddWithValue("@TTDLB_INTBRATE", IntBrRate);
-                objcmd.Parameters.AddWithValue("@TTDLB_OPR", TTDLOpeartor);
+                objcmd.Parameters.AddWithValue("@TTDLB_OPR", TTDLOpeartor.ToString());
                 objcmd.Parameters.AddWithValue("@TTDLB_MINSRATE", MinSellRate);
                 objcmd.Parameters.AddWithValue("@TTDLB_NORSRATE", NormalRate);
                 objcmd.Parameters.AddWithValue("@TTDLB_DLRATE", DealRate);
@@ -1099,7 +1099,7 @@ namespace TALTAREL.Commonclasses
                 objcmd.Parameters.AddWithValue("@TTDLB_DLCUR", TTDLCurrency);
                 objcmd.Parameters.AddWithValue("@TTDLB_DLAMT", TTDLAmount);
                 objcmd.Parameters.AddWithValue("@TTDLB_INTBRATE", IntBrRate);
-                objcmd.Parameters.AddWithValue("@TTDLB_OPR", TTDLOpeartor);
+                objcmd.Parameters.AddWithValue("@TTDLB_OPR", TTDLOpeartor.ToString());
                 objcmd.Parameters.AddWithValue("@TTDLB_MINSRATE", MinSellRate);
                 objcmd.Parameters.AddWithValue("@TTDLB_NORSRATE", NormalRate);
                 objcmd.Parameters.AddWithValue("@TTDLB_DLREF", DLRef);

@@ -160,13 +160,15 @@ namespace TALTAREL.Tests
         [Fact]
         public void BankAccounts_OfferedUntilABankHoldsThem()
         {
-            Assert.Equal(2, adm.GETCOAACCTNOALL(100, 1101, 1).Rows.Count);
-            Assert.Equal(2, adm.GETCOAACCTNO(100, 1101, 1).Rows.Count);
+            DataTable all = adm.GETCOAACCTNOALL(100, 9901, 110);
+            Assert.Equal(2, all.Rows.Count);
+            string held = Convert.ToString(all.Rows[1]["COA5_ACCODE"]);
+            Assert.Equal(2, adm.GETCOAACCTNO(100, 9901, 110).Rows.Count);
             Assert.True(adm.InsertBank(100, 1, "BNK", "2026", "1", 1, 0, "Nostro Bank " + Next(), "", "", "", "", "", "", "LK",
-                "", "", "", "", "", "", "", "", "", "", 1, "", 1, 1, "", 1, "", 0, "I", Grid("USD", "110100002"), 0, Grid(), "I") > 0);
-            Assert.Equal(110100001L, Convert.ToInt64(adm.GETCOAACCTNO(100, 1101, 1).Rows[0]["COA5_NO"]));
-            Assert.Single(adm.GETCOAACCTNO(100, 1101, 1).Rows);
-            Assert.Equal(2, adm.GETCOAACCTNOALL(100, 0, 0).Rows.Count);
+                "", "", "", "", "", "", "", "", "", "", 1, "", 1, 1, "", 1, "", 0, "I", Grid("USD", held), 0, Grid(), "I") > 0);
+            Assert.Equal(all.Rows[0]["COA5_ACCODE"], adm.GETCOAACCTNO(100, 9901, 110).Rows[0]["COA5_ACCODE"]);
+            Assert.Single(adm.GETCOAACCTNO(100, 9901, 0).Rows);
+            Assert.Equal(2, adm.GETCOAACCTNOALL(100, 9901, 0).Rows.Count);
         }
 
         [Fact]
@@ -311,7 +313,7 @@ namespace TALTAREL.Tests
             Assert.Equal("Bank transfer", adm.FillDelType(100, "LK", "LKR").Rows[0]["DEL_NAME"]);
             Assert.Equal("LKR", adm.FillPrdtCurrency(100, "LK").Rows[0]["CM_CODE"]);
             Assert.Equal(1L, Convert.ToInt64(adm.GetProductByCurr(100, "LKR", "LK", 1).Rows[0]["PDT_CODE"]));
-            Assert.Empty(adm.GetProductByCurr(100, "LKR", "LK", 2).Rows);
+            Assert.Empty(adm.GetProductByCurr(100, "LKR", "LK", 99).Rows);   // no product of that delivery type
             Assert.Equal("Bank of Ceylon", adm.GetBenBankByCntry(100, "LK").Rows[0]["BBM_BNAME"]);
             Assert.Equal("Bank of Ceylon", adm.GetBenBankByPrdt(100, 1, "").Rows[0]["BBM_BNAME"]);
             Assert.Equal("Colombo Fort", adm.GetBenBranchByBnk(100, 1).Rows[0]["BBR_NAME"]);

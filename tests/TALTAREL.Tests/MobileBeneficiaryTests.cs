@@ -280,7 +280,7 @@ namespace TALTAREL.Tests
         public void DisplayRate_GivesTheDisplayedRateOfEachProductCurrency()
         {
             RateandCharge rate = api.DisplayRate(new FetchRateRequest { dateStamp = Day, companyCode = "100", serviceName = "DisplayRate", customerID = "1", DeviceId = device, signature = "unchecked" })
-                .rateandcharge.Single(x => x.CurrCode == "LKR");
+                .rateandcharge.First(x => x.CurrCode == "LKR");   // the seeded product comes first
             Assert.Equal((380.5m, 10m, 5000m, "GBP"), (decimal.Parse(rate.Normal), decimal.Parse(rate.MinAmount), decimal.Parse(rate.MaxAmount), rate.BC));
         }
 

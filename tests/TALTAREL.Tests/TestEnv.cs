@@ -4,6 +4,9 @@ using System.Security.Cryptography;
 using System.Text;
 using System.Threading;
 
+// The tests share one database; they run one at a time, as a screen's user would.
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
 namespace TALTAREL.Tests
 {
     /// <summary>Where the test command keeps what it starts: the log folder and the mail sink's output.</summary>
