@@ -1,6 +1,7 @@
 #!/usr/bin/env bash
 # Loads the TALTAREL database into a running MariaDB: drops and recreates it (utf8mb4), then feeds
-# db/tables.sql, every db/procedures/*.sql (sorted) and db/seed.sql through the mariadb client.
+# db/tables.sql, db/functions.sql (helper functions the procedures share), every
+# db/procedures/*.sql (sorted) and db/seed.sql through the mariadb client.
 # Socket: $MARIADB_SOCKET, default <repo root>/.run/mysqld.sock. Stops at the first failing file.
 set -euo pipefail
 
@@ -23,6 +24,7 @@ if ! mariadb --socket="$SOCKET" --default-character-set=utf8mb4 -uroot -e \
 fi
 
 run_file "$DB_DIR/tables.sql"
+run_file "$DB_DIR/functions.sql"
 while IFS= read -r -d '' f; do
     run_file "$f"
 done < <(find "$DB_DIR/procedures" -maxdepth 1 -name '*.sql' -print0 | LC_ALL=C sort -z)

@@ -13,32 +13,6 @@
 --  * Filters: a NULL, 0 or empty value matches all; names match as "contains".
 DELIMITER $$
 
-CREATE FUNCTION AML_Op(o VARCHAR(20)) RETURNS CHAR(1)
-    DETERMINISTIC
-BEGIN
-    DECLARE op VARCHAR(20) DEFAULT UPPER(TRIM(IFNULL(o, '')));
-    RETURN CASE
-        WHEN op IN ('I', 'INSERT', 'ADD', 'NEW', 'SAVE', '1') THEN 'I'
-        WHEN op IN ('U', 'UPDATE', 'EDIT', 'MODIFY', '2') THEN 'U'
-        WHEN op IN ('D', 'DELETE', 'DEL', '3') THEN 'D'
-        WHEN op IN ('A', 'APPROVE', '4') THEN 'A'
-        WHEN op IN ('R', 'REJECT', '5') THEN 'R'
-        ELSE NULL END;
-END $$
-
-CREATE FUNCTION AML_XmlAttr(x LONGTEXT, i INT, nm VARCHAR(64), pos INT) RETURNS VARCHAR(4000)
-    DETERMINISTIC
-BEGIN
-    -- Attribute nm (else the pos-th attribute) of the i-th <dtDetails> row; NULL if empty.
-    DECLARE v VARCHAR(4000);
-    IF nm IS NOT NULL AND ExtractValue(x, CONCAT('count(//dtDetails[', i, ']/@', nm, ')')) <> '0' THEN
-        SET v = ExtractValue(x, CONCAT('//dtDetails[', i, ']/@', nm));
-    ELSE
-        SET v = ExtractValue(x, CONCAT('//dtDetails[', i, ']/@*[', pos, ']'));
-    END IF;
-    RETURN NULLIF(v, '');
-END $$
-
 -- ---- Suspect database (watch-list entries) ----
 
 CREATE PROCEDURE PBC352SUS_SELECT(IN SUS_CCODE INT, IN SUS_SLNO INT)
@@ -70,7 +44,7 @@ CREATE PROCEDURE PBC352SUS_INSERT(IN SUS_CCODE INT, IN SUS_SRCNO INT, IN SUS_BLS
     IN SUS_STATE INT, IN SUS_STATUS INT, IN SUS_MADEBY INT, IN SUS_SLNO INT, IN Operation VARCHAR(20), OUT Newno INT)
 BEGIN
     -- A suspect entry: one value per source and type (a second one gives Newno 0).
-    DECLARE op CHAR(1) DEFAULT AML_Op(Operation);
+    DECLARE op CHAR(1) DEFAULT OpCode(Operation, 'IUDAR');
     SET Newno = 0;
     IF op IS NULL THEN SIGNAL SQLSTATE '45000' SET MESSAGE_TEXT = 'Unknown operation'; END IF;
     IF op IN ('I', 'U') AND EXISTS (SELECT 1 FROM PBC352SUS s WHERE s.SUS_CCODE = SUS_CCODE AND s.SUS_SRCNO <=> SUS_SRCNO
@@ -122,7 +96,7 @@ CREATE PROCEDURE PBC352SUSSRC_INSERT(IN SUSSRC_CCODE INT, IN SUSSRC_NME VARCHAR(
     IN SUSSRC_STATUS INT, IN SUSSRC_MADEBY INT, IN SUSSRC_SRNO INT, IN Operation VARCHAR(20), OUT Newno INT)
 BEGIN
     -- A source name is unique in a company (a second one gives Newno 0).
-    DECLARE op CHAR(1) DEFAULT AML_Op(Operation);
+    DECLARE op CHAR(1) DEFAULT OpCode(Operation, 'IUDAR');
     SET Newno = 0;
     IF op IS NULL THEN SIGNAL SQLSTATE '45000' SET MESSAGE_TEXT = 'Unknown operation'; END IF;
     IF op IN ('I', 'U') AND EXISTS (SELECT 1 FROM PBC352SUSSRC s WHERE s.SUSSRC_CCODE = SUSSRC_CCODE
@@ -178,7 +152,7 @@ CREATE PROCEDURE PBC352SUSCTL_INSERT(IN SUSCTL_CCODE INT, IN SUSCTL_SRC INT, IN 
     IN SUSCTL_MADEBY INT, IN SUSCTL_SLNO INT, IN Operation VARCHAR(20), OUT Newno INT)
 BEGIN
     -- One control per source and type (a second one gives Newno 0).
-    DECLARE op CHAR(1) DEFAULT AML_Op(Operation);
+    DECLARE op CHAR(1) DEFAULT OpCode(Operation, 'IUDAR');
     SET Newno = 0;
     IF op IS NULL THEN SIGNAL SQLSTATE '45000' SET MESSAGE_TEXT = 'Unknown operation'; END IF;
     IF op IN ('I', 'U') AND EXISTS (SELECT 1 FROM PBC352SUSCTL c WHERE c.SUSCTL_CCODE = SUSCTL_CCODE
@@ -245,7 +219,7 @@ CREATE PROCEDURE SP_PBC351AMLRD_PROCESS(IN AMLRD_CCODE INT, IN AMLRD_NO INT, IN 
 BEGIN
     -- A rule save (its detail rows come as two table parameters: JSON arrays of rows), approve,
     -- reject or delete. A rule name is unique in a company (a second one gives Newno 0).
-    DECLARE op CHAR(1) DEFAULT AML_Op(Operation);
+    DECLARE op CHAR(1) DEFAULT OpCode(Operation, 'IUDAR');
     DECLARE no INT;
     SET Newno = 0;
     IF op IS NULL THEN SIGNAL SQLSTATE '45000' SET MESSAGE_TEXT = 'Unknown operation'; END IF;
@@ -380,10 +354,10 @@ BEGIN
     IF st IS NULL THEN SIGNAL SQLSTATE '45000' SET MESSAGE_TEXT = 'Unknown operation'; END IF;
     SET n = CAST(ExtractValue(IFNULL(xmlString, ''), 'count(//dtDetails)') AS UNSIGNED);
     WHILE i <= n DO
-        SET sl = CAST(AML_XmlAttr(xmlString, i, 'SLNO', 1) AS SIGNED);
-        SET ty = IFNULL(CAST(AML_XmlAttr(xmlString, i, 'TYP', 2) AS SIGNED), 1);
-        SET rmk = AML_XmlAttr(xmlString, i, 'REMARKS', 3);
-        SET usr = CAST(AML_XmlAttr(xmlString, i, 'USERID', 4) AS SIGNED);
+        SET sl = CAST(XmlAttr(xmlString, 'dtDetails', i, 'SLNO', 1, 'raw') AS SIGNED);
+        SET ty = IFNULL(CAST(XmlAttr(xmlString, 'dtDetails', i, 'TYP', 2, 'raw') AS SIGNED), 1);
+        SET rmk = XmlAttr(xmlString, 'dtDetails', i, 'REMARKS', 3, 'raw');
+        SET usr = CAST(XmlAttr(xmlString, 'dtDetails', i, 'USERID', 4, 'raw') AS SIGNED);
         IF ty = 2 THEN
             UPDATE PBC353AMLRM m SET m.AMLRM_STATUS = st, m.AMLRM_REMARKS = rmk, m.AMLRM_CLRBY = usr, m.AMLRM_CLRDT = NOW()
              WHERE m.AMLRM_CCODE = CCODE AND m.AMLRM_SLNO = sl AND m.AMLRM_STATUS = 0;
@@ -419,7 +393,7 @@ CREATE PROCEDURE SP_PBC357BLCOU_OPERATION(IN CCODE INT, IN CODE VARCHAR(50), IN 
 BEGIN
     -- I adds a country (already listed: NewNo 0), U changes it (by CODE); both leave it entered.
     -- A / R approve / reject the company's entered rows; D deletes them (CODE given: that row only).
-    DECLARE op CHAR(1) DEFAULT AML_Op(Operation);
+    DECLARE op CHAR(1) DEFAULT OpCode(Operation, 'IUDAR');
     SET NewNo = 0;
     IF op IS NULL THEN SIGNAL SQLSTATE '45000' SET MESSAGE_TEXT = 'Unknown operation'; END IF;
     IF op = 'I' THEN
@@ -466,7 +440,7 @@ CREATE PROCEDURE SP_PBC357BLK_OPERATION(IN CCODE INT, IN SLNO VARCHAR(20), IN NA
 BEGIN
     -- I adds a word (already there: NewNo 0), U changes word SLNO (the name clashing with another: 0);
     -- A / R approve / reject the company's entered words; D deletes them (SLNO given: that word only).
-    DECLARE op CHAR(1) DEFAULT AML_Op(Operation);
+    DECLARE op CHAR(1) DEFAULT OpCode(Operation, 'IUDAR');
     DECLARE sl INT DEFAULT IFNULL(CAST(NULLIF(TRIM(SLNO), '') AS SIGNED), 0);
     SET NewNo = 0;
     IF op IS NULL THEN SIGNAL SQLSTATE '45000' SET MESSAGE_TEXT = 'Unknown operation'; END IF;
@@ -498,7 +472,7 @@ BEGIN
     -- The words that clash with NAME (on an update, other than word SLNO itself).
     SELECT b.* FROM PBC357BLK b
      WHERE b.BLK_CCODE = CCODE AND b.BLK_NAME = NAME
-       AND (AML_Op(OPERATION) <> 'U' OR AML_Op(OPERATION) IS NULL OR b.BLK_SLNO <> IFNULL(SLNO, 0));
+       AND (OpCode(OPERATION, 'IUDAR') <> 'U' OR OpCode(OPERATION, 'IUDAR') IS NULL OR b.BLK_SLNO <> IFNULL(SLNO, 0));
 END $$
 
 -- ---- Look-ups ----
@@ -561,7 +535,7 @@ CREATE PROCEDURE SP_PBC357SUSPCHKLST_OPERATION(IN CCODE INT, IN REFNO BIGINT, IN
 BEGIN
     -- I saves a new check list (NewNo = its REFNO); U changes list REFNO; A / R / D approve, reject,
     -- delete list REFNO (NewNo = REFNO, 0 when there is no such list).
-    DECLARE op CHAR(1) DEFAULT AML_Op(Operation);
+    DECLARE op CHAR(1) DEFAULT OpCode(Operation, 'IUDAR');
     SET NewNo = 0;
     IF op IS NULL THEN SIGNAL SQLSTATE '45000' SET MESSAGE_TEXT = 'Unknown operation'; END IF;
     IF op = 'I' THEN
@@ -611,7 +585,7 @@ CREATE PROCEDURE SP_PBC357SCR_OPERATION(IN CCODE INT, IN CHKW INT, IN CHKL INT, 
 BEGIN
     -- I saves the company's configuration (it has one already: NewNo 0); U changes it (none: 0);
     -- both leave it entered. A / R approve / reject it, D deletes it.
-    DECLARE op CHAR(1) DEFAULT AML_Op(OPERATION);
+    DECLARE op CHAR(1) DEFAULT OpCode(OPERATION, 'IUDAR');
     SET NewNo = 0;
     IF op IS NULL THEN SIGNAL SQLSTATE '45000' SET MESSAGE_TEXT = 'Unknown operation'; END IF;
     IF op = 'I' THEN
@@ -653,7 +627,7 @@ CREATE PROCEDURE SP_PBC357SUSPCHKFLD_OPERATION(IN CCODE INT, IN STATUS INT, IN L
 BEGIN
     -- I / U save the company's field list (entered; Newno = its version number), A / R approve /
     -- reject it, D deletes it (Newno = rows changed).
-    DECLARE op CHAR(1) DEFAULT AML_Op(OPERATION);
+    DECLARE op CHAR(1) DEFAULT OpCode(OPERATION, 'IUDAR');
     SET Newno = 0;
     IF op IS NULL THEN SIGNAL SQLSTATE '45000' SET MESSAGE_TEXT = 'Unknown operation'; END IF;
     IF op IN ('I', 'U') THEN

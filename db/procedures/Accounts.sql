@@ -18,20 +18,6 @@
 --  * XML grids (@xmlString rows <dtDetails …/>) are read by attribute name, else by position.
 DELIMITER $$
 
-CREATE FUNCTION ACC_XmlAttr(x LONGTEXT, i INT, nm VARCHAR(64), pos INT) RETURNS VARCHAR(4000)
-    DETERMINISTIC
-BEGIN
-    -- Attribute nm (else the pos-th attribute) of the i-th <dtDetails> row; NULL if empty. The XPath
-    -- is made from the loop counter and literal names only.
-    DECLARE v VARCHAR(4000);
-    IF ExtractValue(x, CONCAT('count(//dtDetails[', i, ']/@', nm, ')')) <> '0' THEN
-        SET v = ExtractValue(x, CONCAT('//dtDetails[', i, ']/@', nm));
-    ELSE
-        SET v = ExtractValue(x, CONCAT('//dtDetails[', i, ']/@*[', pos, ']'));
-    END IF;
-    RETURN NULLIF(v, '');
-END $$
-
 CREATE FUNCTION ACC_Date(s VARCHAR(50)) RETURNS DATETIME
     DETERMINISTIC
 BEGIN
@@ -387,9 +373,9 @@ BEGIN
     CREATE TEMPORARY TABLE acc_jvd (sno INT, acc BIGINT, dr DECIMAL(18,3), cr DECIMAL(18,3), rmk VARCHAR(500));
     SET n = IFNULL(ExtractValue(xmlString, 'count(//dtDetails)'), 0);
     WHILE i <= n DO
-        INSERT INTO acc_jvd VALUES (i, ACC_XmlAttr(xmlString, i, 'JVD_ACC', 1),
-            IFNULL(ACC_XmlAttr(xmlString, i, 'JVD_DRAMT', 2), 0), IFNULL(ACC_XmlAttr(xmlString, i, 'JVD_CRAMT', 3), 0),
-            ACC_XmlAttr(xmlString, i, 'JVD_RMRK', 4));
+        INSERT INTO acc_jvd VALUES (i, XmlAttr(xmlString, 'dtDetails', i, 'JVD_ACC', 1, 'raw'),
+            IFNULL(XmlAttr(xmlString, 'dtDetails', i, 'JVD_DRAMT', 2, 'raw'), 0), IFNULL(XmlAttr(xmlString, 'dtDetails', i, 'JVD_CRAMT', 3, 'raw'), 0),
+            XmlAttr(xmlString, 'dtDetails', i, 'JVD_RMRK', 4, 'raw'));
         SET i = i + 1;
     END WHILE;
     IF operation <> 'I' THEN
@@ -731,7 +717,7 @@ BEGIN
     DROP TEMPORARY TABLE IF EXISTS acc_rch;
     CREATE TEMPORARY TABLE acc_rch (ref BIGINT);
     WHILE i <= n DO
-        INSERT INTO acc_rch VALUES (ACC_XmlAttr(xmlString, i, 'RCH_REF', 1));
+        INSERT INTO acc_rch VALUES (XmlAttr(xmlString, 'dtDetails', i, 'RCH_REF', 1, 'raw'));
         SET i = i + 1;
     END WHILE;
     IF EXISTS (SELECT 1 FROM PBC155RCH h JOIN acc_rch t ON t.ref = h.RCH_REF WHERE h.RCH_CCODE = CCODE AND h.RCH_STATUS = 1) THEN
@@ -1040,8 +1026,8 @@ BEGIN
     DROP TEMPORARY TABLE IF EXISTS acc_fdjv;
     CREATE TEMPORARY TABLE acc_fdjv (sno INT, fdm BIGINT, fc DECIMAL(18,3), lc DECIMAL(18,3));
     WHILE i <= n DO
-        INSERT INTO acc_fdjv VALUES (i, ACC_XmlAttr(xmlString, i, 'FDM_REF', 1), IFNULL(ACC_XmlAttr(xmlString, i, 'INT_FC', 2), 0),
-            IFNULL(ACC_XmlAttr(xmlString, i, 'INT_LC', 3), 0));
+        INSERT INTO acc_fdjv VALUES (i, XmlAttr(xmlString, 'dtDetails', i, 'FDM_REF', 1, 'raw'), IFNULL(XmlAttr(xmlString, 'dtDetails', i, 'INT_FC', 2, 'raw'), 0),
+            IFNULL(XmlAttr(xmlString, 'dtDetails', i, 'INT_LC', 3, 'raw'), 0));
         SET i = i + 1;
     END WHILE;
     DELETE t FROM acc_fdjv t WHERE NOT EXISTS (SELECT 1 FROM PBC261FDM f WHERE f.FDM_CCODE = CCODE AND f.FDM_REF = t.fdm);
@@ -1266,8 +1252,8 @@ BEGIN
     IF st IS NOT NULL THEN
         WHILE i <= n DO
             INSERT INTO PBC236RBSTD (BSTD_CCODE, BSTD_STNO, BSTD_SNO, BSTD_DATE, BSTD_DESC, BSTD_DR, BSTD_CR)
-            VALUES (CCODE, st, i, ACC_Date(ACC_XmlAttr(xmlString, i, 'BSTD_DATE', 1)), ACC_XmlAttr(xmlString, i, 'BSTD_DESC', 2),
-                IFNULL(ACC_XmlAttr(xmlString, i, 'BSTD_DR', 3), 0), IFNULL(ACC_XmlAttr(xmlString, i, 'BSTD_CR', 4), 0));
+            VALUES (CCODE, st, i, ACC_Date(XmlAttr(xmlString, 'dtDetails', i, 'BSTD_DATE', 1, 'raw')), XmlAttr(xmlString, 'dtDetails', i, 'BSTD_DESC', 2, 'raw'),
+                IFNULL(XmlAttr(xmlString, 'dtDetails', i, 'BSTD_DR', 3, 'raw'), 0), IFNULL(XmlAttr(xmlString, 'dtDetails', i, 'BSTD_CR', 4, 'raw'), 0));
             SET i = i + 1;
         END WHILE;
         SET Newno = st;

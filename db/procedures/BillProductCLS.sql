@@ -14,35 +14,6 @@
 --  * Filters: a NULL, 0 or empty value matches all; names match as "contains".
 DELIMITER $$
 
-CREATE FUNCTION BLP_XmlAttr(x LONGTEXT, i INT, nm VARCHAR(64), pos INT) RETURNS VARCHAR(4000)
-    DETERMINISTIC
-BEGIN
-    -- Attribute nm (else the pos-th attribute) of the i-th <dtDetails> row; NULL if empty. The XPath
-    -- is made from the loop counter and literal names only.
-    DECLARE v VARCHAR(4000);
-    IF nm IS NOT NULL AND ExtractValue(x, CONCAT('count(//dtDetails[', i, ']/@', nm, ')')) <> '0' THEN
-        SET v = ExtractValue(x, CONCAT('//dtDetails[', i, ']/@', nm));
-    ELSE
-        SET v = ExtractValue(x, CONCAT('//dtDetails[', i, ']/@*[', pos, ']'));
-    END IF;
-    SET v = REPLACE(REPLACE(REPLACE(REPLACE(REPLACE(v, '&lt;', '<'), '&gt;', '>'), '&quot;', '"'), '&apos;', ''''), '&amp;', '&');
-    RETURN NULLIF(v, '');
-END $$
-
-CREATE FUNCTION BLP_Op(o VARCHAR(20)) RETURNS CHAR(1)
-    DETERMINISTIC
-BEGIN
-    -- The operation letter (I, U, D, A, R) or NULL.
-    DECLARE op VARCHAR(20) DEFAULT UPPER(TRIM(IFNULL(o, '')));
-    RETURN CASE
-        WHEN op IN ('I', 'INSERT', 'ADD', 'NEW', 'SAVE', '1') THEN 'I'
-        WHEN op IN ('U', 'UPDATE', 'EDIT', 'MODIFY', '2') THEN 'U'
-        WHEN op IN ('D', 'DELETE', 'DEL', '3') THEN 'D'
-        WHEN op IN ('A', 'APPROVE', '4') THEN 'A'
-        WHEN op IN ('R', 'REJECT', '5') THEN 'R'
-        ELSE NULL END;
-END $$
-
 CREATE PROCEDURE PBC962_Operations(IN CCODE INT, IN BRcde INT, IN Operation VARCHAR(20), IN BLPRD_Code BIGINT,
     IN BLPRD_Type INT, IN BLPRD_SrvType INT, IN BLPRD_Status INT, IN BLPRD_SrvProvider BIGINT, IN BLPRD_PrdName VARCHAR(200),
     IN BLPRD_collFrmCustFlag INT, IN BLPRD_State INT, IN BLPRD_MinBillAmtRec DECIMAL(18,4), IN BLPRD_CustType INT,
@@ -52,7 +23,7 @@ CREATE PROCEDURE PBC962_Operations(IN CCODE INT, IN BRcde INT, IN Operation VARC
     IN BLPRD_ExchCommACCNT BIGINT, IN BLPRD_Remarks VARCHAR(500), IN BLPRD_MadeBy INT, IN xmlString LONGTEXT, OUT Newno BIGINT)
 BEGIN
     -- Bill product save / approve / reject / delete; the product's item rows come in @xmlString.
-    DECLARE op CHAR(1) DEFAULT BLP_Op(Operation);
+    DECLARE op CHAR(1) DEFAULT OpCode(Operation, 'IUDAR');
     DECLARE code BIGINT DEFAULT IFNULL(BLPRD_Code, 0);
     DECLARE n INT;
     DECLARE i INT DEFAULT 1;
@@ -107,7 +78,7 @@ BEGIN
         END IF;
         WHILE i <= n DO
             INSERT INTO PBC962BLPRDD (BLPRDD_Code, BLPRDD_SLNO, BLPRDD_COL1, BLPRDD_COL2, BLPRDD_COL3)
-            VALUES (code, i, BLP_XmlAttr(xmlString, i, NULL, 1), BLP_XmlAttr(xmlString, i, NULL, 2), BLP_XmlAttr(xmlString, i, NULL, 3));
+            VALUES (code, i, XmlAttr(xmlString, 'dtDetails', i, NULL, 1, 'decode'), XmlAttr(xmlString, 'dtDetails', i, NULL, 2, 'decode'), XmlAttr(xmlString, 'dtDetails', i, NULL, 3, 'decode'));
             SET i = i + 1;
         END WHILE;
     END IF;
@@ -155,7 +126,7 @@ CREATE PROCEDURE PBC963_Operations(IN CCODE INT, IN BRcde INT, IN CBR_Ref VARCHA
 BEGIN
     -- A customer's bill registration: save (I/U) with its bills, or delete (D). CBR_Ref carries the
     -- operation (see the file header).
-    DECLARE op CHAR(1) DEFAULT BLP_Op(CBR_Ref);
+    DECLARE op CHAR(1) DEFAULT OpCode(CBR_Ref, 'IUDAR');
     DECLARE ref BIGINT DEFAULT 0;
     DECLARE n INT;
     DECLARE i INT DEFAULT 1;
@@ -183,8 +154,8 @@ BEGIN
         DELETE b FROM PBC963CBEB b WHERE b.CBEB_Ref = ref;
         WHILE i <= n DO
             INSERT INTO PBC963CBEB (CBEB_CCODE, CBEB_Ref, CBEB_SLNO, CBEB_CustCode, CBEB_PrdCode, CBEB_ShortName, CBEB_AccNo)
-            VALUES (CCODE, ref, i, CBR_CustCode, BLP_XmlAttr(xmlString, i, 'CBEB_PrdCode', 1),
-                BLP_XmlAttr(xmlString, i, 'CBEB_ShortName', 2), BLP_XmlAttr(xmlString, i, 'CBEB_AccNo', 3));
+            VALUES (CCODE, ref, i, CBR_CustCode, XmlAttr(xmlString, 'dtDetails', i, 'CBEB_PrdCode', 1, 'decode'),
+                XmlAttr(xmlString, 'dtDetails', i, 'CBEB_ShortName', 2, 'decode'), XmlAttr(xmlString, 'dtDetails', i, 'CBEB_AccNo', 3, 'decode'));
             SET i = i + 1;
         END WHILE;
     END IF;
@@ -256,7 +227,7 @@ CREATE PROCEDURE `965BLCAN_Operations`(IN CCODE INT, IN BR INT, IN BLCAN_CancelR
 BEGIN
     -- Bill cancellation: I cancels a paid bill, U changes a cancellation, D removes it (the bill is
     -- paid again), A/R approve (status 2) / reject (status 3, the bill is paid again).
-    DECLARE op CHAR(1) DEFAULT BLP_Op(Operation);
+    DECLARE op CHAR(1) DEFAULT OpCode(Operation, 'IUDAR');
     DECLARE ref BIGINT DEFAULT IFNULL(BLCAN_CancelRef, 0);
     DECLARE tran BIGINT;
     SET Newno = 0;

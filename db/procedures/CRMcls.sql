@@ -11,39 +11,13 @@
 --  * Filters: a NULL, 0 or empty value matches all.
 DELIMITER $$
 
-CREATE FUNCTION CRM_XmlAttr(x LONGTEXT, i INT, nm VARCHAR(64), pos INT) RETURNS VARCHAR(4000)
-    DETERMINISTIC
-BEGIN
-    -- Value of attribute nm (else the pos-th attribute) of the i-th <dtDetails> row; NULL if empty.
-    -- The XPath is made from the loop counter and literal names only; no SQL is built.
-    DECLARE v VARCHAR(4000);
-    SET v = ExtractValue(x, CONCAT('//dtDetails[', i, ']/@', nm));
-    IF IFNULL(v, '') = '' AND ExtractValue(x, CONCAT('count(//dtDetails[', i, ']/@', nm, ')')) = '0' THEN
-        SET v = ExtractValue(x, CONCAT('//dtDetails[', i, ']/@*[', pos, ']'));
-    END IF;
-    SET v = REPLACE(REPLACE(REPLACE(REPLACE(REPLACE(v, '&lt;', '<'), '&gt;', '>'), '&quot;', '"'), '&apos;', ''''), '&amp;', '&');
-    RETURN NULLIF(v, '');
-END $$
-
-CREATE FUNCTION CRM_ParseDate(s VARCHAR(50)) RETURNS DATE
-    DETERMINISTIC
-BEGIN
-    -- A date sent as text: yyyy-MM-dd (with or without a time), dd/MM/yyyy or dd-MM-yyyy; NULL if none.
-    DECLARE t VARCHAR(50) DEFAULT TRIM(IFNULL(s, ''));
-    IF t = '' THEN RETURN NULL; END IF;
-    IF t REGEXP '^[0-9]{4}-[0-9]{1,2}-[0-9]{1,2}' THEN RETURN STR_TO_DATE(LEFT(t, 10), '%Y-%m-%d'); END IF;
-    IF t REGEXP '^[0-9]{1,2}/[0-9]{1,2}/[0-9]{4}' THEN RETURN STR_TO_DATE(SUBSTRING_INDEX(t, ' ', 1), '%d/%m/%Y'); END IF;
-    IF t REGEXP '^[0-9]{1,2}-[0-9]{1,2}-[0-9]{4}' THEN RETURN STR_TO_DATE(SUBSTRING_INDEX(t, ' ', 1), '%d-%m-%Y'); END IF;
-    RETURN NULL;
-END $$
-
 CREATE PROCEDURE Sp_CRMCOMPLAINTSEARCH(IN CRM_REF BIGINT, IN CRM_Type INT, IN CRM_NoTrans INT, IN FRMDT VARCHAR(50),
     IN TODT VARCHAR(50), IN CCODE INT, IN CustID BIGINT)
 BEGIN
     -- Complaint search: reference, transaction type (CMPL_TRTYP), CRM_NoTrans = 1 for complaints
     -- without a transaction, date range (inclusive) and customer.
-    DECLARE d1 DATE DEFAULT CRM_ParseDate(FRMDT);
-    DECLARE d2 DATE DEFAULT CRM_ParseDate(TODT);
+    DECLARE d1 DATE DEFAULT TextDate(FRMDT);
+    DECLARE d2 DATE DEFAULT TextDate(TODT);
     SELECT c.* FROM PBC281CRM c
     WHERE (IFNULL(CCODE, 0) = 0 OR c.CMPLM_CCODE = CCODE)
       AND (IFNULL(CRM_REF, 0) = 0 OR c.CMPLM_REF = CRM_REF)
@@ -99,7 +73,7 @@ BEGIN
         SET i = 1;
         WHILE i <= n DO
             INSERT INTO PBC281CRMD (CMPLD_CCODE, CMPLD_REF, CMPLD_SET, CMPLD_SLNO, CMPLD_LINE, CMPLD_TYPE, CMPLD_TEXT, CMPLD_MADEBY, CMPLD_MADEDT)
-            VALUES (CCODE, ref, 1, i, i, CRM_XmlAttr(xmlString, i, 'CMPLD_TYPE', 1), CRM_XmlAttr(xmlString, i, 'CMPLD_TEXT', 2), CMPLD_MADEBY, NOW());
+            VALUES (CCODE, ref, 1, i, i, XmlAttr(xmlString, 'dtDetails', i, 'CMPLD_TYPE', 1, 'decode'), XmlAttr(xmlString, 'dtDetails', i, 'CMPLD_TEXT', 2, 'decode'), CMPLD_MADEBY, NOW());
             SET i = i + 1;
         END WHILE;
         -- Responses: appended after the stored ones.
@@ -108,7 +82,7 @@ BEGIN
         SET i = 1;
         WHILE i <= n DO
             INSERT INTO PBC281CRMD (CMPLD_CCODE, CMPLD_REF, CMPLD_SET, CMPLD_SLNO, CMPLD_LINE, CMPLD_TEXT, CMPLD_MADEBY, CMPLD_MADEDT)
-            VALUES (CCODE, ref, 2, s + i, CRM_XmlAttr(xmlString1, i, 'CMPLD_LINE', 1), CRM_XmlAttr(xmlString1, i, 'CMPLD_TEXT', 2), CMPLD_MADEBY, NOW());
+            VALUES (CCODE, ref, 2, s + i, XmlAttr(xmlString1, 'dtDetails', i, 'CMPLD_LINE', 1, 'decode'), XmlAttr(xmlString1, 'dtDetails', i, 'CMPLD_TEXT', 2, 'decode'), CMPLD_MADEBY, NOW());
             SET i = i + 1;
         END WHILE;
     END IF;

@@ -19,40 +19,6 @@
 --  * Filters: a NULL, 0 or empty value matches all.
 DELIMITER $$
 
-CREATE FUNCTION CSH_Op(o VARCHAR(20)) RETURNS CHAR(1)
-    DETERMINISTIC
-BEGIN
-    DECLARE op VARCHAR(20) DEFAULT UPPER(TRIM(IFNULL(o, '')));
-    RETURN CASE
-        WHEN op IN ('I', 'INSERT', 'ADD', 'NEW', 'SAVE', '1') THEN 'I'
-        WHEN op IN ('U', 'UPDATE', 'EDIT', 'MODIFY', '2') THEN 'U'
-        WHEN op IN ('D', 'DELETE', 'DEL', '3') THEN 'D'
-        WHEN op IN ('A', 'APPROVE', '4') THEN 'A'
-        WHEN op IN ('R', 'REJECT', '5') THEN 'R'
-        ELSE NULL END;
-END $$
-
-CREATE FUNCTION CSH_XmlAttr(x LONGTEXT, el VARCHAR(30), i INT, nm VARCHAR(64), pos INT) RETURNS VARCHAR(4000)
-    DETERMINISTIC
-BEGIN
-    -- Attribute nm (else the pos-th attribute) of the i-th <el> row; NULL if empty. el and nm are
-    -- literals of this file.
-    DECLARE v VARCHAR(4000);
-    IF nm IS NOT NULL AND ExtractValue(x, CONCAT('count(//', el, '[', i, ']/@', nm, ')')) <> '0' THEN
-        SET v = ExtractValue(x, CONCAT('//', el, '[', i, ']/@', nm));
-    ELSE
-        SET v = ExtractValue(x, CONCAT('//', el, '[', i, ']/@*[', pos, ']'));
-    END IF;
-    SET v = REPLACE(REPLACE(REPLACE(REPLACE(REPLACE(v, '&lt;', '<'), '&gt;', '>'), '&quot;', '"'), '&apos;', ''''), '&amp;', '&');
-    RETURN NULLIF(v, '');
-END $$
-
-CREATE FUNCTION CSH_XmlCount(x LONGTEXT, el VARCHAR(30)) RETURNS INT
-    DETERMINISTIC
-BEGIN
-    RETURN CAST(ExtractValue(IFNULL(x, ''), CONCAT('count(//', el, ')')) AS UNSIGNED);
-END $$
-
 CREATE PROCEDURE CSH_Move(IN cc INT, IN emp INT, IN curr VARCHAR(10), IN amt DECIMAL(18,4))
 BEGIN
     -- Adds amt (negative: takes it) to a cashier's balance of curr.
@@ -112,13 +78,13 @@ BEGIN
          ORDER BY f.FCLC_CURR, d.FCLCD_SLNO;
     ELSEIF Operation = 2 THEN
         DELETE d FROM PBC311FCLCD d WHERE d.FCLCD_CCODE = CCODE AND d.FCLCD_EMP = FCLC_EMP AND d.FCLCD_CURR = FCLC_CURR;
-        SET n = CSH_XmlCount(xmlString, 'dtDetails');
+        SET n = XmlCount(xmlString, 'dtDetails');
         WHILE i <= n DO
-            SET deno = CAST(CSH_XmlAttr(xmlString, 'dtDetails', i, 'DENO', 1) AS DECIMAL(18,4));
-            SET qty = CAST(CSH_XmlAttr(xmlString, 'dtDetails', i, 'QTY', 2) AS DECIMAL(18,4));
+            SET deno = CAST(XmlAttr(xmlString, 'dtDetails', i, 'DENO', 1, 'decode') AS DECIMAL(18,4));
+            SET qty = CAST(XmlAttr(xmlString, 'dtDetails', i, 'QTY', 2, 'decode') AS DECIMAL(18,4));
             INSERT INTO PBC311FCLCD (FCLCD_CCODE, FCLCD_EMP, FCLCD_CURR, FCLCD_SLNO, FCLCD_DENO, FCLCD_QTY, FCLCD_AMT)
             VALUES (CCODE, FCLC_EMP, FCLC_CURR, i, deno, qty,
-                    IFNULL(CAST(CSH_XmlAttr(xmlString, 'dtDetails', i, 'AMT', 3) AS DECIMAL(18,4)), IFNULL(deno, 0) * IFNULL(qty, 0)));
+                    IFNULL(CAST(XmlAttr(xmlString, 'dtDetails', i, 'AMT', 3, 'decode') AS DECIMAL(18,4)), IFNULL(deno, 0) * IFNULL(qty, 0)));
             SET i = i + 1;
         END WHILE;
         INSERT INTO PBC311FCLC (FCLC_CCODE, FCLC_EMP, FCLC_CURR, FCLC_EN, FCLC_TYP, FCLC_AMT, FCLC_MODIBY, FCLC_MODIDT)
@@ -199,7 +165,7 @@ CREATE PROCEDURE SP_SingleReceipt_DbOperationNew(IN CCODE INT, IN BrCode INT, IN
 BEGIN
     -- I records the receipt of a reference (one per reference and source: a second gives 0), with its
     -- @xmlString items; U changes it, A approves it, R / D remove it (all by RCPT_REF and RCPT_SRC).
-    DECLARE op CHAR(1) DEFAULT CSH_Op(Operation);
+    DECLARE op CHAR(1) DEFAULT OpCode(Operation, 'IUDAR');
     DECLARE no BIGINT;
     DECLARE n INT;
     DECLARE i INT DEFAULT 1;
@@ -212,11 +178,11 @@ BEGIN
                CREG_BAL, CREG_RCVD, CREG_RMRK, CREG_STATUS, CREG_MADEBY, CREG_MADEDT)
         VALUES (CCODE, no, BrCode, RCPT_REF, RCPT_SRC, CusName, CREG_PAYTYPE, CREG_CAMT, CREG_CHQAMT, CREG_CCAMT, CREG_BAL, CREG_RCVD,
                CREG_RMRK, IFNULL(NULLIF(RCPT_STATUS, 0), 1), CREG_MADEBY, NOW());
-        SET n = CSH_XmlCount(xmlString, 'dtDetails');
+        SET n = XmlCount(xmlString, 'dtDetails');
         WHILE i <= n DO
             INSERT INTO CREGD (CREGD_CCODE, CREGD_NO, CREGD_KIND, CREGD_SLNO, CREGD_COL1, CREGD_COL2, CREGD_COL3)
-            VALUES (CCODE, no, 'I', i, CSH_XmlAttr(xmlString, 'dtDetails', i, NULL, 1), CSH_XmlAttr(xmlString, 'dtDetails', i, NULL, 2),
-                    CSH_XmlAttr(xmlString, 'dtDetails', i, NULL, 3));
+            VALUES (CCODE, no, 'I', i, XmlAttr(xmlString, 'dtDetails', i, NULL, 1, 'decode'), XmlAttr(xmlString, 'dtDetails', i, NULL, 2, 'decode'),
+                    XmlAttr(xmlString, 'dtDetails', i, NULL, 3, 'decode'));
             SET i = i + 1;
         END WHILE;
         SET NewCode = no;
@@ -260,12 +226,12 @@ BEGIN
     DECLARE i INT DEFAULT 1;
     DECLARE clash INT DEFAULT 0;
     SET NewCode = 0;
-    IF IFNULL(CSH_Op(Operation), '') <> 'I' THEN SIGNAL SQLSTATE '45000' SET MESSAGE_TEXT = 'Unknown operation'; END IF;
-    SET n = CSH_XmlCount(xmlString1, 'Receipt');
+    IF IFNULL(OpCode(Operation, 'IUDAR'), '') <> 'I' THEN SIGNAL SQLSTATE '45000' SET MESSAGE_TEXT = 'Unknown operation'; END IF;
+    SET n = XmlCount(xmlString1, 'Receipt');
     WHILE i <= n DO
         IF EXISTS (SELECT 1 FROM CREGD d WHERE d.CREGD_CCODE = CCODE AND d.CREGD_KIND = 'T'
-                      AND d.CREGD_REF = CAST(CSH_XmlAttr(xmlString1, 'Receipt', i, 'RM_REF', 1) AS SIGNED))
-           OR EXISTS (SELECT 1 FROM CREG r WHERE r.CREG_CCODE = CCODE AND r.RCPT_REF = CAST(CSH_XmlAttr(xmlString1, 'Receipt', i, 'RM_REF', 1) AS SIGNED)) THEN
+                      AND d.CREGD_REF = CAST(XmlAttr(xmlString1, 'Receipt', i, 'RM_REF', 1, 'decode') AS SIGNED))
+           OR EXISTS (SELECT 1 FROM CREG r WHERE r.CREG_CCODE = CCODE AND r.RCPT_REF = CAST(XmlAttr(xmlString1, 'Receipt', i, 'RM_REF', 1, 'decode') AS SIGNED)) THEN
             SET clash = 1;
         END IF;
         SET i = i + 1;
@@ -278,16 +244,16 @@ BEGIN
         SET i = 1;
         WHILE i <= n DO
             INSERT INTO CREGD (CREGD_CCODE, CREGD_NO, CREGD_KIND, CREGD_SLNO, CREGD_REF, CREGD_AMT)
-            VALUES (CCODE, no, 'T', i, CAST(CSH_XmlAttr(xmlString1, 'Receipt', i, 'RM_REF', 1) AS SIGNED),
-                    CAST(CSH_XmlAttr(xmlString1, 'Receipt', i, 'AMT', 2) AS DECIMAL(18,4)));
+            VALUES (CCODE, no, 'T', i, CAST(XmlAttr(xmlString1, 'Receipt', i, 'RM_REF', 1, 'decode') AS SIGNED),
+                    CAST(XmlAttr(xmlString1, 'Receipt', i, 'AMT', 2, 'decode') AS DECIMAL(18,4)));
             SET i = i + 1;
         END WHILE;
-        SET n = CSH_XmlCount(xmlString, 'Cheque');
+        SET n = XmlCount(xmlString, 'Cheque');
         SET i = 1;
         WHILE i <= n DO
             INSERT INTO CREGD (CREGD_CCODE, CREGD_NO, CREGD_KIND, CREGD_SLNO, CREGD_COL1, CREGD_COL2, CREGD_COL3)
-            VALUES (CCODE, no, 'C', i, CSH_XmlAttr(xmlString, 'Cheque', i, NULL, 1), CSH_XmlAttr(xmlString, 'Cheque', i, NULL, 2),
-                    CSH_XmlAttr(xmlString, 'Cheque', i, NULL, 3));
+            VALUES (CCODE, no, 'C', i, XmlAttr(xmlString, 'Cheque', i, NULL, 1, 'decode'), XmlAttr(xmlString, 'Cheque', i, NULL, 2, 'decode'),
+                    XmlAttr(xmlString, 'Cheque', i, NULL, 3, 'decode'));
             SET i = i + 1;
         END WHILE;
         SET NewCode = no;
@@ -341,7 +307,7 @@ CREATE PROCEDURE sp_PBC196_InsertBLTRM(IN BLTRM_REF BIGINT, IN BLTRM_FRM INT, IN
 BEGIN
     -- I / U save an entered bulk transfer with its @xmlString rows (refused, 0, when the sender lacks
     -- the amounts or sends to itself); D deletes an entered one; A / R approve / reject it.
-    DECLARE op CHAR(1) DEFAULT CSH_Op(Operation);
+    DECLARE op CHAR(1) DEFAULT OpCode(Operation, 'IUDAR');
     DECLARE ref BIGINT DEFAULT IFNULL(BLTRM_REF, 0);
     DECLARE n INT;
     DECLARE i INT DEFAULT 1;
@@ -370,11 +336,11 @@ BEGIN
         END IF;
     END IF;
     IF op IN ('I', 'U') AND ref > 0 THEN
-        SET n = CSH_XmlCount(xmlString, 'dtDetails');
+        SET n = XmlCount(xmlString, 'dtDetails');
         WHILE i <= n DO
             INSERT INTO PBC196BLTRD (BLTRD_CCODE, BLTRD_REF, BLTRD_SLNO, BLTRD_CURR, BLTRD_QTY)
-            VALUES (CCODE, ref, i, CSH_XmlAttr(xmlString, 'dtDetails', i, 'CURR', 1),
-                    CAST(CSH_XmlAttr(xmlString, 'dtDetails', i, 'QTY', 2) AS DECIMAL(18,4)));
+            VALUES (CCODE, ref, i, XmlAttr(xmlString, 'dtDetails', i, 'CURR', 1, 'decode'),
+                    CAST(XmlAttr(xmlString, 'dtDetails', i, 'QTY', 2, 'decode') AS DECIMAL(18,4)));
             SET i = i + 1;
         END WHILE;
         SET ok = CSH_TransferOk(CCODE, 'B', ref);
@@ -473,7 +439,7 @@ CREATE PROCEDURE sp_PBC192_InsertTLTRMD(IN CCODE INT, IN BRCODE INT, IN TLTRM_MA
     IN xmlString LONGTEXT, OUT NewCode BIGINT)
 BEGIN
     -- As sp_PBC196_InsertBLTRM, for a till transfer.
-    DECLARE op CHAR(1) DEFAULT CSH_Op(operation);
+    DECLARE op CHAR(1) DEFAULT OpCode(operation, 'IUDAR');
     DECLARE ref BIGINT DEFAULT IFNULL(TLTRM_REF, 0);
     DECLARE n INT;
     DECLARE i INT DEFAULT 1;
@@ -502,11 +468,11 @@ BEGIN
         END IF;
     END IF;
     IF op IN ('I', 'U') AND ref > 0 THEN
-        SET n = CSH_XmlCount(xmlString, 'dtDetails');
+        SET n = XmlCount(xmlString, 'dtDetails');
         WHILE i <= n DO
             INSERT INTO PBC192TLTRD (TLTRD_CCODE, TLTRD_REF, TLTRD_SLNO, TLTRD_CURR, TLTRD_QTY)
-            VALUES (CCODE, ref, i, CSH_XmlAttr(xmlString, 'dtDetails', i, 'CURR', 1),
-                    CAST(CSH_XmlAttr(xmlString, 'dtDetails', i, 'QTY', 2) AS DECIMAL(18,4)));
+            VALUES (CCODE, ref, i, XmlAttr(xmlString, 'dtDetails', i, 'CURR', 1, 'decode'),
+                    CAST(XmlAttr(xmlString, 'dtDetails', i, 'QTY', 2, 'decode') AS DECIMAL(18,4)));
             SET i = i + 1;
         END WHILE;
         SET ok = CSH_TransferOk(CCODE, 'T', ref);

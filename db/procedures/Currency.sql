@@ -12,29 +12,6 @@
 -- NOCOUNT, add up every row a save writes (a currency with two grid rows: 3).
 DELIMITER $$
 
-CREATE FUNCTION Currency_XmlCell(x LONGTEXT, i INT, k INT) RETURNS VARCHAR(200) DETERMINISTIC
-BEGIN
-    -- Helper: column k of row i of an @xmlString grid (matched by the column names in its inline
-    -- schema; .NET leaves a NULL value out, which gives NULL). A function, so the saves' rows
-    -- affected count only their own tables' rows.
-    DECLARE a VARCHAR(200);
-    DECLARE v VARCHAR(200);
-    -- XPath text from the counters and the XML's own column names; no SQL is built.
-    SET a = ExtractValue(x, CONCAT('//xs:element[@name="dtDetails"]//xs:attribute[', k, ']/@name'));
-    IF IFNULL(a, '') = '' THEN
-        SET v = NULLIF(ExtractValue(x, CONCAT('//dtDetails[', i, ']/@*[', k, ']')), '');
-    ELSE
-        SET v = NULLIF(ExtractValue(x, CONCAT('//dtDetails[', i, ']/@', a)), '');
-    END IF;
-    RETURN REPLACE(REPLACE(REPLACE(REPLACE(REPLACE(v, '&lt;', '<'), '&gt;', '>'), '&quot;', '"'), '&apos;', ''''), '&amp;', '&');
-END $$
-
-CREATE FUNCTION Currency_XmlCount(x LONGTEXT) RETURNS INT DETERMINISTIC
-BEGIN
-    -- Helper: the number of rows of an @xmlString grid (0 for NULL or empty text).
-    RETURN IF(IFNULL(x, '') = '', 0, IFNULL(ExtractValue(x, 'count(//dtDetails)'), 0));
-END $$
-
 -- ---------------------------------------------------------------- currency master
 
 CREATE PROCEDURE SPBACKOFF_CHKCURRENCYDUP(IN CM_CCODE INT, IN CM_CODE VARCHAR(20), IN CM_NAME VARCHAR(100), IN Operation VARCHAR(20))
@@ -72,10 +49,10 @@ BEGIN
     END IF;
     IF isIns OR (isUpd AND EXISTS (SELECT 1 FROM PBC117CM c WHERE c.CM_CCODE = CM_CCODE AND c.CM_CODE = CM_CODE)) THEN
         INSERT INTO PBC117CMD (CMD_CCODE, CMD_CM, CMD_SLNO, CMD_COL1, CMD_COL2, CMD_COL3, CMD_COL4)
-        WITH RECURSIVE seq(i) AS (SELECT 1 UNION ALL SELECT i + 1 FROM seq WHERE i < Currency_XmlCount(xmlString))
-        SELECT CM_CCODE, CM_CODE, s.i, Currency_XmlCell(xmlString, s.i, 1), Currency_XmlCell(xmlString, s.i, 2),
-            Currency_XmlCell(xmlString, s.i, 3), Currency_XmlCell(xmlString, s.i, 4)
-        FROM seq s WHERE s.i <= Currency_XmlCount(xmlString);
+        WITH RECURSIVE seq(i) AS (SELECT 1 UNION ALL SELECT i + 1 FROM seq WHERE i < XmlCount(xmlString, 'dtDetails'))
+        SELECT CM_CCODE, CM_CODE, s.i, XmlCell(xmlString, s.i, 1), XmlCell(xmlString, s.i, 2),
+            XmlCell(xmlString, s.i, 3), XmlCell(xmlString, s.i, 4)
+        FROM seq s WHERE s.i <= XmlCount(xmlString, 'dtDetails');
     END IF;
     IF isIns THEN
         INSERT INTO PBC117CM (CM_CCODE, CM_CODE, CM_NAME, CM_ANAME, CM_FRNME, CM_AFRNME, CM_RG, CM_ORD, CM_DEC,
@@ -328,10 +305,10 @@ BEGIN
                 RTDIS_SUBCAT, RTDIS_CATVAL, RTDIS_CALTYPE, RTDIS_MADEBY, NOW());
             SET sl = LAST_INSERT_ID();
             INSERT INTO RTDISD (RTDISD_SLNO, RTDISD_LINE, RTDISD_COL1, RTDISD_COL2, RTDISD_COL3, RTDISD_COL4)
-            WITH RECURSIVE seq(i) AS (SELECT 1 UNION ALL SELECT i + 1 FROM seq WHERE i < Currency_XmlCount(xmlString))
-            SELECT sl, s.i, Currency_XmlCell(xmlString, s.i, 1), Currency_XmlCell(xmlString, s.i, 2),
-                Currency_XmlCell(xmlString, s.i, 3), Currency_XmlCell(xmlString, s.i, 4)
-            FROM seq s WHERE s.i <= Currency_XmlCount(xmlString);
+            WITH RECURSIVE seq(i) AS (SELECT 1 UNION ALL SELECT i + 1 FROM seq WHERE i < XmlCount(xmlString, 'dtDetails'))
+            SELECT sl, s.i, XmlCell(xmlString, s.i, 1), XmlCell(xmlString, s.i, 2),
+                XmlCell(xmlString, s.i, 3), XmlCell(xmlString, s.i, 4)
+            FROM seq s WHERE s.i <= XmlCount(xmlString, 'dtDetails');
             SET Newno = sl;
         END IF;
     ELSEIF op IN ('U', 'UPDATE', 'EDIT', 'MODIFY', '2') THEN
@@ -339,10 +316,10 @@ BEGIN
         IF found THEN
             DELETE d FROM RTDISD d WHERE d.RTDISD_SLNO = RTDIS_SLNO;
             INSERT INTO RTDISD (RTDISD_SLNO, RTDISD_LINE, RTDISD_COL1, RTDISD_COL2, RTDISD_COL3, RTDISD_COL4)
-            WITH RECURSIVE seq(i) AS (SELECT 1 UNION ALL SELECT i + 1 FROM seq WHERE i < Currency_XmlCount(xmlString))
-            SELECT RTDIS_SLNO, s.i, Currency_XmlCell(xmlString, s.i, 1), Currency_XmlCell(xmlString, s.i, 2),
-                Currency_XmlCell(xmlString, s.i, 3), Currency_XmlCell(xmlString, s.i, 4)
-            FROM seq s WHERE s.i <= Currency_XmlCount(xmlString);
+            WITH RECURSIVE seq(i) AS (SELECT 1 UNION ALL SELECT i + 1 FROM seq WHERE i < XmlCount(xmlString, 'dtDetails'))
+            SELECT RTDIS_SLNO, s.i, XmlCell(xmlString, s.i, 1), XmlCell(xmlString, s.i, 2),
+                XmlCell(xmlString, s.i, 3), XmlCell(xmlString, s.i, 4)
+            FROM seq s WHERE s.i <= XmlCount(xmlString, 'dtDetails');
         END IF;
         UPDATE RTDIS r
         SET r.RTDIS_CURR = COALESCE(RTDIS_CURR, r.RTDIS_CURR), r.RTDIS_GROUP = COALESCE(RTDIS_GROUP, r.RTDIS_GROUP),
@@ -416,10 +393,10 @@ BEGIN
                 CHVAR_CHRGTYPE, CHVAR_CAT, CHVAR_SUBCAT, CHVAR_CATVAL, CHVAR_CALTYPE, CHVAR_DISCOUNT, MADEBY, NOW());
             SET sl = LAST_INSERT_ID();
             INSERT INTO PBC967CHVARD (CHVARD_SLNO, CHVARD_LINE, CHVARD_COL1, CHVARD_COL2, CHVARD_COL3, CHVARD_COL4)
-            WITH RECURSIVE seq(i) AS (SELECT 1 UNION ALL SELECT i + 1 FROM seq WHERE i < Currency_XmlCount(xmlString))
-            SELECT sl, s.i, Currency_XmlCell(xmlString, s.i, 1), Currency_XmlCell(xmlString, s.i, 2),
-                Currency_XmlCell(xmlString, s.i, 3), Currency_XmlCell(xmlString, s.i, 4)
-            FROM seq s WHERE s.i <= Currency_XmlCount(xmlString);
+            WITH RECURSIVE seq(i) AS (SELECT 1 UNION ALL SELECT i + 1 FROM seq WHERE i < XmlCount(xmlString, 'dtDetails'))
+            SELECT sl, s.i, XmlCell(xmlString, s.i, 1), XmlCell(xmlString, s.i, 2),
+                XmlCell(xmlString, s.i, 3), XmlCell(xmlString, s.i, 4)
+            FROM seq s WHERE s.i <= XmlCount(xmlString, 'dtDetails');
             SET Newno = sl;
         END IF;
     ELSEIF op IN ('U', 'UPDATE', 'EDIT', 'MODIFY', '2') THEN
@@ -427,10 +404,10 @@ BEGIN
         IF found THEN
             DELETE d FROM PBC967CHVARD d WHERE d.CHVARD_SLNO = CHVAR_SLNO;
             INSERT INTO PBC967CHVARD (CHVARD_SLNO, CHVARD_LINE, CHVARD_COL1, CHVARD_COL2, CHVARD_COL3, CHVARD_COL4)
-            WITH RECURSIVE seq(i) AS (SELECT 1 UNION ALL SELECT i + 1 FROM seq WHERE i < Currency_XmlCount(xmlString))
-            SELECT CHVAR_SLNO, s.i, Currency_XmlCell(xmlString, s.i, 1), Currency_XmlCell(xmlString, s.i, 2),
-                Currency_XmlCell(xmlString, s.i, 3), Currency_XmlCell(xmlString, s.i, 4)
-            FROM seq s WHERE s.i <= Currency_XmlCount(xmlString);
+            WITH RECURSIVE seq(i) AS (SELECT 1 UNION ALL SELECT i + 1 FROM seq WHERE i < XmlCount(xmlString, 'dtDetails'))
+            SELECT CHVAR_SLNO, s.i, XmlCell(xmlString, s.i, 1), XmlCell(xmlString, s.i, 2),
+                XmlCell(xmlString, s.i, 3), XmlCell(xmlString, s.i, 4)
+            FROM seq s WHERE s.i <= XmlCount(xmlString, 'dtDetails');
         END IF;
         UPDATE PBC967CHVAR v
         SET v.CHVAR_CURR = COALESCE(CHVAR_CURR, v.CHVAR_CURR), v.CHVAR_GROUP = COALESCE(CHVAR_GROUP, v.CHVAR_GROUP),

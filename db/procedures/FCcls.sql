@@ -2,8 +2,8 @@
 -- buy/sell transactions (PBC170FCM, currency lines PBC170FCMD), inter-branch references, the
 -- teller's / branch's currency stock, and FC deals with customers (PBC177FCDL).
 --
--- Conventions as in InterfaceCls.sql (uses its helpers InterfaceCls_Op, InterfaceCls_XmlCell,
--- InterfaceCls_XmlCount): an operation is insert I/1, update U/2, delete D/3, approve A/4, reject
+-- Conventions as in InterfaceCls.sql (uses its helper InterfaceCls_Op and the shared XmlCell,
+-- XmlCount of db/functions.sql): an operation is insert I/1, update U/2, delete D/3, approve A/4, reject
 -- R/5; anything else raises SQLSTATE 45000 (the C# returns 0). A NULL/empty string or a NULL/0
 -- number as a filter matches all. FCM_TYP 1 = buy (notes come in), 2 = sell (notes go out). The
 -- stock of a currency is what the non-deleted transactions' lines add up to: buys less sells.
@@ -73,7 +73,7 @@ BEGIN
     -- replacing the old ones); a sale may not take a currency's branch stock below zero.
     -- @NewCode the transaction's reference.
     DECLARE op CHAR(1) DEFAULT InterfaceCls_Op(Operation1);
-    DECLARE n INT DEFAULT InterfaceCls_XmlCount(xmlString);
+    DECLARE n INT DEFAULT XmlCount(xmlString, 'dtDetails');
     IF op IS NULL OR op NOT IN ('I', 'U') THEN
         SIGNAL SQLSTATE '45000' SET MESSAGE_TEXT = 'sp_PBC170FCMProcedures: unknown operation';
     END IF;
@@ -82,8 +82,8 @@ BEGIN
     END IF;
     IF FCM_TYP = 2 AND EXISTS (
         WITH RECURSIVE seq(i) AS (SELECT 1 UNION ALL SELECT i + 1 FROM seq WHERE i < n)
-        SELECT 1 FROM (SELECT InterfaceCls_XmlCell(xmlString, s.i, 1) AS cur, SUM(CAST(InterfaceCls_XmlCell(xmlString, s.i, 2) AS DECIMAL(18,4))) AS amt
-                       FROM seq s WHERE s.i <= n GROUP BY InterfaceCls_XmlCell(xmlString, s.i, 1)) x
+        SELECT 1 FROM (SELECT XmlCell(xmlString, s.i, 1) AS cur, SUM(CAST(XmlCell(xmlString, s.i, 2) AS DECIMAL(18,4))) AS amt
+                       FROM seq s WHERE s.i <= n GROUP BY XmlCell(xmlString, s.i, 1)) x
         WHERE x.amt > FCcls_Stock(CCODE, BrCode, NULL, x.cur)
               + IF(op = 'U', IFNULL((SELECT SUM(d.FCMD_FCAMT) FROM PBC170FCMD d JOIN PBC170FCM m ON m.FCM_CCODE = d.FCMD_CCODE AND m.FCM_REF = d.FCMD_REF
                                       WHERE d.FCMD_CCODE = CCODE AND d.FCMD_REF = FCM_REF AND d.FCMD_CURR = x.cur AND m.FCM_TYP = 2), 0), 0)) THEN
@@ -97,8 +97,8 @@ BEGIN
     END IF;
     INSERT INTO PBC170FCMD (FCMD_CCODE, FCMD_REF, FCMD_SLNO, FCMD_CURR, FCMD_FCAMT, FCMD_RATE, FCMD_LCAMT)
     WITH RECURSIVE seq(i) AS (SELECT 1 UNION ALL SELECT i + 1 FROM seq WHERE i < n)
-    SELECT CCODE, NewCode, s.i, InterfaceCls_XmlCell(xmlString, s.i, 1), CAST(InterfaceCls_XmlCell(xmlString, s.i, 2) AS DECIMAL(18,4)),
-        CAST(InterfaceCls_XmlCell(xmlString, s.i, 3) AS DECIMAL(18,8)), CAST(InterfaceCls_XmlCell(xmlString, s.i, 4) AS DECIMAL(18,4))
+    SELECT CCODE, NewCode, s.i, XmlCell(xmlString, s.i, 1), CAST(XmlCell(xmlString, s.i, 2) AS DECIMAL(18,4)),
+        CAST(XmlCell(xmlString, s.i, 3) AS DECIMAL(18,8)), CAST(XmlCell(xmlString, s.i, 4) AS DECIMAL(18,4))
     FROM seq s WHERE s.i <= n;
     IF op = 'I' THEN
         INSERT INTO PBC170FCM (FCM_CCODE, FCM_REF, FCM_BRCODE, FCM_DATE, FCM_TYP, FCM_BC, FCM_DACC, FCM_NTRCV, FCM_TOTAMT, FCM_CHRG,

@@ -17,20 +17,6 @@
 --    type 1, FAM_BOOKVAL for type 2), rounded to 2 places and at most the book value.
 DELIMITER $$
 
-CREATE FUNCTION FA_XmlAttr(x LONGTEXT, i INT, nm VARCHAR(64), pos INT) RETURNS VARCHAR(4000)
-    DETERMINISTIC
-BEGIN
-    -- Attribute nm (else the pos-th attribute) of the i-th <dtDetails> row; NULL if empty. The XPath
-    -- is made from the loop counter and literal names only.
-    DECLARE v VARCHAR(4000);
-    IF ExtractValue(x, CONCAT('count(//dtDetails[', i, ']/@', nm, ')')) <> '0' THEN
-        SET v = ExtractValue(x, CONCAT('//dtDetails[', i, ']/@', nm));
-    ELSE
-        SET v = ExtractValue(x, CONCAT('//dtDetails[', i, ']/@*[', pos, ']'));
-    END IF;
-    RETURN NULLIF(v, '');
-END $$
-
 -- ---- Asset groups ----
 
 CREATE PROCEDURE SP_GetAssetGroup(IN CCODE INT)
@@ -161,8 +147,8 @@ BEGIN
         VALUES (DEPJVM_CCODE, Brcode, DEPJVM_SOURC, IFNULL(DEPJVM_DATE, NOW()), IFNULL(NULLIF(DEPJVM_STATUS, 0), 1), DEPJVM_MADEBY, NOW());
         SET ref = LAST_INSERT_ID();
         WHILE i <= n DO
-            SET no = CAST(FA_XmlAttr(xmlString, i, 'FAM_FANO', 1) AS SIGNED);
-            SET amt = CAST(FA_XmlAttr(xmlString, i, 'DEP_AMT', 2) AS DECIMAL(18,4));
+            SET no = CAST(XmlAttr(xmlString, 'dtDetails', i, 'FAM_FANO', 1, 'raw') AS SIGNED);
+            SET amt = CAST(XmlAttr(xmlString, 'dtDetails', i, 'DEP_AMT', 2, 'raw') AS DECIMAL(18,4));
             INSERT INTO PBC218DEPJVD (DEPJVD_MREF, DEPJVD_SLNO, DEPJVD_FANO, DEPJVD_AMT, DEPJVD_PREVDT)
             SELECT ref, i, m.FAM_FANO, amt, m.FAM_DEPTILLDT FROM PBC217FAM m WHERE m.FAM_CCODE = DEPJVM_CCODE AND m.FAM_FANO = no;
             UPDATE PBC217FAM m

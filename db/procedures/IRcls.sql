@@ -7,29 +7,6 @@
 --    dd/MM/yyyy or dd-MM-yyyy; date ranges are inclusive.
 DELIMITER $$
 
-CREATE FUNCTION IR_XmlAttr(x LONGTEXT, i INT, nm VARCHAR(64), pos INT) RETURNS VARCHAR(4000)
-    DETERMINISTIC
-BEGIN
-    -- Attribute nm (else the pos-th attribute) of the i-th <dtDetails> row; NULL if empty. The XPath
-    -- is made from the loop counter and literal names only; no SQL is built.
-    DECLARE v VARCHAR(4000);
-    SET v = ExtractValue(x, CONCAT('//dtDetails[', i, ']/@', nm));
-    IF IFNULL(v, '') = '' AND ExtractValue(x, CONCAT('count(//dtDetails[', i, ']/@', nm, ')')) = '0' THEN
-        SET v = ExtractValue(x, CONCAT('//dtDetails[', i, ']/@*[', pos, ']'));
-    END IF;
-    RETURN NULLIF(TRIM(v), '');
-END $$
-
-CREATE FUNCTION IR_Date(s VARCHAR(50)) RETURNS DATE
-    DETERMINISTIC
-BEGIN
-    DECLARE t VARCHAR(50) DEFAULT TRIM(IFNULL(s, ''));
-    IF t REGEXP '^[0-9]{4}-[0-9]{1,2}-[0-9]{1,2}' THEN RETURN STR_TO_DATE(LEFT(t, 10), '%Y-%m-%d'); END IF;
-    IF t REGEXP '^[0-9]{1,2}/[0-9]{1,2}/[0-9]{4}' THEN RETURN STR_TO_DATE(SUBSTRING_INDEX(t, ' ', 1), '%d/%m/%Y'); END IF;
-    IF t REGEXP '^[0-9]{1,2}-[0-9]{1,2}-[0-9]{4}' THEN RETURN STR_TO_DATE(SUBSTRING_INDEX(t, ' ', 1), '%d-%m-%Y'); END IF;
-    RETURN NULL;
-END $$
-
 CREATE PROCEDURE Sp_PBC164IR_InwardRemittance(IN CCODE INT, IN BrCODE INT, IN IR_REF BIGINT, IN IR_DATE DATETIME,
     IN IR_COMM DECIMAL(18,4), IN IR_NET DECIMAL(18,4), IN IR_RFNAME VARCHAR(100), IN IR_RMNAME VARCHAR(100),
     IN IR_RLNAME VARCHAR(100), IN IR_RCOU VARCHAR(20), IN IR_RPHONE VARCHAR(50), IN IR_RMOB VARCHAR(50),
@@ -66,10 +43,10 @@ BEGIN
             SIGNAL SQLSTATE '45000' SET MESSAGE_TEXT = 'Unknown beneficiary customer';
         END IF;
         WHILE i <= n DO
-            IF IR_XmlAttr(xmlString, i, 'AGREF', 2) IS NOT NULL AND EXISTS (
+            IF XmlAttr(xmlString, 'dtDetails', i, 'AGREF', 2, 'trim') IS NOT NULL AND EXISTS (
                 SELECT 1 FROM PBC164IRAG a JOIN PBC164IR t ON t.IR_REF = a.IRA_REF AND t.IR_STATUS <> 9
-                WHERE t.IR_CCODE = CCODE AND t.IR_REF <> IFNULL(r, 0) AND a.IRA_AGENT = IR_XmlAttr(xmlString, i, 'AGENT', 1)
-                  AND a.IRA_AGREF = IR_XmlAttr(xmlString, i, 'AGREF', 2)) THEN
+                WHERE t.IR_CCODE = CCODE AND t.IR_REF <> IFNULL(r, 0) AND a.IRA_AGENT = XmlAttr(xmlString, 'dtDetails', i, 'AGENT', 1, 'trim')
+                  AND a.IRA_AGREF = XmlAttr(xmlString, 'dtDetails', i, 'AGREF', 2, 'trim')) THEN
                 SIGNAL SQLSTATE '45000' SET MESSAGE_TEXT = 'Agent reference already recorded';
             END IF;
             SET i = i + 1;
@@ -79,7 +56,7 @@ BEGIN
                 IR_RCOU, IR_RPHONE, IR_RMOB, IR_RRMRK, IR_POT, IR_BCARD, IR_BFNAME, IR_BMNAME, IR_BLNAME, IR_BNAT,
                 IR_BIDTYP, IR_BIDREF, IR_BIDATE, IR_BEXPDATE, IR_BPH, IR_BMOB, IR_BRMRK, IR_SETTAMT, IR_CEN, IR_STATUS,
                 IR_MADEBY, IR_MADEDT)
-            VALUES (CCODE, BrCODE, IFNULL(IR_DATE, NOW()), IR_XmlAttr(xmlString, 1, 'AGENT', 1), IR_COMM, IR_NET,
+            VALUES (CCODE, BrCODE, IFNULL(IR_DATE, NOW()), XmlAttr(xmlString, 'dtDetails', 1, 'AGENT', 1, 'trim'), IR_COMM, IR_NET,
                 IR_RFNAME, IR_RMNAME, IR_RLNAME, IR_RCOU, IR_RPHONE, IR_RMOB, IR_RRMRK, IR_POT, IR_BCARD, IR_BFNAME,
                 IR_BMNAME, IR_BLNAME, IR_BNAT, IR_BIDTYP, IR_BIDREF, IR_BIDATE, IR_BEXPDATE, IR_BPH, IR_BMOB, IR_BRMRK,
                 IR_SETTAMT, IR_CEN, IFNULL(IR_STATUS, 0), IR_MADEBY, NOW());
@@ -96,7 +73,7 @@ BEGIN
                 t.IR_BNAT = IR_BNAT, t.IR_BIDTYP = IR_BIDTYP, t.IR_BIDREF = IR_BIDREF, t.IR_BIDATE = IR_BIDATE,
                 t.IR_BEXPDATE = IR_BEXPDATE, t.IR_BPH = IR_BPH, t.IR_BMOB = IR_BMOB, t.IR_BRMRK = IR_BRMRK,
                 t.IR_CEN = IR_CEN, t.IR_STATUS = IFNULL(IR_STATUS, t.IR_STATUS), t.IR_MODIDT = NOW(),
-                t.IR_AGENT = IFNULL(IR_XmlAttr(xmlString, 1, 'AGENT', 1), t.IR_AGENT)
+                t.IR_AGENT = IFNULL(XmlAttr(xmlString, 'dtDetails', 1, 'AGENT', 1, 'trim'), t.IR_AGENT)
             WHERE t.IR_CCODE = CCODE AND t.IR_REF = r AND t.IR_STATUS <> 9;
             IF ROW_COUNT() = 0 THEN SET r = 0; END IF;
         END IF;
@@ -105,9 +82,9 @@ BEGIN
             SET i = 1;
             WHILE i <= n DO
                 INSERT INTO PBC164IRAG (IRA_REF, IRA_SLNO, IRA_AGENT, IRA_AGREF, IRA_CURR, IRA_FCAMT, IRA_RATE, IRA_LCAMT)
-                VALUES (r, i, IR_XmlAttr(xmlString, i, 'AGENT', 1), IR_XmlAttr(xmlString, i, 'AGREF', 2),
-                    IR_XmlAttr(xmlString, i, 'CURR', 3), IR_XmlAttr(xmlString, i, 'FCAMT', 4),
-                    IR_XmlAttr(xmlString, i, 'RATE', 5), IR_XmlAttr(xmlString, i, 'LCAMT', 6));
+                VALUES (r, i, XmlAttr(xmlString, 'dtDetails', i, 'AGENT', 1, 'trim'), XmlAttr(xmlString, 'dtDetails', i, 'AGREF', 2, 'trim'),
+                    XmlAttr(xmlString, 'dtDetails', i, 'CURR', 3, 'trim'), XmlAttr(xmlString, 'dtDetails', i, 'FCAMT', 4, 'trim'),
+                    XmlAttr(xmlString, 'dtDetails', i, 'RATE', 5, 'trim'), XmlAttr(xmlString, 'dtDetails', i, 'LCAMT', 6, 'trim'));
                 SET i = i + 1;
             END WHILE;
         END IF;
@@ -160,8 +137,8 @@ END $$
 CREATE PROCEDURE SP_PBC164IR_TransRetrive_1(IN IR_REF BIGINT, IN IR_RFNAME VARCHAR(100), IN IR_BFNAME VARCHAR(100),
     IN IR_AGENT VARCHAR(50), IN IR_CEN INT, IN fromdate VARCHAR(50), IN todate VARCHAR(50), IN IR_CCODE INT)
 BEGIN
-    DECLARE d1 DATE DEFAULT IR_Date(fromdate);
-    DECLARE d2 DATE DEFAULT IR_Date(todate);
+    DECLARE d1 DATE DEFAULT TextDate(fromdate);
+    DECLARE d2 DATE DEFAULT TextDate(todate);
     SELECT t.*, e.EXM_NAME FROM PBC164IR t
       LEFT JOIN PBC266EXM e ON e.EXM_CCODE = t.IR_CCODE AND e.EXM_CODE = t.IR_AGENT
     WHERE t.IR_CCODE = IR_CCODE AND t.IR_STATUS <> 9

@@ -28,27 +28,6 @@ BEGIN
         ELSE NULL END;
 END $$
 
-CREATE FUNCTION InterfaceCls_XmlCell(x LONGTEXT, i INT, k INT) RETURNS VARCHAR(200) DETERMINISTIC
-BEGIN
-    -- Helper: column k (in the inline schema's order) of row i of an @xmlString grid
-    -- (commonclass.ConvertDataTableToXML); NULL when the value is left out.
-    DECLARE a VARCHAR(200);
-    DECLARE v VARCHAR(200);
-    SET a = ExtractValue(x, CONCAT('//xs:element[@name="dtDetails"]//xs:attribute[', k, ']/@name'));
-    IF IFNULL(a, '') = '' THEN
-        SET v = NULLIF(ExtractValue(x, CONCAT('//dtDetails[', i, ']/@*[', k, ']')), '');
-    ELSE
-        SET v = NULLIF(ExtractValue(x, CONCAT('//dtDetails[', i, ']/@', a)), '');
-    END IF;
-    RETURN REPLACE(REPLACE(REPLACE(REPLACE(REPLACE(v, '&lt;', '<'), '&gt;', '>'), '&quot;', '"'), '&apos;', ''''), '&amp;', '&');
-END $$
-
-CREATE FUNCTION InterfaceCls_XmlCount(x LONGTEXT) RETURNS INT DETERMINISTIC
-BEGIN
-    -- Helper: the number of rows of an @xmlString grid (0 for NULL or empty text).
-    RETURN IF(IFNULL(x, '') = '', 0, IFNULL(ExtractValue(x, 'count(//dtDetails)'), 0));
-END $$
-
 -- ---------------------------------------------------------------- interface master
 
 CREATE PROCEDURE SP_PBC141INF_TTInterfaceMaster1(IN INF_NO INT, IN INF_NAME VARCHAR(200), IN INF_FOLDERNM VARCHAR(300),
@@ -251,10 +230,10 @@ BEGIN
     END IF;
     IF op IN ('I', 'U') THEN
         INSERT INTO PBC142PDTD (PDTD_CCODE, PDTD_PDT, PDTD_SLNO, PDTD_COL1, PDTD_COL2, PDTD_COL3, PDTD_COL4)
-        WITH RECURSIVE seq(i) AS (SELECT 1 UNION ALL SELECT i + 1 FROM seq WHERE i < InterfaceCls_XmlCount(xmlString))
-        SELECT PDT_CCODE, Newno, s.i, InterfaceCls_XmlCell(xmlString, s.i, 1), InterfaceCls_XmlCell(xmlString, s.i, 2),
-            InterfaceCls_XmlCell(xmlString, s.i, 3), InterfaceCls_XmlCell(xmlString, s.i, 4)
-        FROM seq s WHERE s.i <= InterfaceCls_XmlCount(xmlString);
+        WITH RECURSIVE seq(i) AS (SELECT 1 UNION ALL SELECT i + 1 FROM seq WHERE i < XmlCount(xmlString, 'dtDetails'))
+        SELECT PDT_CCODE, Newno, s.i, XmlCell(xmlString, s.i, 1), XmlCell(xmlString, s.i, 2),
+            XmlCell(xmlString, s.i, 3), XmlCell(xmlString, s.i, 4)
+        FROM seq s WHERE s.i <= XmlCount(xmlString, 'dtDetails');
     END IF;
     IF op = 'I' THEN
         INSERT INTO PBC142PDT (PDT_CCODE, PDT_CODE, PDT_NAME, PDT_CURR, PDT_DESTCNTRY, PDT_DELTYPE, PDT_MINAMNT, PDT_MAXAMNT,

@@ -10,17 +10,6 @@
 --  * A DataSet print returns its header, then its lines, as separate result sets.
 DELIMITER $$
 
-CREATE FUNCTION RCL_Date(s VARCHAR(50)) RETURNS DATE
-    DETERMINISTIC
-BEGIN
-    DECLARE t VARCHAR(50) DEFAULT TRIM(IFNULL(s, ''));
-    IF t = '' THEN RETURN NULL; END IF;
-    IF t REGEXP '^[0-9]{4}-[0-9]{1,2}-[0-9]{1,2}' THEN RETURN STR_TO_DATE(LEFT(t, 10), '%Y-%m-%d'); END IF;
-    IF t REGEXP '^[0-9]{1,2}/[0-9]{1,2}/[0-9]{4}' THEN RETURN STR_TO_DATE(SUBSTRING_INDEX(t, ' ', 1), '%d/%m/%Y'); END IF;
-    IF t REGEXP '^[0-9]{1,2}-[0-9]{1,2}-[0-9]{4}' THEN RETURN STR_TO_DATE(SUBSTRING_INDEX(t, ' ', 1), '%d-%m-%Y'); END IF;
-    RETURN NULL;
-END $$
-
 -- A name from its parts, empty parts left out.
 CREATE FUNCTION RCL_Name(a VARCHAR(300), b VARCHAR(300), c VARCHAR(300)) RETURNS VARCHAR(1000)
     DETERMINISTIC
@@ -259,7 +248,7 @@ BEGIN
       LEFT JOIN PBC144BENE b ON b.BEN_SLNO = r.RM_BENSLNO
       LEFT JOIN PBC123BM bk ON bk.BM_CCODE = r.RM_CCODE AND bk.BM_CODE = r.RM_BANK
      WHERE r.RM_CCODE = CCODE AND (RCL_AllS(COUNTRY) OR b.BEN_DCOU = COUNTRY) AND (RCL_AllI(BankCode) OR r.RM_BANK = BankCode)
-       AND RCL_InDays(r.RM_DATE, RCL_Date(FromDate), RCL_Date(ToDate))
+       AND RCL_InDays(r.RM_DATE, TextDate(FromDate), TextDate(ToDate))
        AND (IFNULL(PoStatus, 0) NOT IN (1, 2) OR (PoStatus = 1 AND r.RM_POREF IS NOT NULL)
             OR (PoStatus = 2 AND r.RM_POREF IS NULL))
      ORDER BY r.RM_DATE, r.RM_REF;
@@ -652,7 +641,7 @@ BEGIN
       LEFT JOIN PBC958SCHOOL sc ON sc.SCL_CCODE = s.ST_CCODE AND sc.SCL_REF = s.ST_SCHOOLCODE
       LEFT JOIN PBC143REM c ON c.REM_CODE = s.ST_CUSTID
      WHERE s.ST_CCODE = CCODE AND (RCL_AllI(SCHOOLREF) OR s.ST_SCHOOLCODE = SCHOOLREF)
-       AND RCL_InDays(s.ST_DATE, RCL_Date(FromDate), RCL_Date(ToDate))
+       AND RCL_InDays(s.ST_DATE, TextDate(FromDate), TextDate(ToDate))
      ORDER BY s.ST_DATE, s.ST_TXNREFNO;
 END $$
 

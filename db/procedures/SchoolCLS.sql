@@ -17,41 +17,6 @@
 --  * Filters: a NULL, 0 or empty value matches all; names match as "contains".
 DELIMITER $$
 
-CREATE FUNCTION SCL_XmlAttr(x LONGTEXT, i INT, nm VARCHAR(64), pos INT) RETURNS VARCHAR(4000)
-    DETERMINISTIC
-BEGIN
-    -- Attribute nm (else the pos-th attribute) of the i-th <dtDetails> row; NULL if empty. The XPath
-    -- is made from the loop counter and literal names only.
-    DECLARE v VARCHAR(4000);
-    IF ExtractValue(x, CONCAT('count(//dtDetails[', i, ']/@', nm, ')')) <> '0' THEN
-        SET v = ExtractValue(x, CONCAT('//dtDetails[', i, ']/@', nm));
-    ELSE
-        SET v = ExtractValue(x, CONCAT('//dtDetails[', i, ']/@*[', pos, ']'));
-    END IF;
-    SET v = REPLACE(REPLACE(REPLACE(REPLACE(REPLACE(v, '&lt;', '<'), '&gt;', '>'), '&quot;', '"'), '&apos;', ''''), '&amp;', '&');
-    RETURN NULLIF(v, '');
-END $$
-
-CREATE FUNCTION SCL_XmlCount(x LONGTEXT) RETURNS INT
-    DETERMINISTIC
-BEGIN
-    RETURN IF(IFNULL(x, '') = '', 0, IFNULL(ExtractValue(x, 'count(//dtDetails)'), 0));
-END $$
-
-CREATE FUNCTION SCL_Op(o VARCHAR(20)) RETURNS CHAR(1)
-    DETERMINISTIC
-BEGIN
-    -- The operation letter (I, U, D, A, R) or NULL.
-    DECLARE op VARCHAR(20) DEFAULT UPPER(TRIM(IFNULL(o, '')));
-    RETURN CASE
-        WHEN op IN ('I', 'INSERT', 'ADD', 'NEW', 'SAVE', '1') THEN 'I'
-        WHEN op IN ('U', 'UPDATE', 'EDIT', 'MODIFY', '2') THEN 'U'
-        WHEN op IN ('D', 'DELETE', 'DEL', '3') THEN 'D'
-        WHEN op IN ('A', 'APPROVE', '4') THEN 'A'
-        WHEN op IN ('R', 'REJECT', '5') THEN 'R'
-        ELSE NULL END;
-END $$
-
 -- ---- School master ----
 
 CREATE PROCEDURE SP_PBC958SCHOOLINSERTDETAILS(IN CCODE INT, IN SCL_REF BIGINT, IN SCL_NAME VARCHAR(200), IN SCL_ARNAME VARCHAR(200),
@@ -65,7 +30,7 @@ CREATE PROCEDURE SP_PBC958SCHOOLINSERTDETAILS(IN CCODE INT, IN SCL_REF BIGINT, I
     IN Monthly INT, IN Quarterly INT, IN HalfYearly INT, IN Annualy INT, IN OnlyAnnualy INT, IN Periodic INT, OUT NewNo INT)
 BEGIN
     -- School save / approve / reject / delete.
-    DECLARE op CHAR(1) DEFAULT SCL_Op(Operation);
+    DECLARE op CHAR(1) DEFAULT OpCode(Operation, 'IUDAR');
     DECLARE code BIGINT DEFAULT IFNULL(SCL_REF, 0);
     SET NewNo = 0;
     IF op IS NULL THEN
@@ -166,9 +131,9 @@ CREATE PROCEDURE SP_PBC956_SchoolFee(IN CCODE INT, IN BRcde INT, IN SCF_SCHOOLCO
 BEGIN
     -- A school's fee structure for a year (found by school and year): save / approve / reject /
     -- delete; I or U with rows replaces its fee rows.
-    DECLARE op CHAR(1) DEFAULT SCL_Op(Operation);
+    DECLARE op CHAR(1) DEFAULT OpCode(Operation, 'IUDAR');
     DECLARE ref BIGINT DEFAULT 0;
-    DECLARE n INT DEFAULT SCL_XmlCount(xmlString);
+    DECLARE n INT DEFAULT XmlCount(xmlString, 'dtDetails');
     DECLARE i INT DEFAULT 1;
     SET Newno = 0;
     IF op IS NULL THEN
@@ -200,8 +165,8 @@ BEGIN
         DELETE d FROM PBC956SCFD d WHERE d.SCFD_REF = ref;
         WHILE i <= n DO
             INSERT INTO PBC956SCFD (SCFD_REF, SCFD_SLNO, SCFD_STD, SCFD_FEETYPE, SCFD_AMOUNT)
-            VALUES (ref, i, SCL_XmlAttr(xmlString, i, 'SCFD_STD', 1), SCL_XmlAttr(xmlString, i, 'SCFD_FEETYPE', 2),
-                CAST(SCL_XmlAttr(xmlString, i, 'SCFD_AMOUNT', 3) AS DECIMAL(18,4)));
+            VALUES (ref, i, XmlAttr(xmlString, 'dtDetails', i, 'SCFD_STD', 1, 'decode'), XmlAttr(xmlString, 'dtDetails', i, 'SCFD_FEETYPE', 2, 'decode'),
+                CAST(XmlAttr(xmlString, 'dtDetails', i, 'SCFD_AMOUNT', 3, 'decode') AS DECIMAL(18,4)));
             SET i = i + 1;
         END WHILE;
     END IF;
@@ -258,9 +223,9 @@ BEGIN
     -- A fee payment (RefNo = its reference for U/D/A/R): I saves it with its students (the XML rows),
     -- registering each student under the parent; U changes the header (and replaces the students
     -- when rows are sent); A/R approve/reject; D deletes an unsettled payment.
-    DECLARE op CHAR(1) DEFAULT SCL_Op(Operation);
+    DECLARE op CHAR(1) DEFAULT OpCode(Operation, 'IUDAR');
     DECLARE ref BIGINT DEFAULT IFNULL(RefNo, 0);
-    DECLARE n INT DEFAULT SCL_XmlCount(xmlString);
+    DECLARE n INT DEFAULT XmlCount(xmlString, 'dtDetails');
     DECLARE i INT DEFAULT 1;
     DECLARE adm VARCHAR(50);
     SET Newno = 0;
@@ -299,10 +264,10 @@ BEGIN
     IF ref <> 0 AND op IN ('I', 'U') AND n > 0 THEN
         DELETE d FROM PBC961STUDD d WHERE d.STD_CCODE = CCODE AND d.STD_TXNREFNO = ref;
         WHILE i <= n DO
-            SET adm = SCL_XmlAttr(xmlString, i, 'STD_ADMNO', 1);
+            SET adm = XmlAttr(xmlString, 'dtDetails', i, 'STD_ADMNO', 1, 'decode');
             INSERT INTO PBC961STUDD (STD_CCODE, STD_TXNREFNO, STD_SLNO, STD_ADMNO, STD_NAME, STD_STD, STD_DIV, STD_AMOUNT)
-            VALUES (CCODE, ref, i, adm, SCL_XmlAttr(xmlString, i, 'STD_NAME', 2), SCL_XmlAttr(xmlString, i, 'STD_STD', 3),
-                SCL_XmlAttr(xmlString, i, 'STD_DIV', 4), CAST(SCL_XmlAttr(xmlString, i, 'STD_AMOUNT', 5) AS DECIMAL(18,4)));
+            VALUES (CCODE, ref, i, adm, XmlAttr(xmlString, 'dtDetails', i, 'STD_NAME', 2, 'decode'), XmlAttr(xmlString, 'dtDetails', i, 'STD_STD', 3, 'decode'),
+                XmlAttr(xmlString, 'dtDetails', i, 'STD_DIV', 4, 'decode'), CAST(XmlAttr(xmlString, 'dtDetails', i, 'STD_AMOUNT', 5, 'decode') AS DECIMAL(18,4)));
             IF adm IS NOT NULL AND NOT EXISTS (SELECT 1 FROM PBC959CHD c
                     WHERE c.CHD_CCODE = CCODE AND c.CHD_SCHOOLCODE = SchoolCode AND c.CHD_ADMNO = adm) THEN
                 INSERT INTO PBC959CHD (CHD_CCODE, CHD_PARENTID, CHD_SCHOOLCODE, CHD_ADMNO, CHD_NAME, CHD_STD, CHD_DIV, CHD_FEE, CHD_MADEDT)
@@ -370,9 +335,9 @@ BEGIN
     -- A settlement (RefNo = its reference for U/D/A/R): I settles the listed payments of the school
     -- that are not settled yet; U changes the header; A/R approve/reject (reject frees the
     -- payments); D deletes it and frees its payments.
-    DECLARE op CHAR(1) DEFAULT SCL_Op(Operation);
+    DECLARE op CHAR(1) DEFAULT OpCode(Operation, 'IUDAR');
     DECLARE ref BIGINT DEFAULT IFNULL(RefNo, 0);
-    DECLARE n INT DEFAULT SCL_XmlCount(xmlString);
+    DECLARE n INT DEFAULT XmlCount(xmlString, 'dtDetails');
     DECLARE i INT DEFAULT 1;
     DECLARE txn BIGINT;
     DECLARE cnt INT DEFAULT 0;
@@ -382,7 +347,7 @@ BEGIN
     END IF;
     IF op = 'I' THEN
         WHILE i <= n DO
-            SET txn = CAST(SCL_XmlAttr(xmlString, i, 'ST_TXNREFNO', 1) AS SIGNED);
+            SET txn = CAST(XmlAttr(xmlString, 'dtDetails', i, 'ST_TXNREFNO', 1, 'decode') AS SIGNED);
             IF EXISTS (SELECT 1 FROM PBC961STUD t WHERE t.ST_CCODE = CCODE AND t.ST_TXNREFNO = txn
                        AND t.ST_SCHOOLCODE = SchoolCode AND t.ST_SETTLREF IS NULL) THEN
                 SET cnt = cnt + 1;
@@ -395,7 +360,7 @@ BEGIN
             SELECT GREATEST(IFNULL(MAX(x.SETL_REFNO), 0) + 1, IFNULL(NULLIF(No, 0), 1)) INTO ref FROM PBC964SETTLSCLFEE x WHERE x.SETL_CCODE = CCODE;
             SET i = 1;
             WHILE i <= n DO
-                SET txn = CAST(SCL_XmlAttr(xmlString, i, 'ST_TXNREFNO', 1) AS SIGNED);
+                SET txn = CAST(XmlAttr(xmlString, 'dtDetails', i, 'ST_TXNREFNO', 1, 'decode') AS SIGNED);
                 UPDATE PBC961STUD t SET t.ST_SETTLREF = ref
                 WHERE t.ST_CCODE = CCODE AND t.ST_TXNREFNO = txn AND t.ST_SCHOOLCODE = SchoolCode AND t.ST_SETTLREF IS NULL;
                 SET i = i + 1;

@@ -16,47 +16,6 @@
 --  * Grids sent as @xmlString (<dtDetails> rows): a column is read by name, else by its position.
 DELIMITER $$
 
-CREATE FUNCTION TRX_XmlAttr(x LONGTEXT, i INT, nm VARCHAR(64), pos INT) RETURNS VARCHAR(4000)
-    DETERMINISTIC
-BEGIN
-    -- Attribute nm (else the pos-th attribute) of the i-th <dtDetails> row; NULL if empty. The XPath
-    -- is made from the loop counter and literal names only; no SQL is built.
-    DECLARE v VARCHAR(4000);
-    SET v = ExtractValue(x, CONCAT('//dtDetails[', i, ']/@', nm));
-    IF IFNULL(v, '') = '' AND ExtractValue(x, CONCAT('count(//dtDetails[', i, ']/@', nm, ')')) = '0' THEN
-        SET v = ExtractValue(x, CONCAT('//dtDetails[', i, ']/@*[', pos, ']'));
-    END IF;
-    RETURN NULLIF(TRIM(v), '');
-END $$
-
-CREATE FUNCTION TRX_XmlCount(x LONGTEXT) RETURNS INT
-    DETERMINISTIC
-BEGIN
-    IF IFNULL(x, '') = '' THEN RETURN 0; END IF;
-    RETURN CAST(ExtractValue(x, 'count(//dtDetails)') AS UNSIGNED);
-END $$
-
-CREATE FUNCTION TRX_Date(s VARCHAR(50)) RETURNS DATE
-    DETERMINISTIC
-BEGIN
-    -- A date sent as text: yyyy-MM-dd (with or without a time), dd/MM/yyyy or dd-MM-yyyy; NULL if none.
-    DECLARE t VARCHAR(50) DEFAULT TRIM(IFNULL(s, ''));
-    IF t REGEXP '^[0-9]{4}-[0-9]{1,2}-[0-9]{1,2}' THEN RETURN STR_TO_DATE(LEFT(t, 10), '%Y-%m-%d'); END IF;
-    IF t REGEXP '^[0-9]{1,2}/[0-9]{1,2}/[0-9]{4}' THEN RETURN STR_TO_DATE(SUBSTRING_INDEX(t, ' ', 1), '%d/%m/%Y'); END IF;
-    IF t REGEXP '^[0-9]{1,2}-[0-9]{1,2}-[0-9]{4}' THEN RETURN STR_TO_DATE(SUBSTRING_INDEX(t, ' ', 1), '%d-%m-%Y'); END IF;
-    RETURN NULL;
-END $$
-
-CREATE FUNCTION TRX_Op(o VARCHAR(20)) RETURNS CHAR(1)
-    DETERMINISTIC
-BEGIN
-    DECLARE u VARCHAR(20) DEFAULT UPPER(TRIM(IFNULL(o, '')));
-    IF u IN ('I', 'INSERT', 'SAVE', 'NEW', 'ADD', '1') THEN RETURN 'I'; END IF;
-    IF u IN ('U', 'UPDATE', 'EDIT', 'MODIFY', '2') THEN RETURN 'U'; END IF;
-    IF u IN ('D', 'DELETE', 'DEL', '3') THEN RETURN 'D'; END IF;
-    RETURN NULL;
-END $$
-
 -- ------------------------------------------------------------------ outward TT sale and look-ups
 
 CREATE PROCEDURE SPBACKOFF_GETREMBENDETAILS(IN RM_REMID INT, IN RM_BENID INT, IN RM_CCODE INT)
@@ -81,7 +40,7 @@ BEGIN
     -- come from the beneficiary (its correspondent bank, else its product's). A TT on a deal (RM_DEAL > 0)
     -- awaits special-rate approval (RM_SPLSTAT 1). An unknown customer or beneficiary raises 45000.
     -- @xmlString (the screen's payment lines) is not kept.
-    DECLARE op CHAR(1) DEFAULT TRX_Op(Operation);
+    DECLARE op CHAR(1) DEFAULT OpCode(Operation, 'IUD');
     DECLARE pdt BIGINT;
     DECLARE cur VARCHAR(20);
     DECLARE bank INT;
@@ -173,8 +132,8 @@ BEGIN
     -- TT search: reference (or TTNO), product, currency, bank, customer code (RM_CARD), phone or mobile,
     -- dates, customer name / ID number, beneficiary name, status, branch (ENTITY). SRCNO 1 = back-office
     -- TTs only, 2 = mobile TTs only.
-    DECLARE d1 DATE DEFAULT TRX_Date(FRMDT);
-    DECLARE d2 DATE DEFAULT TRX_Date(TODT);
+    DECLARE d1 DATE DEFAULT TextDate(FRMDT);
+    DECLARE d2 DATE DEFAULT TextDate(TODT);
     SELECT r.*, c.REM_FULLNAME, c.REM_FNAME, c.REM_LNAME, c.REM_LMOBILE, c.REM_IDNO,
            CONCAT_WS(' ', b.BEN_FNAME, b.BEN_LNAME) AS BEN_NAME
       FROM PBC147RM r
@@ -300,7 +259,7 @@ CREATE PROCEDURE PBC147CUSTTDEAL_INSERT(IN CTD_CCODE BIGINT, IN CTD_REFNO BIGINT
 BEGIN
     -- Books (I), changes (U) or deletes (D: status 9) a customer deal; RM_REF = its reference ('0' when
     -- no such deal). An unknown customer raises 45000.
-    DECLARE op CHAR(1) DEFAULT TRX_Op(Operation);
+    DECLARE op CHAR(1) DEFAULT OpCode(Operation, 'IUD');
     IF op IS NULL THEN SIGNAL SQLSTATE '45000' SET MESSAGE_TEXT = 'Unknown operation'; END IF;
     IF op IN ('I', 'U') AND NOT EXISTS (SELECT 1 FROM PBC143REM c WHERE c.REM_CCODE = CTD_CCODE AND c.REM_CODE = CTD_CUSTID) THEN
         SIGNAL SQLSTATE '45000' SET MESSAGE_TEXT = 'Unknown customer';
@@ -402,8 +361,8 @@ END $$
 CREATE PROCEDURE SPBACKOFF_PBC147RMRCCAPPROVALNEW(IN `Type` INT, IN Operation INT, IN CCODE INT, IN FRMDT VARCHAR(50),
     IN TODT VARCHAR(50))
 BEGIN
-    DECLARE d1 DATE DEFAULT TRX_Date(FRMDT);
-    DECLARE d2 DATE DEFAULT TRX_Date(TODT);
+    DECLARE d1 DATE DEFAULT TextDate(FRMDT);
+    DECLARE d2 DATE DEFAULT TextDate(TODT);
     SELECT r.*, c.REM_FULLNAME, c.REM_FNAME FROM PBC147RM r LEFT JOIN PBC143REM c ON c.REM_CODE = r.RM_REM
     WHERE r.RM_CCODE = CCODE AND r.RM_STATUS = '0' AND IFNULL(r.RM_SPLSTAT, 0) <> 1 AND r.RM_MADEBY IS NOT NULL
       AND (IFNULL(`Type`, 0) = 0 OR r.RM_PAYTYPE = `Type`)
@@ -450,8 +409,8 @@ BEGIN
     -- first); its amount is @POM_AMT, else the TTs' FC total. U: changes a prepared order and adds the
     -- listed TTs. D: deletes a prepared order and frees its TTs. Newno = the order's reference, 0 when
     -- no such prepared order. A new order none of whose listed TTs is approved and free raises 45000.
-    DECLARE op CHAR(1) DEFAULT TRX_Op(Operation);
-    DECLARE n INT DEFAULT TRX_XmlCount(xmlString);
+    DECLARE op CHAR(1) DEFAULT OpCode(Operation, 'IUD');
+    DECLARE n INT DEFAULT XmlCount(xmlString, 'dtDetails');
     DECLARE i INT DEFAULT 1;
     DECLARE ok INT DEFAULT 0;
     DECLARE po BIGINT DEFAULT POM_REF;
@@ -459,7 +418,7 @@ BEGIN
     IF op = 'I' THEN
         WHILE i <= n DO
             IF EXISTS (SELECT 1 FROM PBC147RM r WHERE r.RM_CCODE = CCODE AND r.RM_STATUS = '1' AND r.RM_POREF IS NULL
-                       AND r.RM_REF = CAST(TRX_XmlAttr(xmlString, i, 'RM_REF', 1) AS UNSIGNED)) THEN
+                       AND r.RM_REF = CAST(XmlAttr(xmlString, 'dtDetails', i, 'RM_REF', 1, 'trim') AS UNSIGNED)) THEN
                 SET ok = ok + 1;
             END IF;
             SET i = i + 1;
@@ -486,7 +445,7 @@ BEGIN
         END IF;
         WHILE i <= n DO
             UPDATE PBC147RM r SET r.RM_POREF = po, r.RM_STATUS = '2'
-            WHERE r.RM_CCODE = CCODE AND r.RM_REF = CAST(TRX_XmlAttr(xmlString, i, 'RM_REF', 1) AS UNSIGNED)
+            WHERE r.RM_CCODE = CCODE AND r.RM_REF = CAST(XmlAttr(xmlString, 'dtDetails', i, 'RM_REF', 1, 'trim') AS UNSIGNED)
               AND r.RM_STATUS = '1' AND r.RM_POREF IS NULL;
             SET i = i + 1;
         END WHILE;
@@ -520,11 +479,11 @@ CREATE PROCEDURE sp_PBC159POMProcedures(IN CCODE INT, IN POM_MODIBY INT, IN xmlS
 BEGIN
     -- Approves the prepared orders listed in @xmlString (column POM_REF, else the first); rows
     -- affected = the orders approved.
-    DECLARE n INT DEFAULT TRX_XmlCount(xmlString);
+    DECLARE n INT DEFAULT XmlCount(xmlString, 'dtDetails');
     DECLARE i INT DEFAULT 1;
     WHILE i <= n DO
         UPDATE PBC159POM p SET p.POM_STAT = 1, p.POM_MODIBY = POM_MODIBY
-        WHERE p.POM_CCODE = CCODE AND p.POM_REF = CAST(TRX_XmlAttr(xmlString, i, 'POM_REF', 1) AS UNSIGNED) AND p.POM_STAT = 0;
+        WHERE p.POM_CCODE = CCODE AND p.POM_REF = CAST(XmlAttr(xmlString, 'dtDetails', i, 'POM_REF', 1, 'trim') AS UNSIGNED) AND p.POM_STAT = 0;
         SET i = i + 1;
     END WHILE;
 END $$
@@ -603,7 +562,7 @@ BEGIN
     -- I: requests a stop payment on an approved TT (one already on a payment order too); U: changes
     -- one not yet confirmed; D: deletes one not yet confirmed (status 9). RM_REF = its reference, '0'
     -- when none changed. An unknown or unapproved TT, or a second live stop payment on it, raises 45000.
-    DECLARE op CHAR(1) DEFAULT TRX_Op(Operation);
+    DECLARE op CHAR(1) DEFAULT OpCode(Operation, 'IUD');
     IF op IS NULL THEN SIGNAL SQLSTATE '45000' SET MESSAGE_TEXT = 'Unknown operation'; END IF;
     IF op = 'I' THEN
         IF NOT EXISTS (SELECT 1 FROM PBC147RM r WHERE r.RM_CCODE = TSP_CCODE AND r.RM_REF = TSP_TTREF
@@ -742,7 +701,7 @@ BEGIN
     -- I: enters a refund of a TT; U: changes an entered one; D: deletes an entered one (status 9).
     -- RM_REF = its reference, '0' when none changed. An unknown TT, or a second live refund of it,
     -- raises 45000.
-    DECLARE op CHAR(1) DEFAULT TRX_Op(`type`);
+    DECLARE op CHAR(1) DEFAULT OpCode(`type`, 'IUD');
     IF op IS NULL THEN SIGNAL SQLSTATE '45000' SET MESSAGE_TEXT = 'Unknown operation'; END IF;
     IF op = 'I' THEN
         IF NOT EXISTS (SELECT 1 FROM PBC147RM r WHERE r.RM_CCODE = TRF_CCODE AND r.RM_REF = TRF_TTREF) THEN
@@ -836,7 +795,7 @@ BEGIN
     -- I: saves an inter-branch TT; U: changes one awaiting approval; D: deletes one awaiting approval
     -- (status 9). RM_REF = its reference, '0' when none changed. A new TT replacing an earlier
     -- reference (@IBT_RREF) that a live TT already replaces raises 45000.
-    DECLARE op CHAR(1) DEFAULT TRX_Op(Operation);
+    DECLARE op CHAR(1) DEFAULT OpCode(Operation, 'IUD');
     IF op IS NULL THEN SIGNAL SQLSTATE '45000' SET MESSAGE_TEXT = 'Unknown operation'; END IF;
     IF op = 'I' THEN
         IF IFNULL(IBT_RREF, 0) > 0 AND EXISTS (SELECT 1 FROM PBC167IBT t WHERE t.IBT_CCODE = IBT_CCODE
@@ -941,11 +900,11 @@ CREATE PROCEDURE sp_PBC167_HOApproveIBT(IN IBT_STATUS INT, IN IBT_APPBY INT, IN 
 BEGIN
     -- Gives the TTs listed in @xmlString (column IBT_REF, else the first) awaiting approval the state
     -- @IBT_STATUS (1 approved, 2 rejected); rows affected = the TTs changed.
-    DECLARE n INT DEFAULT TRX_XmlCount(xmlString);
+    DECLARE n INT DEFAULT XmlCount(xmlString, 'dtDetails');
     DECLARE i INT DEFAULT 1;
     WHILE i <= n DO
         UPDATE PBC167IBT t SET t.IBT_STATUS = IBT_STATUS, t.IBT_APPBY = IBT_APPBY, t.IBT_APPDT = NOW()
-        WHERE t.IBT_CCODE = CCODE AND t.IBT_REF = CAST(TRX_XmlAttr(xmlString, i, 'IBT_REF', 1) AS UNSIGNED)
+        WHERE t.IBT_CCODE = CCODE AND t.IBT_REF = CAST(XmlAttr(xmlString, 'dtDetails', i, 'IBT_REF', 1, 'trim') AS UNSIGNED)
           AND t.IBT_STATUS = 0;
         SET i = i + 1;
     END WHILE;
@@ -964,7 +923,7 @@ BEGIN
     -- settlement; D: deletes it (status 9) and the TT is approved (unsettled) again. RM_REF = the
     -- settlement's reference, '0' when none changed. Settling a TT not approved (or already settled)
     -- raises 45000.
-    DECLARE op CHAR(1) DEFAULT TRX_Op(Operation);
+    DECLARE op CHAR(1) DEFAULT OpCode(Operation, 'IUD');
     IF op IS NULL THEN SIGNAL SQLSTATE '45000' SET MESSAGE_TEXT = 'Unknown operation'; END IF;
     IF op = 'I' THEN
         IF NOT EXISTS (SELECT 1 FROM PBC167IBT t WHERE t.IBT_CCODE = IBST_CCODE AND t.IBT_REF = IBST_IBTTREF AND t.IBT_STATUS = 1) THEN
@@ -1072,7 +1031,7 @@ BEGIN
     -- Puts the oversold TTs listed in @xmlString (column RM_REF, else the first) in batch @Ref (a new
     -- batch when 0), numbered from @No in list order; Newno = the batch. An empty list, or an unknown
     -- or closed batch, raises 45000.
-    DECLARE n INT DEFAULT TRX_XmlCount(xmlString);
+    DECLARE n INT DEFAULT XmlCount(xmlString, 'dtDetails');
     DECLARE i INT DEFAULT 1;
     DECLARE b BIGINT DEFAULT IFNULL(`Ref`, 0);
     DECLARE nxt INT;
@@ -1087,7 +1046,7 @@ BEGIN
     SET nxt = IFNULL((SELECT MAX(r.RM_OSPNO) + 1 FROM PBC147RM r WHERE r.RM_OSPREF = b), IFNULL(`No`, 1));
     WHILE i <= n DO
         UPDATE PBC147RM r SET r.RM_OSPREF = b, r.RM_OSPNO = nxt
-        WHERE r.RM_CCODE = CCODE AND r.RM_REF = CAST(TRX_XmlAttr(xmlString, i, 'RM_REF', 1) AS UNSIGNED)
+        WHERE r.RM_CCODE = CCODE AND r.RM_REF = CAST(XmlAttr(xmlString, 'dtDetails', i, 'RM_REF', 1, 'trim') AS UNSIGNED)
           AND r.RM_SUSPSTAT = 1 AND r.RM_OSPREF IS NULL;
         IF ROW_COUNT() > 0 THEN SET nxt = nxt + 1; END IF;
         SET i = i + 1;
