@@ -603,23 +603,12 @@ namespace TALTAREL.MobHelper
         /// <summary>SignatureData: UserName, dateStamp, serviceName, deviceUID (chain of getSignatureKeyForActivatePMIN, MobHelper.cs).</summary>
         private bool VerifySignatureForLogin(string signatureReceived, string UserName, string dateStamp, string serviceName, string DeviceID)
         {
-            string testSignature = Convert.ToBase64String(getLoginSignatureKey(dateStamp, serviceName, UserName, DeviceID));
+            string testSignature = Convert.ToBase64String(getSignatureKeyForActivatePMIN(dateStamp, serviceName, UserName, DeviceID));
             if (testSignature.Trim().Equals(signatureReceived.Trim()))
             {
                 return true;
             }
             return false;
-        }
-        private byte[] getLoginSignatureKey(string dateStamp, string serviceName, string UserName, string DeviceID)
-        {
-            string key = "SIGNATURE_KEY_PLACEHOLDER";
-            byte[] kSecret = Encoding.UTF8.GetBytes((key).ToCharArray());
-            byte[] kUser = HmacSHA256(UserName, kSecret);
-            byte[] kMob = HmacSHA256(dateStamp, kUser);
-            byte[] kService = HmacSHA256(serviceName, kMob);
-            byte[] kDeviceId = HmacSHA256(DeviceID, kService);
-            byte[] kSigning = HmacSHA256("SignatureVersion4", kDeviceId);
-            return kSigning;
         }
 
         /// <summary>FetchActivateAccountRequest: cprno, dateStamp, Phone, DeviceId, serviceName, CompanyCode (object style of MobHelperClass.3.cs).</summary>
@@ -696,23 +685,12 @@ namespace TALTAREL.MobHelper
         /// <summary>FetchBuildVerRequest: dateStamp, serviceName, companyCode, deviceId (chain of getfcmCheckData, MobHelperClass.5.cs).</summary>
         private bool VerifySignatureForBuildVersion(string signatureReceived, string dateStamp, string serviceName, string CompanyCode, string deviceID)
         {
-            string testSignature = Convert.ToBase64String(getBuildVersionSignatureKey(dateStamp, serviceName, CompanyCode, deviceID));
+            string testSignature = Convert.ToBase64String(getfcmCheckData(dateStamp, serviceName, CompanyCode, deviceID));
             if (testSignature.Trim().Equals(signatureReceived.Trim()))
             {
                 return true;
             }
             return false;
-        }
-        private byte[] getBuildVersionSignatureKey(string dateStamp, string serviceName, string CompanyCode, string deviceID)
-        {
-            string key = "SIGNING_KEY_PLACEHOLDER";
-            var kSecret = Encoding.UTF8.GetBytes(key.ToCharArray());
-            var kDate = HmacSHA256(dateStamp, kSecret);
-            var kService = HmacSHA256(serviceName, kDate);
-            var kCompanyCode = HmacSHA256(CompanyCode, kService);
-            var kDeviceID = HmacSHA256(deviceID, kCompanyCode);
-            var kSigning = HmacSHA256("SignatureVersion4", kDeviceID);
-            return kSigning;
         }
 
         /// <summary>FetchUpdatePINRequest: dateStamp, CompanyCode, serviceName, custID, DeviceID, newPassword (chain of getChangePwdSignatureKey, MobHelperClass.5.cs, without the old PIN).</summary>

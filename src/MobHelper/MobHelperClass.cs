@@ -819,7 +819,7 @@ namespace TALTAREL.MobHelper
         /// </summary>
         private bool VerifySignatureResendOTPMPIN(string signatureReceived, string dateStamp, string DeviceId, string serviceName, string Phone, string CompanyCode)
         {
-            string testSignature = Convert.ToBase64String(getResendOTPMPINSignatureKey(dateStamp, DeviceId, serviceName, Phone, CompanyCode));
+            string testSignature = Convert.ToBase64String(getResendOTPSignatureKey(dateStamp, DeviceId, serviceName, Phone, CompanyCode));
             if (testSignature.Trim().Equals(signatureReceived.Trim()))
             {
                 return true;
@@ -827,18 +827,6 @@ namespace TALTAREL.MobHelper
             return false;
         }
 
-        private byte[] getResendOTPMPINSignatureKey(string dateStamp, string DeviceId, string serviceName, string Phone, string CompanyCode)
-        {
-            string key = "YOUR_SIGNATURE_KEY";
-            var kSecret = Encoding.UTF8.GetBytes(key.ToCharArray());
-            var kDateStamp = HmacSHA256(dateStamp, kSecret);
-            var kDeviceId = HmacSHA256(DeviceId, kDateStamp);
-            var kServiceName = HmacSHA256(serviceName, kDeviceId);
-            var kPhone = HmacSHA256(Phone, kServiceName);
-            var kCompanyCode = HmacSHA256(CompanyCode, kPhone);
-            var kSigning = HmacSHA256("SignatureVersion4", kCompanyCode);
-            return kSigning;
-        }
 
         /// <summary>
         /// OTP check by phone.
@@ -872,7 +860,7 @@ namespace TALTAREL.MobHelper
         /// </summary>
         private bool VerifySignatureForMPINOTPVerification(string signatureReceived, string dateStamp, string DeviceId, string serviceName, string Phone, string CompanyCode, string OTP)
         {
-            string testSignature = Convert.ToBase64String(getMPINOTPVerificationSignatureKey(dateStamp, DeviceId, serviceName, Phone, CompanyCode, OTP));
+            string testSignature = Convert.ToBase64String(getOTPVerificationSignatureKey(dateStamp, DeviceId, serviceName, Phone, CompanyCode, OTP));
             if (testSignature.Trim().Equals(signatureReceived.Trim()))
             {
                 return true;
@@ -880,19 +868,6 @@ namespace TALTAREL.MobHelper
             return false;
         }
 
-        private byte[] getMPINOTPVerificationSignatureKey(string dateStamp, string DeviceId, string serviceName, string Phone, string CompanyCode, string OTP)
-        {
-            string key = "YOUR_SIGNATURE_KEY";
-            var kSecret = Encoding.UTF8.GetBytes(key.ToCharArray());
-            var kDateStamp = HmacSHA256(dateStamp, kSecret);
-            var kDeviceId = HmacSHA256(DeviceId, kDateStamp);
-            var kServiceName = HmacSHA256(serviceName, kDeviceId);
-            var kPhone = HmacSHA256(Phone, kServiceName);
-            var kCompanyCode = HmacSHA256(CompanyCode, kPhone);
-            var kOTP = HmacSHA256(OTP, kCompanyCode);
-            var kSigning = HmacSHA256("SignatureVersion4", kOTP);
-            return kSigning;
-        }
 
         /// <summary>
         /// Transaction OTP check.
@@ -925,7 +900,7 @@ namespace TALTAREL.MobHelper
         /// </summary>
         private bool VerifySignatureForBENEOTPVerification(string signatureReceived, string dateStamp, string DeviceId, string serviceName, string CompanyCode, string OTP)
         {
-            string testSignature = Convert.ToBase64String(getBENEOTPVerificationSignatureKey(dateStamp, DeviceId, serviceName, CompanyCode, OTP));
+            string testSignature = Convert.ToBase64String(getTXNOTPVerificationSignatureKey(dateStamp, DeviceId, serviceName, CompanyCode, OTP));
             if (testSignature.Trim().Equals(signatureReceived.Trim()))
             {
                 return true;
@@ -933,18 +908,6 @@ namespace TALTAREL.MobHelper
             return false;
         }
 
-        private byte[] getBENEOTPVerificationSignatureKey(string dateStamp, string DeviceId, string serviceName, string CompanyCode, string OTP)
-        {
-            string key = "SIGNING_KEY_PLACEHOLDER";
-            var kSecret = Encoding.UTF8.GetBytes(key.ToCharArray());
-            var kDateStamp = HmacSHA256(dateStamp, kSecret);
-            var kDeviceId = HmacSHA256(DeviceId, kDateStamp);
-            var kServiceName = HmacSHA256(serviceName, kDeviceId);
-            var kCompanyCode = HmacSHA256(CompanyCode, kServiceName);
-            var kOTP = HmacSHA256(OTP, kCompanyCode);
-            var kSigning = HmacSHA256("SignatureVersion4", kOTP);
-            return kSigning;
-        }
 
         /// <summary>
         /// New remittance.
