@@ -24,17 +24,6 @@ namespace TALTAREL.Tests
             return dt;
         }
 
-        /// <summary>Setup only: a row that another part of the program writes (SQL text, values as @p0, @p1...).</summary>
-        static object Sql(string text, params object[] values)
-        {
-            using (SqlConnection con = new SqlConnection(ConfigurationManager.ConnectionStrings["con_string"].ConnectionString))
-            using (SqlCommand cmd = new SqlCommand(text, con))
-            {
-                for (int i = 0; i < values.Length; i++) cmd.Parameters.AddWithValue("@p" + i, values[i]);
-                con.Open();
-                return cmd.ExecuteScalar();
-            }
-        }
 
         static DataRow One(DataTable t)
         {
@@ -130,11 +119,11 @@ namespace TALTAREL.Tests
         {
             AMLCls aml = new AMLCls();
             int cc = Company();
-            long cust = Convert.ToInt64(Sql("INSERT INTO PBC143REM (REM_CCODE, REM_FULLNAME) VALUES (@p0, 'Ali Test'); SELECT LAST_INSERT_ID();", cc));
-            long txn = Convert.ToInt64(Sql("INSERT INTO PBC147RM (RM_CCODE, RM_REM, RM_CURR, RM_FCAMT) VALUES (@p0, @p1, 'LKR', 5000); SELECT LAST_INSERT_ID();", cc, cust));
-            long sus = Convert.ToInt64(Sql("INSERT INTO PBC354SUSRD (SUSRD_CCODE, SUSRD_SOURCE, SUSRD_CHKLOC, SUSRD_REF, SUSRD_NAME) VALUES (@p0, 3, 1, @p1, 'Ali Test'); SELECT LAST_INSERT_ID();", cc, txn));
-            Sql("INSERT INTO PBC354SUSRDW (SUSRDW_SLNO, SUSRDW_NO, SUSRDW_TYPE, SUSRDW_WORD) VALUES (@p0, 1, 1, 'ALI'), (@p0, 2, 2, 'TEST')", sus);
-            long viol = Convert.ToInt64(Sql("INSERT INTO PBC353AMLRM (AMLRM_CCODE, AMLRM_SOURCE, AMLRM_CHKLOC, AMLRM_REF, AMLRM_REM, AMLRM_VIOLMSG) VALUES (@p0, 3, 1, @p1, @p2, 'Over limit'); SELECT LAST_INSERT_ID();", cc, txn, cust));
+            long cust = Convert.ToInt64(TestEnv.Sql("INSERT INTO PBC143REM (REM_CCODE, REM_FULLNAME) VALUES (@p0, 'Ali Test'); SELECT LAST_INSERT_ID();", cc));
+            long txn = Convert.ToInt64(TestEnv.Sql("INSERT INTO PBC147RM (RM_CCODE, RM_REM, RM_CURR, RM_FCAMT) VALUES (@p0, @p1, 'LKR', 5000); SELECT LAST_INSERT_ID();", cc, cust));
+            long sus = Convert.ToInt64(TestEnv.Sql("INSERT INTO PBC354SUSRD (SUSRD_CCODE, SUSRD_SOURCE, SUSRD_CHKLOC, SUSRD_REF, SUSRD_NAME) VALUES (@p0, 3, 1, @p1, 'Ali Test'); SELECT LAST_INSERT_ID();", cc, txn));
+            TestEnv.Sql("INSERT INTO PBC354SUSRDW (SUSRDW_SLNO, SUSRDW_NO, SUSRDW_TYPE, SUSRDW_WORD) VALUES (@p0, 1, 1, 'ALI'), (@p0, 2, 2, 'TEST')", sus);
+            long viol = Convert.ToInt64(TestEnv.Sql("INSERT INTO PBC353AMLRM (AMLRM_CCODE, AMLRM_SOURCE, AMLRM_CHKLOC, AMLRM_REF, AMLRM_REM, AMLRM_VIOLMSG) VALUES (@p0, 3, 1, @p1, @p2, 'Over limit'); SELECT LAST_INSERT_ID();", cc, txn, cust));
 
             Assert.Equal(2L, Convert.ToInt64(One(aml.GetSusResultMng(cc, 3, 1).Tables[0])["MATCHES"]));
             Assert.Equal("TEST", One(aml.GetSusResultWord(cc, sus, 1, 2).Tables[1])["SUSRDW_WORD"]);
@@ -247,7 +236,7 @@ namespace TALTAREL.Tests
             Assert.NotEmpty(Rows(aml.FillCurrency(100), "CM_CODE", "GBP"));
             Assert.NotEmpty(Rows(aml.FillService(100), "PDT_CODE", 1));
             int cc = Company();
-            Sql("INSERT INTO PBC123BM (BM_CCODE, BM_CODE, BM_NME) VALUES (@p0, 1, 'Gulf Bank')", cc);
+            TestEnv.Sql("INSERT INTO PBC123BM (BM_CCODE, BM_CODE, BM_NME) VALUES (@p0, 1, 'Gulf Bank')", cc);
             Assert.Equal("Gulf Bank", One(aml.FillCorrBank(cc))["BM_NME"]);
         }
 
@@ -260,7 +249,7 @@ namespace TALTAREL.Tests
         static int CashierWithFloat(int cc)
         {
             int emp = 900000 + Next();
-            Sql("INSERT INTO PBC106UM (UM_CCODE, UM_EMP, UM_NAME, UM_CASHSTAT) VALUES (@p0, @p1, @p2, '1')", cc, emp, "cashier" + emp);
+            TestEnv.Sql("INSERT INTO PBC106UM (UM_CCODE, UM_EMP, UM_NAME, UM_CASHSTAT) VALUES (@p0, @p1, @p2, '1')", cc, emp, "cashier" + emp);
             Assert.True(new Cashier().BalanceEntryUpdate(1, emp, 1, "LKR", Denominations(new object[] { 1000, 3 }, new object[] { 500, 2 }), 2, cc) > 0);
             return emp;
         }
@@ -336,8 +325,8 @@ namespace TALTAREL.Tests
         {
             Cashier cash = new Cashier();
             int cc = Company();
-            long cust = Convert.ToInt64(Sql("INSERT INTO PBC143REM (REM_CCODE, REM_FULLNAME) VALUES (@p0, 'Mary Payee'); SELECT LAST_INSERT_ID();", cc));
-            long rm = Convert.ToInt64(Sql("INSERT INTO PBC147RM (RM_CCODE, RM_REM, RM_CURR, RM_LCAMT) VALUES (@p0, @p1, 'LKR', 200); SELECT LAST_INSERT_ID();", cc, cust));
+            long cust = Convert.ToInt64(TestEnv.Sql("INSERT INTO PBC143REM (REM_CCODE, REM_FULLNAME) VALUES (@p0, 'Mary Payee'); SELECT LAST_INSERT_ID();", cc));
+            long rm = Convert.ToInt64(TestEnv.Sql("INSERT INTO PBC147RM (RM_CCODE, RM_REM, RM_CURR, RM_LCAMT) VALUES (@p0, @p1, 'LKR', 200); SELECT LAST_INSERT_ID();", cc, cust));
             DataRow details = One(cash.GETREFNODETAILS(cc, rm, 1));
             Assert.Equal("Mary Payee", details["CUSNAME"]);
             Assert.Equal(0, cash.CPCHECKTRANEXIST(cc, rm));
@@ -348,7 +337,7 @@ namespace TALTAREL.Tests
             Assert.Equal(1, cash.CPApproveProces(cc, 1, 1, rm, "", 0m, 0m, 0m, "", 2, 8, 2));
 
             int emp = 900000 + Next();
-            Sql("INSERT INTO PBC189SGL (SGL_CCODE, SGL_EN, SGL_GLTYPE, SGL_CURR, SGL_FCAMT, SGL_LCAMT, SGL_USER) VALUES (@p0, 1, 4, 'LKR', 300, 300, @p1), (@p0, 1, 4, 'LKR', -120, -120, @p1)", cc, emp);
+            TestEnv.Sql("INSERT INTO PBC189SGL (SGL_CCODE, SGL_EN, SGL_GLTYPE, SGL_CURR, SGL_FCAMT, SGL_LCAMT, SGL_USER) VALUES (@p0, 1, 4, 'LKR', 300, 300, @p1), (@p0, 1, 4, 'LKR', -120, -120, @p1)", cc, emp);
             Assert.Equal(180m, One(cash.CPGetbalanceDetails(cc, 1, emp))["FCBALANCE"]);
         }
 
@@ -357,10 +346,10 @@ namespace TALTAREL.Tests
         {
             Cashier cash = new Cashier();
             int cc = Company();
-            long cust = Convert.ToInt64(Sql("INSERT INTO PBC143REM (REM_CCODE, REM_FULLNAME) VALUES (@p0, 'Sam Sender'); SELECT LAST_INSERT_ID();", cc));
+            long cust = Convert.ToInt64(TestEnv.Sql("INSERT INTO PBC143REM (REM_CCODE, REM_FULLNAME) VALUES (@p0, 'Sam Sender'); SELECT LAST_INSERT_ID();", cc));
             long[] rm = new long[3];
             for (int i = 0; i < 3; i++)
-                rm[i] = Convert.ToInt64(Sql("INSERT INTO PBC147RM (RM_CCODE, RM_REM, RM_CURR, RM_LCAMT, RM_CHARGE) VALUES (@p0, @p1, 'LKR', 100, 5); SELECT LAST_INSERT_ID();", cc, cust));
+                rm[i] = Convert.ToInt64(TestEnv.Sql("INSERT INTO PBC147RM (RM_CCODE, RM_REM, RM_CURR, RM_LCAMT, RM_CHARGE) VALUES (@p0, @p1, 'LKR', 100, 5); SELECT LAST_INSERT_ID();", cc, cust));
             Assert.Equal(3, cash.BulckTTRetrive(cc, (int)cust, 1, 1).Rows.Count);
 
             DataTable items = Table(new[] { "MODE", "AMT" }, new object[] { "CASH", "105" });
@@ -382,7 +371,7 @@ namespace TALTAREL.Tests
         public void CurrencyByType_ListsTheCurrenciesOfThatType()
         {
             int cc = Company();
-            Sql("INSERT INTO PBC117CM (CM_CCODE, CM_CODE, CM_NAME, CM_FCALLOWED) VALUES (@p0, 'USD', 'US Dollar', 1), (@p0, 'EUR', 'Euro', 0)", cc);
+            TestEnv.Sql("INSERT INTO PBC117CM (CM_CCODE, CM_CODE, CM_NAME, CM_FCALLOWED) VALUES (@p0, 'USD', 'US Dollar', 1), (@p0, 'EUR', 'Euro', 0)", cc);
             Assert.Equal("USD", One(new Cashier().GETCURRENCYBYTYPE(cc, 1))["CM_CODE"]);
             Assert.Equal(2, new Cashier().GETCURRENCYBYTYPE(cc, 0).Rows.Count);
         }

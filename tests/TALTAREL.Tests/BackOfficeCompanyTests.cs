@@ -34,14 +34,8 @@ namespace TALTAREL.Tests
         static int Staff(string user, string pwd)
         {
             int emp = Next();
-            using (SqlConnection c = new SqlConnection(ConfigurationManager.ConnectionStrings["con_string"].ConnectionString))
-            {
-                c.Open();
-                new SqlCommand("INSERT INTO PBC105EM (EM_CCODE, EM_NO, EM_FNME, EM_EMAIL, EM_MOB) VALUES (100, " + emp
-                    + ", 'Staff', '" + user + "@x.example', '3900')", c).ExecuteNonQuery();
-                new SqlCommand("INSERT INTO PBC106UM (UM_CCODE, UM_EMP, UM_NAME, UM_PWD, UM_STATUS) VALUES (100, " + emp
-                    + ", '" + user + "', '" + pwd + "', 1)", c).ExecuteNonQuery();
-            }
+            TestEnv.Sql("INSERT INTO PBC105EM (EM_CCODE, EM_NO, EM_FNME, EM_EMAIL, EM_MOB) VALUES (100, @p0, 'Staff', @p1, '3900')", emp, user + "@x.example");
+            TestEnv.Sql("INSERT INTO PBC106UM (UM_CCODE, UM_EMP, UM_NAME, UM_PWD, UM_STATUS) VALUES (100, @p0, @p1, @p2, 1)", emp, user, pwd);
             return emp;
         }
 

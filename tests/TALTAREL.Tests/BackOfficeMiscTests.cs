@@ -23,17 +23,6 @@ namespace TALTAREL.Tests
             return dt;
         }
 
-        /// <summary>Setup only: a row that another part of the program writes (SQL text, values as @p0, @p1...).</summary>
-        static object Sql(string text, params object[] values)
-        {
-            using (SqlConnection con = new SqlConnection(ConfigurationManager.ConnectionStrings["con_string"].ConnectionString))
-            using (SqlCommand cmd = new SqlCommand(text, con))
-            {
-                for (int i = 0; i < values.Length; i++) cmd.Parameters.AddWithValue("@p" + i, values[i]);
-                con.Open();
-                return cmd.ExecuteScalar();
-            }
-        }
 
         // ---- CRMcls: customer complaints ----
 
@@ -86,8 +75,8 @@ namespace TALTAREL.Tests
 
         static long NewCustomer(string first)
         {
-            Sql("INSERT INTO PBC143REM (REM_CCODE, REM_FNAME, REM_LNAME, REM_LMOBILE, REM_NATIONALITY) VALUES (100, @p0, 'Tester', '0500000', 'AE')", first);
-            return Convert.ToInt64(Sql("SELECT REM_CODE FROM PBC143REM WHERE REM_FNAME = @p0", first));
+            TestEnv.Sql("INSERT INTO PBC143REM (REM_CCODE, REM_FNAME, REM_LNAME, REM_LMOBILE, REM_NATIONALITY) VALUES (100, @p0, 'Tester', '0500000', 'AE')", first);
+            return Convert.ToInt64(TestEnv.Sql("SELECT REM_CODE FROM PBC143REM WHERE REM_FNAME = @p0", first));
         }
 
         static long NewProduct(BillProductCLS bill, string name, int provider)
@@ -140,7 +129,7 @@ namespace TALTAREL.Tests
             string first = "Cancel" + Next();
             long cust = NewCustomer(first);
             long tran = 900000 + Next();
-            Sql("INSERT INTO PBC964BLTAN (BLTAN_CCODE, BLTAN_REF, BLTAN_DATE, BLTAN_CUSTNO, BLTAN_BILLAMT, BLTAN_TOTAMT, BLTAN_STATUS) VALUES (100, @p0, NOW(), @p1, 100, 105, 1)", tran, cust);
+            TestEnv.Sql("INSERT INTO PBC964BLTAN (BLTAN_CCODE, BLTAN_REF, BLTAN_DATE, BLTAN_CUSTNO, BLTAN_BILLAMT, BLTAN_TOTAMT, BLTAN_STATUS) VALUES (100, @p0, NOW(), @p1, 100, 105, 1)", tran, cust);
             Assert.Equal(tran, Convert.ToInt64(bill.BillCancelRetrivePopup(100, "", first).Rows[0]["BLTAN_REF"]));
             long cancel = bill.CustBillCancelOperations(100, 1, 0, tran, DateTime.Today, 1, cust, 5m, 0m, 100m, "wrong bill", 7, "I");
             Assert.True(cancel > 0);
@@ -367,9 +356,9 @@ namespace TALTAREL.Tests
             TestKeyCls tk = new TestKeyCls();
             int bank = 50000 + Next();
             DateTime day = new DateTime(2026, 3, 15);
-            Sql("INSERT INTO PBC123BM (BM_CCODE, BM_CODE, BM_NME, BM_STATUS) VALUES (100, @p0, @p1, 1)", bank, "Corr Bank " + bank);
-            Sql("INSERT INTO PBC159POM (POM_CCODE, POM_DATE, POM_BANK, POM_CURR, POM_AMT) VALUES (100, @p0, @p1, 'USD', 5000)", day, bank);
-            long po = Convert.ToInt64(Sql("SELECT POM_REF FROM PBC159POM WHERE POM_BANK = @p0", bank));
+            TestEnv.Sql("INSERT INTO PBC123BM (BM_CCODE, BM_CODE, BM_NME, BM_STATUS) VALUES (100, @p0, @p1, 1)", bank, "Corr Bank " + bank);
+            TestEnv.Sql("INSERT INTO PBC159POM (POM_CCODE, POM_DATE, POM_BANK, POM_CURR, POM_AMT) VALUES (100, @p0, @p1, 'USD', 5000)", day, bank);
+            long po = Convert.ToInt64(TestEnv.Sql("SELECT POM_REF FROM PBC159POM WHERE POM_BANK = @p0", bank));
             tk.UpdatePrefix(100, 7, bank, 1, 1, 11, "PO");
             tk.UpdateFixMonth(100, 7, bank, 1, 3, 200);
             tk.UpdateFixDate(100, 7, bank, 1, 15, 30);

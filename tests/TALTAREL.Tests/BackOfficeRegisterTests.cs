@@ -16,18 +16,6 @@ namespace TALTAREL.Tests
         static int Next() { return Interlocked.Increment(ref seq); }
         static readonly DateTime Today = DateTime.Today, Yesterday = DateTime.Today.AddDays(-1);
 
-        /// <summary>Setup only: rows written as plain SQL (values as @p0, @p1...). Reference rows go to company 101, so the
-        /// lists other tests read for company 100 stay as they are.</summary>
-        static object Sql(string text, params object[] values)
-        {
-            using (SqlConnection con = new SqlConnection(ConfigurationManager.ConnectionStrings["con_string"].ConnectionString))
-            using (SqlCommand cmd = new SqlCommand(text, con))
-            {
-                for (int i = 0; i < values.Length; i++) cmd.Parameters.AddWithValue("@p" + i, values[i]);
-                con.Open();
-                return cmd.ExecuteScalar();
-            }
-        }
 
         static DataTable Grid(string[] cols, params object[] values)
         {
@@ -136,8 +124,8 @@ namespace TALTAREL.Tests
             Assert.Single(rpt.TXNSUMMARY(100, "LK", bank, "", "", 1).Rows);
 
             // Stop payment on tt2, refund of tt1 (the screens that save them are Transaction's).
-            Sql("INSERT INTO PBC161TSP (TSP_CCODE, TSP_TTREF, TSP_SPDATE, TSP_STATUS, TSP_BR) VALUES (100, @p0, @p1, 0, @p2)", tt2, Today, branch);
-            Sql("INSERT INTO PBC162TRF (TRF_CCODE, TRF_TTREF, TRF_DATE, TRF_STATUS, TRF_BR) VALUES (100, @p0, @p1, 0, @p2)", tt1, Today, branch);
+            TestEnv.Sql("INSERT INTO PBC161TSP (TSP_CCODE, TSP_TTREF, TSP_SPDATE, TSP_STATUS, TSP_BR) VALUES (100, @p0, @p1, 0, @p2)", tt2, Today, branch);
+            TestEnv.Sql("INSERT INTO PBC162TRF (TRF_CCODE, TRF_TTREF, TRF_DATE, TRF_STATUS, TRF_BR) VALUES (100, @p0, @p1, 0, @p2)", tt1, Today, branch);
             Assert.Equal(tt2, Convert.ToInt64(rpt.FetchRptSTP(100, branch, bank, "LKR", Today, Today).Tables[0].Rows[0]["TSP_TTREF"]));
             Assert.Empty(rpt.FetchRptSTP(100, branch, bank, "LKR", Yesterday, Yesterday).Tables[0].Rows);
             Assert.Equal(tt1, Convert.ToInt64(rpt.FetchRptREF(100, branch, bank, "LKR", Today, Today).Tables[0].Rows[0]["TRF_TTREF"]));
@@ -148,8 +136,8 @@ namespace TALTAREL.Tests
         public void DealAndCardPaymentRegisters_FilterByAgentCurrencyAndCard()
         {
             int n = Next(), agent = 900000 + n;
-            Sql("INSERT INTO PBC175TTDL (TTDL_CCODE, TTDL_REF, TTDL_DATE, TTDL_DLAGENT, TTDL_DLCUR, TTDL_DLAMT) VALUES (101, @p0, @p1, @p2, 'USD', 500)", n, Today, agent);
-            Sql("INSERT INTO PBC175TTDLBR (TTDLB_CCODE, TTDLB_REF, TTDLB_DATE, TTDLB_AGENT, TTDLB_DLCUR, TTDLB_DLAMT) VALUES (101, @p0, @p1, @p2, 'USD', 50)", n, Today, agent);
+            TestEnv.Sql("INSERT INTO PBC175TTDL (TTDL_CCODE, TTDL_REF, TTDL_DATE, TTDL_DLAGENT, TTDL_DLCUR, TTDL_DLAMT) VALUES (101, @p0, @p1, @p2, 'USD', 500)", n, Today, agent);
+            TestEnv.Sql("INSERT INTO PBC175TTDLBR (TTDLB_CCODE, TTDLB_REF, TTDLB_DATE, TTDLB_AGENT, TTDLB_DLCUR, TTDLB_DLAMT) VALUES (101, @p0, @p1, @p2, 'USD', 50)", n, Today, agent);
             Assert.Single(rpt.FetchRptTTDL(101, 0, agent, "USD", Today, Today).Tables[0].Rows);
             Assert.Empty(rpt.FetchRptTTDL(101, 0, agent, "INR", Today, Today).Tables[0].Rows);
             Assert.Single(rpt.FetchRptBrnchDeal(101, 0, agent, "", Today, Today).Tables[0].Rows);
@@ -227,14 +215,14 @@ namespace TALTAREL.Tests
             Assert.Equal(0, Count(rpt.FetchRptSOI(100).Tables[0], "LST_NAME = 'Pot" + n + "'"));
 
             // Entity, employee + user, assignment, blocked word, currency, banks, branch, product (company 101).
-            Sql("INSERT INTO PBC104EN (EN_CCODE, EN_CODE, EN_NAME) VALUES (101, @p0, 'Branch')", n);
-            Sql("INSERT INTO PBC105EM (EM_CCODE, EM_NO, EM_FNME) VALUES (101, @p0, 'Emp'); INSERT INTO PBC106UM (UM_CCODE, UM_EMP, UM_NAME, UM_PWD) VALUES (101, @p0, @p1, 'secret')", n, "usr" + n);
-            Sql("INSERT INTO PBC109UGD (UGD_CCODE, UGD_USER, UGD_EN, UGD_UG) VALUES (101, @p0, @p0, @p1)", n, grp);
-            Sql("INSERT INTO PBC357BLK (BLK_CCODE, BLK_SLNO, BLK_NAME) VALUES (101, @p0, @p1)", n, "Blk" + n);
-            Sql("INSERT INTO PBC117CM (CM_CCODE, CM_CODE, CM_NAME) VALUES (101, @p0, 'Test money')", "Q" + n);
-            Sql("INSERT INTO PBC123BM (BM_CCODE, BM_CODE, BM_NME) VALUES (101, @p0, 'Corr'), (101, @p1, 'Corr2')", n, n + 500000);
-            Sql("INSERT INTO PBC126BBM (BBM_CCODE, BBM_CODE, BBM_BNAME) VALUES (101, @p0, 'BenBank'); INSERT INTO PBC127BBR (BBR_CCODE, BBR_CODE, BBR_BANK, BBR_NAME) VALUES (101, @p0, @p0, 'Main')", n);
-            Sql("INSERT INTO PBC142PDT (PDT_CCODE, PDT_CODE, PDT_NAME, PDT_CURR, PDT_CORRBNK) VALUES (101, @p0, 'Pdt', 'LKR', @p0)", n);
+            TestEnv.Sql("INSERT INTO PBC104EN (EN_CCODE, EN_CODE, EN_NAME) VALUES (101, @p0, 'Branch')", n);
+            TestEnv.Sql("INSERT INTO PBC105EM (EM_CCODE, EM_NO, EM_FNME) VALUES (101, @p0, 'Emp'); INSERT INTO PBC106UM (UM_CCODE, UM_EMP, UM_NAME, UM_PWD) VALUES (101, @p0, @p1, 'secret')", n, "usr" + n);
+            TestEnv.Sql("INSERT INTO PBC109UGD (UGD_CCODE, UGD_USER, UGD_EN, UGD_UG) VALUES (101, @p0, @p0, @p1)", n, grp);
+            TestEnv.Sql("INSERT INTO PBC357BLK (BLK_CCODE, BLK_SLNO, BLK_NAME) VALUES (101, @p0, @p1)", n, "Blk" + n);
+            TestEnv.Sql("INSERT INTO PBC117CM (CM_CCODE, CM_CODE, CM_NAME) VALUES (101, @p0, 'Test money')", "Q" + n);
+            TestEnv.Sql("INSERT INTO PBC123BM (BM_CCODE, BM_CODE, BM_NME) VALUES (101, @p0, 'Corr'), (101, @p1, 'Corr2')", n, n + 500000);
+            TestEnv.Sql("INSERT INTO PBC126BBM (BBM_CCODE, BBM_CODE, BBM_BNAME) VALUES (101, @p0, 'BenBank'); INSERT INTO PBC127BBR (BBR_CCODE, BBR_CODE, BBR_BANK, BBR_NAME) VALUES (101, @p0, @p0, 'Main')", n);
+            TestEnv.Sql("INSERT INTO PBC142PDT (PDT_CCODE, PDT_CODE, PDT_NAME, PDT_CURR, PDT_CORRBNK) VALUES (101, @p0, 'Pdt', 'LKR', @p0)", n);
 
             Assert.Single(rpt.FetchRptEntity(101, n).Tables[0].Rows);
             DataTable users = rpt.FetchRptUser(101).Tables[0];
@@ -266,20 +254,20 @@ namespace TALTAREL.Tests
             Assert.Equal(3, rpt.FetchRptCHQS(100, n, "BHD", 1).Tables[0].Rows.Count);
             Assert.Empty(rpt.FetchRptCHQS(100, n, "BHD", 2).Tables[0].Rows);
 
-            Sql("INSERT INTO PBC155RCH (RCH_CCODE, RCH_REF, RCH_EN, RCH_DATE, RCH_STATUS) VALUES (101, @p0, @p1, @p2, 1)", n, branch, Today);
+            TestEnv.Sql("INSERT INTO PBC155RCH (RCH_CCODE, RCH_REF, RCH_EN, RCH_DATE, RCH_STATUS) VALUES (101, @p0, @p1, @p2, 1)", n, branch, Today);
             Assert.Single(rpt.FetchRptCashChq(101, branch, 1, Today, Today).Tables[0].Rows);
             Assert.Empty(rpt.FetchRptCashChq(101, branch, 3, Today, Today).Tables[0].Rows);
 
-            Sql("INSERT INTO PBC185PVM (PVM_CCODE, PVM_BR, PVM_DATE, PVM_AMT, PVM_STAT) VALUES (101, @p0, @p1, 5, 1), (101, @p0, @p1, 6, 2)", branch, Today);
+            TestEnv.Sql("INSERT INTO PBC185PVM (PVM_CCODE, PVM_BR, PVM_DATE, PVM_AMT, PVM_STAT) VALUES (101, @p0, @p1, 5, 1), (101, @p0, @p1, 6, 2)", branch, Today);
             Assert.Single(rpt.FetchRptUnResPVJVRV(101, branch, 4, Today).Tables[0].Rows);   // the pending one
             Assert.Empty(rpt.FetchRptUnResPVJVRV(101, branch, 5, Today).Tables[0].Rows);
             Assert.Empty(rpt.FetchRptUnResPVJVRV(101, branch, 4, Yesterday).Tables[0].Rows);
 
-            long rv = Convert.ToInt64(Sql("INSERT INTO PBC187RVM (RVM_CCODE, RVM_DATE, RVM_AMT, RVM_STAT) VALUES (101, @p0, 7, 1); SELECT LAST_INSERT_ID()", Today));
+            long rv = Convert.ToInt64(TestEnv.Sql("INSERT INTO PBC187RVM (RVM_CCODE, RVM_DATE, RVM_AMT, RVM_STAT) VALUES (101, @p0, 7, 1); SELECT LAST_INSERT_ID()", Today));
             Assert.Single(rpt.FetchVouRCPTVOU(101, rv).Rows);
 
-            Sql("INSERT INTO PBC137COA4 (COA4_CCODE, COA4_COA1, COA4_COA2, COA4_COA3, COA4_NO, COA4_NAME) VALUES (101, 1, 1, 1, @p0, 'Debtors')", n);
-            Sql("INSERT INTO PBC138COA5 (COA5_CCODE, COA5_COA1, COA5_COA2, COA5_COA3, COA5_COA4, COA5_NO, COA5_NAME) VALUES (101, 1, 1, 1, @p0, 1, 'Acme')", n);
+            TestEnv.Sql("INSERT INTO PBC137COA4 (COA4_CCODE, COA4_COA1, COA4_COA2, COA4_COA3, COA4_NO, COA4_NAME) VALUES (101, 1, 1, 1, @p0, 'Debtors')", n);
+            TestEnv.Sql("INSERT INTO PBC138COA5 (COA5_CCODE, COA5_COA1, COA5_COA2, COA5_COA3, COA5_COA4, COA5_NO, COA5_NAME) VALUES (101, 1, 1, 1, @p0, 1, 'Acme')", n);
             Assert.Equal(1L, Convert.ToInt64(rpt.FetchRptCTRACC(101).Tables[0].Select("COA4_NO = " + n)[0]["ACC_COUNT"]));
             Assert.Equal(1, Count(rpt.FetchRptCHRTS(101).Tables[0], "COA5_NAME = 'Acme' AND COA5_COA4 = " + n));
             Assert.Equal("Debtors", rpt.FetchRptCHRTDT(101).Tables[0].Select("COA5_COA4 = " + n)[0]["COA4_NAME"]);
@@ -290,7 +278,7 @@ namespace TALTAREL.Tests
         public void ForeignCurrencyReports_TotalsPrintAndType()
         {
             int n = Next(), branch = 60000 + n;
-            Sql("INSERT INTO PBC170FCM (FCM_CCODE, FCM_REF, FCM_BRCODE, FCM_DATE, FCM_TYP) VALUES (101, @p0, @p1, @p2, 2);" +
+            TestEnv.Sql("INSERT INTO PBC170FCM (FCM_CCODE, FCM_REF, FCM_BRCODE, FCM_DATE, FCM_TYP) VALUES (101, @p0, @p1, @p2, 2);" +
                 "INSERT INTO PBC170FCMD (FCMD_CCODE, FCMD_REF, FCMD_SLNO, FCMD_CURR, FCMD_FCAMT, FCMD_RATE, FCMD_LCAMT) VALUES" +
                 " (101, @p0, 1, 'USD', 100, 0.377, 37.7), (101, @p0, 2, 'USD', 50, 0.377, 18.85), (101, @p0, 3, 'EUR', 10, 0.4, 4)", n, branch, Today);
             DataTable totals = rpt.FetchRptFCCurrtxn(101, branch, Today, Today).Tables[0];
@@ -329,7 +317,7 @@ namespace TALTAREL.Tests
         public void CashierPrintsAndSchoolReport_ShowTheirReference()
         {
             int n = Next(), emp = 800000 + n;
-            Sql("INSERT INTO PBC196BLTRM (BLTRM_CCODE, BLTRM_REF, BLTRM_FRM, BLTRM_TO, BLTRM_STAT) VALUES (101, @p0, @p1, @p1, 1);" +
+            TestEnv.Sql("INSERT INTO PBC196BLTRM (BLTRM_CCODE, BLTRM_REF, BLTRM_FRM, BLTRM_TO, BLTRM_STAT) VALUES (101, @p0, @p1, @p1, 1);" +
                 "INSERT INTO PBC196BLTRD (BLTRD_CCODE, BLTRD_REF, BLTRD_SLNO, BLTRD_CURR, BLTRD_QTY) VALUES (101, @p0, 1, 'BHD', 10), (101, @p0, 2, 'USD', 5);" +
                 "INSERT INTO PBC192TLTRM (TLTRM_CCODE, TLTRM_REF, TLTRM_FRM, TLTRM_TO, TLTRM_STAT) VALUES (101, @p0, @p1, @p1, 1);" +
                 "INSERT INTO PBC192TLTRD (TLTRD_CCODE, TLTRD_REF, TLTRD_SLNO, TLTRD_CURR, TLTRD_QTY) VALUES (101, @p0, 1, 'BHD', 3);" +
@@ -341,7 +329,7 @@ namespace TALTAREL.Tests
             Assert.Equal("USD", rpt.FetchVouFCBAL(101, emp, "2").Rows[0]["FCLC_CURR"]);
             Assert.Equal(2, rpt.FetchVouUMBAL(101, emp, "BHD", 0, Today.ToString("yyyy-MM-dd")).Rows.Count);
 
-            Sql("INSERT INTO PBC961STUD (ST_CCODE, ST_TXNREFNO, ST_DATE, ST_SCHOOLCODE, ST_TOTALFEE) VALUES (101, @p0, @p1, @p0, 120)", n, Today);
+            TestEnv.Sql("INSERT INTO PBC961STUD (ST_CCODE, ST_TXNREFNO, ST_DATE, ST_SCHOOLCODE, ST_TOTALFEE) VALUES (101, @p0, @p1, @p0, 120)", n, Today);
             Assert.Single(rpt.SchoolRpt(n, 101, Today.ToString("dd/MM/yyyy"), Today.ToString("yyyy-MM-dd")).Rows);
             Assert.Empty(rpt.SchoolRpt(n, 101, Yesterday.ToString("yyyy-MM-dd"), Yesterday.ToString("yyyy-MM-dd")).Rows);
         }

@@ -20,25 +20,14 @@ namespace TALTAREL.Tests
         readonly Report rpt = new Report();
         static readonly DateTime Mar1 = new DateTime(2025, 3, 1), Mar10 = new DateTime(2025, 3, 10), Mar31 = new DateTime(2025, 3, 31);
 
-        /// <summary>Setup only: rows that other parts of the program write (SQL text, values as @p0, @p1...).</summary>
-        static object Sql(string text, params object[] values)
-        {
-            using (SqlConnection con = new SqlConnection(ConfigurationManager.ConnectionStrings["con_string"].ConnectionString))
-            using (SqlCommand cmd = new SqlCommand(text, con))
-            {
-                for (int i = 0; i < values.Length; i++) cmd.Parameters.AddWithValue("@p" + i, values[i] ?? DBNull.Value);
-                con.Open();
-                return cmd.ExecuteScalar();
-            }
-        }
 
-        static long Id(string text, params object[] values) { return Convert.ToInt64(Sql(text + "; SELECT LAST_INSERT_ID();", values)); }
+        static long Id(string text, params object[] values) { return Convert.ToInt64(TestEnv.Sql(text + "; SELECT LAST_INSERT_ID();", values)); }
 
         // A ledger posting (PBC189SGL): entity 1, local amount signed (+ debit, - credit).
         static void Gl(int cc, DateTime dt, long acc, string typ, decimal lc, int gltype = 1, object cust = null, object bank = null,
             string curr = "GBP", decimal? fc = null, int src = 1, long srcref = 11, object user = null)
         {
-            Sql("INSERT INTO PBC189SGL (SGL_CCODE, SGL_EN, SGL_DATE, SGL_ACC, SGL_ACCTYP, SGL_GLTYPE, SGL_CUST, SGL_BANK, SGL_CURR,"
+            TestEnv.Sql("INSERT INTO PBC189SGL (SGL_CCODE, SGL_EN, SGL_DATE, SGL_ACC, SGL_ACCTYP, SGL_GLTYPE, SGL_CUST, SGL_BANK, SGL_CURR,"
                 + " SGL_FCAMT, SGL_LCAMT, SGL_SRC, SGL_SRCREF, SGL_USER, SGL_NARR) VALUES (@p0, 1, @p1, @p2, @p3, @p4, @p5, @p6, @p7,"
                 + " @p8, @p9, @p10, @p11, @p12, 'Test posting')", cc, dt, acc, typ, gltype, cust, bank, curr, fc ?? lc, lc, src, srcref, user);
         }
@@ -47,7 +36,7 @@ namespace TALTAREL.Tests
         static long Fc(int cc, DateTime dt, int typ, int cashier, int cust, int status, decimal fc, decimal lc)
         {
             long r = Next();
-            Sql("INSERT INTO PBC170FCM (FCM_CCODE, FCM_REF, FCM_BRCODE, FCM_DATE, FCM_TYP, FCM_MADEBY, FCM_CARDNO, FCM_NAME, FCM_STATUS)"
+            TestEnv.Sql("INSERT INTO PBC170FCM (FCM_CCODE, FCM_REF, FCM_BRCODE, FCM_DATE, FCM_TYP, FCM_MADEBY, FCM_CARDNO, FCM_NAME, FCM_STATUS)"
                 + " VALUES (@p0, @p1, 1, @p2, @p3, @p4, @p5, 'Walk In', @p6);"
                 + " INSERT INTO PBC170FCMD (FCMD_CCODE, FCMD_REF, FCMD_SLNO, FCMD_CURR, FCMD_FCAMT, FCMD_RATE, FCMD_LCAMT)"
                 + " VALUES (@p0, @p1, 1, 'USD', @p7, @p8, @p9)", cc, r, dt, typ, cashier, cust, status, fc, lc / fc, lc);
@@ -96,11 +85,11 @@ namespace TALTAREL.Tests
         public void BankAndCentralBankReturns_ShowTheBalancesAndMastersOfTheirDate()
         {
             int cc = Company(), due = Next(), vostro = Next();
-            Sql("INSERT INTO PBC123BM (BM_CCODE, BM_CODE, BM_NME, BM_COU, BM_STATUS) VALUES (@p0, @p1, 'Due Bank', 'XX', 1), (@p0, @p2, 'Vostro Bank', 'YY', 1)", cc, due, vostro);
+            TestEnv.Sql("INSERT INTO PBC123BM (BM_CCODE, BM_CODE, BM_NME, BM_COU, BM_STATUS) VALUES (@p0, @p1, 'Due Bank', 'XX', 1), (@p0, @p2, 'Vostro Bank', 'YY', 1)", cc, due, vostro);
             Gl(cc, Mar10, 7001, "A", 500, 3, null, due, "USD", 625m);
             Gl(cc, Mar10, 7002, "L", -200, 3, null, vostro);
             Gl(cc, new DateTime(2025, 4, 2), 7001, "A", 999, 3, null, due, "USD", 999m);
-            Sql("INSERT INTO PBC118CRMT (CRMT_CCODE, CRMT_CR, CRMT_BC, CRMT_NOR, CRMT_STATUS) VALUES (@p0, 'USD', 'GBP', 1.25, 1)", cc);
+            TestEnv.Sql("INSERT INTO PBC118CRMT (CRMT_CCODE, CRMT_CR, CRMT_BC, CRMT_NOR, CRMT_STATUS) VALUES (@p0, 'USD', 'GBP', 1.25, 1)", cc);
 
             Assert.Equal(2, rpt.FetchBankBalance(cc, 1, "2025-03-01", "2025-03-31").Rows.Count);
             Assert.Equal(due, Convert.ToInt32(One(rpt.FetchCB3(cc, 1, "2025-03-31"))["SGL_BANK"]));
@@ -113,7 +102,7 @@ namespace TALTAREL.Tests
             Assert.Equal(2, rpt.FetchCB7(cc, 1, "2025-03-31").Rows.Count);
             Assert.Equal(2, rpt.FetchCB17(cc, 1, "2025-03-31").Rows.Count);
 
-            Sql("INSERT INTO PBC261FDM (FDM_CCODE, FDM_NAME, FDM_BANK, FDM_CURR, FDM_DEPAMT, FDM_DOD, FDM_DOM) VALUES"
+            TestEnv.Sql("INSERT INTO PBC261FDM (FDM_CCODE, FDM_NAME, FDM_BANK, FDM_CURR, FDM_DEPAMT, FDM_DOD, FDM_DOM) VALUES"
                 + " (@p0, 'Running', @p1, 'USD', 1000, '2025-01-01', '2025-12-31'), (@p0, 'Matured', @p1, 'USD', 1000, '2024-01-01', '2024-12-31')", cc, due);
             Assert.Equal("Running", One(rpt.FetchCB4(cc, 1, "2025-03-31"))["FDM_NAME"]);
             InterfaceCls inf = new InterfaceCls();
@@ -123,7 +112,7 @@ namespace TALTAREL.Tests
             inf.GuaranteeProcess(cc, 0, "LG-1", new DateTime(2026, 1, 1), due, "Landlord", 50m, "Lease", 0m, 1, 1, 1);
             inf.GuaranteeProcess(cc, 0, "LG-0", new DateTime(2024, 1, 1), due, "Old", 50m, "Lease", 0m, 1, 1, 1);
             Assert.Equal("Due Bank", One(rpt.FetchCB8(cc, 1, "2025-03-31"))["BM_NME"]);
-            Sql("INSERT INTO PBC105EM (EM_CCODE, EM_NO, EM_FNME) VALUES (@p0, 1, 'Teller')", cc);
+            TestEnv.Sql("INSERT INTO PBC105EM (EM_CCODE, EM_NO, EM_FNME) VALUES (@p0, 1, 'Teller')", cc);
             Assert.Equal("Teller", One(rpt.FetchCB9(cc, 1, "2025-03-31"))["EM_FNME"]);
             new EntityCls().EntityProcess(cc, 0, "B" + cc, 1, "Main Branch", "ACC1", "Road 2", "", "", "Bob", "", "AR1", "RG1", "172", "",
                 "br@x.example", 0, 0, 0, 0, 1, 0, 1, 1, "I");
@@ -132,7 +121,7 @@ namespace TALTAREL.Tests
             inf.BIAProcess(cc, 0, "Closed Office", "2 Creek Rd", "Branch", new DateTime(2010, 5, 1), "Owned", "Remittance", "CB", 0, 1, 1);
             Assert.Equal("Dubai Office", One(rpt.FetchCB16(cc, 1, "2025-03-31"))["NAME"]);
 
-            Sql("INSERT INTO PBC159POM (POM_CCODE, POM_BR, POM_DATE, POM_BANK, POM_CURR, POM_AMT) VALUES"
+            TestEnv.Sql("INSERT INTO PBC159POM (POM_CCODE, POM_BR, POM_DATE, POM_BANK, POM_CURR, POM_AMT) VALUES"
                 + " (@p0, 1, '2025-03-10', @p1, 'USD', 300), (@p0, 1, '2025-03-12', @p1, 'USD', 200), (@p0, 1, '2025-05-01', @p1, 'USD', 999)", cc, due);
             Assert.Equal(2, rpt.FetchDrawSummary(cc, 1, due, "USD", "2025-03-01", "2025-03-31").Rows.Count);
             Assert.Equal(2, rpt.FetchDrawSummaryDet(cc, 1, due, "USD", "2025-03-01", "2025-03-31").Rows.Count);
@@ -180,15 +169,15 @@ namespace TALTAREL.Tests
             int cc = Company(), bank = Next(), bbank = Next();
             long pdt = Next();
             int cust = (int)Id("INSERT INTO PBC143REM (REM_CCODE, REM_FULLNAME, REM_TYPE, REM_EXPDATE) VALUES (@p0, 'Rem Customer', 1, CURDATE() + INTERVAL 10 DAY)", cc);
-            Sql("INSERT INTO PBC143REM (REM_CCODE, REM_FULLNAME, REM_EXPDATE) VALUES (@p0, 'Later Expiry', CURDATE() + INTERVAL 100 DAY)", cc);
-            Sql("INSERT INTO PBC123BM (BM_CCODE, BM_CODE, BM_NME, BM_STATUS) VALUES (@p0, @p1, 'Corr Bank', 1)", cc, bank);
-            Sql("INSERT INTO PBC142PDT (PDT_CCODE, PDT_CODE, PDT_NAME, PDT_CURR, PDT_DESTCNTRY, PDT_CORRBNK) VALUES (@p0, @p1, 'LK Account', 'LKR', 'LK', @p2)", cc, pdt, bank);
+            TestEnv.Sql("INSERT INTO PBC143REM (REM_CCODE, REM_FULLNAME, REM_EXPDATE) VALUES (@p0, 'Later Expiry', CURDATE() + INTERVAL 100 DAY)", cc);
+            TestEnv.Sql("INSERT INTO PBC123BM (BM_CCODE, BM_CODE, BM_NME, BM_STATUS) VALUES (@p0, @p1, 'Corr Bank', 1)", cc, bank);
+            TestEnv.Sql("INSERT INTO PBC142PDT (PDT_CCODE, PDT_CODE, PDT_NAME, PDT_CURR, PDT_DESTCNTRY, PDT_CORRBNK) VALUES (@p0, @p1, 'LK Account', 'LKR', 'LK', @p2)", cc, pdt, bank);
             int ben = (int)Id("INSERT INTO PBC144BENE (BEN_CCODE, BEN_REM, BEN_FNAME, BEN_DDBBANKC, BEN_DDACCNO) VALUES (@p0, @p1, 'Nimal', @p2, '12345')", cc, cust, bbank);
             long rm = Id("INSERT INTO PBC147RM (RM_CCODE, RM_BR, RM_REM, RM_BENSLNO, RM_DATE, RM_PRODUCT, RM_CURR, RM_FCAMT, RM_LCAMT, RM_CHARGE, RM_POT, RM_STATUS)"
                 + " VALUES (@p0, 1, @p1, @p2, '2025-03-10', @p3, 'LKR', 38050, 100, 5, 'FAM', '1')", cc, cust, ben, pdt);
             long later = Id("INSERT INTO PBC147RM (RM_CCODE, RM_BR, RM_REM, RM_BENSLNO, RM_DATE, RM_PRODUCT, RM_CURR, RM_FCAMT, RM_LCAMT, RM_CHARGE, RM_POT, RM_STATUS)"
                 + " VALUES (@p0, 1, @p1, @p2, '2025-05-10', @p3, 'LKR', 19025, 50, 5, 'EDU', '1')", cc, cust, ben, pdt);
-            Sql("INSERT INTO PBC118CRMT (CRMT_CCODE, CRMT_CR, CRMT_BC, CRMT_NOR, CRMT_STATUS) VALUES (@p0, 'LKR', 'GBP', 380.5, 1)", cc);
+            TestEnv.Sql("INSERT INTO PBC118CRMT (CRMT_CCODE, CRMT_CR, CRMT_BC, CRMT_NOR, CRMT_STATUS) VALUES (@p0, 'LKR', 'GBP', 380.5, 1)", cc);
 
             Assert.Equal(1, Convert.ToInt32(One(rpt.RemitCustListRpt(cc, "2025-03-01", "2025-03-31", 1, cust.ToString()))["TXNCOUNT"]));
             Assert.Equal("FAM", One(rpt.FetchRemPurpSummary(cc, 1, "LKR", "2025-03-01", "2025-03-31"))["RM_POT"]);
@@ -204,13 +193,13 @@ namespace TALTAREL.Tests
             Assert.Single(print.Tables[1].Rows);
             Assert.Equal(2, print.Tables[2].Rows.Count);
 
-            Sql("INSERT INTO PBC485LPCUST (LPC_CCODE, LPC_REMCODE, LPC_SRC, LPC_TXNREF, LPC_COLLPTS, LPC_DATE) VALUES"
+            TestEnv.Sql("INSERT INTO PBC485LPCUST (LPC_CCODE, LPC_REMCODE, LPC_SRC, LPC_TXNREF, LPC_COLLPTS, LPC_DATE) VALUES"
                 + " (@p0, @p1, 'Remittance', @p2, 5, '2025-03-10'), (@p0, @p1, 'Remittance', @p3, 5, '2025-05-10'), (@p0, @p1, 'DOB', NULL, 20, '2025-03-15')", cc, cust, rm, later);
             Assert.Equal(rm, Convert.ToInt64(One(rpt.LOYALTYPOINTREPORT(cc, bank.ToString(), "2025-03-01", "2025-03-31"))["LPC_TXNREF"]));
             Assert.Equal(2, rpt.ONLINELOYALTYPOINTREPORT(cc, "2025-03-01", "2025-03-31", cust.ToString()).Rows.Count);
             Assert.Equal(20m, D(One(rpt.ONLINEBIRTHADYPOINTREPORT(cc, "2025-03-01", "2025-03-31")), "LPC_COLLPTS"));
             Assert.Equal(cust, Convert.ToInt32(One(rpt.ONLINEIDEXPIRYREPORT(cc, 30))["REM_CODE"]));
-            Sql("INSERT INTO PBC106LOGFAIL (LF_CCODE, LF_TYPE, LF_USER, LF_BRANCH, LF_DATE) VALUES"
+            TestEnv.Sql("INSERT INTO PBC106LOGFAIL (LF_CCODE, LF_TYPE, LF_USER, LF_BRANCH, LF_DATE) VALUES"
                 + " (@p0, 1, 'clerk', 'B1', '2025-03-10'), (@p0, 2, 'online', 'B1', '2025-03-10'), (@p0, 1, 'clerk', 'B2', '2025-03-10')", cc);
             Assert.Equal("clerk", One(rpt.LOGINFAILEDREPORT(cc, 1, "2025-03-01", "2025-03-31", "B1"))["LF_USER"]);
         }
@@ -228,7 +217,7 @@ namespace TALTAREL.Tests
             Assert.False(rpt.FetchVouWPSPay(xpr, cc, 0).Columns.Contains("REM_FULLNAME"));
             Assert.Equal("Wps Worker", One(rpt.FetchVouWPSPay2(xpr, cc, 1))["REM_FULLNAME"]);
             long top = Next();
-            Sql("INSERT INTO PBC274APITREFUND (APIT_CCODE, APIT_TXNREF, APIT_CUST, APIT_AMT) VALUES (@p0, @p1, @p2, 12)", cc, top, cust);
+            TestEnv.Sql("INSERT INTO PBC274APITREFUND (APIT_CCODE, APIT_TXNREF, APIT_CUST, APIT_AMT) VALUES (@p0, @p1, @p2, 12)", cc, top, cust);
             Assert.Equal(12m, D(One(rpt.FetchVouTopUpRefund(top, cc)), "APIT_AMT"));
             long ccpay = Id("INSERT INTO PBC322CCPAY (CCPAY_CCODE, CCPAY_CUST, CCPAY_AMT) VALUES (@p0, @p1, 33)", cc, cust);
             Assert.Equal(33m, D(One(rpt.FetchVouCCPayRefund(ccpay, cc)), "CCPAY_AMT"));
@@ -239,13 +228,13 @@ namespace TALTAREL.Tests
             Assert.Equal(ibt, Convert.ToInt64(One(rpt.FetchVouIBTTQuery(cc, 0, "Kam", "", "AG-1", "", "USD", "2025-03-01", "2025-03-31"))["IBT_REF"]));
             Assert.Empty(rpt.FetchVouIBTTQuery(cc, 0, "Kam", "", "", "", "USD", "2025-04-01", "2025-04-30").Rows);
             long deal = Next();
-            Sql("INSERT INTO PBC175TTDL (TTDL_CCODE, TTDL_REF, TTDL_DLCUR, TTDL_DLAMT) VALUES (@p0, @p1, 'USD', 5000)", cc, deal);
+            TestEnv.Sql("INSERT INTO PBC175TTDL (TTDL_CCODE, TTDL_REF, TTDL_DLCUR, TTDL_DLAMT) VALUES (@p0, @p1, 'USD', 5000)", cc, deal);
             Assert.Equal(5000m, D(One(rpt.FetchVouTTDeal(deal, cc)), "TTDL_DLAMT"));
             long pacc = Next();
-            Sql("INSERT INTO PBC241PACC (PACC_CCODE, PACC_REF, PACC_HNAME, PACC_AMT) VALUES (@p0, @p1, 'Holder', 60)", cc, pacc);
+            TestEnv.Sql("INSERT INTO PBC241PACC (PACC_CCODE, PACC_REF, PACC_HNAME, PACC_AMT) VALUES (@p0, @p1, 'Holder', 60)", cc, pacc);
             Assert.Equal("Holder", One(rpt.FetchVouPOSTxn(pacc, cc))["PACC_HNAME"]);
             long jv = Id("INSERT INTO PBC181JVM (JVM_CCODE, JVM_DATE, JVM_STATUS, JVM_REMARKS) VALUES (@p0, '2025-03-10', 2, 'Accrual')", cc);
-            Sql("INSERT INTO PBC182JVD (JVD_CCODE, JVD_REF, JVD_SNO, JVD_ACC, JVD_DRAMT) VALUES (@p0, @p1, 1, 100001, 10), (@p0, @p1, 2, 100002, 0)", cc, jv);
+            TestEnv.Sql("INSERT INTO PBC182JVD (JVD_CCODE, JVD_REF, JVD_SNO, JVD_ACC, JVD_DRAMT) VALUES (@p0, @p1, 1, 100001, 10), (@p0, @p1, 2, 100002, 0)", cc, jv);
             Assert.Equal(2, rpt.FetchVouJV(jv, cc).Rows.Count);
             long cw = Id("INSERT INTO PBC184CW (CW_CCODE, CW_CURR, CW_AMT, CW_CHQNO) VALUES (@p0, 'GBP', 250, 77)", cc);
             Assert.Equal(250m, D(One(rpt.FetchVouCashWithdraw(cw, cc)), "CW_AMT"));

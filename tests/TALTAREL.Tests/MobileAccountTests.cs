@@ -32,17 +32,6 @@ namespace TALTAREL.Tests
             return c;
         }
 
-        static object Sql(string text, params object[] values)
-        {
-            using (SqlConnection con = new SqlConnection(ConfigurationManager.ConnectionStrings["con_string"].ConnectionString))
-            using (SqlCommand cmd = new SqlCommand(text, con))
-            {
-                for (int i = 0; i < values.Length; i++)
-                    cmd.Parameters.AddWithValue("@p" + i, values[i]);
-                con.Open();
-                return cmd.ExecuteScalar();
-            }
-        }
 
         // Requests signed as the app signs them (the get…SignatureKey chain of each verifier).
         ActivateAccountResponse Activate(Customer c, string device, string ip = "10.0.0.1")
@@ -155,7 +144,7 @@ namespace TALTAREL.Tests
             Assert.Equal("Resent OTP is failed", ResendOtp(c, "DEV-B").ApiResponse.Details);
             Assert.Equal("Invalid User ", SetPin(c, "DEV-A", "2468", null).ApiResponse.Details);
 
-            Sql("UPDATE MOBOTP SET OTP_EXPIRY = NOW() - INTERVAL 1 MINUTE WHERE OTP_REMCODE = @p0", c.Id);
+            TestEnv.Sql("UPDATE MOBOTP SET OTP_EXPIRY = NOW() - INTERVAL 1 MINUTE WHERE OTP_REMCODE = @p0", c.Id);
             Assert.Equal(2, VerifyOtp(c, "DEV-A", second).ApiResponse.StatusCode);
 
             Customer active = ActiveCustomer();
@@ -172,7 +161,7 @@ namespace TALTAREL.Tests
             Assert.Equal("Authentication is failed", api.ActivateUserAccount(r).ApiResponse.Details);
 
             string ip = "203.0.113." + Interlocked.Increment(ref counter);
-            Sql("INSERT IGNORE INTO MOBBLOCKIP (BIP_IPADDRESS, BIP_MADEDT) VALUES (@p0, NOW())", ip);
+            TestEnv.Sql("INSERT IGNORE INTO MOBBLOCKIP (BIP_IPADDRESS, BIP_MADEDT) VALUES (@p0, NOW())", ip);
             Assert.Equal("Access from this IP address is blocked", Activate(c, "DEV-A", ip).ApiResponse.Details);
 
             Customer active = ActiveCustomer();

@@ -16,29 +16,18 @@ namespace TALTAREL.Tests
         private readonly WS_MobileAPI api = new WS_MobileAPI();
         private readonly string device = "DEV-" + Guid.NewGuid().ToString("N").Substring(0, 8);
 
-        private static object Sql(string text, params object[] values)
-        {
-            using (SqlConnection con = new SqlConnection(ConfigurationManager.ConnectionStrings["con_string"].ConnectionString))
-            {
-                con.Open();
-                SqlCommand cmd = new SqlCommand(text, con);
-                for (int i = 0; i < values.Length; i++)
-                    cmd.Parameters.AddWithValue("@p" + i, values[i]);
-                return cmd.ExecuteScalar();
-            }
-        }
 
         private static string NewCustomer()
         {
-            return Convert.ToString(Sql("INSERT INTO PBC143REM (REM_CCODE, REM_FNAME, REM_LNAME, REM_LMOBILE, REM_EMAIL) VALUES (100, 'Nimal', 'Perera', @p0, 'nimal@example.com'); SELECT LAST_INSERT_ID();",
+            return Convert.ToString(TestEnv.Sql("INSERT INTO PBC143REM (REM_CCODE, REM_FNAME, REM_LNAME, REM_LMOBILE, REM_EMAIL) VALUES (100, 'Nimal', 'Perera', @p0, 'nimal@example.com'); SELECT LAST_INSERT_ID();",
                 "07" + Guid.NewGuid().ToString("N").Substring(0, 9)));
         }
 
         /// <summary>The customer's newest beneficiary and its live OTP (the app gets it by SMS).</summary>
         private static (string Bene, string Otp) PendingOtp(string customer)
         {
-            string bene = Convert.ToString(Sql("SELECT MAX(BEN_SLNO) FROM PBC144BENE WHERE BEN_REM = @p0", customer));
-            return (bene, Convert.ToString(Sql("SELECT OTP_VALUE FROM MOBOTP WHERE OTP_PURPOSE = 'BENE' AND OTP_REF = @p0 AND OTP_USED = 0", bene)));
+            string bene = Convert.ToString(TestEnv.Sql("SELECT MAX(BEN_SLNO) FROM PBC144BENE WHERE BEN_REM = @p0", customer));
+            return (bene, Convert.ToString(TestEnv.Sql("SELECT OTP_VALUE FROM MOBOTP WHERE OTP_PURPOSE = 'BENE' AND OTP_REF = @p0 AND OTP_USED = 0", bene)));
         }
 
         private AddBeneficiaryRequest Bene(string customer, string service, string lastName = "Silva")
@@ -112,7 +101,7 @@ namespace TALTAREL.Tests
             string customer = NewCustomer();
             Add(customer);
             var pending = PendingOtp(customer);
-            Sql("UPDATE MOBOTP SET OTP_EXPIRY = NOW() - INTERVAL 1 MINUTE WHERE OTP_PURPOSE = 'BENE' AND OTP_REF = @p0", pending.Bene);
+            TestEnv.Sql("UPDATE MOBOTP SET OTP_EXPIRY = NOW() - INTERVAL 1 MINUTE WHERE OTP_PURPOSE = 'BENE' AND OTP_REF = @p0", pending.Bene);
             Assert.Equal(2, Verify(customer, pending.Bene, pending.Otp).ApiResponse.StatusCode);
         }
 

@@ -20,25 +20,14 @@ namespace TALTAREL.Tests
 
         static string Tag() { return Guid.NewGuid().ToString("N").Substring(0, 8) + Interlocked.Increment(ref counter); }
 
-        static object Sql(string text, params object[] values)
-        {
-            using (SqlConnection con = new SqlConnection(ConfigurationManager.ConnectionStrings["con_string"].ConnectionString))
-            using (SqlCommand cmd = new SqlCommand(text, con))
-            {
-                for (int i = 0; i < values.Length; i++)
-                    cmd.Parameters.AddWithValue("@p" + i, values[i]);
-                con.Open();
-                return cmd.ExecuteScalar();
-            }
-        }
 
         /// <summary>A customer registered at a branch (a plain PBC143REM row); returns its code.</summary>
         static string NewCustomer(string mobile = null)
         {
             string idNo = "SV" + Tag();
-            Sql("INSERT INTO PBC143REM (REM_CCODE, REM_FNAME, REM_LNAME, REM_FULLNAME, REM_LMOBILE, REM_IDTYPE, REM_IDNO) VALUES (100, 'Lena', 'Ward', 'Lena Ward', @p0, 1, @p1)",
+            TestEnv.Sql("INSERT INTO PBC143REM (REM_CCODE, REM_FNAME, REM_LNAME, REM_FULLNAME, REM_LMOBILE, REM_IDTYPE, REM_IDNO) VALUES (100, 'Lena', 'Ward', 'Lena Ward', @p0, 1, @p1)",
                 mobile ?? "07" + idNo, idNo);
-            return Convert.ToString(Sql("SELECT REM_CODE FROM PBC143REM WHERE REM_IDNO = @p0", idNo));
+            return Convert.ToString(TestEnv.Sql("SELECT REM_CODE FROM PBC143REM WHERE REM_IDNO = @p0", idNo));
         }
 
         // ---- App version and content ----
@@ -81,7 +70,7 @@ namespace TALTAREL.Tests
         public void Notification_ListsTheCustomersNoticesAndMarksOneRead()
         {
             string cust = NewCustomer();
-            Sql("INSERT INTO MOBNOTIF (NOT_CCODE, NOT_REMCODE, NOT_MSGTYPE, NOT_MSG, NOT_MADEDT) VALUES (100, @p0, 'INFO', 'Rates have changed', NOW())", cust);
+            TestEnv.Sql("INSERT INTO MOBNOTIF (NOT_CCODE, NOT_REMCODE, NOT_MSGTYPE, NOT_MSG, NOT_MADEDT) VALUES (100, @p0, 'INFO', 'Rates have changed', NOW())", cust);
             Notification unread = api.Notification(Notice("Notification", cust)).Notice.Single();
             Assert.Equal("Rates have changed", unread.msg);
             Assert.Equal("0", unread.isRead);
@@ -97,11 +86,11 @@ namespace TALTAREL.Tests
         public void FetchFCMCheck_StoresThePushTokenOfACustomersMobileUser()
         {
             string cust = NewCustomer(), other = NewCustomer();
-            Sql("INSERT INTO MOBUSR (MUSR_CCODE, MUSR_REMCODE, MUSR_DEVICEUID, MUSR_STATUS) VALUES (100, @p0, @p1, 1)", cust, Device);
+            TestEnv.Sql("INSERT INTO MOBUSR (MUSR_CCODE, MUSR_REMCODE, MUSR_DEVICEUID, MUSR_STATUS) VALUES (100, @p0, @p1, 1)", cust, Device);
             FetchFCMCheckRequest req = new FetchFCMCheckRequest { dateStamp = Day, serviceName = "FetchFCMCheck", CompanyCode = Company, DeviceId = Device, RemCode = cust, FcmCode = "token-" + cust };
             req.signature = TestEnv.Sign(Key, Day, req.serviceName, Company, Device);
             Assert.Equal(1, api.FetchFCMCheck(req).ApiResponse.StatusCode);
-            Assert.Equal("token-" + cust, Sql("SELECT MUSR_FCMCODE FROM MOBUSR WHERE MUSR_REMCODE = @p0", cust));
+            Assert.Equal("token-" + cust, TestEnv.Sql("SELECT MUSR_FCMCODE FROM MOBUSR WHERE MUSR_REMCODE = @p0", cust));
 
             req.RemCode = other;   // a customer without a mobile user
             Assert.Equal(" Updation Failed", api.FetchFCMCheck(req).ApiResponse.Details);
@@ -116,7 +105,7 @@ namespace TALTAREL.Tests
             req.signature = TestEnv.Sign(ContactKey, Day, req.serviceName, Company, Device);
             AddContactUsResponse added = api.AddContactUs(req);
             Assert.Equal(1, added.ApiResponse.StatusCode);
-            Assert.Equal(req.description, Sql("SELECT CU_DESCP FROM PBC143CONTACTUS WHERE CU_ID = @p0", added.flag));
+            Assert.Equal(req.description, TestEnv.Sql("SELECT CU_DESCP FROM PBC143CONTACTUS WHERE CU_ID = @p0", added.flag));
 
             FetchContactusRequest fetch = new FetchContactusRequest { dateStamp = Day, serviceName = "FetchContactus", CompanyCode = Company, DeviceID = Device };
             fetch.signature = TestEnv.Sign(ContactKey, Day, fetch.serviceName, Company, Device);
@@ -174,7 +163,7 @@ namespace TALTAREL.Tests
         public void LoltyPTSHistory_GivesTheCustomersPoints()
         {
             string cust = NewCustomer();
-            Sql("INSERT INTO PBC485LPCUST (LPC_CCODE, LPC_REMCODE, LPC_SRC, LPC_COLLPTS, LPC_LPID, LPC_DATE) SELECT 100, @p0, 'Remittance', 12, LP_ID, NOW() FROM PBC485LPCMPY WHERE LP_CODE = 'LP1'", cust);
+            TestEnv.Sql("INSERT INTO PBC485LPCUST (LPC_CCODE, LPC_REMCODE, LPC_SRC, LPC_COLLPTS, LPC_LPID, LPC_DATE) SELECT 100, @p0, 'Remittance', 12, LP_ID, NOW() FROM PBC485LPCMPY WHERE LP_CODE = 'LP1'", cust);
             LPRequest req = new LPRequest { dateStamp = Day, serviceName = "LoltyPTSHistory", companyCode = Company, customerID = cust, deviceId = Device };
             req.signature = CustSign(req.serviceName, cust);
             FetchLPHistoryResponse res = api.LoltyPTSHistory(req);

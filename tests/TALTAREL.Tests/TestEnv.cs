@@ -1,4 +1,6 @@
 using System;
+using System.Configuration;
+using System.Data.SqlClient;
 using System.IO;
 using System.Security.Cryptography;
 using System.Text;
@@ -23,6 +25,18 @@ namespace TALTAREL.Tests
             foreach (string field in fields)
                 key = new HMACSHA256(key).ComputeHash(Encoding.UTF8.GetBytes(field));
             return Convert.ToBase64String(new HMACSHA256(key).ComputeHash(Encoding.UTF8.GetBytes("SignatureVersion4")));
+        }
+
+        /// <summary>Setup only: rows that another part of the program writes (SQL text, values as @p0, @p1...).</summary>
+        internal static object Sql(string text, params object[] values)
+        {
+            using (SqlConnection con = new SqlConnection(ConfigurationManager.ConnectionStrings["con_string"].ConnectionString))
+            using (SqlCommand cmd = new SqlCommand(text, con))
+            {
+                for (int i = 0; i < values.Length; i++) cmd.Parameters.AddWithValue("@p" + i, values[i] ?? DBNull.Value);
+                con.Open();
+                return cmd.ExecuteScalar();
+            }
         }
 
         internal static bool WaitFor(Func<bool> condition)
