@@ -859,9 +859,13 @@ CREATE PROCEDURE SP_APPROVEBRANCHDEAL(IN CCODE INT, IN TTDLB_REF BIGINT, IN TTDL
 BEGIN
     -- Head office's decision on an open branch deal: the rates it fixes, the agent deal it is set
     -- against, the status (1 approved, 2 rejected) and its remark. Approving needs an agent deal with
-    -- the amount still available. Rows affected 1, 0 when the deal is not there or already approved.
-    IF IFNULL(TTDLB_STATUS, 0) = 1 AND IFNULL(InterfaceCls_DealAvail(CCODE, TTDLB_DLREF), -1) < IFNULL(TTDLB_DLAMT, 0) THEN
-        SIGNAL SQLSTATE '45000' SET MESSAGE_TEXT = 'SP_APPROVEBRANCHDEAL: not enough available on the agent deal';
+    -- the amount still available, not deleted, of the branch deal's agent and the currency sent. Rows
+    -- affected 1, 0 when the deal is not there or already approved.
+    IF IFNULL(TTDLB_STATUS, 0) = 1 AND IFNULL((SELECT InterfaceCls_DealAvail(CCODE, t.TTDL_REF) FROM PBC175TTDL t
+            JOIN PBC175TTDLBR b ON b.TTDLB_CCODE = CCODE AND b.TTDLB_REF = TTDLB_REF AND b.TTDLB_AGENT = t.TTDL_DLAGENT
+            WHERE t.TTDL_CCODE = CCODE AND t.TTDL_REF = TTDLB_DLREF AND t.TTDL_DLCUR = TTDLB_DLCUR AND t.TTDL_Status <> 9), -1)
+        < IFNULL(TTDLB_DLAMT, 0) THEN
+        SIGNAL SQLSTATE '45000' SET MESSAGE_TEXT = 'SP_APPROVEBRANCHDEAL: no such agent deal with enough available';
     END IF;
     UPDATE PBC175TTDLBR b SET b.TTDLB_DLCUR = TTDLB_DLCUR, b.TTDLB_DLAMT = TTDLB_DLAMT, b.TTDLB_INTBRATE = TTDLB_INTBRATE,
         b.TTDLB_OPR = TTDLB_OPR, b.TTDLB_MINSRATE = TTDLB_MINSRATE, b.TTDLB_NORSRATE = TTDLB_NORSRATE,

@@ -405,10 +405,11 @@ CREATE PROCEDURE SP_PBC159_PREPAREPO(IN CCODE INT, IN POM_REF BIGINT, IN POM_BAN
     IN POM_CURR VARCHAR(20), IN POM_AMT DECIMAL(18,4), IN POM_RMRK VARCHAR(500), IN POM_MADEBY INT, IN RM_STATUS INT,
     IN BR INT, IN xmlString LONGTEXT, IN Operation VARCHAR(20), OUT Newno BIGINT)
 BEGIN
-    -- I: prepares a payment order of the approved TTs listed in @xmlString (column RM_REF, else the
-    -- first); its amount is @POM_AMT, else the TTs' FC total. U: changes a prepared order and adds the
-    -- listed TTs. D: deletes a prepared order and frees its TTs. Newno = the order's reference, 0 when
-    -- no such prepared order. A new order none of whose listed TTs is approved and free raises 45000.
+    -- I: prepares a payment order of the approved TTs of its bank and currency listed in @xmlString
+    -- (column RM_REF, else the first); its amount is @POM_AMT, else the TTs' FC total. U: changes a
+    -- prepared order and adds the listed TTs of its bank and currency. D: deletes a prepared order and
+    -- frees its TTs. Newno = the order's reference, 0 when no such prepared order. A new order none of
+    -- whose listed TTs is approved and free raises 45000.
     DECLARE op CHAR(1) DEFAULT OpCode(Operation, 'IUD');
     DECLARE n INT DEFAULT XmlCount(xmlString, 'dtDetails');
     DECLARE i INT DEFAULT 1;
@@ -418,6 +419,7 @@ BEGIN
     IF op = 'I' THEN
         WHILE i <= n DO
             IF EXISTS (SELECT 1 FROM PBC147RM r WHERE r.RM_CCODE = CCODE AND r.RM_STATUS = '1' AND r.RM_POREF IS NULL
+                       AND r.RM_BANK = POM_BANK AND r.RM_CURR = POM_CURR
                        AND r.RM_REF = CAST(XmlAttr(xmlString, 'dtDetails', i, 'RM_REF', 1, 'trim') AS UNSIGNED)) THEN
                 SET ok = ok + 1;
             END IF;
@@ -446,7 +448,7 @@ BEGIN
         WHILE i <= n DO
             UPDATE PBC147RM r SET r.RM_POREF = po, r.RM_STATUS = '2'
             WHERE r.RM_CCODE = CCODE AND r.RM_REF = CAST(XmlAttr(xmlString, 'dtDetails', i, 'RM_REF', 1, 'trim') AS UNSIGNED)
-              AND r.RM_STATUS = '1' AND r.RM_POREF IS NULL;
+              AND r.RM_STATUS = '1' AND r.RM_POREF IS NULL AND r.RM_BANK = POM_BANK AND r.RM_CURR = POM_CURR;
             SET i = i + 1;
         END WHILE;
         UPDATE PBC159POM p SET p.POM_AMT = IFNULL(p.POM_AMT,
@@ -699,13 +701,14 @@ CREATE PROCEDURE SP_PBC162TRF(IN TRF_REF BIGINT, IN TRF_DATE DATETIME, IN TRF_TT
     OUT RM_REF VARCHAR(20))
 BEGIN
     -- I: enters a refund of a TT; U: changes an entered one; D: deletes an entered one (status 9).
-    -- RM_REF = its reference, '0' when none changed. An unknown TT, or a second live refund of it,
-    -- raises 45000.
+    -- RM_REF = its reference, '0' when none changed. An unknown TT, one with no confirmed stop payment
+    -- (TSP_STATUS 2), or a second live refund of it, raises 45000.
     DECLARE op CHAR(1) DEFAULT OpCode(`type`, 'IUD');
     IF op IS NULL THEN SIGNAL SQLSTATE '45000' SET MESSAGE_TEXT = 'Unknown operation'; END IF;
     IF op = 'I' THEN
-        IF NOT EXISTS (SELECT 1 FROM PBC147RM r WHERE r.RM_CCODE = TRF_CCODE AND r.RM_REF = TRF_TTREF) THEN
-            SIGNAL SQLSTATE '45000' SET MESSAGE_TEXT = 'Unknown transfer';
+        IF NOT EXISTS (SELECT 1 FROM PBC147RM r JOIN PBC161TSP t ON t.TSP_TTREF = r.RM_REF AND t.TSP_STATUS = 2
+                       WHERE r.RM_CCODE = TRF_CCODE AND r.RM_REF = TRF_TTREF) THEN
+            SIGNAL SQLSTATE '45000' SET MESSAGE_TEXT = 'Unknown or not stopped transfer';
         END IF;
         IF EXISTS (SELECT 1 FROM PBC162TRF f WHERE f.TRF_CCODE = TRF_CCODE AND f.TRF_TTREF = TRF_TTREF
                    AND f.TRF_STATUS NOT IN (2, 9)) THEN

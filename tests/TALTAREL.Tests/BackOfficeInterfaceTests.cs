@@ -243,6 +243,22 @@ namespace TALTAREL.Tests
             Assert.Equal(9, inf.FetchTTDeal(100, spare).Rows[0]["TTDL_Status"]);
         }
 
+        [Fact]
+        public void TTDeals_ApprovalNeedsALiveAgentDealOfTheBranchDealsAgentAndCurrency()
+        {
+            int agent = Rnd.Next(100000, 2000000000);
+            long deal = AgentDeal(agent, 1000m, 0), others = AgentDeal(agent + 1, 1000m, 0), gone = AgentDeal(agent, 1000m, 0);
+            Assert.Equal(gone, inf.TTDealProcess(100, 1, "TT", "2026", "1", 0, gone, Day, "TT", agent, "USD", 1m, "GBP", 1m, "/", 1m,
+                "GBP", 1m, 1m, 0, 1m, Day, "", 0, 1, "cancel", "", 0, 0, 1, "D"));
+            Func<long, string, int> approve = (dl, cur) =>
+                inf.BranchHOApprove(100, BranchDeal(agent, 100m, "I", 0), cur, 100m, 1.24m, '/', 1.23m, 1.25m, dl, 1, 2, "ok");
+            Assert.Equal(0, approve(others, "USD"));   // another agent's deal
+            Assert.Equal(0, approve(deal, "GBP"));     // another currency
+            Assert.Equal(0, approve(gone, "USD"));     // a deleted deal
+            Assert.Equal(1000m, inf.FetchTTDeal(100, others).Rows[0]["TTDL_AVLAMT"]);
+            Assert.Equal(1, approve(deal, "USD"));
+        }
+
         readonly FCCls fc = new FCCls();
 
         static DataTable Notes(string currency, decimal amount)

@@ -290,10 +290,28 @@ namespace TALTAREL.Tests
             long sp = StopPayment(tt);
             Assert.Equal(sp, StopPayment(tt, "D", sp));
             Assert.Empty(trx.BindSPProcess(100, sp).Rows);
-            Assert.True(StopPayment(tt) > 0);   // a deleted one does not block a new request
+            long sp2 = StopPayment(tt);   // a deleted one does not block a new request
+            Assert.Equal(1, trx.SPConfirm(100, tt, sp2, 9, "stopped", "BNK-2", "C", 2));
             long rf = Refund(tt);
             Assert.Equal(rf, Refund(tt, "D", rf));
             Assert.Empty(trx.RetrieveRefund(100, rf).Rows);
+        }
+
+        [Fact]
+        public void PaymentOrderTakesOnlyItsBankAndCurrency_RefundOnlyAfterAConfirmedStop()
+        {
+            int bank = 70000 + Next();
+            long tt = ApprovedTT(Party("Pomatch", bank), 10m), other = ApprovedTT(Party("Poother", 70000 + Next()), 10m);
+            Assert.Equal(-1L, trx.POProcess(100, 0, "USD", 1, bank, 0m, "", 0, 9, 900, Refs(tt), "I"));     // another currency
+            Assert.Equal(-1L, trx.POProcess(100, 0, "LKR", 1, bank, 0m, "", 0, 9, 900, Refs(other), "I"));  // another bank
+            long po = trx.POProcess(100, 0, "LKR", 1, bank, 0m, "", 0, 9, 900, Refs(tt), "I");
+            Assert.Equal(po, trx.POProcess(100, po, "LKR", 1, bank, 0m, "", 0, 9, 900, Refs(other), "U"));
+            Assert.Single(trx.BindTransByPO(100, po).Rows);
+
+            long sp = StopPayment(other);
+            Assert.Equal(0L, Refund(other));   // stop requested, not confirmed
+            Assert.Equal(1, trx.SPConfirm(100, other, sp, 9, "stopped", "BNK-3", "C", 2));
+            Assert.True(Refund(other) > 0);
         }
 
         // ------------------------------------------------------------------ inter-branch TTs
