@@ -90,15 +90,16 @@ BEGIN
     SELECT REM_ID AS CustomerID FROM DUAL WHERE v_id IS NOT NULL;
 END $$
 
--- RemittanceUpdateStatus: sets the status of the customer's transaction to that beneficiary and gives
--- its transactionId; no row when there is no such transaction.
+-- RemittanceUpdateStatus: sets the status of the customer's OTP-verified (1) transaction to that
+-- beneficiary and gives its transactionId; no row when there is no such verified transaction.
 CREATE PROCEDURE SPMOB_TT_UPDATESTATUS(IN RM_CCODE INT, IN RM_REMID INT, IN RM_BENSLNO INT, IN RM_STATUS VARCHAR(20), IN RM_TXNREFNO BIGINT)
 BEGIN
+    DECLARE v_done INT DEFAULT 0;
     UPDATE PBC147RM r SET r.RM_STATUS = RM_STATUS
-     WHERE r.RM_CCODE = RM_CCODE AND r.RM_REF = RM_TXNREFNO AND r.RM_REM = RM_REMID AND r.RM_BENSLNO = RM_BENSLNO;
-    SELECT CAST(r.RM_REF AS CHAR) AS transactionId
-      FROM PBC147RM r
-     WHERE r.RM_CCODE = RM_CCODE AND r.RM_REF = RM_TXNREFNO AND r.RM_REM = RM_REMID AND r.RM_BENSLNO = RM_BENSLNO;
+     WHERE r.RM_CCODE = RM_CCODE AND r.RM_REF = RM_TXNREFNO AND r.RM_REM = RM_REMID AND r.RM_BENSLNO = RM_BENSLNO
+       AND r.RM_STATUS = '1';
+    SET v_done = ROW_COUNT();
+    SELECT CAST(RM_TXNREFNO AS CHAR) AS transactionId FROM DUAL WHERE v_done > 0;
 END $$
 
 -- DisplayTransactionStatus: the customer's transactions, newest first (class Txns).
@@ -262,8 +263,9 @@ BEGIN
      WHERE r.RM_CCODE = RM_CCODE AND r.RM_REF = RM_TXNREFNO;
 END $$
 
--- AgentTxnVerifcation: agent CustID (REM_ISAGENT 1) records the cash collected for a transaction not
--- yet collected; it becomes 3. Gives the transaction, no row when nothing was recorded.
+-- AgentTxnVerifcation: agent CustID (REM_ISAGENT 1) records the cash collected for an OTP-verified (1)
+-- cash (no JudoPay answer) transaction not yet collected; it becomes 3. Gives the transaction, no row
+-- when nothing was recorded.
 CREATE PROCEDURE SPMOB_UPDATEAGENTTXN(IN ReferenceNo BIGINT, IN Message VARCHAR(500), IN CustID INT,
                                       IN CollectedAmount DECIMAL(18,4), IN BalanceAmount DECIMAL(18,4), IN CashierID INT)
 BEGIN
@@ -272,7 +274,7 @@ BEGIN
         UPDATE PBC147RM r
            SET r.RM_AGENTID = CustID, r.RM_CASHIERID = CashierID, r.RM_COLLAMT = CollectedAmount,
                r.RM_BALAMT = BalanceAmount, r.RM_AGENTMSG = Message, r.RM_COLLDT = NOW(), r.RM_STATUS = '3'
-         WHERE r.RM_REF = ReferenceNo AND r.RM_COLLDT IS NULL;
+         WHERE r.RM_REF = ReferenceNo AND r.RM_COLLDT IS NULL AND r.RM_STATUS = '1' AND r.RM_JUDOSTATUS IS NULL;
         SET v_done = ROW_COUNT();
     END IF;
     SELECT CAST(ReferenceNo AS CHAR) AS ReferenceNo, '3' AS RMStatus FROM DUAL WHERE v_done > 0;

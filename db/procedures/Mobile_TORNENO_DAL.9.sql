@@ -167,7 +167,7 @@ END $$
 
 -- The invited friend, now customer REFCUSTID, confirms the pending invitation of mobile REFMOBILE
 -- (from customer CUSTID when given). Newno = the referral's number; 0 when there is no pending
--- invitation or REFCUSTID is no customer of the company.
+-- invitation or REFCUSTID is no customer of the company with that mobile.
 CREATE PROCEDURE SPMOB_CONFIRMPROMOTION(IN CCODE INT, IN REFCUSTID VARCHAR(20), IN CUSTID VARCHAR(20), IN REFMOBILE VARCHAR(30),
     IN DEVICEID VARCHAR(200), OUT Newno INT)
 BEGIN
@@ -177,7 +177,8 @@ BEGIN
      WHERE f.REF_CCODE = CCODE AND f.REF_MOBILE = REFMOBILE AND f.REF_STATUS = 0
        AND (IFNULL(CUSTID, '') = '' OR CAST(f.REF_CUSTID AS CHAR) = CUSTID)
      ORDER BY f.REF_ID LIMIT 1);
-    IF v_id IS NOT NULL AND EXISTS (SELECT 1 FROM PBC143REM r WHERE r.REM_CCODE = CCODE AND CAST(r.REM_CODE AS CHAR) = REFCUSTID) THEN
+    IF v_id IS NOT NULL AND EXISTS (SELECT 1 FROM PBC143REM r WHERE r.REM_CCODE = CCODE AND CAST(r.REM_CODE AS CHAR) = REFCUSTID
+                                    AND r.REM_LMOBILE = REFMOBILE) THEN
         UPDATE PBC485LPREFER f SET f.REF_STATUS = 1, f.REF_REFCUSTID = REFCUSTID, f.REF_CONFDEVICE = DEVICEID, f.REF_CONFDT = NOW()
          WHERE f.REF_ID = v_id;
         SET Newno = v_id;

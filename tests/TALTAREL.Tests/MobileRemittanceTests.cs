@@ -54,6 +54,20 @@ namespace TALTAREL.Tests
             return api.VerifyOTPWithTXN(r);
         }
 
+        private string VerifiedTxn(string customer, string bene)
+        {
+            string txn = Remit(customer, bene).TxnDetail[0].transactionId;
+            Assert.Equal(1, VerifyOtp(customer, txn, ResendOtp(txn).CustomerMail[0].OTP).ApiResponse.StatusCode);
+            return txn;
+        }
+
+        private TransactionStatusUpdateResponse UpdateStatus(string customer, string bene, string txn)
+        {
+            TransactionStatusUpdateRequest update = new TransactionStatusUpdateRequest { dateStamp = Day, CompanyCode = "100", serviceName = "RemittanceUpdateStatus", CustomerID = customer, DeviceId = device, REMITTERID = bene, Status = "2", txnRefNo = txn };
+            update.signature = TestEnv.Sign("SIGNATURE_KEY_PLACEHOLDER", update.dateStamp, update.CompanyCode, update.serviceName, update.CustomerID, update.DeviceId, update.REMITTERID, update.Status, update.txnRefNo);
+            return api.RemittanceUpdateStatus(update);
+        }
+
         private AgentTxnVerifcationResponse Collect(string agent, string txn)
         {
             return api.AgentTxnVerifcation(new AgentTxnVerifcationRequest { Ccode = "100", TxnRefno = txn, AgetntCustID = agent, CashierID = "7", Remarks = "cash", CollectedAmount = 105, BalancedAmount = 0 });
@@ -83,9 +97,7 @@ namespace TALTAREL.Tests
             Assert.Equal(1, uploaded.ApiResponse.StatusCode);
             Assert.Equal(customer, uploaded.CustId);
 
-            TransactionStatusUpdateRequest update = new TransactionStatusUpdateRequest { dateStamp = Day, CompanyCode = "100", serviceName = "RemittanceUpdateStatus", CustomerID = customer, DeviceId = device, REMITTERID = bene, Status = "2", txnRefNo = txn };
-            update.signature = TestEnv.Sign("SIGNATURE_KEY_PLACEHOLDER", update.dateStamp, update.CompanyCode, update.serviceName, update.CustomerID, update.DeviceId, update.REMITTERID, update.Status, update.txnRefNo);
-            TransactionStatusUpdateResponse updated = api.RemittanceUpdateStatus(update);
+            TransactionStatusUpdateResponse updated = UpdateStatus(customer, bene, txn);
             Assert.Equal(1, updated.ApiResponse.StatusCode);
             Assert.Equal(txn, updated.transactionId);
 
@@ -192,7 +204,7 @@ namespace TALTAREL.Tests
         {
             var (customer, bene) = NewCustomer();
             var (agent, _) = NewCustomer(agent: 1);
-            string txn = Remit(customer, bene).TxnDetail[0].transactionId;
+            string txn = VerifiedTxn(customer, bene);
             FetchAgentTxnReceiptRequest r = new FetchAgentTxnReceiptRequest { dateStamp = Day, serviceName = "FetchAgentTXNReceipt", cmpyCode = "100", txnRefNo = txn, DeviceId = device, customerID = agent };
             r.signature = TestEnv.Sign("SIGNING_KEY_PLACEHOLDER", r.dateStamp, r.cmpyCode, r.serviceName, r.customerID, r.DeviceId, r.txnRefNo);
             AgentTxnReceipt toCollect = api.FetchAgentTXNReceipt(r, "127.0.0.1", "test").TxnReceipt.Single();
@@ -214,10 +226,24 @@ namespace TALTAREL.Tests
         {
             var (customer, bene) = NewCustomer();
             var (agent, _) = NewCustomer(agent: 1);
-            string txn = Remit(customer, bene).TxnDetail[0].transactionId;
+            string txn = VerifiedTxn(customer, bene);
             Assert.Equal("0", Collect(customer, txn).flag);
             Assert.Equal("1", Collect(agent, txn).flag);
             Assert.Equal("0", Collect(agent, txn).flag);
+        }
+
+        [Fact]
+        public void OnlyAVerifiedTransactionIsPaidOrCollected_AndACardPaidOneIsNotCollected()
+        {
+            var (customer, bene) = NewCustomer();
+            var (agent, _) = NewCustomer(agent: 1);
+            string unverified = Remit(customer, bene).TxnDetail[0].transactionId;
+            Assert.Equal("Transaction status updation failed", UpdateStatus(customer, bene, unverified).ApiResponse.Details);
+            Assert.Equal("0", Collect(agent, unverified).flag);
+            string card = VerifiedTxn(customer, bene);
+            Assert.Equal("1", api.UpdateJudoPayStatus(new JudoPayStatusRequest { referenceNo = card, Status = "1", Message = "Success" }).flag);
+            Assert.Equal("0", Collect(agent, card).flag);
+            Assert.Equal("Transaction status updation failed", UpdateStatus(customer, bene, card).ApiResponse.Details);
         }
     }
 }

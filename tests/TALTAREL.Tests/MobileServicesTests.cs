@@ -218,6 +218,16 @@ namespace TALTAREL.Tests
         }
 
         [Fact]
+        public void ReferAFriend_OnlyTheCustomerOfTheInvitedMobileConfirms()
+        {
+            string cust = NewCustomer(), mobile = "079" + Tag(), stranger = NewCustomer();
+            AddPromotionRequest invite = new AddPromotionRequest { dateStamp = Day, serviceName = "AddPromotion", companyCode = Company, deviceId = Device, customerId = cust, mobile = mobile, signature = CustSign("AddPromotion", cust) };
+            Assert.Equal(1, api.AddPromotion(invite).ApiResponse.StatusCode);
+            ConfirmPromotionRequest confirm = new ConfirmPromotionRequest { dateStamp = Day, serviceName = "PromotionConfirm", companyCode = Company, deviceId = Device, referedcustomerID = stranger, customerID = cust, mobile = mobile, signature = CustSign("PromotionConfirm", stranger) };
+            Assert.Equal("Promotion confirmation failed", api.PromotionConfirm(confirm).ApiResponse.Details);
+        }
+
+        [Fact]
         public void ReferAFriend_RefusesAnUnknownCustomerAndABadSignature()
         {
             AddPromotionRequest invite = new AddPromotionRequest { dateStamp = Day, serviceName = "AddPromotion", companyCode = Company, deviceId = Device, customerId = "99999999", mobile = "079" + Tag(), signature = CustSign("AddPromotion", "99999999") };
