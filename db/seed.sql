@@ -137,3 +137,8 @@ INSERT INTO PBC352SUSTYP (SUSTYP_CCODE, SUSTYP_CODE, SUSTYP_NME) VALUES
 -- A sending agent abroad for inward remittances (IRCls.GetIrAgent; db/procedures/IRcls.sql).
 INSERT IGNORE INTO PBC266EXM (EXM_CCODE, EXM_CODE, EXM_NAME, EXM_COU, EXM_STATUS) VALUES
     (100, 'EXM1', 'Gulf Exchange', 'AE', 1);
+
+-- The fields company 100's suspect check compares by default (AMLCls.FillChkFld lists them;
+-- SP_PBC357SUSPCHKFLD_OPERATION changes them).
+INSERT INTO PBC357SUSPCHKFLD (FLD_CCODE, FLD_SLNO, FLD_LIST1, FLD_REMARKS, FLD_STATUS, FLD_STATE) VALUES
+    (100, 1, 'REM_FULLNAME,REM_IDNO,REM_LMOBILE,BEN_NAME,BEN_ACCNO', 'Default', 1, 2);

@@ -507,12 +507,11 @@ END $$
 
 CREATE PROCEDURE SP_FILLSUSCHKFLD(IN CCODE INT)
 BEGIN
-    -- The fields a suspect check can compare (fixed by the screening).
-    SELECT 'REM_FULLNAME' AS FLD_CODE, 'Customer name' AS FLD_NAME UNION ALL
-    SELECT 'REM_IDNO', 'Customer ID number' UNION ALL
-    SELECT 'REM_LMOBILE', 'Customer mobile' UNION ALL
-    SELECT 'BEN_NAME', 'Beneficiary name' UNION ALL
-    SELECT 'BEN_ACCNO', 'Beneficiary account';
+    -- The fields a suspect check of the company compares: its PBC357SUSPCHKFLD list (FLD_LIST1, comma
+    -- separated; db/seed.sql holds company 100's defaults), one row a field.
+    SELECT j.FLD_CODE FROM PBC357SUSPCHKFLD f,
+           JSON_TABLE(CONCAT('["', REPLACE(f.FLD_LIST1, ',', '","'), '"]'), '$[*]' COLUMNS (n FOR ORDINALITY, FLD_CODE VARCHAR(100) PATH '$')) j
+     WHERE f.FLD_CCODE = CCODE ORDER BY j.n;
 END $$
 
 CREATE PROCEDURE SP_FILLRISKWEIGH(IN CCODE INT)

@@ -267,9 +267,13 @@ END $$
 
 CREATE PROCEDURE SP_CASHDEPOSITpopups(IN CCODE INT, IN BASECURR VARCHAR(10), IN LOCALCURR VARCHAR(10), IN LCACC BIGINT)
 BEGIN
-    -- Table 0 currencies, 1 cash accounts, 2 bank accounts (in the base or local currency).
+    -- Table 0 currencies, 1 cash accounts (only LCACC when sent), 2 bank accounts (in the base or
+    -- local currency).
     SELECT c.CM_CODE, c.CM_NAME FROM PBC117CM c WHERE c.CM_CCODE = CCODE ORDER BY c.CM_CODE;
-    CALL ACC_Accounts(CCODE, 'C', 0);
+    SELECT a.COA5_ACCODE, a.COA5_NAME, a.COA5_TYP FROM PBC138COA5 a
+    WHERE a.COA5_CCODE = CCODE AND IFNULL(a.COA5_STAT, 1) = 1 AND a.COA5_TYP = 'C'
+      AND (IFNULL(LCACC, 0) = 0 OR a.COA5_ACCODE = LCACC)
+    ORDER BY a.COA5_ACCODE;
     SELECT b.RBANK_CODE, b.RBANK_NAME, b.RBANK_ACC, b.RBANK_CURR FROM PBC230RBANK b
     WHERE b.RBANK_CCODE = CCODE
       AND (IFNULL(BASECURR, '') = '' OR b.RBANK_CURR IN (BASECURR, IFNULL(LOCALCURR, BASECURR)))
@@ -284,9 +288,13 @@ END $$
 
 CREATE PROCEDURE SP_ACCFILLCLIENT(IN CCODE INT, IN DebitAccCode BIGINT)
 BEGIN
-    -- The clients a payment can be made for (the company's customers).
+    -- The clients a payment can be made for: the customers of the debit account's customer ledger
+    -- (PBC189SGL lines of type 2 on DebitAccCode; every customer when no account is sent).
     SELECT r.REM_CODE, TRIM(CONCAT(IFNULL(r.REM_FNAME, ''), ' ', IFNULL(r.REM_LNAME, ''))) AS REM_NAME
-    FROM PBC143REM r WHERE r.REM_CCODE = CCODE ORDER BY r.REM_CODE;
+    FROM PBC143REM r WHERE r.REM_CCODE = CCODE
+      AND (IFNULL(DebitAccCode, 0) = 0 OR EXISTS (SELECT 1 FROM PBC189SGL g WHERE g.SGL_CCODE = CCODE
+           AND g.SGL_ACC = DebitAccCode AND g.SGL_GLTYPE = 2 AND g.SGL_CUST = r.REM_CODE))
+    ORDER BY r.REM_CODE;
 END $$
 
 -- ---- Cheque books ----

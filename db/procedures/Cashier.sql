@@ -31,8 +31,8 @@ END $$
 CREATE PROCEDURE TLRPOSITION(IN CCODE INT, IN CID INT, IN BC VARCHAR(10), IN EN INT, IN DT VARCHAR(50))
 BEGIN
     -- A cashier's (CID; 0 = every cashier of branch EN) cash per currency and its value in the base
-    -- currency BC at the teller rate (units of the currency for one BC). The position is the current
-    -- one: DT (sent by ReportCls) does not narrow it.
+    -- currency BC at the teller rate (units of the currency for one BC). DT (sent by ReportCls): the
+    -- position on that day, i.e. the balances that stood by its end (not changed since).
     SELECT f.FCLC_EMP AS CASHIER, u.UM_NAME, f.FCLC_EN AS ENTITY, f.FCLC_CURR AS CURRENCY, m.CM_NAME, f.FCLC_AMT AS BALANCE,
            x.RATE, ROUND(f.FCLC_AMT / x.RATE, 4) AS BCAMOUNT
       FROM PBC311FCLC f
@@ -44,6 +44,7 @@ BEGIN
      WHERE f.FCLC_CCODE = CCODE
        AND (IFNULL(CID, 0) = 0 OR f.FCLC_EMP = CID)
        AND (IFNULL(EN, 0) = 0 OR f.FCLC_EN = EN)
+       AND (TextDate(DT) IS NULL OR f.FCLC_MODIDT < TextDate(DT) + INTERVAL 1 DAY)
      ORDER BY f.FCLC_EMP, f.FCLC_CURR;
 END $$
 
@@ -100,10 +101,11 @@ END $$
 
 CREATE PROCEDURE GetBalQty_Bulk(IN CCODE INT, IN Entity INT, IN UserID INT, IN Curr VARCHAR(10), IN Typ INT, OUT Balqty BIGINT)
 BEGIN
-    -- The cashier's balance of a currency (whole units).
+    -- The cashier's balance of a currency (whole units), of currency type Typ (FCLC_TYP).
     SELECT FLOOR(IFNULL(SUM(f.FCLC_AMT), 0)) INTO Balqty FROM PBC311FCLC f
      WHERE f.FCLC_CCODE = CCODE AND f.FCLC_EMP = UserID AND f.FCLC_CURR = Curr
-       AND (IFNULL(Entity, 0) = 0 OR f.FCLC_EN IS NULL OR f.FCLC_EN = Entity);
+       AND (IFNULL(Entity, 0) = 0 OR f.FCLC_EN IS NULL OR f.FCLC_EN = Entity)
+       AND (IFNULL(Typ, 0) = 0 OR f.FCLC_TYP IS NULL OR f.FCLC_TYP = Typ);
 END $$
 
 CREATE PROCEDURE SP_GETSGLBALANCE(IN CCODE INT, IN brCode INT, IN userId INT)
@@ -121,12 +123,14 @@ END $$
 
 CREATE PROCEDURE SP_GETREFNODETAILS(IN CCODE INT, IN REFNO BIGINT, IN SOURCE INT)
 BEGIN
-    -- A remittance to pay back or collect: its customer, amount, what was paid out on it and the rest.
+    -- A remittance to pay back or collect: its customer, amount, what was paid out on it (payments of
+    -- source SOURCE) and the rest.
     SELECT t.RM_REF AS REFNO, SOURCE AS SOURCE, t.RM_REM AS CUSTCODE, c.REM_FULLNAME AS CUSNAME, t.RM_CURR, t.RM_FCAMT,
            t.RM_LCAMT AS AMOUNT, p.PAID AS AMTPAID, t.RM_LCAMT - p.PAID AS BALANCE
       FROM PBC147RM t
       LEFT JOIN PBC143REM c ON c.REM_CODE = t.RM_REM
-      JOIN (SELECT IFNULL(SUM(x.CPMNT_AMTPAID), 0) AS PAID FROM PBC172CPMNT x WHERE x.CPMNT_CCODE = CCODE AND x.CPMNT_REF = REFNO) p
+      JOIN (SELECT IFNULL(SUM(x.CPMNT_AMTPAID), 0) AS PAID FROM PBC172CPMNT x WHERE x.CPMNT_CCODE = CCODE AND x.CPMNT_REF = REFNO
+                  AND (IFNULL(SOURCE, 0) = 0 OR x.CPMNT_SOURCE = SOURCE)) p
      WHERE t.RM_CCODE = CCODE AND t.RM_REF = REFNO;
 END $$
 
@@ -203,11 +207,11 @@ END $$
 
 CREATE PROCEDURE SP_GETTRANSBYREM(IN CCODE INT, IN REMID INT, IN BRCODE INT, IN PAYTYPE INT)
 BEGIN
-    -- The customer's remittances that no receipt has paid yet (BRCODE and PAYTYPE are not kept on a
-    -- remittance, so they do not narrow the list).
+    -- The customer's remittances of branch BRCODE and pay type PAYTYPE that no receipt has paid yet.
     SELECT t.RM_REF, t.RM_DATE, t.RM_CURR, t.RM_FCAMT, t.RM_LCAMT, t.RM_CHARGE, IFNULL(t.RM_LCAMT, 0) + IFNULL(t.RM_CHARGE, 0) AS AMOUNT
       FROM PBC147RM t
      WHERE t.RM_CCODE = CCODE AND t.RM_REM = REMID
+       AND (IFNULL(BRCODE, 0) = 0 OR t.RM_BR = BRCODE) AND (IFNULL(PAYTYPE, 0) = 0 OR t.RM_PAYTYPE = PAYTYPE)
        AND NOT EXISTS (SELECT 1 FROM CREGD d WHERE d.CREGD_CCODE = t.RM_CCODE AND d.CREGD_KIND = 'T' AND d.CREGD_REF = t.RM_REF)
        AND NOT EXISTS (SELECT 1 FROM CREG r WHERE r.CREG_CCODE = t.RM_CCODE AND r.RCPT_REF = t.RM_REF)
      ORDER BY t.RM_REF;

@@ -278,12 +278,14 @@ END $$
 
 CREATE PROCEDURE SP_CHKCOUNTRYDUP(IN COU_CCODE INT, IN COU_CODE VARCHAR(50), IN COU_NME VARCHAR(200), IN Operation VARCHAR(20), IN COU_RG VARCHAR(50))
 BEGIN
-    -- Country duplicate check; a country name clashes in any region (COU_RG is accepted, not used).
+    -- Country duplicate check: the code clashes anywhere, the name within the region COU_RG (any
+    -- region when none is sent).
     DECLARE isUpd INT DEFAULT UPPER(TRIM(IFNULL(Operation, ''))) IN ('U', 'UPDATE', 'EDIT', 'MODIFY', '2');
     SELECT c.* FROM PBC113COU c
     WHERE c.COU_CCODE = COU_CCODE
       AND ((isUpd = 1 AND c.COU_CODE <> IFNULL(COU_CODE, '') AND c.COU_NME = COU_NME)
-        OR (isUpd = 0 AND (c.COU_CODE = COU_CODE OR c.COU_NME = COU_NME)));
+        OR (isUpd = 0 AND (c.COU_CODE = COU_CODE OR c.COU_NME = COU_NME)))
+      AND ((isUpd = 0 AND c.COU_CODE = COU_CODE) OR IFNULL(COU_RG, '') = '' OR c.COU_RG = COU_RG);
 END $$
 
 CREATE PROCEDURE SP_Country_insert1(IN COU_CODE VARCHAR(50), IN COU_NME VARCHAR(200), IN COU_NO INT, IN COU_RG VARCHAR(50),

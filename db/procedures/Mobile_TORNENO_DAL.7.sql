@@ -213,16 +213,19 @@ BEGIN
 END $$
 
 -- FetchBankListByCou: T0 the active beneficiary banks of the country (all when empty), T1 its payout
--- agents. PRODUCT narrows nothing: banks are kept per country.
+-- agents; with PRODUCT, only those of the product's destination country.
 CREATE PROCEDURE SPMOB_FILLBANKBYCOU_NEW(IN CCODE INT, IN COU VARCHAR(20), IN PRODUCT INT)
 BEGIN
+    DECLARE pcou VARCHAR(20) DEFAULT (SELECT p.PDT_DESTCNTRY FROM PBC142PDT p WHERE p.PDT_CCODE = CCODE AND p.PDT_CODE = PRODUCT);
     SELECT CAST(b.BBM_CODE AS CHAR) AS CODE, b.BBM_BNAME AS BANKNAME, CAST(b.BBM_ACCNOLEN AS CHAR) AS ACCNOLEN
       FROM PBC126BBM b
      WHERE b.BBM_CCODE = CCODE AND b.BBM_STATUS = 1 AND (COU IS NULL OR COU = '' OR b.BBM_COUNTRY = COU)
+       AND (IFNULL(PRODUCT, 0) = 0 OR b.BBM_COUNTRY <=> pcou)
      ORDER BY b.BBM_BNAME;
     SELECT a.AGT_CODE AS AgentCode, a.AGT_NAME AS AgentName, a.AGT_ADDRESS AS AgentAddress
       FROM PBC800AGENT a
      WHERE a.AGT_CCODE = CCODE AND a.AGT_STATUS = 1 AND (COU IS NULL OR COU = '' OR a.AGT_COU = COU)
+       AND (IFNULL(PRODUCT, 0) = 0 OR a.AGT_COU <=> pcou)
      ORDER BY a.AGT_NAME;
 END $$
 
@@ -287,27 +290,32 @@ BEGIN
      ORDER BY r.BBR_NAME;
 END $$
 
--- FetchPOTSOI: T0 purposes of transfer, T1 sources of income, T2 the ID types a product's beneficiary
+-- FetchPOTSOI: T0 purposes of transfer, T1 sources of income (with PDTCODE, those of no correspondent
+-- bank and those of the product's: LST_CORBANK 0 or PDT_CORRBNK), T2 the ID types a product's beneficiary
 -- may give (every ID type: products keep no list of their own).
 CREATE PROCEDURE SPMOB_FILLSOIPOT_NEW(IN CCODE INT, IN PDTCODE INT)
 BEGIN
+    DECLARE bank INT DEFAULT (SELECT p.PDT_CORRBNK FROM PBC142PDT p WHERE p.PDT_CCODE = CCODE AND p.PDT_CODE = PDTCODE);
     SELECT l.LST_CODE AS CODE, l.LST_NAME AS POTNME, CAST(l.LST_STATUS AS CHAR) AS STATUS
-      FROM MOBREGLIST l WHERE l.LST_CCODE = CCODE AND l.LST_TYPE = 'POT' ORDER BY l.LST_SORT;
+      FROM MOBREGLIST l WHERE l.LST_CCODE = CCODE AND l.LST_TYPE = 'POT'
+       AND (IFNULL(PDTCODE, 0) = 0 OR IFNULL(l.LST_CORBANK, 0) IN (0, bank)) ORDER BY l.LST_SORT;
     SELECT l.LST_CODE AS CODE, l.LST_NAME AS NME
-      FROM MOBREGLIST l WHERE l.LST_CCODE = CCODE AND l.LST_TYPE = 'SOI' ORDER BY l.LST_SORT;
+      FROM MOBREGLIST l WHERE l.LST_CCODE = CCODE AND l.LST_TYPE = 'SOI'
+       AND (IFNULL(PDTCODE, 0) = 0 OR IFNULL(l.LST_CORBANK, 0) IN (0, bank)) ORDER BY l.LST_SORT;
     SELECT l.LST_CODE AS CDE, l.LST_NAME AS NME
       FROM MOBREGLIST l WHERE l.LST_CCODE = CCODE AND l.LST_TYPE = 'IDTYPE' ORDER BY l.LST_SORT;
 END $$
 
--- FetchParameter: T0 whether the product lets the form edit bank and branch; T1-T3 the form's personal,
--- ID and account fields for the country; T4 pick-up locations and T5 agents (the country's payout
--- agents); T6 relations.
+-- FetchParameter: T0 whether the product lets the form edit bank and branch (when it pays in CURR by
+-- delivery type DELVTYPE, each empty = any); T1-T3 the form's personal, ID and account fields for the
+-- country; T4 pick-up locations and T5 agents (the country's payout agents); T6 relations.
 CREATE PROCEDURE SPMOB_FetchBeneficiaryParams_NEW_TEST(IN CCODE INT, IN DCOU VARCHAR(20), IN CURR VARCHAR(20),
                                                         IN DELVTYPE VARCHAR(20), IN PRODID VARCHAR(20))
 BEGIN
     SELECT CAST(p.PDT_CODE AS CHAR) AS Code, CAST(p.PDT_ISBANKEDIT AS CHAR) AS ISBANKEDIT,
            CAST(p.PDT_ISBREDIT AS CHAR) AS ISBREDIT
-      FROM PBC142PDT p WHERE p.PDT_CCODE = CCODE AND p.PDT_CODE = PRODID;
+      FROM PBC142PDT p WHERE p.PDT_CCODE = CCODE AND p.PDT_CODE = PRODID
+       AND (IFNULL(CURR, '') = '' OR p.PDT_CURR = CURR) AND (IFNULL(DELVTYPE, '') IN ('', '0') OR p.PDT_DELTYPE = DELVTYPE);
     SELECT f.FLD_ID, f.FLD_CTRL, f.FLD_NME, CAST(f.VBEN_FLAG AS CHAR) AS VBEN_FLAG, CAST(f.MBEN_FLAG AS CHAR) AS MBEN_FLAG
       FROM PBC144BENEF f WHERE f.FLD_CCODE = CCODE AND f.FLD_SECTION = 1 AND (f.FLD_DCOU IS NULL OR f.FLD_DCOU = DCOU);
     SELECT f.FLD_ID, f.FLD_CTRL, f.FLD_NME, CAST(f.VBEN_FLAG AS CHAR) AS VBEN_FLAG, CAST(f.MBEN_FLAG AS CHAR) AS MBEN_FLAG

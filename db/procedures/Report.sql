@@ -76,7 +76,8 @@ BEGIN
     ORDER BY g.SGL_ACCTYP, g.SGL_ACC;
 END $$
 
--- Profit and loss as on a date (the year to that date); cot (the screen's check option) is echoed.
+-- Profit and loss as on a date (the year to that date). cot (the screen's check option, echoed)
+-- selects nothing the ledger holds, so it does not narrow the report.
 CREATE PROCEDURE LPBKASP(IN CCODE INT, IN en INT, IN dt1 DATETIME, IN cot VARCHAR(20))
 BEGIN
     SELECT g.SGL_ACCTYP, g.SGL_ACC, MAX(a.COA5_NAME) AS ACCNAME, -SUM(g.SGL_LCAMT) AS AMOUNT, cot AS OPTION_SENT
@@ -322,7 +323,8 @@ BEGIN
     ORDER BY m.FCM_REF, d.FCMD_SLNO;
 END $$
 
--- Stock position as on a date: per currency, bought - sold (gr / typ echoed: no stored group).
+-- Stock position as on a date: per currency, bought - sold, of the branches of group gr (EN_GROUP)
+-- and of one type (typ '1'/'B'/'P' buys, '2'/'S' sells, else both).
 CREATE PROCEDURE R5STKPOS(IN CCODE INT, IN en INT, IN cr VARCHAR(10), IN gr SMALLINT, IN dt1 DATETIME, IN typ VARCHAR(10))
 BEGIN
     SELECT d.FCMD_CURR AS CURR,
@@ -331,6 +333,8 @@ BEGIN
     FROM PBC170FCM m JOIN PBC170FCMD d ON d.FCMD_CCODE = m.FCM_CCODE AND d.FCMD_REF = m.FCM_REF
     WHERE m.FCM_CCODE = CCODE AND m.FCM_DEL = 0 AND (IFNULL(en, 0) = 0 OR m.FCM_BRCODE = en)
       AND (IFNULL(cr, '') = '' OR d.FCMD_CURR = cr)
+      AND (IFNULL(gr, 0) = 0 OR EXISTS (SELECT 1 FROM PBC104EN e WHERE e.EN_CCODE = CCODE AND e.EN_CODE = m.FCM_BRCODE AND e.EN_GROUP = gr))
+      AND (CASE WHEN typ IN ('1', 'B', 'P') THEN m.FCM_TYP = 1 WHEN typ IN ('2', 'S') THEN m.FCM_TYP = 2 ELSE 1 END)
       AND (dt1 IS NULL OR DATE(m.FCM_DATE) <= DATE(dt1))
     GROUP BY d.FCMD_CURR
     ORDER BY CURR;
@@ -660,12 +664,16 @@ BEGIN
     ORDER BY p.PDT_DESTCNTRY, t.RM_CURR;
 END $$
 
--- CB7 / CB17: correspondent banks (PBC123BM), active, with their country.
+-- CB7 / CB17: correspondent banks (PBC123BM), active, set up by ToDate, with their country; with en,
+-- those the branch's ledger has postings with (SGL_BANK) up to ToDate.
 CREATE PROCEDURE RptCB17NofCorr(IN CCODE INT, IN ToDate DATETIME, IN en INT)
 BEGIN
     SELECT b.BM_CODE, b.BM_NME, b.BM_COU, b.BM_SWIFTCODE, b.BM_ACCTYP, b.BM_STATUS
     FROM PBC123BM b
     WHERE b.BM_CCODE = CCODE AND IFNULL(b.BM_STATUS, 1) = 1
+      AND (ToDate IS NULL OR b.BM_MADEDT IS NULL OR DATE(b.BM_MADEDT) <= DATE(ToDate))
+      AND (IFNULL(en, 0) = 0 OR EXISTS (SELECT 1 FROM PBC189SGL g WHERE g.SGL_CCODE = CCODE AND g.SGL_BANK = b.BM_CODE
+           AND g.SGL_EN = en AND (ToDate IS NULL OR DATE(g.SGL_DATE) <= DATE(ToDate))))
     ORDER BY b.BM_COU, b.BM_CODE;
 END $$
 

@@ -220,7 +220,8 @@ END $$
 
 CREATE PROCEDURE SP_GETTESTPOREFBANK(IN CCODE INT, IN POREFNO BIGINT, IN Type VARCHAR(20))
 BEGIN
-    -- The bank of a payment order (Type is not used: one kind of order here).
+    -- The bank of a payment order. Type (the kind of reference the screen keys) selects nothing the
+    -- schema holds: PBC159POM keeps one kind of order, with no type column, so it does not narrow.
     SELECT p.POM_BANK, b.BM_NME FROM PBC159POM p
     LEFT JOIN PBC123BM b ON b.BM_CCODE = p.POM_CCODE AND b.BM_CODE = p.POM_BANK
     WHERE p.POM_CCODE = CCODE AND p.POM_REF = POREFNO;

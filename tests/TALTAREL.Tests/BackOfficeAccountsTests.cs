@@ -204,6 +204,21 @@ namespace TALTAREL.Tests
         }
 
         [Fact]
+        public void PaymentClientsAndDepositCashAccount_FollowTheSentAccount()
+        {
+            long ledger = Account("A"), cash = Account("C");
+            Account("C");
+            int cc = 4000000 + Next();
+            long[] cust = new long[2];
+            for (int i = 0; i < 2; i++)
+                cust[i] = Convert.ToInt64(TestEnv.Sql("INSERT INTO PBC143REM (REM_CCODE, REM_FNAME) VALUES (@p0, 'Client'); SELECT LAST_INSERT_ID();", cc));
+            TestEnv.Sql("INSERT INTO PBC189SGL (SGL_CCODE, SGL_EN, SGL_ACC, SGL_GLTYPE, SGL_CUST, SGL_CURR, SGL_LCAMT) VALUES (@p0, 1, @p1, 2, @p2, 'USD', 75)", cc, ledger, cust[1]);
+            Assert.Equal(cust[1], Convert.ToInt64(acc.GetClientDetails(cc, ledger).Rows.Cast<DataRow>().Single()["REM_CODE"]));
+            Assert.Equal(2, acc.GetClientDetails(cc, 0).Rows.Count);
+            Assert.Equal(cash, Convert.ToInt64(acc.GetCashdepositPoups(CC, "USD", "USD", cash).Tables[1].Rows.Cast<DataRow>().Single()["COA5_ACCODE"]));
+        }
+
+        [Fact]
         public void Budgets_SubmitFetchAndAnalyse()
         {
             long exp = Account("E"), cash = Account("C");

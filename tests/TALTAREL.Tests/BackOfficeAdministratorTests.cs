@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Linq;
 using System.Threading;
 using TALTAREL.Commonclasses;
 using Xunit;
@@ -254,6 +255,17 @@ namespace TALTAREL.Tests
         }
 
         [Fact]
+        public void IdTypeAndKycDocumentLists_FollowTheSentTypeSourceAndCategory()
+        {
+            Assert.Equal("National ID card", adm.GetIdDetails(100, "2").Rows.Cast<DataRow>().Single()["ID_NAME"]);
+            int n = Next();
+            int corp = SaveCustomer(0, "Corp" + n, "C" + n, "", "", "I", 2);
+            Assert.Equal("PP", adm.GETKYCDOCLIST(100, corp, 1, 2).Rows.Cast<DataRow>().Single()["DOC_TYPE"]);   // the back-office grid
+            Assert.Empty(adm.GETKYCDOCLIST(100, corp, 2, 2).Rows);      // none uploaded through the app
+            Assert.Empty(adm.GETKYCDOCLIST(100, corp, 1, 1).Rows);      // not an individual customer
+        }
+
+        [Fact]
         public void CustomerScreenLookUps_FillFromStoredRows()
         {
             int n = Next();
@@ -263,7 +275,7 @@ namespace TALTAREL.Tests
             Assert.Equal("LK", adm.GetCountryPrdt(100).Rows[0]["COU_CODE"]);
             int corp = SaveCustomer(0, "Corp" + n, "C" + n, "", "", "I", 2);
             Assert.Single(adm.GetCorporateEntity(100).Select("REM_CODE = " + corp));
-            Assert.Equal("PP", adm.GETKYCDOCLIST(100, corp, 1, 1).Rows[0]["DOC_TYPE"]);
+            Assert.Equal("PP", adm.GETKYCDOCLIST(100, corp, 1, 2).Rows[0]["DOC_TYPE"]);
 
             // A customer holding a staff member's ID is related to that employee.
             int emp = Next();

@@ -216,14 +216,17 @@ namespace TALTAREL.Tests
         }
 
         [Fact]
-        public void CheckFields_SaveFromTheFieldList()
+        public void CheckFields_AreTheCompanysSavedList()
         {
             AMLCls aml = new AMLCls();
             int cc = Company();
-            string fields = string.Join(",", aml.FillChkFld(cc).Rows.Cast<DataRow>().Take(2).Select(r => (string)r["FLD_CODE"]));
-            Assert.Equal(1, aml.SuspChkFld(cc, fields, "", 1, 7, "Insert"));
-            Assert.Equal(2, aml.SuspChkFld(cc, fields + ",BEN_NAME", "", 1, 7, "Update"));
-            Assert.Equal(fields + ",BEN_NAME", aml.SuspChkFldFetch(cc).Tables[0].Rows[0]["FLD_LIST1"]);
+            Func<int, string> list = c => string.Join(",", aml.FillChkFld(c).Rows.Cast<DataRow>().Select(r => (string)r["FLD_CODE"]));
+            Assert.Equal("REM_FULLNAME,REM_IDNO,REM_LMOBILE,BEN_NAME,BEN_ACCNO", list(100));   // the seeded defaults
+            Assert.Equal("", list(cc));
+            Assert.Equal(1, aml.SuspChkFld(cc, "REM_FULLNAME,REM_IDNO", "", 1, 7, "Insert"));
+            Assert.Equal(2, aml.SuspChkFld(cc, "REM_FULLNAME,REM_IDNO,BEN_NAME", "", 1, 7, "Update"));
+            Assert.Equal("REM_FULLNAME,REM_IDNO,BEN_NAME", list(cc));
+            Assert.Equal("REM_FULLNAME,REM_IDNO,BEN_NAME", aml.SuspChkFldFetch(cc).Tables[0].Rows[0]["FLD_LIST1"]);
         }
 
         [Fact]
@@ -265,7 +268,7 @@ namespace TALTAREL.Tests
             DataRow pos = One(cash.TLRPOSITIONretrive(100, 1, emp, "GBP"));
             Assert.Equal(4000m, pos["BALANCE"]);
             Assert.Equal(10.5125m, pos["BCAMOUNT"]);              // at the teller rate 380.50 LKR a GBP
-            Assert.Equal(4000m, One(new TALTAREL.Commonclasses.ReportCls().FetchVouUMBAL(100, emp, "GBP", 1, "2026-12-31"))["BALANCE"]);
+            Assert.Equal(4000m, One(new TALTAREL.Commonclasses.ReportCls().FetchVouUMBAL(100, emp, "GBP", 1, DateTime.Today.ToString("yyyy-MM-dd")))["BALANCE"]);
             Assert.Equal(4000m, cash.GetBalQtyBulk(100, 1, emp, "LKR", 1));
             Assert.True(cash.BalanceEntryUpdate(1, emp, 1, "LKR", Denominations(new object[] { 100, 5 }), 2, 100) > 0);
             Assert.Equal(500m, cash.GetBalQtyBulk(100, 1, emp, "LKR", 1));
@@ -342,6 +345,31 @@ namespace TALTAREL.Tests
         }
 
         [Fact]
+        public void CashierLookUps_FollowTheSentDateTypeBranchPayTypeAndSource()
+        {
+            Cashier cash = new Cashier();
+            int cc = Company(), emp = CashierWithFloat(cc);     // LKR 4000 of type 1, counted today
+            var rpt = new TALTAREL.Commonclasses.ReportCls();
+            Assert.Empty(rpt.FetchVouUMBAL(cc, emp, "GBP", 1, DateTime.Today.AddDays(-1).ToString("yyyy-MM-dd")).Rows);
+            Assert.Single(rpt.FetchVouUMBAL(cc, emp, "GBP", 1, DateTime.Today.ToString("yyyy-MM-dd")).Rows);
+            Assert.Equal(4000m, cash.GetBalQtyBulk(cc, 1, emp, "LKR", 1));
+            Assert.Equal(0m, cash.GetBalQtyBulk(cc, 1, emp, "LKR", 2));
+
+            long cust = Convert.ToInt64(TestEnv.Sql("INSERT INTO PBC143REM (REM_CCODE, REM_FULLNAME) VALUES (@p0, 'Lee Branch'); SELECT LAST_INSERT_ID();", cc));
+            long[] rm = new long[3];
+            int[][] brPay = { new[] { 1, 1 }, new[] { 2, 1 }, new[] { 1, 2 } };
+            for (int i = 0; i < 3; i++)
+                rm[i] = Convert.ToInt64(TestEnv.Sql("INSERT INTO PBC147RM (RM_CCODE, RM_REM, RM_CURR, RM_LCAMT, RM_BR, RM_PAYTYPE) VALUES (@p0, @p1, 'LKR', 200, @p2, @p3); SELECT LAST_INSERT_ID();",
+                    cc, cust, brPay[i][0], brPay[i][1]));
+            Assert.Equal(rm[0], Convert.ToInt64(One(cash.BulckTTRetrive(cc, (int)cust, 1, 1))["RM_REF"]));
+            Assert.Equal(rm[1], Convert.ToInt64(One(cash.BulckTTRetrive(cc, (int)cust, 2, 1))["RM_REF"]));
+
+            Assert.Equal(1, cash.CPApproveProces(cc, 1, 1, rm[0], "Lee Branch", 200m, 150m, 50m, "", 1, 7, 1));
+            Assert.Equal(150m, One(cash.GETREFNODETAILS(cc, rm[0], 1))["AMTPAID"]);
+            Assert.Equal(0m, One(cash.GETREFNODETAILS(cc, rm[0], 2))["AMTPAID"]);     // nothing paid from source 2
+        }
+
+        [Fact]
         public void CustomerReceipts_SingleAndBulk_OneReceiptPerRemittance()
         {
             Cashier cash = new Cashier();
@@ -349,7 +377,7 @@ namespace TALTAREL.Tests
             long cust = Convert.ToInt64(TestEnv.Sql("INSERT INTO PBC143REM (REM_CCODE, REM_FULLNAME) VALUES (@p0, 'Sam Sender'); SELECT LAST_INSERT_ID();", cc));
             long[] rm = new long[3];
             for (int i = 0; i < 3; i++)
-                rm[i] = Convert.ToInt64(TestEnv.Sql("INSERT INTO PBC147RM (RM_CCODE, RM_REM, RM_CURR, RM_LCAMT, RM_CHARGE) VALUES (@p0, @p1, 'LKR', 100, 5); SELECT LAST_INSERT_ID();", cc, cust));
+                rm[i] = Convert.ToInt64(TestEnv.Sql("INSERT INTO PBC147RM (RM_CCODE, RM_REM, RM_CURR, RM_LCAMT, RM_CHARGE, RM_BR, RM_PAYTYPE) VALUES (@p0, @p1, 'LKR', 100, 5, 1, 1); SELECT LAST_INSERT_ID();", cc, cust));
             Assert.Equal(3, cash.BulckTTRetrive(cc, (int)cust, 1, 1).Rows.Count);
 
             DataTable items = Table(new[] { "MODE", "AMT" }, new object[] { "CASH", "105" });

@@ -321,7 +321,7 @@ namespace TALTAREL.Tests
                 "INSERT INTO PBC196BLTRD (BLTRD_CCODE, BLTRD_REF, BLTRD_SLNO, BLTRD_CURR, BLTRD_QTY) VALUES (101, @p0, 1, 'BHD', 10), (101, @p0, 2, 'USD', 5);" +
                 "INSERT INTO PBC192TLTRM (TLTRM_CCODE, TLTRM_REF, TLTRM_FRM, TLTRM_TO, TLTRM_STAT) VALUES (101, @p0, @p1, @p1, 1);" +
                 "INSERT INTO PBC192TLTRD (TLTRD_CCODE, TLTRD_REF, TLTRD_SLNO, TLTRD_CURR, TLTRD_QTY) VALUES (101, @p0, 1, 'BHD', 3);" +
-                "INSERT INTO PBC311FCLC (FCLC_CCODE, FCLC_EMP, FCLC_CURR, FCLC_TYP, FCLC_AMT) VALUES (101, @p1, 'BHD', 1, 40), (101, @p1, 'USD', 2, 9)", n, emp);
+                "INSERT INTO PBC311FCLC (FCLC_CCODE, FCLC_EMP, FCLC_CURR, FCLC_TYP, FCLC_AMT, FCLC_MODIDT) VALUES (101, @p1, 'BHD', 1, 40, NOW()), (101, @p1, 'USD', 2, 9, NOW())", n, emp);
             Assert.Equal(2, rpt.FetchVouBulkRcpt(101, n).Rows.Count);
             Assert.Empty(rpt.FetchVouBulkRcpt(102, n).Rows);
             Assert.Equal("BHD", rpt.FetchVouTILLRCPT(101, n).Rows[0]["TLTRD_CURR"]);

@@ -129,6 +129,25 @@ namespace TALTAREL.Tests
         }
 
         [Fact]
+        public void CorrespondentAndStockReports_FollowTheSentDateBranchGroupAndType()
+        {
+            int cc = Company(), used = Next(), idle = Next(), late = Next();
+            TestEnv.Sql("INSERT INTO PBC123BM (BM_CCODE, BM_CODE, BM_NME, BM_STATUS, BM_MADEDT) VALUES (@p0, @p1, 'Used Bank', 1, '2025-01-01'),"
+                + " (@p0, @p2, 'Idle Bank', 1, '2025-01-01'), (@p0, @p3, 'Later Bank', 1, '2025-05-01')", cc, used, idle, late);
+            Gl(cc, Mar10, 7001, "A", 100, 3, null, used);
+            Assert.Equal(used, Convert.ToInt32(One(rpt.FetchCB7(cc, 1, "2025-03-31"))["BM_CODE"]));   // branch 1's correspondents
+            Assert.Equal(2, rpt.FetchCB17(cc, 0, "2025-03-31").Rows.Count);                          // not yet the later bank
+
+            new EntityCls().EntityProcess(cc, 0, "B" + cc, 5, "Group Branch", "ACC1", "Road 2", "", "", "Bob", "", "AR1", "RG1", "172", "",
+                "br@x.example", 0, 0, 0, 0, 1, 0, 1, 1, "I");                                       // branch 1 in group 5
+            Fc(cc, Mar10, 1, 7, 0, 1, 1000, 800);
+            Fc(cc, Mar10, 2, 7, 0, 1, 300, 240);
+            Assert.Equal(700m, D(One(rpt.FetchStockPosAnalysis(cc, 0, "USD", "5", "2025-03-31", "")), "STOCKFC"));
+            Assert.Empty(rpt.FetchStockPosAnalysis(cc, 0, "USD", "6", "2025-03-31", "").Rows);
+            Assert.Equal(1000m, D(One(rpt.FetchStockPosAnalysis(cc, 0, "USD", "0", "2025-03-31", "1")), "STOCKFC"));   // buys only
+        }
+
+        [Fact]
         public void ForeignCurrencyAndCashierReports_ShowTheTransactionsOfTheirPeriodAndCashier()
         {
             int cc = Company();

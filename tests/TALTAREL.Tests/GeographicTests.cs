@@ -76,6 +76,15 @@ namespace TALTAREL.Tests
         }
 
         [Fact]
+        public void CountryDuplicate_NameClashesWithinTheSentRegion()
+        {
+            Assert.Equal(1, geo.CountryProcess(100, "ZQ", "Zedland", 1, "RG7", "Zed", "ZQD", 1, 1, "I"));
+            Assert.Equal(1, geo.CheckCountryDup(100, "ZR", "Zedland", "RG7", "I"));
+            Assert.Equal(0, geo.CheckCountryDup(100, "ZR", "Zedland", "RG8", "I"));
+            Assert.Equal(1, geo.CheckCountryDup(100, "ZQ", "Other", "RG8", "I"));      // a code clashes in any region
+        }
+
+        [Fact]
         public void Process_RowsAffectedAreReadBack_AndAProcedureErrorIsTheFailureValue()
         {
             Assert.Equal(0, geo.AreaProcess(100, "NOPE", "Nowhere", "", 1, 1, 1, "U"));

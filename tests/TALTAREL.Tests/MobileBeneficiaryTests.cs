@@ -266,6 +266,28 @@ namespace TALTAREL.Tests
         }
 
         [Fact]
+        public void PayoutLists_FollowTheSentProductCurrencyAndDeliveryType()
+        {
+            string agent = "GB" + Guid.NewGuid().ToString("N").Substring(0, 6);
+            TestEnv.Sql("INSERT INTO PBC800AGENT (AGT_CCODE, AGT_CODE, AGT_NAME, AGT_COU) VALUES (100, @p0, 'London Payout', 'GB')", agent);
+            FetchBankRequest b = new FetchBankRequest { dateStamp = Day, cmpyCode = "100", serviceName = "FetchBankListByCou", customerID = "1", DeviceId = device, cou = "", ProductCode = 1 };
+            b.signatureReceived = TestEnv.Sign(Key, b.dateStamp, b.cmpyCode, b.serviceName, b.customerID, b.DeviceId, b.cou);
+            Assert.DoesNotContain(api.FetchBankListByCou(b).AgentListData, a => a.AgentCode == agent);   // product 1 pays out in LK
+
+            new TALTAREL.Commonclasses.InterfaceCls().POTProcess(100, 0, "X", "Other bank's purpose", "", 1, 77, 1, "I");
+            FetchPOTSOIRequest p = new FetchPOTSOIRequest { dateStamp = Day, CompanyCode = "100", serviceName = "FetchPOTSOI", PdtCode = "1", customerID = "1", DeviceID = device };
+            p.signature = TestEnv.Sign(Key4, p.dateStamp, p.CompanyCode, p.serviceName, p.PdtCode, p.customerID, p.DeviceID);
+            Assert.DoesNotContain(api.FetchPOTSOI(p).POT, x => x.POTNME == "Other bank's purpose");       // product 1 has no such bank
+
+            FetchParameterRequest r = new FetchParameterRequest { dateStamp = Day, CompanyCode = "100", serviceName = "FetchParameter", PdtCode = "1", CustomerID = "1", DeviceID = device, CurrCode = "USD", DeliveryType = "1", ContryCode = "LK" };
+            r.signature = TestEnv.Sign(Key4, r.dateStamp, r.CompanyCode, r.serviceName, r.PdtCode, r.CustomerID, r.DeviceID, r.CurrCode, r.DeliveryType, r.ContryCode);
+            Assert.Empty(api.FetchParameter(r).BankBranchEdit);                                          // product 1 pays LKR
+            r.CurrCode = "LKR"; r.DeliveryType = "2";
+            r.signature = TestEnv.Sign(Key4, r.dateStamp, r.CompanyCode, r.serviceName, r.PdtCode, r.CustomerID, r.DeviceID, r.CurrCode, r.DeliveryType, r.ContryCode);
+            Assert.Empty(api.FetchParameter(r).BankBranchEdit);                                          // by bank transfer
+        }
+
+        [Fact]
         public void DisplayRate_GivesTheDisplayedRateOfEachProductCurrency()
         {
             RateandCharge rate = api.DisplayRate(new FetchRateRequest { dateStamp = Day, companyCode = "100", serviceName = "DisplayRate", customerID = "1", DeviceId = device, signature = "unchecked" })
