@@ -378,6 +378,63 @@ BEGIN
     SET Newno = batch;
 END $$
 
+CREATE PROCEDURE SP_AMLSCREEN(IN CCODE INT, IN SOURCE INT, IN CHKLOC INT, IN REF BIGINT)
+BEGIN
+    -- The screening the saves call (not the C#): SOURCE 1 a customer (REF = REM_CODE), 2 a beneficiary
+    -- (BEN_SLNO), 3 a transaction (RM_REF; its customer's and beneficiary's fields); CHKLOC 1 back
+    -- office, 2 mobile app. The record's fields named in the company's approved check-field list
+    -- (PBC357SUSPCHKFLD.FLD_LIST1; the codes of rec below) that equal (case-insensitive) an approved,
+    -- active suspect entry, blocked word or blacklisted country applying to the source make one pending
+    -- PBC354SUSRD result with a PBC354SUSRDW row per hit. A transaction above an approved, active AML
+    -- rule's amount, to one of its countries in one of its currencies (PBC351AMLRLD sets 1 and 2; none
+    -- listed: any), is a pending PBC353AMLRM violation. Nothing is refused: the clearance screens decide.
+    DECLARE rem INT DEFAULT IF(SOURCE = 1, REF, NULL);
+    DECLARE ben INT DEFAULT IF(SOURCE = 2, REF, NULL);
+    DECLARE flds VARCHAR(1000) DEFAULT (SELECT REPLACE(f.FLD_LIST1, ' ', '') FROM PBC357SUSPCHKFLD f
+                                         WHERE f.FLD_CCODE = CCODE AND f.FLD_STATE = 2);
+    DECLARE rec LONGTEXT;
+    DECLARE nm VARCHAR(300);
+    DECLARE sl BIGINT;
+    IF SOURCE = 3 THEN
+        SELECT t.RM_REM, t.RM_BENSLNO INTO rem, ben FROM PBC147RM t WHERE t.RM_REF = REF;
+    END IF;
+    SELECT JSON_OBJECT('REM_FULLNAME', c.REM_FULLNAME, 'REM_IDNO', c.REM_IDNO, 'REM_LMOBILE', c.REM_LMOBILE,
+               'REM_NATIONALITY', c.REM_NATIONALITY, 'REM_LCNTRY', c.REM_LCNTRY, 'BEN_NAME',
+               CONCAT_WS(' ', b.BEN_FNAME, b.BEN_MNAME, b.BEN_LNAME), 'BEN_ACCNO', b.BEN_DDACCNO, 'BEN_DCOU', b.BEN_DCOU,
+               'BEN_NAT', b.BEN_NAT), COALESCE(c.REM_FULLNAME, CONCAT_WS(' ', b.BEN_FNAME, b.BEN_MNAME, b.BEN_LNAME))
+      INTO rec, nm
+      FROM (SELECT 1) x LEFT JOIN PBC143REM c ON c.REM_CODE = rem LEFT JOIN PBC144BENE b ON b.BEN_SLNO = ben;
+    INSERT INTO PBC354SUSRD (SUSRD_CCODE, SUSRD_SOURCE, SUSRD_CHKLOC, SUSRD_REF, SUSRD_NAME, SUSRD_DATE)
+    VALUES (CCODE, SOURCE, CHKLOC, REF, nm, NOW());
+    SET sl = LAST_INSERT_ID();
+    INSERT INTO PBC354SUSRDW (SUSRDW_SLNO, SUSRDW_NO, SUSRDW_TYPE, SUSRDW_WORD, SUSRDW_MATCH)
+    WITH f AS (SELECT JSON_VALUE(rec, CONCAT('$.', k.code)) AS val
+                 FROM JSON_TABLE(JSON_KEYS(rec), '$[*]' COLUMNS (code VARCHAR(30) PATH '$')) k
+                WHERE FIND_IN_SET(k.code, flds) > 0)
+    SELECT sl, ROW_NUMBER() OVER (ORDER BY h.typ, h.mt), h.typ, h.val, h.mt FROM (
+        SELECT 1 AS typ, f.val, CAST(s.SUS_SLNO AS CHAR) AS mt FROM f JOIN PBC352SUS s
+            ON s.SUS_CCODE = CCODE AND s.SUS_VALUE = f.val AND s.SUS_STATE = 2 AND IFNULL(s.SUS_STATUS, 1) = 1
+        UNION ALL
+        SELECT 2, f.val, CAST(w.BLK_SLNO AS CHAR) FROM f JOIN PBC357BLK w ON w.BLK_CCODE = CCODE AND w.BLK_NAME = f.val
+            AND w.BLK_STATE = 2 AND IFNULL(w.BLK_STATUS, 1) = 1 AND ELT(SOURCE, w.BLK_CUST, w.BLK_BEN, w.BLK_TRAN) = 1
+        UNION ALL
+        SELECT 3, f.val, u.BLCOU_CODE FROM f JOIN PBC357BLCOU u ON u.BLCOU_CCODE = CCODE AND u.BLCOU_CODE = f.val
+            AND u.BLCOU_STATE = 2 AND IFNULL(u.BLCOU_STATUS, 1) = 1 AND ELT(SOURCE, u.BLCOU_CUST, u.BLCOU_BEN, u.BLCOU_TRAN) = 1) h;
+    IF ROW_COUNT() = 0 THEN
+        DELETE r FROM PBC354SUSRD r WHERE r.SUSRD_SLNO = sl;   -- no hit: no result
+    END IF;
+    INSERT INTO PBC353AMLRM (AMLRM_CCODE, AMLRM_SOURCE, AMLRM_CHKLOC, AMLRM_RLNO, AMLRM_REF, AMLRM_REM, AMLRM_AMT,
+           AMLRM_VIOLMSG, AMLRM_DATE)
+    SELECT CCODE, SOURCE, CHKLOC, a.AMLRD_NO, t.RM_REF, t.RM_REM, t.RM_FCAMT, a.AMLRD_VIOLMSG, NOW()
+      FROM PBC147RM t LEFT JOIN PBC144BENE b ON b.BEN_SLNO = t.RM_BENSLNO
+      JOIN PBC351AMLRD a ON a.AMLRD_CCODE = CCODE AND a.AMLRD_STATE = 2 AND IFNULL(a.AMLRD_STATUS, 1) = 1
+     WHERE SOURCE = 3 AND t.RM_REF = REF AND t.RM_FCAMT > IFNULL(a.AMLRD_MAXTRANAMT, 0)
+       AND IFNULL((SELECT MAX(d.AMLRLD_COL1 <=> b.BEN_DCOU) FROM PBC351AMLRLD d
+                    WHERE d.AMLRLD_CCODE = CCODE AND d.AMLRLD_RLNO = a.AMLRD_NO AND d.AMLRLD_SET = 1), 1) = 1
+       AND IFNULL((SELECT MAX(d.AMLRLD_COL1 <=> t.RM_CURR) FROM PBC351AMLRLD d
+                    WHERE d.AMLRLD_CCODE = CCODE AND d.AMLRLD_RLNO = a.AMLRD_NO AND d.AMLRLD_SET = 2), 1) = 1;
+END $$
+
 -- ---- Blacklisted countries ----
 
 CREATE PROCEDURE SP_BINDBLCOU(IN CCODE INT)

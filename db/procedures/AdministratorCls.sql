@@ -976,6 +976,7 @@ BEGIN
         IF IFNULL(xmlStrCOUPRD, '') <> '' THEN CALL ADM_SAVEXML(CCODE, 'REMCOUPRD', c, xmlStrCOUPRD); END IF;
         IF IFNULL(xmlStrKYC, '') <> '' THEN CALL ADM_SAVEXML(CCODE, 'REMKYC', c, xmlStrKYC); END IF;
     END IF;
+    IF c <> 0 AND op IN ('I', 'U') THEN CALL SP_AMLSCREEN(CCODE, 1, 1, c); END IF;
     SET NewNo = c, NewRes = c;
 END $$
 
@@ -1172,11 +1173,13 @@ END $$
 
 CREATE PROCEDURE SPMON_REM_VALIDATECUSTOMER(IN CCODE INT, IN REM_EMAIL VARCHAR(200), IN REM_PASSWORD VARCHAR(100))
 BEGIN
-    -- Online login: the customer whose e-mail and password match an active online account.
+    -- Online login: the customer whose e-mail and password match an active online account (none: a
+    -- failed log-in is recorded).
     SELECT r.REM_CODE, r.REM_CCODE, r.REM_FULLNAME, r.REM_FNAME, r.REM_LNAME, r.REM_EMAIL, r.REM_LMOBILE, r.REM_STATUS
     FROM PBC143REM r
     WHERE r.REM_CCODE = CCODE AND r.REM_EMAIL = REM_EMAIL AND BINARY r.REM_PASSWORD = BINARY REM_PASSWORD
       AND r.REM_OSTATUS = 1;
+    IF FOUND_ROWS() = 0 THEN CALL SP_LOGFAIL(CCODE, 2, REM_EMAIL, NULL); END IF;
 END $$
 
 -- ========================================================================= push targets
@@ -1442,6 +1445,7 @@ BEGIN
             b.BEN_MODIDT = NOW()
         WHERE b.BEN_CCODE = CCODE AND b.BEN_SLNO = c;
     END IF;
+    IF c <> 0 AND op IN ('I', 'U') THEN CALL SP_AMLSCREEN(CCODE, 2, 1, c); END IF;
     SET Newno = c;
 END $$
 
@@ -1555,6 +1559,17 @@ BEGIN
     FROM PBC485LPCUST h WHERE h.LPC_CCODE = CCODE AND h.LPC_REMCODE = REFCUSTID AND h.LPC_STATUS = 1;
     SELECT h.LPC_CODE, h.LPC_SRC, h.LPC_COLLPTS, h.LPC_REDEMPTS, h.LPC_DESC, h.LPC_DATE FROM PBC485LPCUST h
     WHERE h.LPC_CCODE = CCODE AND h.LPC_REMCODE = REFCUSTID ORDER BY h.LPC_CODE;
+END $$
+
+CREATE PROCEDURE LOYALTY_TXNPOINTS(IN CCODE INT, IN RM_REF BIGINT)
+BEGIN
+    -- A confirmed remittance (status 1: mobile VerifyOTPWithTXN, back-office ApproveTT) earns once the
+    -- points of the Remittance source (PBC485LPSRC LP_CODE 2, db/seed.sql) for its customer (LPC_TXNREF).
+    INSERT INTO PBC485LPCUST (LPC_CCODE, LPC_REMCODE, LPC_SRC, LPC_TXNREF, LPC_COLLPTS, LPC_DATE)
+    SELECT t.RM_CCODE, t.RM_REM, s.LPS_NAME, t.RM_REF, s.LPS_POINTS, NOW()
+    FROM PBC147RM t JOIN PBC485LPSRC s ON s.LPS_CCODE = t.RM_CCODE AND s.LP_CODE = 2
+    WHERE t.RM_CCODE = CCODE AND t.RM_REF = RM_REF AND t.RM_STATUS = '1' AND s.LPS_POINTS > 0
+      AND NOT EXISTS (SELECT 1 FROM PBC485LPCUST h WHERE h.LPC_TXNREF = t.RM_REF);
 END $$
 
 CREATE PROCEDURE SPBACKOFF_GETLOYALTYSOURCE(IN CCODE INT, IN USERID INT)

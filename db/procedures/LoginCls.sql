@@ -5,6 +5,13 @@
 -- passwords compare case-sensitively.
 DELIMITER $$
 
+CREATE PROCEDURE SP_LOGFAIL(IN CCODE INT, IN LF_TYPE INT, IN LF_USER VARCHAR(100), IN LF_BRANCH VARCHAR(50))
+BEGIN
+    -- A refused log-in, for the failed-login report (Report.LOGINFAILEDREPORT): LF_TYPE 1 back-office
+    -- user, 2 online/mobile customer; the name or customer tried; the branch. Called by the log-in procedures.
+    INSERT INTO PBC106LOGFAIL (LF_CCODE, LF_TYPE, LF_USER, LF_BRANCH, LF_DATE) VALUES (CCODE, LF_TYPE, LF_USER, LF_BRANCH, NOW());
+END $$
+
 CREATE PROCEDURE SPBACKOFF_PBC106UMUserAuthentication(IN CCODE BIGINT, IN UserName VARCHAR(100), IN Password VARCHAR(100),
     IN Branch VARCHAR(50))
 BEGIN
@@ -22,6 +29,8 @@ BEGIN
         WHERE o.OTP_CCODE = CCODE AND o.OTP_PURPOSE = 'BOEMP' AND o.OTP_REF = emp AND o.OTP_USED = 0;
         INSERT INTO MOBOTP (OTP_CCODE, OTP_PURPOSE, OTP_REF, OTP_VALUE, OTP_EXPIRY)
         VALUES (CCODE, 'BOEMP', emp, otp, NOW() + INTERVAL 5 MINUTE);
+    ELSE
+        CALL SP_LOGFAIL(CCODE, 1, UserName, Branch);
     END IF;
     SELECT u.UM_CCODE, u.UM_EMP, u.UM_NAME, u.UM_STATUS, u.UM_PCHFLG, u.UM_CASHSTAT, u.UM_LASTLOGIN,
            m.EM_CODE, m.EM_FNME, m.EM_LNME, m.EM_EMAIL, m.EM_MOB, m.EM_CEN,

@@ -77,6 +77,7 @@ BEGIN
         VALUES (CCODE, FName, LName, TRIM(CONCAT_WS(' ', FName, LName)), Email, Mobile, Nationlity,
                 Idtype, IdNo, Lang, CAST(source AS CHAR), SubBy, 0, 0, NOW());
         SET newId = LAST_INSERT_ID();
+        CALL SP_AMLSCREEN(CCODE, 1, 2, newId);
         SET otp = CAST(FLOOR(100000 + RAND() * 900000) AS CHAR);
         INSERT INTO MOBOTP (OTP_CCODE, OTP_REMCODE, OTP_PURPOSE, OTP_VALUE, OTP_EXPIRY)
         VALUES (CCODE, newId, 'REG', otp, NOW() + INTERVAL IFNULL(OTPLIMIT, 5) MINUTE);
@@ -231,6 +232,7 @@ BEGIN
                 r.REM_ADDR1 = ADDRESS, r.REM_POSTCODE = ZIPCODE, r.REM_IDISSUECOU = CNTISSUE, r.REM_POB = POB,
                 r.REM_COB = COB, r.REM_SOI = SOI, r.REM_SERVICE = SERVICE, r.REM_MODIDT = NOW()
             WHERE r.REM_CODE = remId;
+            CALL SP_AMLSCREEN(CCODE, 1, 2, remId);
             SELECT remId AS custPreRegID;
         END IF;
     END IF;

@@ -151,7 +151,7 @@ BEGIN
 END $$
 
 -- Sign-in by user name (or the customer's e-mail) on the bound device: the customer's profile with
--- its Password, which the caller compares.
+-- its Password, which the caller compares; none (a failed log-in recorded) for an unknown name or device.
 CREATE PROCEDURE SPMOB_REM_VALIDATECUSTOMER(IN CCODE INT, IN REM_EMAIL VARCHAR(200), IN DEVICEID VARCHAR(200))
 BEGIN
     DECLARE v_rem INT DEFAULT NULL;
@@ -160,11 +160,13 @@ BEGIN
                   WHERE u.MUSR_CCODE = CCODE AND u.MUSR_STATUS = 1 AND u.MUSR_DEVICEUID = DEVICEID
                     AND (u.MUSR_USERNAME = REM_EMAIL OR r.REM_EMAIL = REM_EMAIL)
                   ORDER BY u.MUSR_REMCODE DESC LIMIT 1);
+    IF v_rem IS NULL THEN CALL SP_LOGFAIL(CCODE, 2, REM_EMAIL, NULL); END IF;
     CALL SPMOB_ACCOUNT_CUSTOMERROW(CCODE, v_rem);
 END $$
 
 -- Sign-in by PIN on the bound device (and mobile / ID number, when sent): the customer's profile,
--- no row for a wrong PIN. Records the sign-in time. USERNAME and PASSWORD are not used.
+-- no row for a wrong PIN (a failed log-in is recorded: the device's customer). Records the sign-in time.
+-- USERNAME and PASSWORD are not used.
 CREATE PROCEDURE SPMOB_REM_VALIDATECUSTOMERWITHMPIN_V5(IN CCODE INT, IN MPIN VARCHAR(100), IN DEVICEID VARCHAR(200),
     IN CPRNO VARCHAR(50), IN MOBILENO VARCHAR(30), IN USERNAME VARCHAR(100), IN PASSWORD VARCHAR(100))
 BEGIN
@@ -176,6 +178,10 @@ BEGIN
                     AND (IFNULL(MOBILENO, '') = '' OR u.MUSR_MOBILE = MOBILENO)
                     AND (IFNULL(CPRNO, '') = '' OR r.REM_IDNO = CPRNO)
                   ORDER BY u.MUSR_REMCODE DESC LIMIT 1);
+    IF v_rem IS NULL THEN
+        CALL SP_LOGFAIL(CCODE, 2, COALESCE((SELECT MAX(u.MUSR_REMCODE) FROM MOBUSR u WHERE u.MUSR_CCODE = CCODE
+                                            AND u.MUSR_DEVICEUID = DEVICEID), NULLIF(MOBILENO, ''), DEVICEID), NULL);
+    END IF;
     CALL SPMOB_ACCOUNT_CUSTOMERROW(CCODE, v_rem);
     UPDATE MOBUSR u SET u.MUSR_LASTLOGIN = NOW(), u.MUSR_ISFIRSTLOG = 0
      WHERE u.MUSR_CCODE = CCODE AND u.MUSR_REMCODE = v_rem;

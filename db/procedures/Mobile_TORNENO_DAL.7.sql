@@ -80,6 +80,7 @@ BEGIN
     ELSE
         SIGNAL SQLSTATE '45000' SET MESSAGE_TEXT = 'Operation must be insert or update';
     END IF;
+    IF v_id IS NOT NULL THEN CALL SP_AMLSCREEN(CCODE, 2, 2, v_id); END IF;
     SELECT CAST(b.BEN_TTPROD AS CHAR) AS BenPdtCode, CONCAT_WS(' ', b.BEN_FNAME, b.BEN_LNAME) AS BenName,
            b.BEN_MOB AS BenMobile, COALESCE(br.BBR_NAME, CAST(b.BEN_DDBBRC AS CHAR)) AS BenBranch,
            COALESCE(bk.BBM_BNAME, CAST(b.BEN_DDBBANKC AS CHAR)) AS BenBank, b.BEN_DDACCNO AS BenAcount,

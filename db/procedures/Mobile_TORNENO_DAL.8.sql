@@ -41,6 +41,7 @@ BEGIN
                 RM_LCAMNT, CHARGE, BACKENDCHARGE, RM_POT, RM_SOI, '0', NOW(), BENEFICIARYAMOUNT,
                 CHARGEINUSD, RM_AMT, REMIDTYPE, ISBENEFIT, REMARKS);
         SET v_ref = LAST_INSERT_ID();
+        CALL SP_AMLSCREEN(RM_CCODE, 3, 2, v_ref);
         INSERT INTO MOBOTP (OTP_CCODE, OTP_REMCODE, OTP_PURPOSE, OTP_REF, OTP_VALUE, OTP_EXPIRY)
         VALUES (RM_CCODE, RM_REMID, 'TXN', v_ref, CAST(FLOOR(100000 + RAND() * 900000) AS CHAR), NOW() + INTERVAL 10 MINUTE);
         SELECT CAST(v_ref AS CHAR) AS transactionId, '0' AS AmtExceedStatus, '' AS AmtExceedStatusMsg;
@@ -74,7 +75,7 @@ BEGIN
 END $$
 
 -- VerifyOTPWithTXN: the customer's live, unused OTP of a transaction awaiting it; a match marks the OTP
--- used and the transaction verified (1) and gives CustomerID; no row otherwise.
+-- used and the transaction verified (1), which earns its loyalty points, and gives CustomerID; no row otherwise.
 CREATE PROCEDURE SPMOB_VERIFYOTP_TXN(IN REM_ID INT, IN TXNID BIGINT, IN CCODE INT, IN OTP INT)
 BEGIN
     DECLARE v_id INT;
@@ -86,6 +87,7 @@ BEGIN
     IF v_id IS NOT NULL THEN
         UPDATE MOBOTP o SET o.OTP_USED = 1 WHERE o.OTP_ID = v_id;
         UPDATE PBC147RM r SET r.RM_STATUS = '1' WHERE r.RM_REF = TXNID;
+        CALL LOYALTY_TXNPOINTS(CCODE, TXNID);
     END IF;
     SELECT REM_ID AS CustomerID FROM DUAL WHERE v_id IS NOT NULL;
 END $$

@@ -83,6 +83,7 @@ BEGIN
         DELETE r FROM PBC147RM r WHERE r.RM_CCODE = RM_CCODE AND r.RM_REF = RM_TRANSREFNO AND r.RM_STATUS = '0';
         SET RM_REF = IF(ROW_COUNT() > 0, CAST(RM_TRANSREFNO AS CHAR), '0');
     END IF;
+    IF op IN ('I', 'U') AND RM_REF <> '0' THEN CALL SP_AMLSCREEN(RM_CCODE, 3, 1, RM_REF); END IF;
 END $$
 
 CREATE PROCEDURE SPBACKOFF_PBC147RMTTUPDATEREFUNDSTATUS(IN RM_CCODE BIGINT, IN RM_TRANSREFNO BIGINT,
@@ -382,6 +383,7 @@ BEGIN
     -- Approves an entered TT (status 1); one awaiting its special rate is not approved.
     UPDATE PBC147RM r SET r.RM_STATUS = '1', r.RM_APPBY = USERID, r.RM_APPDT = NOW()
     WHERE r.RM_CCODE = CCODE AND r.RM_REF = REFNO AND r.RM_STATUS = '0' AND IFNULL(r.RM_SPLSTAT, 0) <> 1;
+    CALL LOYALTY_TXNPOINTS(CCODE, REFNO);
 END $$
 
 -- ------------------------------------------------------------------ payment orders

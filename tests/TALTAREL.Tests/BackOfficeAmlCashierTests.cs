@@ -4,6 +4,7 @@ using System.Data;
 using System.Data.SqlClient;
 using System.Linq;
 using System.Threading;
+using TALTAREL.Commonclasses;
 using Xunit;
 
 namespace TALTAREL.Tests
@@ -140,6 +141,42 @@ namespace TALTAREL.Tests
             Assert.Single(aml.GetSusChkClr(cc, 2, 0, viol).Tables[1].Rows);
             Assert.Equal(0, aml.GetSusChkOpr(cc, items, "Clear"));        // nothing pending any more
             Assert.Equal(-1, aml.GetSusChkOpr(cc, items, "Bogus"));
+        }
+
+        [Fact]
+        public void Screening_SavedCustomerAndTransactionAreCheckedAgainstTheApprovedLists()
+        {
+            AMLCls aml = new AMLCls();
+            AdministratorCls adm = new AdministratorCls();
+            int cc = Company(), n = Next();
+            DateTime d = new DateTime(2026, 1, 1);
+            aml.SuspChkFld(cc, "REM_FULLNAME,BEN_ACCNO", "", 1, 7, "Insert");
+            aml.SuspChkFld(cc, "", "", 1, 8, "Approve");
+            aml.InsUpBlk(cc, "0", "ALI KHAN", 1, 0, 1, "", 1, 7, "Insert");
+            aml.ApproveBlk(cc, 8, 1, "Approve");
+            int rule = aml.AmlRuleProcess(cc, 0, "Big to LK", "", 1, 0, 0, 0, 0, 1000m, "Over 1000 LKR to LK", "", 7, 1, 1,
+                Table(new[] { "COU", "FLAG" }, new object[] { "LK", "1" }), Table(new[] { "CURR" }, new object[] { "LKR" }), "Insert", 1);
+            aml.AmlRuleProcess(cc, rule, "Big to LK", null, 0, 0, 0, 0, 0, 0m, null, null, 8, 0, 0, null, null, "Approve", 1);
+
+            DataTable none = Table(new[] { "CODE" });
+            int rem = adm.InsertCustomer(cc, 1, "REM", "2026", "1", 1, 0, d, d, 1, 1, "IN", 1, "K" + n, "", "IN", "", d, d, 0, "M",
+                "Mr", "Ali", "", "Khan", "", "", d, "", "IN", 1, "", "1", "", "", "", "", 1, 0m, 0, 0m, 1, 0, 0m, "", "", "", "", "",
+                "", "", "", "", "", "IN", "BH", "", "", "", "39" + n, 1, 1, "", d, 0, "", 1, 1, 1, 0, "I", "", "", 0, "", d, d, "", "",
+                "", "", 1, 1, 11, none, none, none, 1, 0, 0, 0, "", none);
+            int ben = adm.InsertBene(cc, rem, 0, "LK", 1, "LKR", 1, "Mr", "Nimal", "", "Silva", "", "", d, "", "", "", "", 1, "", "",
+                d, d, "", "", "", "", "LK", "", "ACC" + n, 1, 1, "", "", "", "", "", "", "", d, 0, "", 1, 0, 0, 1, 0, "I", 0, "", "");
+            long tt = new Transaction().OTProcess(cc, 0, d, rem, 1, ben, 1, d, 5000m, 380.5m, 13.14m, 0, 0, 0m, 0m, 0m, 13.14m, 1,
+                "", 0, 0m, 0m, 0, "", 0, 7, "I", Table(new[] { "DENO" }), 900);
+            Assert.True(rem > 0 && ben > 0 && tt > 0);   // a hit does not refuse the save
+
+            DataRow cust = One(aml.GetSusResultMng(cc, 1, 1).Tables[0]);
+            Assert.Equal(rem, Convert.ToInt32(cust["SUSRD_REF"]));
+            Assert.Equal("Ali Khan", One(aml.GetSusResultWord(cc, (long)cust["SUSRD_SLNO"], 1, 2).Tables[1])["SUSRDW_WORD"]);
+            Assert.Equal(tt, Convert.ToInt64(One(aml.GetSusResultMng(cc, 3, 1).Tables[0])["SUSRD_REF"]));
+            Assert.Empty(aml.GetSusResultMng(cc, 2, 1).Tables[0].Rows);   // the word is not blocked for beneficiaries
+            DataRow viol = One(aml.GetAmlResultMng(cc, 3, 1).Tables[0]);
+            Assert.Equal("Big to LK", viol["AMLRD_NAME"]);
+            Assert.Equal(tt, Convert.ToInt64(viol["AMLRM_REF"]));
         }
 
         [Fact]

@@ -101,6 +101,18 @@ namespace TALTAREL.Tests
         }
 
         [Fact]
+        public void RefusedLogIns_AreListedByTheFailedLoginReport()
+        {
+            string user = Uniq("u"), mail = Uniq("m") + "@x.example";
+            Staff(user, "Secret1");
+            Assert.Empty(login.UserAuthentication(100, user, "wrong", "7").Rows);
+            Assert.Empty(new AdministratorCls().AuthenticateUser(100, mail, "wrong").Rows);
+            Report rpt = new Report();
+            Assert.Single(rpt.LOGINFAILEDREPORT(100, 1, "", "", "7").Select("LF_USER = '" + user + "'"));
+            Assert.Single(rpt.LOGINFAILEDREPORT(100, 2, "", "", "").Select("LF_USER = '" + mail + "'"));
+        }
+
+        [Fact]
         public void PasswordRecoveryAndReset()
         {
             string user = Uniq("u");

@@ -166,7 +166,7 @@ namespace TALTAREL.Tests
             Assert.Equal(0, trx.ApproveSpecialRt(100, 379m, (int)deal, 9, tt));
             Assert.Single(trx.BindTTApproval(100, 1).Select("RM_REF = " + tt));
             Assert.Single(trx.BindTTApprovalNew(100, 0, Today.ToString("dd/MM/yyyy"), Today.ToString("yyyy-MM-dd")).Select("RM_REF = " + tt));
-            Assert.Equal(1, trx.ApproveTT(100, tt, 9, 900, 0));
+            Assert.True(trx.ApproveTT(100, tt, 9, 900, 0) > 0);
             DataRow row = trx.BindTTSale(100, tt).Rows[0];
             Assert.Equal("1", row["RM_STATUS"]);
             Assert.Equal(379m, row["RM_RATE"]);
@@ -179,8 +179,24 @@ namespace TALTAREL.Tests
             int[] p = Party("Cheque", 0);
             long tt = SaveTT(p, 500m, paytype: 2);
             Assert.Single(trx.CheckChqClr(100, tt).Rows);
-            Assert.Equal(1, trx.ApproveTT(100, tt, 9, 900, 2));
+            Assert.True(trx.ApproveTT(100, tt, 9, 900, 2) > 0);
             Assert.Empty(trx.CheckChqClr(100, tt).Rows);
+        }
+
+        [Fact]
+        public void ApprovedTT_EarnsTheRemittanceLoyaltyPointsOnce()
+        {
+            AdministratorCls adm = new AdministratorCls();
+            Report rpt = new Report();
+            int[] p = Party("Loyal", 0);
+            long tt = SaveTT(p, 500m);
+            Assert.Empty(rpt.LOYALTYPOINTREPORT(100, "", "", "").Select("LPC_TXNREF = " + tt));   // not before approval
+            Assert.True(trx.ApproveTT(100, tt, 9, 900, 0) > 0);
+            trx.ApproveTT(100, tt, 9, 900, 0);
+            int points = Convert.ToInt32(adm.GetLoyaltySource(100, 1).Select("LP_CODE = 2")[0]["LPS_POINTS"]);
+            DataRow[] earned = rpt.LOYALTYPOINTREPORT(100, "", "", "").Select("LPC_TXNREF = " + tt);
+            Assert.Equal(points, Convert.ToInt32(Assert.Single(earned)["LPC_COLLPTS"]));
+            Assert.Equal(points, Convert.ToInt32(adm.PromoOperations(100, p[0], "", "", "", 0, 1).Tables[0].Rows[0]["TOTALPTS"]));
         }
 
         // ------------------------------------------------------------------ payment orders
@@ -188,7 +204,7 @@ namespace TALTAREL.Tests
         long ApprovedTT(int[] p, decimal fc)
         {
             long tt = SaveTT(p, fc);
-            Assert.Equal(1, trx.ApproveTT(100, tt, 9, 900, 0));
+            Assert.True(trx.ApproveTT(100, tt, 9, 900, 0) > 0);
             return tt;
         }
 
