@@ -116,40 +116,13 @@ namespace TALTAREL.Tests
         }
 
         [Fact]
-        public void ScreeningResults_ListWordsDetailsAndClear()
-        {
-            AMLCls aml = new AMLCls();
-            int cc = Company();
-            long cust = Convert.ToInt64(TestEnv.Sql("INSERT INTO PBC143REM (REM_CCODE, REM_FULLNAME) VALUES (@p0, 'Ali Test'); SELECT LAST_INSERT_ID();", cc));
-            long txn = Convert.ToInt64(TestEnv.Sql("INSERT INTO PBC147RM (RM_CCODE, RM_REM, RM_CURR, RM_FCAMT) VALUES (@p0, @p1, 'LKR', 5000); SELECT LAST_INSERT_ID();", cc, cust));
-            long sus = Convert.ToInt64(TestEnv.Sql("INSERT INTO PBC354SUSRD (SUSRD_CCODE, SUSRD_SOURCE, SUSRD_CHKLOC, SUSRD_REF, SUSRD_NAME) VALUES (@p0, 3, 1, @p1, 'Ali Test'); SELECT LAST_INSERT_ID();", cc, txn));
-            TestEnv.Sql("INSERT INTO PBC354SUSRDW (SUSRDW_SLNO, SUSRDW_NO, SUSRDW_TYPE, SUSRDW_WORD) VALUES (@p0, 1, 1, 'ALI'), (@p0, 2, 2, 'TEST')", sus);
-            long viol = Convert.ToInt64(TestEnv.Sql("INSERT INTO PBC353AMLRM (AMLRM_CCODE, AMLRM_SOURCE, AMLRM_CHKLOC, AMLRM_REF, AMLRM_REM, AMLRM_VIOLMSG) VALUES (@p0, 3, 1, @p1, @p2, 'Over limit'); SELECT LAST_INSERT_ID();", cc, txn, cust));
-
-            Assert.Equal(2L, Convert.ToInt64(One(aml.GetSusResultMng(cc, 3, 1).Tables[0])["MATCHES"]));
-            Assert.Equal("TEST", One(aml.GetSusResultWord(cc, sus, 1, 2).Tables[1])["SUSRDW_WORD"]);
-            Assert.Single(aml.GetAmlResultMng(cc, 3, 1).Tables[0].Rows);
-            DataSet det = aml.GetAmlDetails(cc, viol);
-            Assert.Equal("Ali Test", det.Tables[0].Rows[0]["REM_FULLNAME"]);
-            Assert.Equal(txn, Convert.ToInt64(One(det.Tables[1])["RM_REF"]));
-            Assert.Single(aml.GetSusChkClr(cc, 1, txn, 0).Tables[0].Rows);
-
-            DataTable items = Table(new[] { "SLNO", "TYP", "REMARKS", "USERID" }, new object[] { sus, 1, "False match", 7 }, new object[] { viol, 2, "Known customer", 7 });
-            Assert.True(aml.GetSusChkOpr(cc, items, "Clear") > 0);
-            Assert.Empty(aml.GetSusResultMng(cc, 3, 1).Tables[0].Rows);
-            Assert.Empty(aml.GetAmlResultMng(cc, 3, 1).Tables[0].Rows);
-            Assert.Single(aml.GetSusChkClr(cc, 2, 0, viol).Tables[1].Rows);
-            Assert.Equal(0, aml.GetSusChkOpr(cc, items, "Clear"));        // nothing pending any more
-            Assert.Equal(-1, aml.GetSusChkOpr(cc, items, "Bogus"));
-        }
-
-        [Fact]
-        public void Screening_SavedCustomerAndTransactionAreCheckedAgainstTheApprovedLists()
+        public void Screening_SavesAreCheckedThenListedAndCleared()
         {
             AMLCls aml = new AMLCls();
             AdministratorCls adm = new AdministratorCls();
             int cc = Company(), n = Next();
             DateTime d = new DateTime(2026, 1, 1);
+            DataTable none = Table(new[] { "CODE" });
             aml.SuspChkFld(cc, "REM_FULLNAME,BEN_ACCNO", "", 1, 7, "Insert");
             aml.SuspChkFld(cc, "", "", 1, 8, "Approve");
             aml.InsUpBlk(cc, "0", "ALI KHAN", 1, 0, 1, "", 1, 7, "Insert");
@@ -158,7 +131,6 @@ namespace TALTAREL.Tests
                 Table(new[] { "COU", "FLAG" }, new object[] { "LK", "1" }), Table(new[] { "CURR" }, new object[] { "LKR" }), "Insert", 1);
             aml.AmlRuleProcess(cc, rule, "Big to LK", null, 0, 0, 0, 0, 0, 0m, null, null, 8, 0, 0, null, null, "Approve", 1);
 
-            DataTable none = Table(new[] { "CODE" });
             int rem = adm.InsertCustomer(cc, 1, "REM", "2026", "1", 1, 0, d, d, 1, 1, "IN", 1, "K" + n, "", "IN", "", d, d, 0, "M",
                 "Mr", "Ali", "", "Khan", "", "", d, "", "IN", 1, "", "1", "", "", "", "", 1, 0m, 0, 0m, 1, 0, 0m, "", "", "", "", "",
                 "", "", "", "", "", "IN", "BH", "", "", "", "39" + n, 1, 1, "", d, 0, "", 1, 1, 1, 0, "I", "", "", 0, "", d, d, "", "",
@@ -169,14 +141,26 @@ namespace TALTAREL.Tests
                 "", 0, 0m, 0m, 0, "", 0, 7, "I", Table(new[] { "DENO" }), 900);
             Assert.True(rem > 0 && ben > 0 && tt > 0);   // a hit does not refuse the save
 
-            DataRow cust = One(aml.GetSusResultMng(cc, 1, 1).Tables[0]);
-            Assert.Equal(rem, Convert.ToInt32(cust["SUSRD_REF"]));
-            Assert.Equal("Ali Khan", One(aml.GetSusResultWord(cc, (long)cust["SUSRD_SLNO"], 1, 2).Tables[1])["SUSRDW_WORD"]);
-            Assert.Equal(tt, Convert.ToInt64(One(aml.GetSusResultMng(cc, 3, 1).Tables[0])["SUSRD_REF"]));
+            Assert.Equal(rem, Convert.ToInt32(One(aml.GetSusResultMng(cc, 1, 1).Tables[0])["SUSRD_REF"]));
             Assert.Empty(aml.GetSusResultMng(cc, 2, 1).Tables[0].Rows);   // the word is not blocked for beneficiaries
+            DataRow sus = One(aml.GetSusResultMng(cc, 3, 1).Tables[0]);   // the transaction's customer
+            Assert.Equal(1L, Convert.ToInt64(sus["MATCHES"]));
+            Assert.Equal("Ali Khan", One(aml.GetSusResultWord(cc, (long)sus["SUSRD_SLNO"], 1, 2).Tables[1])["SUSRDW_WORD"]);
             DataRow viol = One(aml.GetAmlResultMng(cc, 3, 1).Tables[0]);
             Assert.Equal("Big to LK", viol["AMLRD_NAME"]);
-            Assert.Equal(tt, Convert.ToInt64(viol["AMLRM_REF"]));
+            DataSet det = aml.GetAmlDetails(cc, (long)viol["AMLRM_SLNO"]);
+            Assert.Equal("Ali Khan", det.Tables[0].Rows[0]["REM_FULLNAME"]);
+            Assert.Equal(tt, Convert.ToInt64(One(det.Tables[1])["RM_REF"]));
+            Assert.Single(aml.GetSusChkClr(cc, 1, tt, 0).Tables[0].Select("SUSRD_SOURCE = 3"));
+
+            DataTable items = Table(new[] { "SLNO", "TYP", "REMARKS", "USERID" }, new object[] { sus["SUSRD_SLNO"], 1, "False match", 7 },
+                new object[] { viol["AMLRM_SLNO"], 2, "Known customer", 7 });
+            Assert.True(aml.GetSusChkOpr(cc, items, "Clear") > 0);
+            Assert.Empty(aml.GetSusResultMng(cc, 3, 1).Tables[0].Rows);
+            Assert.Empty(aml.GetAmlResultMng(cc, 3, 1).Tables[0].Rows);
+            Assert.Single(aml.GetSusChkClr(cc, 2, 0, (long)viol["AMLRM_SLNO"]).Tables[1].Rows);
+            Assert.Equal(0, aml.GetSusChkOpr(cc, items, "Clear"));        // nothing pending any more
+            Assert.Equal(-1, aml.GetSusChkOpr(cc, items, "Bogus"));
         }
 
         [Fact]
