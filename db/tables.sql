@@ -1974,8 +1974,9 @@ CREATE TABLE PBC351AMLRLD (
 );
 
 -- PBC354SUSRD: suspect-check results written by the screening of a customer, beneficiary or
--- transaction (SUSRD_SOURCE 1 customer, 2 beneficiary, 3 transaction; SUSRD_CHKLOC where it was
--- checked; SUSRD_REF the checked record). SUSRD_STATUS 0 pending, 1 cleared, 2 held.
+-- transaction (SP_AMLSCREEN; SUSRD_SOURCE 1 customer, 2 beneficiary, 3 transaction; SUSRD_CHKLOC where
+-- it was checked, 1 back office, 2 mobile app; SUSRD_REF the checked record). SUSRD_STATUS 0 pending,
+-- 1 cleared, 2 held.
 CREATE TABLE PBC354SUSRD (
     SUSRD_CCODE    INT          NOT NULL,
     SUSRD_SLNO     BIGINT       NOT NULL AUTO_INCREMENT,
