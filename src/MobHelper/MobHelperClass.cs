@@ -752,8 +752,8 @@ namespace TALTAREL.MobHelper
 
         private byte[] getNotificationSignatureKey(string dateStamp, string DeviceId, string serviceName, string custId, string CompanyCode)
         {
-            string key = "SIGNING_KEY_PLACEHOLDER";
-            var kSecret = Encoding.UTF8.GetBytes(key.ToCharArray());
+            var secret = "YOUR_SIGNING_SECRET";
+            var kSecret = Encoding.UTF8.GetBytes(secret.ToCharArray());
             var kDateStamp = HmacSHA256(dateStamp, kSecret);
             var kDeviceId = HmacSHA256(DeviceId, kDateStamp);
             var kServiceName = HmacSHA256(serviceName, kDeviceId);
@@ -778,8 +778,8 @@ namespace TALTAREL.MobHelper
 
         private byte[] getResendOTPBENESignatureKey(string dateStamp, string DeviceId, string serviceName, string CompanyCode)
         {
-            string key = "SIGNING_KEY_PLACEHOLDER";
-            var kSecret = Encoding.UTF8.GetBytes(key.ToCharArray());
+            var secret = "YOUR_SIGNING_SECRET";
+            var kSecret = Encoding.UTF8.GetBytes(secret.ToCharArray());
             var kDateStamp = HmacSHA256(dateStamp, kSecret);
             var kDeviceId = HmacSHA256(DeviceId, kDateStamp);
             var kServiceName = HmacSHA256(serviceName, kDeviceId);
@@ -884,8 +884,8 @@ namespace TALTAREL.MobHelper
 
         private byte[] getTXNOTPVerificationSignatureKey(string dateStamp, string DeviceId, string serviceName, string CompanyCode, string OTP)
         {
-            string key = "SIGNING_KEY_PLACEHOLDER";
-            var kSecret = Encoding.UTF8.GetBytes(key.ToCharArray());
+            var secret = "YOUR_SIGNING_SECRET";
+            var kSecret = Encoding.UTF8.GetBytes(secret.ToCharArray());
             var kDateStamp = HmacSHA256(dateStamp, kSecret);
             var kDeviceId = HmacSHA256(DeviceId, kDateStamp);
             var kServiceName = HmacSHA256(serviceName, kDeviceId);
@@ -924,8 +924,8 @@ namespace TALTAREL.MobHelper
 
         private byte[] getAddTransactionSignatureKey(string dateStamp, string CompanyCode, string serviceName, string CustomerID, string DeviceId, string REMITTERID, string RMFCAmount, string RMRate, string RMLCAmt, string Charge, string BackendCharge, string REMPOT, string REMSRCINCOME, string BeneficiaryAmount, string ChargeinUSD)
         {
-            string key = "SIGNING_KEY_PLACEHOLDER";
-            var kSecret = Encoding.UTF8.GetBytes(key.ToCharArray());
+            var secret = "YOUR_SIGNING_SECRET";
+            var kSecret = Encoding.UTF8.GetBytes(secret.ToCharArray());
             var kDateStamp = HmacSHA256(dateStamp, kSecret);
             var kCompanyCode = HmacSHA256(CompanyCode, kDateStamp);
             var kServiceName = HmacSHA256(serviceName, kCompanyCode);
@@ -960,8 +960,8 @@ namespace TALTAREL.MobHelper
 
         private byte[] getTransactionStatusUpdateSignatureKey(string dateStamp, string CompanyCode, string serviceName, string CustomerID, string DeviceId, string REMITTERID, string Status, string txnRefNo)
         {
-            string key = "SIGNATURE_KEY_PLACEHOLDER";
-            var kSecret = Encoding.UTF8.GetBytes(key.ToCharArray());
+            var secret = "YOUR_SIGNING_SECRET";
+            var kSecret = Encoding.UTF8.GetBytes(secret.ToCharArray());
             var kDateStamp = HmacSHA256(dateStamp, kSecret);
             var kCompanyCode = HmacSHA256(CompanyCode, kDateStamp);
             var kServiceName = HmacSHA256(serviceName, kCompanyCode);
@@ -989,8 +989,8 @@ namespace TALTAREL.MobHelper
 
         private byte[] getActivateMPINSignatureKey(FetchActivateMPINRequest ActivateMPIN)
         {
-            string key = "SIGNING_KEY_PLACEHOLDER";
-            var kSecret = Encoding.UTF8.GetBytes(key.ToCharArray());
+            var secret = "YOUR_SIGNING_SECRET";
+            var kSecret = Encoding.UTF8.GetBytes(secret.ToCharArray());
             var kPhone = HmacSHA256(ActivateMPIN.Phone, kSecret);
             var kDeviceId = HmacSHA256(ActivateMPIN.DeviceId, kPhone);
             var kServiceName = HmacSHA256(ActivateMPIN.serviceName, kDeviceId);

@@ -32,14 +32,12 @@ sealed class Session(TcpClient client, string connString, int spid)
 {
     static readonly ConcurrentDictionary<string, (string Signature, List<(string Name, string Mode)> List)> Formals = new(StringComparer.OrdinalIgnoreCase);
     static readonly bool Verbose = Environment.GetEnvironmentVariable("SQLSTUB_LOG") == "1";
-    static long lastTranId;
 
     record Param(string Name, bool Output, TdsType Type, object Value, int Ordinal);
 
     readonly NetworkStream net = client.GetStream();
     MySqlConnection db = new(connString);
     int packetSize = 4096;
-    long tranId;                                        // the open transaction's descriptor, 0 when none
 
     public void Run()
     {
@@ -52,7 +50,6 @@ sealed class Session(TcpClient client, string connString, int spid)
                 if ((status & 0x08) != 0 && db.State == ConnectionState.Open)
                 {   // RESETCONNECTION: a pooled connection is being reused; MariaDB drops variables, temporary tables, transaction
                     try { db.ResetConnectionAsync().GetAwaiter().GetResult(); } catch (Exception) { db.Close(); }  // EnsureOpen reconnects
-                    tranId = 0;
                 }
                 switch (type)
                 {
@@ -60,7 +57,6 @@ sealed class Session(TcpClient client, string connString, int spid)
                     case 16: Login(payload, o); break;
                     case 1: Batch(payload, o); break;
                     case 3: Rpc(payload, o); break;
-                    case 14: TransactionRequest(payload, o); break;
                     case 6: o.Done(Wr.DONE, 0x20, 0, 0); break;    // ATTENTION: the request was already answered; acknowledge
                     default: o.Error(50000, $"TDS packet type {type} is not supported by the stand-in", ""); o.Done(Wr.DONE, 2, 0, 0); break;
                 }
@@ -150,7 +146,6 @@ sealed class Session(TcpClient client, string connString, int spid)
         db = new MySqlConnection(connString);
         db.Open();
         if (database != "" && database != db.Database) db.ChangeDatabase(database);
-        tranId = 0;
     }
 
     void Batch(byte[] p, Wr o)
@@ -308,46 +303,6 @@ sealed class Session(TcpClient client, string connString, int spid)
         rd.Close();
         if (rd.RecordsAffected >= 0) o.Done(Wr.DONEINPROC, 0x11, 0xC5, rd.RecordsAffected);
     }
-
-    void TransactionRequest(byte[] p, Wr o)
-    {
-        var r = new Rd(p);
-        r.SkipAllHeaders();
-        try
-        {
-            EnsureOpen();
-            int request = r.U16();
-            switch (request)
-            {
-                case 5:                                 // begin
-                    string? level = r.U8() switch { 1 => "READ UNCOMMITTED", 2 => "READ COMMITTED", 3 => "REPEATABLE READ", 4 or 5 => "SERIALIZABLE", _ => null };
-                    if (level != null) Exec($"SET TRANSACTION ISOLATION LEVEL {level}");
-                    Begin(o);
-                    break;
-                case 7 or 8:                            // commit / rollback, possibly to a savepoint, possibly beginning anew
-                    string name = r.End ? "" : r.BStr();
-                    if (request == 8 && name != "" && tranId != 0) { Exec($"ROLLBACK TO SAVEPOINT `{name.Replace("`", "``")}`"); break; }
-                    Exec(request == 7 ? "COMMIT" : "ROLLBACK");
-                    o.EnvChange((byte)(request == 7 ? 9 : 10), [], BitConverter.GetBytes(tranId));
-                    tranId = 0;
-                    if (!r.End && (r.U8() & 0x01) != 0) Begin(o);
-                    break;
-                case 9: Exec($"SAVEPOINT `{r.BStr().Replace("`", "``")}`"); break;
-                default: throw new StubError(50000, $"Transaction manager request {request} is not supported by the stand-in.");
-            }
-            o.Done(Wr.DONE, 0, 0, 0);
-        }
-        catch (Exception e) { Fail(o, e, ""); o.Done(Wr.DONE, 2, 0, 0); }
-    }
-
-    void Begin(Wr o)
-    {
-        Exec("START TRANSACTION");
-        tranId = Interlocked.Increment(ref lastTranId);
-        o.EnvChange(8, BitConverter.GetBytes(tranId), []);
-    }
-
-    void Exec(string sql) { using var cmd = new MySqlCommand(sql, db); cmd.ExecuteNonQuery(); }
 
     // ---- results ----
 

@@ -350,7 +350,7 @@ sealed class Rd(byte[] b, int pos = 0)
         return ms.ToArray();
     }
 
-    /// <summary>Skips the ALL_HEADERS block that starts every batch, RPC and transaction request.</summary>
+    /// <summary>Skips the ALL_HEADERS block that starts every batch and RPC.</summary>
     public void SkipAllHeaders()
     {
         uint total = BitConverter.ToUInt32(b, Pos);

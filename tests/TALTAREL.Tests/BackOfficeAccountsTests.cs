@@ -1,9 +1,9 @@
 using System;
 using System.Data;
 using System.Linq;
-using System.Threading;
 using TALTAREL.Commonclasses;
 using Xunit;
+using static TALTAREL.Tests.TestEnv;
 
 namespace TALTAREL.Tests
 {
@@ -11,8 +11,6 @@ namespace TALTAREL.Tests
     {
         const int CC = 100;
         readonly Accounts acc = new Accounts();
-        static int counter = Environment.TickCount & 0xFFFFF;
-        static int Next() { return Interlocked.Increment(ref counter); }
         static readonly DateTime Day = new DateTime(2026, 3, 10);
 
         // A ledger account of the type under a new level-1..4 chain; returns its account code.
@@ -33,14 +31,6 @@ namespace TALTAREL.Tests
             bankAcc = Account("B");
             Assert.Equal(1, acc.BankReconciliationInsert(CC, code, "Bank " + code, bankAcc, "USD", 1, 1));
             return code;
-        }
-
-        static DataTable Grid(string[] cols, params object[][] rows)
-        {
-            DataTable dt = new DataTable("dt");
-            foreach (string c in cols) dt.Columns.Add(c);
-            foreach (object[] r in rows) dt.Rows.Add(r);
-            return dt;
         }
 
         static DataRow[] Rows(DataTable dt, string col, object val)
@@ -199,7 +189,7 @@ namespace TALTAREL.Tests
             Assert.Equal(ret, acc.RecChkRetOperations(CC, 1, 1, ret, 1, rv, 300m, 280m, 300m, 2));
             Assert.Equal(280m, acc.RecChkReturnReturnPageFetch(CC, ret).Rows[0]["CHREF_NETAMT"]);
             Assert.Equal("London High Street", acc.PvGetBranchDetails(CC, 900).Rows[0]["EN_NAME"]);   // seeded entity
-            Assert.NotNull(acc.GetClientDetails(CC, exp));
+            Assert.True(acc.GetClientDetails(CC, exp).Columns.Contains("REM_CODE"));   // the clients' list, by client code
             Assert.Single(Rows(acc.ChequeDepositBankDetails(CC, "USD"), "RBANK_CODE", bank));
         }
 

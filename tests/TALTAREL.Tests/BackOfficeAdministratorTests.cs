@@ -1,31 +1,21 @@
 using System;
 using System.Data;
-using System.Threading;
 using TALTAREL.Commonclasses;
 using Xunit;
+using static TALTAREL.Tests.TestEnv;
 
 namespace TALTAREL.Tests
 {
     public class BackOfficeAdministratorTests
     {
         readonly AdministratorCls adm = new AdministratorCls();
-        static int seq = 1000;
-        static int Next() { return Interlocked.Increment(ref seq); }
-
-        static DataTable Grid(params string[] values)
-        {
-            DataTable dt = new DataTable("dt");
-            dt.Columns.Add("CODE");
-            dt.Columns.Add("NAME");
-            for (int i = 0; i + 1 < values.Length; i += 2) dt.Rows.Add(values[i], values[i + 1]);
-            return dt;
-        }
+        static readonly string[] CodeName = { "CODE", "NAME" };
 
         int SaveEmployee(int no, string code, int order, string first, string op = "I")
         {
             return adm.InsertEmployee(100, 1, "EMP", "2026", "1", 1, no, order, first, "", "Staff", "M", "", "1990-01-01",
                 "IN", "", "Street 1", "", "555", "9000000", first + "@mail.example", "", "", 1, "Ops", "Clerk", "P",
-                "2020-01-01", "", "1", "2020-01-01", "Bank", "123", "Main", 1, 1, op, code, Grid("PP", "P1234"));
+                "2020-01-01", "", "1", "2020-01-01", "Bank", "123", "Main", 1, 1, op, code, Grid(CodeName, new object[] { "PP", "P1234" }));
         }
 
         // ---------------------------------------------------------------- users, groups, menus
@@ -122,19 +112,19 @@ namespace TALTAREL.Tests
         {
             return adm.InsertBank(100, 1, "BNK", "2026", "1", 1, code, name, assign, "SB", "Addr 1", "", "", "RG1", "IN",
                 "ST1", "DS1", "CT1", "555", "", "bank@mail.example", "", "Ravi", "", "", 1, "", 1, 1, "SWIFT1", 1, "R1",
-                0, op, Grid("INR", "Indian Rupee"), 0, Grid("Ravi", "555"), "I");
+                0, op, Grid(CodeName, new object[] { "INR", "Indian Rupee" }), 0, Grid(CodeName, new object[] { "Ravi", "555" }), "I");
         }
 
         int SaveBenBank(int code, string name, string op)
         {
             return adm.InsertBenBank(100, 1, "BBM", "2026", "1", 1, code, name, "A" + name, "SBI", "Addr", "", "", "RG1", "IN",
-                "ST1", "DS1", "CT1", "555", "", "", "", "", "", "", "", 1, 1, "SBIN", 1, "IFSC", op, Grid(), 1, 0);
+                "ST1", "DS1", "CT1", "555", "", "", "", "", "", "", "", 1, 1, "SBIN", 1, "IFSC", op, Grid(CodeName), 1, 0);
         }
 
         int SaveBranch(int code, string name, int bank, string op)
         {
             return adm.InsertBenBranch(100, code, name, "BR" + name, bank.ToString(), "Addr", "", "", "RG1", "IN", "ST1",
-                "DS1", "CT1", "555", "", "", "", "", "", "", "", 1, 1, "SBINBR", 1, "IFSC1", op, Grid("A", "B"));
+                "DS1", "CT1", "555", "", "", "", "", "", "", "", 1, 1, "SBINBR", 1, "IFSC1", op, Grid(CodeName, new object[] { "A", "B" }));
         }
 
         [Fact]
@@ -165,7 +155,7 @@ namespace TALTAREL.Tests
             string held = Convert.ToString(all.Rows[1]["COA5_ACCODE"]);
             Assert.Equal(2, adm.GETCOAACCTNO(100, 9901, 110).Rows.Count);
             Assert.True(adm.InsertBank(100, 1, "BNK", "2026", "1", 1, 0, "Nostro Bank " + Next(), "", "", "", "", "", "", "LK",
-                "", "", "", "", "", "", "", "", "", "", 1, "", 1, 1, "", 1, "", 0, "I", Grid("USD", held), 0, Grid(), "I") > 0);
+                "", "", "", "", "", "", "", "", "", "", 1, "", 1, 1, "", 1, "", 0, "I", Grid(CodeName, new object[] { "USD", held }), 0, Grid(CodeName), "I") > 0);
             Assert.Equal(all.Rows[0]["COA5_ACCODE"], adm.GETCOAACCTNO(100, 9901, 110).Rows[0]["COA5_ACCODE"]);
             Assert.Single(adm.GETCOAACCTNO(100, 9901, 0).Rows);
             Assert.Equal(2, adm.GETCOAACCTNOALL(100, 9901, 0).Rows.Count);
@@ -221,7 +211,8 @@ namespace TALTAREL.Tests
                 d, d.AddYears(5), 0, "M", "Mr", first, "", "Nair", "", "", dob, "Kochi", "IN", 1, email, "1", "", "Acme", "",
                 "", 1, 1000m, 0, 0m, 1, 2, 500m, "", "", "", "", "", "", "Manama", "", "", "", "IN", "BH", "", "17000000",
                 "", mobile, 1, 1, "", d, 0, "", 1, 1, 1, 0, op, "", "", 0, "", d, d, "", "", "", "", 1, 1, 11,
-                Grid("1", idNo), Grid("IN", "India"), Grid("IN", "1"), 1, 0, 0, 0, "", Grid("PP", "passport.pdf"));
+                Grid(CodeName, new object[] { "1", idNo }), Grid(CodeName, new object[] { "IN", "India" }),
+                Grid(CodeName, new object[] { "IN", "1" }), 1, 0, 0, 0, "", Grid(CodeName, new object[] { "PP", "passport.pdf" }));
         }
 
         [Fact]
@@ -268,7 +259,7 @@ namespace TALTAREL.Tests
             // A customer holding a staff member's ID is related to that employee.
             int emp = Next();
             adm.InsertEmployee(100, 1, "EMP", "2026", "1", 1, emp, emp, "Staff", "", "", "M", "", "", "IN", "", "", "", "", "",
-                "", "", "", 1, "", "", "", "", "", "1", "", "", "", "", 1, 1, "I", "E" + emp, Grid("1", "S" + emp));
+                "", "", "", 1, "", "", "", "", "", "1", "", "", "", "", 1, 1, "I", "E" + emp, Grid(CodeName, new object[] { "1", "S" + emp }));
             Assert.Equal(emp, adm.GETRELATEDSTAFF(100, 1, "S" + emp));
             Assert.Equal(0, adm.GETRELATEDSTAFF(100, 1, "NOBODY"));
         }

@@ -3,27 +3,16 @@ using System.Configuration;
 using System.Data;
 using System.Data.SqlClient;
 using System.Linq;
-using System.Threading;
 using Xunit;
+using static TALTAREL.Tests.TestEnv;
 
 namespace TALTAREL.Tests
 {
     /// <summary>Back-office jobs of AMLCls (anti-money-laundering) and Cashier.</summary>
     public class BackOfficeAmlCashierTests
     {
-        static int counter = Environment.TickCount & 0xFFFFF;
-        static int Next() { return Interlocked.Increment(ref counter); }
         /// <summary>A company code of its own, for the lists that are approved or deleted per company.</summary>
         static int Company() { return 2000000 + Next(); }
-
-        static DataTable Table(string[] columns, params object[][] rows)
-        {
-            DataTable dt = new DataTable("dt");
-            foreach (string c in columns) dt.Columns.Add(c);
-            foreach (object[] r in rows) dt.Rows.Add(r);
-            return dt;
-        }
-
 
         static DataRow One(DataTable t)
         {
@@ -96,8 +85,8 @@ namespace TALTAREL.Tests
         {
             AMLCls aml = new AMLCls();
             string name = "Rule " + Next();
-            DataTable countries = Table(new[] { "COU", "FLAG" }, new object[] { "GB", "1" }, new object[] { "PH", "0" });
-            DataTable currencies = Table(new[] { "CURR" }, new object[] { "USD" });
+            DataTable countries = Grid(new[] { "COU", "FLAG" }, new object[] { "GB", "1" }, new object[] { "PH", "0" });
+            DataTable currencies = Grid(new[] { "CURR" }, new object[] { "USD" });
             int no = aml.AmlRuleProcess(100, 0, name, "Many sends", 1, 3, 0, 0, 5, 1500.25m, "Too many", "Hold", 7, 1, 1,
                 countries, currencies, "Insert", 1);
             Assert.True(no > 0);
@@ -133,7 +122,7 @@ namespace TALTAREL.Tests
             Assert.Equal(txn, Convert.ToInt64(One(det.Tables[1])["RM_REF"]));
             Assert.Single(aml.GetSusChkClr(cc, 1, txn, 0).Tables[0].Rows);
 
-            DataTable items = Table(new[] { "SLNO", "TYP", "REMARKS", "USERID" }, new object[] { sus, 1, "False match", 7 }, new object[] { viol, 2, "Known customer", 7 });
+            DataTable items = Grid(new[] { "SLNO", "TYP", "REMARKS", "USERID" }, new object[] { sus, 1, "False match", 7 }, new object[] { viol, 2, "Known customer", 7 });
             Assert.True(aml.GetSusChkOpr(cc, items, "Clear") > 0);
             Assert.Empty(aml.GetSusResultMng(cc, 3, 1).Tables[0].Rows);
             Assert.Empty(aml.GetAmlResultMng(cc, 3, 1).Tables[0].Rows);
@@ -242,8 +231,8 @@ namespace TALTAREL.Tests
 
         // ---- Cashier ----
 
-        static DataTable Denominations(params object[][] rows) { return Table(new[] { "DENO", "QTY" }, rows); }
-        static DataTable Amounts(params object[][] rows) { return Table(new[] { "CURR", "QTY" }, rows); }
+        static DataTable Denominations(params object[][] rows) { return Grid(new[] { "DENO", "QTY" }, rows); }
+        static DataTable Amounts(params object[][] rows) { return Grid(new[] { "CURR", "QTY" }, rows); }
 
         /// <summary>A cashier (user) of company cc holding 4000 LKR, entered on the balance-entry screen.</summary>
         static int CashierWithFloat(int cc)
@@ -352,14 +341,14 @@ namespace TALTAREL.Tests
                 rm[i] = Convert.ToInt64(TestEnv.Sql("INSERT INTO PBC147RM (RM_CCODE, RM_REM, RM_CURR, RM_LCAMT, RM_CHARGE) VALUES (@p0, @p1, 'LKR', 100, 5); SELECT LAST_INSERT_ID();", cc, cust));
             Assert.Equal(3, cash.BulckTTRetrive(cc, (int)cust, 1, 1).Rows.Count);
 
-            DataTable items = Table(new[] { "MODE", "AMT" }, new object[] { "CASH", "105" });
+            DataTable items = Grid(new[] { "MODE", "AMT" }, new object[] { "CASH", "105" });
             long single = cash.CRApproveProces(cc, 1, 7, rm[0], 1, 105m, 0m, 0m, 0m, 105m, "CASH", "", 1, "Insert", items, "Sam Sender");
             Assert.True(single > 0);
             Assert.Equal(0, cash.CRApproveProces(cc, 1, 7, rm[0], 1, 105m, 0m, 0m, 0m, 105m, "CASH", "", 1, "Insert", items, "Sam Sender"));
             Assert.Equal(2, cash.BulckTTRetrive(cc, (int)cust, 1, 1).Rows.Count);
 
-            DataTable receipts = Table(new[] { "RM_REF", "AMT" }, new object[] { rm[1], "105" }, new object[] { rm[2], "105" });
-            DataTable cheques = Table(new[] { "CHQNO", "BANK", "AMT" }, new object[] { "000123", "1", "110" });
+            DataTable receipts = Grid(new[] { "RM_REF", "AMT" }, new object[] { rm[1], "105" }, new object[] { rm[2], "105" });
+            DataTable cheques = Grid(new[] { "CHQNO", "BANK", "AMT" }, new object[] { "000123", "1", "110" });
             long bulk = cash.BTTRecApproveProces(cc, 1, "CHEQUE", 210m, "", 0m, 100m, 110m, 0m, 7, "Sam Sender", "Insert", receipts, cheques);
             Assert.True(bulk > single);
             Assert.Empty(cash.BulckTTRetrive(cc, (int)cust, 1, 1).Rows);

@@ -2,16 +2,14 @@ using System;
 using System.Configuration;
 using System.Data;
 using System.Data.SqlClient;
-using System.Threading;
 using TALTAREL.Commonclasses;
 using Xunit;
+using static TALTAREL.Tests.TestEnv;
 
 namespace TALTAREL.Tests
 {
     public class BackOfficeCompanyTests
     {
-        static int seq = new Random().Next(1000, 1000000);
-        static int Next() { return Interlocked.Increment(ref seq); }
         static string Uniq(string prefix) { return prefix + Guid.NewGuid().ToString("N").Substring(0, 10); }
 
         readonly CompanyProfileCls cmp = new CompanyProfileCls();

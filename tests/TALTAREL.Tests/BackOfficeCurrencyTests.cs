@@ -2,6 +2,7 @@ using System;
 using System.Data;
 using TALTAREL.Commonclasses;
 using Xunit;
+using static TALTAREL.Tests.TestEnv;
 
 namespace TALTAREL.Tests
 {
@@ -11,20 +12,12 @@ namespace TALTAREL.Tests
 
         static string Code() { return "C" + Guid.NewGuid().ToString("N").Substring(0, 7).ToUpperInvariant(); }
 
-        static DataTable Grid(params string[] rows)
-        {
-            DataTable dt = new DataTable("dt");
-            dt.Columns.Add("FROMAMT");
-            dt.Columns.Add("TOAMT");
-            dt.Columns.Add("VALUE");
-            foreach (string r in rows) dt.Rows.Add(r.Split(','));
-            return dt;
-        }
+        static readonly string[] Slabs = { "FROMAMT", "TOAMT", "VALUE" };
 
         int SaveCurrency(string code, string name, string op)
         {
             return cur.CurrencyProcess(100, code, name, "", name + " FR", "", "RG1", 5, "2", 0.5m, 0.25m, 0.1m, 1, 1, op, 1,
-                1, 1, 0, "*", Grid("0,100,1", "100,500,2"), "N4");
+                1, 1, 0, "*", Grid(Slabs, new object[] { "0", "100", "1" }, new object[] { "100", "500", "2" }), "N4");
         }
 
         [Fact]
@@ -98,12 +91,12 @@ namespace TALTAREL.Tests
         public void RateDiscount_SaveWithSlabsAndSelect_AndDuplicate()
         {
             string curr = Code();
-            int slno = cur.RateDiscountProcess(100, curr, "G1", 1, 0, "TT", 1, 2, "V", 1, 1, 0, "I", Grid("0,100,0.01", "100,900,0.02"));
+            int slno = cur.RateDiscountProcess(100, curr, "G1", 1, 0, "TT", 1, 2, "V", 1, 1, 0, "I", Grid(Slabs, new object[] { "0", "100", "0.01" }, new object[] { "100", "900", "0.02" }));
             Assert.True(slno > 0);
             DataSet ds = cur.SelectRateDiscount(100, curr, "G1", "TT", "1", "2", "V");
             Assert.Equal(slno, ds.Tables[0].Rows[0]["RTDIS_SLNO"]);
             Assert.Equal("0.02", ds.Tables[1].Rows[1]["RTDISD_COL3"]);
-            Assert.Equal(-1, cur.RateDiscountProcess(100, curr, "G1", 1, 0, "TT", 1, 2, "V", 1, 1, 0, "I", Grid()));
+            Assert.Equal(-1, cur.RateDiscountProcess(100, curr, "G1", 1, 0, "TT", 1, 2, "V", 1, 1, 0, "I", Grid(Slabs)));
         }
 
         [Fact]
@@ -111,14 +104,14 @@ namespace TALTAREL.Tests
         {
             string curr = Code();
             long slno = cur.ChargeVariOperations(100, 0, curr, "G1", 1, 0, "TT", "COMM", 1, 2, "V", 1, 0.5m, 1, "I",
-                Grid("0,100,1", "100,900,2"));
+                Grid(Slabs, new object[] { "0", "100", "1" }, new object[] { "100", "900", "2" }));
             Assert.True(slno > 0);
             DataSet ds = cur.ChargeVariRetrive(100, curr, "G1", "TT", "COMM", 1, 2, "V", 1);
             Assert.Single(ds.Tables[0].Rows);
             Assert.Equal(2, ds.Tables[1].Rows.Count);
-            Assert.Equal(slno, cur.ChargeVariOperations(100, slno, curr, "G1", 1, 0, "TT", "COMM", 1, 2, "V", 1, 0.5m, 1, "A", Grid()));
+            Assert.Equal(slno, cur.ChargeVariOperations(100, slno, curr, "G1", 1, 0, "TT", "COMM", 1, 2, "V", 1, 0.5m, 1, "A", Grid(Slabs)));
             Assert.Equal(1, cur.ChargeVariRetrive(100, curr, "", "", "", 0, 0, "", 0).Tables[0].Rows[0]["CHVAR_STATE"]);
-            Assert.Equal(-1, cur.ChargeVariOperations(100, slno, curr, "G1", 1, 0, "TT", "COMM", 1, 2, "V", 1, 0.5m, 1, "X", Grid()));
+            Assert.Equal(-1, cur.ChargeVariOperations(100, slno, curr, "G1", 1, 0, "TT", "COMM", 1, 2, "V", 1, 0.5m, 1, "X", Grid(Slabs)));
         }
     }
 }

@@ -2,6 +2,7 @@ using System;
 using System.Data;
 using TALTAREL.Commonclasses;
 using Xunit;
+using static TALTAREL.Tests.TestEnv;
 
 namespace TALTAREL.Tests
 {
@@ -11,15 +12,7 @@ namespace TALTAREL.Tests
 
         static string U() { return Guid.NewGuid().ToString("N").Substring(0, 8).ToUpperInvariant(); }
 
-        static DataTable Grid(params string[] rows)
-        {
-            DataTable dt = new DataTable("dt");
-            dt.Columns.Add("FROMAMT");
-            dt.Columns.Add("TOAMT");
-            dt.Columns.Add("CHARGE");
-            foreach (string r in rows) dt.Rows.Add(r.Split(','));
-            return dt;
-        }
+        static readonly string[] Slabs = { "FROMAMT", "TOAMT", "CHARGE" };
 
         [Fact]
         public void InterfaceMaster_SaveFetchSearchUpdateDelete()
@@ -94,7 +87,7 @@ namespace TALTAREL.Tests
         long SaveProduct(long code, string name, int preferred, string op)
         {
             return inf.ProductProcessNew(100, 1, "PD", "2026", "1", 0, code, name, "LKR", "1", "SVC", "Service", 2, 10m, "LK", 900m, "LKR",
-                1, 1, 1, 3m, 1m, 0.5m, "1001", "1002", 1, 1, 1, 1, "/files", 1, 1, 1, 1, 0, op, Grid("0,500,4", "500,900,6"), 1, 900,
+                1, 1, 1, 3m, 1m, 0.5m, "1001", "1002", 1, 1, 1, 1, "/files", 1, 1, 1, 1, 0, op, Grid(Slabs, new object[] { "0", "500", "4" }, new object[] { "500", "900", "6" }), 1, 900,
                 1, 1, 1, 1, 0.2m, "GBP", 1, 2m, "LKR", "AUTO", 4001, preferred, 1, 2);
         }
 
@@ -115,7 +108,7 @@ namespace TALTAREL.Tests
             Assert.Equal(code, SaveProduct(code, name, 0, "A"));
             Assert.Equal(1, inf.GetProductDetails(100, code).Tables[0].Rows[0]["PDT_STATE"]);
             Assert.Equal(code, inf.ProductProcess(100, 1, "PD", "2026", "1", 0, code, name, "LKR", "1", "SVC", "Service", 2, 10m, "LK",
-                800m, "LKR", 1, 1, 1, 3m, 1m, 0.5m, "1001", 1, 1, 1, 1, 0, 1, 1, 1, 1, 0, "U", Grid("0,800,5"), 1, 900));
+                800m, "LKR", 1, 1, 1, 3m, 1m, 0.5m, "1001", 1, 1, 1, 1, 0, 1, 1, 1, 1, 0, "U", Grid(Slabs, new object[] { "0", "800", "5" }), 1, 900));
             Assert.Single(inf.GetProductDetails(100, code).Tables[1].Rows);
             Assert.Single(inf.GetBenBankByCntry(100, "LK").Select("BBM_CODE = 1"));
             Assert.Equal(-1, SaveProduct(987654321, name, 0, "U"));   // no such product
@@ -247,13 +240,8 @@ namespace TALTAREL.Tests
 
         static DataTable Notes(string currency, decimal amount)
         {
-            DataTable dt = new DataTable("dt");
-            dt.Columns.Add("CURRENCY");
-            dt.Columns.Add("FCAMOUNT");
-            dt.Columns.Add("RATE");
-            dt.Columns.Add("LCAMOUNT");
-            dt.Rows.Add(currency, amount.ToString(System.Globalization.CultureInfo.InvariantCulture), "0.8", "1");
-            return dt;
+            return Grid(new[] { "CURRENCY", "FCAMOUNT", "RATE", "LCAMOUNT" },
+                new object[] { currency, amount.ToString(System.Globalization.CultureInfo.InvariantCulture), "0.8", "1" });
         }
 
         long Fc(int branch, int teller, int type, decimal usd, string name, long account = 0, long ibRef = 0)

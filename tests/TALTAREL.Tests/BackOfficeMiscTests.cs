@@ -2,36 +2,24 @@ using System;
 using System.Configuration;
 using System.Data;
 using System.Data.SqlClient;
-using System.Threading;
 using SOLVIDEX;
 using TALTAREL.Commonclasses;
 using Xunit;
+using static TALTAREL.Tests.TestEnv;
 
 namespace TALTAREL.Tests
 {
     /// <summary>Back-office jobs of CRMcls, BillProductCLS, SchoolCLS, FixedAssetCls and TestKeyCls.</summary>
     public class BackOfficeMiscTests
     {
-        static int counter = Environment.TickCount & 0xFFFFF;
-        static int Next() { return Interlocked.Increment(ref counter); }
-
-        static DataTable Table(string[] columns, params object[][] rows)
-        {
-            DataTable dt = new DataTable("dt");
-            foreach (string c in columns) dt.Columns.Add(c);
-            foreach (object[] r in rows) dt.Rows.Add(r);
-            return dt;
-        }
-
-
         // ---- CRMcls: customer complaints ----
 
         static DataSet Complaint(string[][] lines, string[][] responses)
         {
             DataSet ds = new DataSet();
-            DataTable t1 = Table(new[] { "CMPLD_TYPE", "CMPLD_TEXT" }, Array.ConvertAll(lines, l => (object[])l));
+            DataTable t1 = Grid(new[] { "CMPLD_TYPE", "CMPLD_TEXT" }, Array.ConvertAll(lines, l => (object[])l));
             t1.TableName = "table1";
-            DataTable t2 = Table(new[] { "CMPLD_LINE", "CMPLD_TEXT" }, Array.ConvertAll(responses, r => (object[])r));
+            DataTable t2 = Grid(new[] { "CMPLD_LINE", "CMPLD_TEXT" }, Array.ConvertAll(responses, r => (object[])r));
             t2.TableName = "table2";
             ds.Tables.Add(t1);
             ds.Tables.Add(t2);
@@ -81,7 +69,7 @@ namespace TALTAREL.Tests
 
         static long NewProduct(BillProductCLS bill, string name, int provider)
         {
-            DataTable slabs = Table(new[] { "FROMAMT", "TOAMT", "CHARGE" }, new object[] { "0", "500", "5" });
+            DataTable slabs = Grid(new[] { "FROMAMT", "TOAMT", "CHARGE" }, new object[] { "0", "500", "5" });
             return bill.BillProdRegOperations(100, 1, "I", 0, 3, 1, 1, provider, name, 1, 1, 10m, 1, 1, 2m, 1, 1000m, 5m, 0m,
                 "AED", 1101, "AED", 0m, 1102, "new", 7, slabs);
         }
@@ -100,7 +88,7 @@ namespace TALTAREL.Tests
             Assert.Equal("500", product.Tables[1].Rows[0]["BLPRDD_COL2"]);
             Assert.Empty(bill.GetBillProduct(100, 3, provider).Rows);
             Assert.Equal(code, bill.BillProdRegOperations(100, 1, "A", code, 3, 1, 1, provider, name, 1, 1, 10m, 1, 1, 2m, 1, 1000m, 5m, 0m,
-                "AED", 1101, "AED", 0m, 1102, "ok", 7, Table(new[] { "FROMAMT" })));
+                "AED", 1101, "AED", 0m, 1102, "ok", 7, Grid(new[] { "FROMAMT" })));
             Assert.Equal(name, bill.GetBillProduct(100, 3, provider).Rows[0]["BLPRD_PrdName"]);
         }
 
@@ -112,7 +100,7 @@ namespace TALTAREL.Tests
             long cust = NewCustomer(first);
             Assert.Equal(cust, Convert.ToInt64(bill.CustRetrivePopup(100, 0, first, "", "", "AE", "", "").Rows[0]["REM_CODE"]));
             Assert.Empty(bill.CheckPRDTShortname(100, "Home power", cust).Rows);
-            DataTable bills = Table(new[] { "CBEB_PrdCode", "CBEB_ShortName", "CBEB_AccNo" }, new object[] { "1", "Home power", "ACC-1" });
+            DataTable bills = Grid(new[] { "CBEB_PrdCode", "CBEB_ShortName", "CBEB_AccNo" }, new object[] { "1", "Home power", "ACC-1" });
             long reg = bill.CustBillRegOperations(cust, "home bills", 1, 7, 100, 1, "I", bills);
             Assert.True(reg > 0);
             DataSet saved = bill.GetBillRegCustomer(100, cust);
@@ -139,7 +127,7 @@ namespace TALTAREL.Tests
             Assert.Equal(cancel, bill.CustBillCancelOperations(100, 1, cancel, tran, DateTime.Today, 1, cust, 0m, 0m, 0m, "", 7, "D"));
             Assert.Equal(1, Convert.ToInt32(bill.GetBILLTrans(100, tran).Rows[0]["BLTAN_STATUS"]));
             Assert.Equal(-1, bill.CustBillCancelOperations(100, 1, 0, tran, DateTime.Today, 1, cust, 0m, 0m, 0m, "", 7, "X"));
-            Assert.Equal(-1, bill.BillProdRegOperations(100, 1, "X", 0, 3, 1, 1, 1, "x", 1, 1, 0m, 1, 1, 0m, 1, 0m, 0m, 0m, "AED", 0, "AED", 0m, 0, "", 7, Table(new[] { "A" })));
+            Assert.Equal(-1, bill.BillProdRegOperations(100, 1, "X", 0, 3, 1, 1, 1, "x", 1, 1, 0m, 1, 1, 0m, 1, 0m, 0m, 0m, "AED", 0, "AED", 0m, 0, "", 7, Grid(new[] { "A" })));
         }
             // ---- SchoolCLS: school master, fee structures, fee payments, settlements ----
 
@@ -152,7 +140,7 @@ namespace TALTAREL.Tests
 
         static int Payment(SchoolCLS school, long code, long parent, string admNo, string op = "I", int refNo = 0)
         {
-            DataTable students = Table(new[] { "STD_ADMNO", "STD_NAME", "STD_STD", "STD_DIV", "STD_AMOUNT" }, new object[] { admNo, "Sam", "5", "A", "300" });
+            DataTable students = Grid(new[] { "STD_ADMNO", "STD_NAME", "STD_STD", "STD_DIV", "STD_AMOUNT" }, new object[] { admNo, "Sam", "5", "A", "300" });
             return school.Insert_SCLFEETRANSACTION(100, 1, "FEE", "2026", "1", 1, refNo, DateTime.Today, 1, (int)code, 1, parent, (int)parent, 1, 0, 0,
                 1, 3, 300m, "term 1", 7, op, students, "AE", 1, "784-1", "0501234567");
         }
@@ -179,7 +167,7 @@ namespace TALTAREL.Tests
         {
             SchoolCLS school = new SchoolCLS();
             long code = School(school, "Fee School " + Next());
-            DataTable fees = Table(new[] { "SCFD_STD", "SCFD_FEETYPE", "SCFD_AMOUNT" }, new object[] { "5", "Tuition", "1200" }, new object[] { "6", "Tuition", "1400" });
+            DataTable fees = Grid(new[] { "SCFD_STD", "SCFD_FEETYPE", "SCFD_AMOUNT" }, new object[] { "5", "Tuition", "1200" }, new object[] { "6", "Tuition", "1400" });
             long structure = school.ScholFeeProcess(100, 1, code, 1, 1, 2026, "year plan", 7, fees, "I");
             Assert.True(structure > 0);
             DataSet bound = school.SFretrive(100, code, 2026);
@@ -224,7 +212,7 @@ namespace TALTAREL.Tests
             int payment = Payment(school, code, parent, "S" + parent);
             DataSet grid = school.SchoolFeeTransDetls(100, (int)code);
             Assert.Equal(payment, Convert.ToInt32(grid.Tables[1].Rows[0]["ST_TXNREFNO"]));
-            DataTable settled = Table(new[] { "ST_TXNREFNO" }, new object[] { payment.ToString() });
+            DataTable settled = Grid(new[] { "ST_TXNREFNO" }, new object[] { payment.ToString() });
             int settlement = school.Insert_FeeSettlement(100, 1, "SET", "2026", "1", 1, 0, DateTime.Today, 1, 1, code, 300m, 1, 0, 0, DateTime.Today,
                 name + " account", "AC-" + name, "B1", "BR1", "July", 7, "I", settled);
             Assert.True(settlement > 0);
@@ -288,14 +276,14 @@ namespace TALTAREL.Tests
             DateTime jvDate = new DateTime(2026, 1, 11);
             DataRow due = fa.GetFAJournelVoucherDetails(100, branch, jvDate).Rows[0];
             Assert.Equal(100m, Convert.ToDecimal(due["DEP_AMT"]));
-            DataTable rows = Table(new[] { "FAM_FANO", "DEP_AMT" }, new object[] { no.ToString(), "100" });
+            DataTable rows = Grid(new[] { "FAM_FANO", "DEP_AMT" }, new object[] { no.ToString(), "100" });
             long jv = fa.FAJVprocess(100, branch, 0, 1, jvDate, 7, 1, 1, rows);
             Assert.True(jv > 0);
             Assert.Equal(jv, Convert.ToInt64(fa.GetFAJVrefNo(100, branch).Rows[0]["DEPJVM_REF"]));
             Assert.Equal(no, Convert.ToInt64(fa.GetFAJournelVoucherDetailsByRef(100, jv).Rows[0]["DEPJVD_FANO"]));
             Assert.Equal(36400m, Convert.ToDecimal(fa.GetFAmasterRrtrive(100, no).Rows[0]["FAM_BOOKVAL"]));
             Assert.Empty(fa.GetFAJournelVoucherDetails(100, branch, jvDate).Rows);
-            Assert.Equal(jv, fa.FAJVprocess(100, branch, jv, 1, jvDate, 7, 1, 3, Table(new[] { "FAM_FANO" })));
+            Assert.Equal(jv, fa.FAJVprocess(100, branch, jv, 1, jvDate, 7, 1, 3, Grid(new[] { "FAM_FANO" })));
             Assert.Equal(36500m, Convert.ToDecimal(fa.GetFAmasterRrtrive(100, no).Rows[0]["FAM_BOOKVAL"]));
         }
 

@@ -2,9 +2,9 @@ using System;
 using System.Configuration;
 using System.Data;
 using System.Data.SqlClient;
-using System.Threading;
 using TALTAREL.Commonclasses;
 using Xunit;
+using static TALTAREL.Tests.TestEnv;
 
 namespace TALTAREL.Tests
 {
@@ -12,23 +12,7 @@ namespace TALTAREL.Tests
     public class BackOfficeRegisterTests
     {
         readonly ReportCls rpt = new ReportCls();
-        static int seq = 40000 + (Environment.TickCount & 0x3FFF);
-        static int Next() { return Interlocked.Increment(ref seq); }
         static readonly DateTime Today = DateTime.Today, Yesterday = DateTime.Today.AddDays(-1);
-
-
-        static DataTable Grid(string[] cols, params object[] values)
-        {
-            DataTable dt = new DataTable("dt");
-            foreach (string c in cols) dt.Columns.Add(c);
-            for (int i = 0; i + cols.Length <= values.Length; i += cols.Length)
-            {
-                object[] row = new object[cols.Length];
-                Array.Copy(values, i, row, 0, cols.Length);
-                dt.Rows.Add(row);
-            }
-            return dt;
-        }
 
         static int Count(DataTable t, string filter) { return t.Select(filter).Length; }
 
@@ -41,8 +25,8 @@ namespace TALTAREL.Tests
                 d, d.AddYears(5), 0, "M", "Mr", first, "", "Nair", "", "", dob, "Kochi", "IN", 1, "", "1", "", "Acme", "",
                 "", 1, 1000m, 0, 0m, 1, 2, 500m, "", "", "", "", "", "", "Manama", "", "", "", "IN", "BH", "", "17000000",
                 "", "97" + bank, 1, 1, "", d, 0, "", 1, 1, 1, 0, "I", "", "", 0, "", d, d, "", "", "", "", 1, 1, 11,
-                Grid(new[] { "CODE", "NAME" }, "1", id), Grid(new[] { "CODE", "NAME" }, "IN", "India"),
-                Grid(new[] { "CODE", "NAME" }, "IN", "1"), 1, 0, 0, 0, "", Grid(new[] { "CODE", "NAME" }, "PP", "p.pdf"));
+                Grid(new[] { "CODE", "NAME" }, new object[] { "1", id }), Grid(new[] { "CODE", "NAME" }, new object[] { "IN", "India" }),
+                Grid(new[] { "CODE", "NAME" }, new object[] { "IN", "1" }), 1, 0, 0, 0, "", Grid(new[] { "CODE", "NAME" }, new object[] { "PP", "p.pdf" }));
             int ben = adm.InsertBene(100, rem, 0, "LK", 1, "LKR", 1, "Mr", "Ben" + first, "", "Perera", "", "", dob,
                 "9478" + bank, "", "", "", 1, "N" + bank, "", d, d.AddYears(5), "Colombo", "Colombo", "", "", "LK", "Ben Perera",
                 "1234567890", 1, 1, "", "", "", "", "", "", "", d, 0, "", 1, 0, 0, 1, 0, "I", bank, "Kamal", "");
@@ -53,7 +37,7 @@ namespace TALTAREL.Tests
         static long SaveTT(int[] p, decimal lc, int branch, int deal = 0)
         {
             return new Transaction().OTProcess(100, 0, Today, p[0], 1, p[1], 1, Today, lc * 300, 300m, lc, 0, deal, 0m, 0m, 0m, lc,
-                1, "", 0, lc, 0m, 0, "reg", 0, 7, "I", Grid(new[] { "DENO", "QTY" }, "10", "5"), branch);
+                1, "", 0, lc, 0m, 0, "reg", 0, 7, "I", Grid(new[] { "DENO", "QTY" }, new object[] { "10", "5" }), branch);
         }
 
         // ------------------------------------------------------------------ remittance registers
@@ -113,7 +97,7 @@ namespace TALTAREL.Tests
             int[] p = Party("Ord" + n, bank, 1, "OR" + n + Guid.NewGuid().ToString("N").Substring(0, 6));
             long tt1 = SaveTT(p, 10m, branch), tt2 = SaveTT(p, 30m, branch);
             Assert.Equal(1, trx.ApproveTT(100, tt1, 9, branch, 0));
-            DataTable refs = Grid(new[] { "RM_REF" }, tt1);
+            DataTable refs = Grid(new[] { "RM_REF" }, new object[] { tt1 });
             long po = trx.POProcess(100, 0, "LKR", 1, bank, 0m, "", 0, 9, branch, refs, "I");
             Assert.True(po > 0);
             Assert.Equal(po, Convert.ToInt64(rpt.FetchRptTTPOReg(100, branch, "LKR", bank, Today, Today).Tables[0].Rows[0]["POM_REF"]));
@@ -299,7 +283,7 @@ namespace TALTAREL.Tests
             Assert.Equal(1, fa.FAOperations(100, grp, "Furniture", "", 7, 1));
             long no = fa.FixedAssetmasterProces(100, branch, 7, 0, grp, "Desk", "Office", new DateTime(2026, 1, 1), 3650m,
                 new DateTime(2026, 1, 1), 1, 10m, 0m, new DateTime(2026, 1, 1), 3650m, 5101, 5102, 1, "", 1, 0, 0m, 1);
-            DataTable dep = Grid(new[] { "FAM_FANO", "DEP_AMT" }, no.ToString(), "10");
+            DataTable dep = Grid(new[] { "FAM_FANO", "DEP_AMT" }, new object[] { no.ToString(), "10" });
             long jv = fa.FAJVprocess(100, branch, 0, 1, new DateTime(2026, 1, 11), 7, 1, 1, dep);
             Assert.True(no > 0 && jv > 0);
 

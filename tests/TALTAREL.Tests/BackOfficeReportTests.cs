@@ -3,9 +3,9 @@ using System.Configuration;
 using System.Data;
 using System.Data.SqlClient;
 using System.Linq;
-using System.Threading;
 using TALTAREL.Commonclasses;
 using Xunit;
+using static TALTAREL.Tests.TestEnv;
 
 namespace TALTAREL.Tests
 {
@@ -13,8 +13,6 @@ namespace TALTAREL.Tests
     /// match and none outside them. Every test works in a company code of its own.</summary>
     public class BackOfficeReportTests
     {
-        static int counter = Environment.TickCount & 0xFFFFF;
-        static int Next() { return Interlocked.Increment(ref counter); }
         static int Company() { return 3000000 + Next(); }
 
         readonly Report rpt = new Report();

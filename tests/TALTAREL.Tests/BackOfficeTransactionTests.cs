@@ -1,8 +1,8 @@
 using System;
 using System.Data;
-using System.Threading;
 using TALTAREL.Commonclasses;
 using Xunit;
+using static TALTAREL.Tests.TestEnv;
 
 namespace TALTAREL.Tests
 {
@@ -10,29 +10,11 @@ namespace TALTAREL.Tests
     {
         readonly Transaction trx = new Transaction();
         readonly IRCls ir = new IRCls();
-        static int seq = 5000;
-        static int Next() { return Interlocked.Increment(ref seq); }
         static readonly DateTime Today = DateTime.Today;
-
-        static DataTable Grid(string[] cols, params object[] values)
-        {
-            DataTable dt = new DataTable("dt");
-            foreach (string c in cols) dt.Columns.Add(c);
-            for (int i = 0; i + cols.Length <= values.Length; i += cols.Length)
-            {
-                object[] row = new object[cols.Length];
-                Array.Copy(values, i, row, 0, cols.Length);
-                dt.Rows.Add(row);
-            }
-            return dt;
-        }
 
         static DataTable Refs(params long[] refs)
         {
-            DataTable dt = new DataTable("dt");
-            dt.Columns.Add("RM_REF");
-            foreach (long r in refs) dt.Rows.Add(r);
-            return dt;
+            return Grid(new[] { "RM_REF" }, Array.ConvertAll(refs, r => new object[] { r }));
         }
 
         // A customer (through the customer screen) and a beneficiary of it paid through correspondent bank `bank`.
@@ -46,8 +28,8 @@ namespace TALTAREL.Tests
                 d, d.AddYears(5), 0, "M", "Mr", first, "", "Nair", "", "", dob, "Kochi", "IN", 1, "", "1", "", "Acme", "",
                 "", 1, 1000m, 0, 0m, 1, 2, 500m, "", "", "", "", "", "", "Manama", "", "", "", "IN", "BH", "", "17000000",
                 "", "96" + n, 1, 1, "", d, 0, "", 1, 1, 1, 0, "I", "", "", 0, "", d, d, "", "", "", "", 1, 1, 11,
-                Grid(new[] { "CODE", "NAME" }, "1", id), Grid(new[] { "CODE", "NAME" }, "IN", "India"),
-                Grid(new[] { "CODE", "NAME" }, "IN", "1"), 1, 0, 0, 0, "", Grid(new[] { "CODE", "NAME" }, "PP", "p.pdf"));
+                Grid(new[] { "CODE", "NAME" }, new object[] { "1", id }), Grid(new[] { "CODE", "NAME" }, new object[] { "IN", "India" }),
+                Grid(new[] { "CODE", "NAME" }, new object[] { "IN", "1" }), 1, 0, 0, 0, "", Grid(new[] { "CODE", "NAME" }, new object[] { "PP", "p.pdf" }));
             int ben = adm.InsertBene(100, rem, 0, "LK", 1, "LKR", 1, "Mr", "Bene" + n, "", "Perera", "", "", dob,
                 "9477" + n, "", "", "", 1, "N" + n, "", d, d.AddYears(5), "Colombo", "Colombo", "", "", "LK", "Bene Perera",
                 "1234567890", 1, 1, "", "", "", "", "", "", "", d, 0, "", 1, 0, 0, 1, 0, "I", bank, "Kamal", "");
@@ -58,7 +40,7 @@ namespace TALTAREL.Tests
         long SaveTT(int[] p, decimal fc, int deal = 0, int paytype = 1, int susp = 0, string op = "I", long refNo = 0)
         {
             return trx.OTProcess(100, refNo, Today, p[0], 1, p[1], 1, Today, fc, 380.5m, fc / 380.5m, 0, deal, 3m, 0m, 0m,
-                fc / 380.5m + 3m, paytype, "", 0, 100m, 0m, susp, "tt " + fc, 0, 7, op, Grid(new[] { "DENO", "QTY" }, "10", "5"), 900);
+                fc / 380.5m + 3m, paytype, "", 0, 100m, 0m, susp, "tt " + fc, 0, 7, op, Grid(new[] { "DENO", "QTY" }, new object[] { "10", "5" }), 900);
         }
 
         // ------------------------------------------------------------------ outward TT sale
@@ -113,7 +95,7 @@ namespace TALTAREL.Tests
             Assert.Equal(emp, new AdministratorCls().InsertEmployee(100, 1, "EMP", "2026", "1", 1, emp, emp, "Seller", "", "Staff",
                 "M", "", "1990-01-01", "IN", "", "Street 1", "", "555", "9000000", "s" + emp + "@mail.example", "", "", 1, "Ops",
                 "Clerk", "P", "2020-01-01", "", "901", "2020-01-01", "Bank", "123", "Main", 1, 1, "I", "E" + emp,
-                Grid(new[] { "CODE", "NAME" }, "PP", "P1")));
+                Grid(new[] { "CODE", "NAME" }, new object[] { "PP", "P1" })));
             Assert.Single(trx.BindStaff(100, 1, 901).Select("EM_NO = " + emp));
             Assert.Empty(trx.BindStaff(100, 1, 902).Select("EM_NO = " + emp));
             int bank = 80000 + Next();
@@ -210,7 +192,7 @@ namespace TALTAREL.Tests
             Assert.Single(trx.BindTransByPO(100, po).Rows);
             Assert.Equal(1, trx.GenerateTestKey(100, po, "TK-" + po, 9));
             Assert.Equal("TK-" + po, trx.GetPO(100, po).Rows[0]["POM_TSTKY"]);
-            Assert.Equal(1, trx.ApprovePO(100, 9, Grid(new[] { "POM_REF" }, po)));
+            Assert.Equal(1, trx.ApprovePO(100, 9, Grid(new[] { "POM_REF" }, new object[] { po })));
             Assert.Single(trx.BindAppovePO(100, Today, Today, bank, 0, "", 1).Rows);
             Assert.Equal(0L, trx.POProcess(100, po, "LKR", 1, bank, 0m, "", 0, 9, 900, Refs(), "D"));   // approved: not deleted
             Assert.Single(trx.BindSendPO(100, bank, 0, "LKR", 1).Rows);
@@ -323,8 +305,8 @@ namespace TALTAREL.Tests
             Assert.Equal(ibt, IBTT(rem, agRef, "U", ibt, ben: "Fernando"));
             Assert.Equal(0L, Settle(ibt));   // not approved yet
             Assert.Single(trx.RetrieveForApprove(100, Today, Today).Select("IBT_REF = " + ibt));
-            Assert.Equal(1, trx.IBTApproveHO(100, 1, 9, Grid(new[] { "IBT_REF" }, ibt), "A"));
-            Assert.Equal(0, trx.IBTApproveHO(100, 1, 9, Grid(new[] { "IBT_REF" }, ibt), "A"));
+            Assert.Equal(1, trx.IBTApproveHO(100, 1, 9, Grid(new[] { "IBT_REF" }, new object[] { ibt }), "A"));
+            Assert.Equal(0, trx.IBTApproveHO(100, 1, 9, Grid(new[] { "IBT_REF" }, new object[] { ibt }), "A"));
             long st = Settle(ibt);
             Assert.True(st > 0);
             Assert.Equal(0L, Settle(ibt));   // already settled
@@ -384,7 +366,7 @@ namespace TALTAREL.Tests
 
         static DataTable Agents(string agRef)
         {
-            return Grid(new[] { "AGENT", "AGREF", "CURR", "FCAMT", "RATE", "LCAMT" }, "EXM1", agRef, "USD", "100", "0.376", "37.6");
+            return Grid(new[] { "AGENT", "AGREF", "CURR", "FCAMT", "RATE", "LCAMT" }, new object[] { "EXM1", agRef, "USD", "100", "0.376", "37.6" });
         }
 
         long SaveIR(int bene, string remitter, string agRef, decimal sett, string op = "I", long refNo = 0)

@@ -58,7 +58,7 @@ namespace TALTAREL.Tests
         ActivateMPINResponse SetPin(Customer c, string device, string pin, string userName)
         {
             FetchActivateMPINRequest r = new FetchActivateMPINRequest { Phone = c.Mobile, DeviceId = device, Password = pin, UserName = userName, RemitterID = c.Id, serviceName = "ActivateMPINAccount", dateStamp = Day, CompanyCode = Company };
-            r.signature = TestEnv.Sign("SIGNING_KEY_PLACEHOLDER", r.Phone, r.DeviceId, r.serviceName, r.dateStamp, r.CompanyCode);
+            r.signature = TestEnv.Sign("YOUR_SIGNING_SECRET", r.Phone, r.DeviceId, r.serviceName, r.dateStamp, r.CompanyCode);
             return api.ActivateMPINAccount(r);
         }
 

@@ -11,7 +11,8 @@ namespace TALTAREL.Tests
     public class MobileBeneficiaryTests
     {
         private const string Day = "20261213";
-        private const string Key = "SIGNING_KEY_PLACEHOLDER";            // MobHelperClass.cs, .5.cs, .7.cs
+        private const string Key = "SIGNING_KEY_PLACEHOLDER";            // MobHelperClass.5.cs, .7.cs
+        private const string OtpKey = "YOUR_SIGNING_SECRET";             // MobHelperClass.cs
         private const string Key4 = "SIGNATURE_SECRET_PLACEHOLDER";      // MobHelperClass.4.cs
         private readonly WS_MobileAPI api = new WS_MobileAPI();
         private readonly string device = "DEV-" + Guid.NewGuid().ToString("N").Substring(0, 8);
@@ -50,7 +51,7 @@ namespace TALTAREL.Tests
         private FetchOTPResponse Verify(string customer, string bene, string otp)
         {
             FetchVerfiyOTPBeneRequest r = new FetchVerfiyOTPBeneRequest { dateStamp = Day, DeviceId = device, serviceName = "VerifyOTPWithBene", CompanyCode = "100", OTP = otp, BeneficiaryID = bene, CustomerID = customer };
-            r.signature = TestEnv.Sign(Key, r.dateStamp, r.DeviceId, r.serviceName, r.CompanyCode, r.OTP);
+            r.signature = TestEnv.Sign(OtpKey, r.dateStamp, r.DeviceId, r.serviceName, r.CompanyCode, r.OTP);
             return api.VerifyOTPWithBene(r);
         }
 
@@ -89,19 +90,13 @@ namespace TALTAREL.Tests
             var pending = PendingOtp(customer);
             string wrong = pending.Otp == "111111" ? "222222" : "111111";
             Assert.Equal("OTP Verified is failed", Verify(customer, pending.Bene, wrong).ApiResponse.Details);
+            const string expiry = "UPDATE MOBOTP SET OTP_EXPIRY = NOW() + INTERVAL @p1 MINUTE WHERE OTP_PURPOSE = 'BENE' AND OTP_REF = @p0";
+            TestEnv.Sql(expiry, pending.Bene, -1);
+            Assert.Equal("OTP Verified is failed", Verify(customer, pending.Bene, pending.Otp).ApiResponse.Details);   // expired
+            TestEnv.Sql(expiry, pending.Bene, 1);
             FetchOTPResponse answer = Verify(customer, pending.Bene, pending.Otp);
             Assert.Equal((1, customer), (answer.ApiResponse.StatusCode, answer.customerId));
             Assert.Equal("1", List(customer).beneData.Single().BEN_STATUS);
-            Assert.Equal(2, Verify(customer, pending.Bene, pending.Otp).ApiResponse.StatusCode);
-        }
-
-        [Fact]
-        public void VerifyOTPWithBene_RefusesAnExpiredOtp()
-        {
-            string customer = NewCustomer();
-            Add(customer);
-            var pending = PendingOtp(customer);
-            TestEnv.Sql("UPDATE MOBOTP SET OTP_EXPIRY = NOW() - INTERVAL 1 MINUTE WHERE OTP_PURPOSE = 'BENE' AND OTP_REF = @p0", pending.Bene);
             Assert.Equal(2, Verify(customer, pending.Bene, pending.Otp).ApiResponse.StatusCode);
         }
 
@@ -111,13 +106,13 @@ namespace TALTAREL.Tests
             string customer = NewCustomer();
             Add(customer);
             var first = PendingOtp(customer);
+            TestEnv.Sql("UPDATE MOBOTP SET OTP_VALUE = '000000' WHERE OTP_PURPOSE = 'BENE' AND OTP_REF = @p0", first.Bene);   // one no resend gives
             FetchResendOTPBeneRequest r = new FetchResendOTPBeneRequest { dateStamp = Day, DeviceId = device, serviceName = "ResendOTPWithBene", CompanyCode = "100", BeneficiaryID = first.Bene, CustomerID = customer };
-            r.signature = TestEnv.Sign(Key, r.dateStamp, r.DeviceId, r.serviceName, r.CompanyCode);
+            r.signature = TestEnv.Sign(OtpKey, r.dateStamp, r.DeviceId, r.serviceName, r.CompanyCode);
             FetchResendOTPResponse answer = api.ResendOTPWithBene(r);
             Assert.Equal((1, customer), (answer.ApiResponse.StatusCode, answer.customerId));
             var second = PendingOtp(customer);
-            if (second.Otp != first.Otp)
-                Assert.Equal(2, Verify(customer, first.Bene, first.Otp).ApiResponse.StatusCode);
+            Assert.Equal(2, Verify(customer, first.Bene, "000000").ApiResponse.StatusCode);
             Assert.Equal(1, Verify(customer, second.Bene, second.Otp).ApiResponse.StatusCode);
             Assert.Equal("Resent OTP is failed", api.ResendOTPWithBene(r).ApiResponse.Details);
         }

@@ -184,10 +184,9 @@ namespace TALTAREL.Tests
         [Fact]
         public void TheIdCheckResponseIsLogged()
         {
-            long first = new WS_MobileAPI().KYCIDMISSIONLOG(NewIdNo(), NewMobile(), "document unreadable", 1, "Ravi Nair");
-            long second = new WS_MobileAPI().KYCIDMISSIONLOG(NewIdNo(), NewMobile(), "ok", 1, "Ravi Nair");
-            Assert.True(first > 0);
-            Assert.True(second > first);
+            string idNo = NewIdNo();
+            long id = new WS_MobileAPI().KYCIDMISSIONLOG(idNo, NewMobile(), "document unreadable", 1, "Ravi Nair");
+            Assert.Equal("document unreadable", TestEnv.Sql("SELECT KYCIDMISSION_RESPONSE FROM KYCIDMISSION WHERE KYCIDMISSION_ID = @p0 AND KYCIDMISSION_CPRNO = @p1", id, idNo));
         }
 
         private static CustOfflineKYCRegnResponse OfflineKyc(string idNo)

@@ -34,7 +34,7 @@ namespace TALTAREL.Tests
         private AddTransactionResponse Remit(string customer, string bene, string lcAmount = "100", bool forged = false)
         {
             AddTransactionRequest r = new AddTransactionRequest { dateStamp = Day, CompanyCode = "100", serviceName = "Remittance", CustomerID = customer, DeviceId = device, REMITTERID = bene, RMFCAmount = "8000", RMRate = "80", RMLCAmt = lcAmount, Charge = "5", BackendCharge = "1", REMPOT = "1", REMSRCINCOME = "2", BeneficiaryAmount = "8000", ChargeinUSD = "6", remark = "family" };
-            r.signature = TestEnv.Sign("SIGNING_KEY_PLACEHOLDER", r.dateStamp, r.CompanyCode, r.serviceName, r.CustomerID, r.DeviceId, r.REMITTERID, r.RMFCAmount, r.RMRate, r.RMLCAmt, r.Charge, r.BackendCharge, r.REMPOT, r.REMSRCINCOME, r.BeneficiaryAmount, r.ChargeinUSD);
+            r.signature = TestEnv.Sign("YOUR_SIGNING_SECRET", r.dateStamp, r.CompanyCode, r.serviceName, r.CustomerID, r.DeviceId, r.REMITTERID, r.RMFCAmount, r.RMRate, r.RMLCAmt, r.Charge, r.BackendCharge, r.REMPOT, r.REMSRCINCOME, r.BeneficiaryAmount, r.ChargeinUSD);
             if (forged)
                 r.signature = "forged";
             return api.Remittance(r);
@@ -43,14 +43,14 @@ namespace TALTAREL.Tests
         private FetchResendOTPTXNResponse ResendOtp(string txn)
         {
             FetchResendOTPTxnRequest r = new FetchResendOTPTxnRequest { dateStamp = Day, DeviceId = device, serviceName = "ResendOTPWithTXN", CompanyCode = "100", txnRefNo = txn };
-            r.signature = TestEnv.Sign("SIGNING_KEY_PLACEHOLDER", r.dateStamp, r.DeviceId, r.serviceName, r.CompanyCode);
+            r.signature = TestEnv.Sign("YOUR_SIGNING_SECRET", r.dateStamp, r.DeviceId, r.serviceName, r.CompanyCode);
             return api.ResendOTPWithTXN(r);
         }
 
         private FetchOTPResponse VerifyOtp(string customer, string txn, string otp)
         {
             FetchVerfiyOTPTXNRequest r = new FetchVerfiyOTPTXNRequest { dateStamp = Day, DeviceId = device, serviceName = "VerifyOTPWithTXN", CompanyCode = "100", OTP = otp, TXNRefNO = txn, CustomerID = customer };
-            r.signature = TestEnv.Sign("SIGNING_KEY_PLACEHOLDER", r.dateStamp, r.DeviceId, r.serviceName, r.CompanyCode, r.OTP);
+            r.signature = TestEnv.Sign("YOUR_SIGNING_SECRET", r.dateStamp, r.DeviceId, r.serviceName, r.CompanyCode, r.OTP);
             return api.VerifyOTPWithTXN(r);
         }
 
@@ -84,7 +84,7 @@ namespace TALTAREL.Tests
             Assert.Equal(customer, uploaded.CustId);
 
             TransactionStatusUpdateRequest update = new TransactionStatusUpdateRequest { dateStamp = Day, CompanyCode = "100", serviceName = "RemittanceUpdateStatus", CustomerID = customer, DeviceId = device, REMITTERID = bene, Status = "2", txnRefNo = txn };
-            update.signature = TestEnv.Sign("SIGNATURE_KEY_PLACEHOLDER", update.dateStamp, update.CompanyCode, update.serviceName, update.CustomerID, update.DeviceId, update.REMITTERID, update.Status, update.txnRefNo);
+            update.signature = TestEnv.Sign("YOUR_SIGNING_SECRET", update.dateStamp, update.CompanyCode, update.serviceName, update.CustomerID, update.DeviceId, update.REMITTERID, update.Status, update.txnRefNo);
             TransactionStatusUpdateResponse updated = api.RemittanceUpdateStatus(update);
             Assert.Equal(1, updated.ApiResponse.StatusCode);
             Assert.Equal(txn, updated.transactionId);

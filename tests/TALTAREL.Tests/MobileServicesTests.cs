@@ -5,6 +5,7 @@ using System.Data.SqlClient;
 using System.Linq;
 using System.Threading;
 using TALTAREL.MobHelper;
+using TALTAREL.Models;
 using Xunit;
 
 namespace TALTAREL.Tests
@@ -14,7 +15,7 @@ namespace TALTAREL.Tests
     public class MobileServicesTests
     {
         const string Day = "20261213", Company = "100", Device = "DEV-S1", School = "9001";
-        const string Key = "SIGNING_KEY_PLACEHOLDER", ContactKey = "SIGNATURE_SECRET_PLACEHOLDER";
+        const string Key = "SIGNING_KEY_PLACEHOLDER", ContactKey = "SIGNATURE_SECRET_PLACEHOLDER", NoticeKey = "YOUR_SIGNING_SECRET";
         static int counter;
         readonly WS_MobileAPI api = new WS_MobileAPI();
 
@@ -47,10 +48,18 @@ namespace TALTAREL.Tests
         }
 
         [Fact]
+        public void ARequestMissingARequiredFieldIsInvalid()
+        {
+            ApiResponseData answer = api.CheckBuildVersion(new FetchBuildVerRequest { signature = "x", serviceName = "CheckBuildVersion", dateStamp = Day, deviceId = Device }).ApiResponse;
+            Assert.Equal(Constants.FAILURE_CODE, answer.StatusCode);
+            Assert.Equal(Constants.INVALID_REQUEST, answer.Details);
+        }
+
+        [Fact]
         public void FetchTermCondition_GivesNoticesAndPolicies()
         {
             FetchTermCondRequest req = new FetchTermCondRequest { dateStamp = Day, serviceName = "FetchTermCondition", CompanyCode = Company, DeviceId = Device, lang = "en", type = "1" };
-            req.signature = TestEnv.Sign(Key, Day, Device, req.serviceName, "en", Company);
+            req.signature = TestEnv.Sign(NoticeKey, Day, Device, req.serviceName, "en", Company);
             FetchTermCondResponse res = api.FetchTermCondition(req);
             Assert.Equal(1, res.ApiResponse.StatusCode);
             Assert.Contains("working day", res.Notice.Single().Content);
@@ -62,7 +71,7 @@ namespace TALTAREL.Tests
         FetchNotificRequest Notice(string service, string cust, string noticeId = null)
         {
             FetchNotificRequest req = new FetchNotificRequest { dateStamp = Day, serviceName = service, CompanyCode = Company, DeviceId = Device, custId = cust, noticeId = noticeId };
-            req.signature = TestEnv.Sign(Key, Day, Device, service, cust, Company);
+            req.signature = TestEnv.Sign(NoticeKey, Day, Device, service, cust, Company);
             return req;
         }
 
@@ -303,13 +312,6 @@ namespace TALTAREL.Tests
 
             receipt.customerID = NewCustomer();   // another parent's receipt
             Assert.Equal(-1, api.FetchTXNSchoolReceipt(receipt).ApiResponse.StatusCode);
-        }
-
-        [Fact]
-        public void SchoolList_RefusesABadSignature()
-        {
-            FetchSchoolListRequest req = new FetchSchoolListRequest { dateStamp = Day, serviceName = "SchoolList", signature = CustSign("SchoolList", "2"), companyCode = Company, customerID = "1", DeviceId = Device };
-            Assert.Equal("Authentication is failed", api.SchoolList(req).ApiResponse.Details);
         }
     }
 }

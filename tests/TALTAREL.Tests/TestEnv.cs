@@ -1,5 +1,6 @@
 using System;
 using System.Configuration;
+using System.Data;
 using System.Data.SqlClient;
 using System.IO;
 using System.Security.Cryptography;
@@ -37,6 +38,20 @@ namespace TALTAREL.Tests
                 con.Open();
                 return cmd.ExecuteScalar();
             }
+        }
+
+        static int counter = Environment.TickCount & 0xFFFFF;
+
+        /// <summary>A number no other call of the run gives: the codes and names of the rows a test makes.</summary>
+        internal static int Next() { return Interlocked.Increment(ref counter); }
+
+        /// <summary>A grid as a screen sends it: the column names, then one array of values a row.</summary>
+        internal static DataTable Grid(string[] cols, params object[][] rows)
+        {
+            DataTable dt = new DataTable("dt");
+            foreach (string c in cols) dt.Columns.Add(c);
+            foreach (object[] r in rows) dt.Rows.Add(r);
+            return dt;
         }
 
         internal static bool WaitFor(Func<bool> condition)
