@@ -256,7 +256,7 @@ sealed class Session(TcpClient client, string connString, int spid)
         {
             int resultSets = WriteResults(rd, o, Wr.DONEINPROC);
             rd.Close();
-            // MariaDB reports for a CALL the rows affected by the procedure's last statement (0 after a SELECT)
+            // MariaDB reports for a CALL the sum of the rows all its statements wrote (UPDATE: rows matched), as SQL Server does without NOCOUNT
             long count = rd.RecordsAffected;
             if (count > 0 || (count == 0 && resultSets == 0)) o.Done(Wr.DONEINPROC, 0x11, 0xC5, count);
         }
