@@ -83,7 +83,7 @@ namespace TALTAREL.Tests
         }
 
         [Fact]
-        public void VerifyOTPWithBene_TheRightOtpVerifiesAWrongOneDoesNot()
+        public void VerifyOTPWithBene_TheRightOtpVerifiesAWrongOrExpiredOneDoesNot()
         {
             string customer = NewCustomer();
             Add(customer);
