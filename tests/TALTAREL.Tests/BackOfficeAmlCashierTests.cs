@@ -3,28 +3,17 @@ using System.Configuration;
 using System.Data;
 using System.Data.SqlClient;
 using System.Linq;
-using System.Threading;
 using TALTAREL.Commonclasses;
 using Xunit;
+using static TALTAREL.Tests.TestEnv;
 
 namespace TALTAREL.Tests
 {
     /// <summary>Back-office jobs of AMLCls (anti-money-laundering) and Cashier.</summary>
     public class BackOfficeAmlCashierTests
     {
-        static int counter = Environment.TickCount & 0xFFFFF;
-        static int Next() { return Interlocked.Increment(ref counter); }
         /// <summary>A company code of its own, for the lists that are approved or deleted per company.</summary>
         static int Company() { return 2000000 + Next(); }
-
-        static DataTable Table(string[] columns, params object[][] rows)
-        {
-            DataTable dt = new DataTable("dt");
-            foreach (string c in columns) dt.Columns.Add(c);
-            foreach (object[] r in rows) dt.Rows.Add(r);
-            return dt;
-        }
-
 
         static DataRow One(DataTable t)
         {
@@ -97,8 +86,8 @@ namespace TALTAREL.Tests
         {
             AMLCls aml = new AMLCls();
             string name = "Rule " + Next();
-            DataTable countries = Table(new[] { "COU", "FLAG" }, new object[] { "GB", "1" }, new object[] { "PH", "0" });
-            DataTable currencies = Table(new[] { "CURR" }, new object[] { "USD" });
+            DataTable countries = Grid(new[] { "COU", "FLAG" }, new object[] { "GB", "1" }, new object[] { "PH", "0" });
+            DataTable currencies = Grid(new[] { "CURR" }, new object[] { "USD" });
             int no = aml.AmlRuleProcess(100, 0, name, "Many sends", 1, 3, 0, 0, 5, 1500.25m, "Too many", "Hold", 7, 1, 1,
                 countries, currencies, "Insert", 1);
             Assert.True(no > 0);
@@ -122,13 +111,13 @@ namespace TALTAREL.Tests
             AdministratorCls adm = new AdministratorCls();
             int cc = Company(), n = Next();
             DateTime d = new DateTime(2026, 1, 1);
-            DataTable none = Table(new[] { "CODE" });
+            DataTable none = Grid(new[] { "CODE" });
             aml.SuspChkFld(cc, "REM_FULLNAME,BEN_ACCNO", "", 1, 7, "Insert");
             aml.SuspChkFld(cc, "", "", 1, 8, "Approve");
             aml.InsUpBlk(cc, "0", "ALI KHAN", 1, 0, 1, "", 1, 7, "Insert");
             aml.ApproveBlk(cc, 8, 1, "Approve");
             int rule = aml.AmlRuleProcess(cc, 0, "Big to LK", "", 1, 0, 0, 0, 0, 1000m, "Over 1000 LKR to LK", "", 7, 1, 1,
-                Table(new[] { "COU", "FLAG" }, new object[] { "LK", "1" }), Table(new[] { "CURR" }, new object[] { "LKR" }), "Insert", 1);
+                Grid(new[] { "COU", "FLAG" }, new object[] { "LK", "1" }), Grid(new[] { "CURR" }, new object[] { "LKR" }), "Insert", 1);
             aml.AmlRuleProcess(cc, rule, "Big to LK", null, 0, 0, 0, 0, 0, 0m, null, null, 8, 0, 0, null, null, "Approve", 1);
 
             int rem = adm.InsertCustomer(cc, 1, "REM", "2026", "1", 1, 0, d, d, 1, 1, "IN", 1, "K" + n, "", "IN", "", d, d, 0, "M",
@@ -138,7 +127,7 @@ namespace TALTAREL.Tests
             int ben = adm.InsertBene(cc, rem, 0, "LK", 1, "LKR", 1, "Mr", "Nimal", "", "Silva", "", "", d, "", "", "", "", 1, "", "",
                 d, d, "", "", "", "", "LK", "", "ACC" + n, 1, 1, "", "", "", "", "", "", "", d, 0, "", 1, 0, 0, 1, 0, "I", 0, "", "");
             long tt = new Transaction().OTProcess(cc, 0, d, rem, 1, ben, 1, d, 5000m, 380.5m, 13.14m, 0, 0, 0m, 0m, 0m, 13.14m, 1,
-                "", 0, 0m, 0m, 0, "", 0, 7, "I", Table(new[] { "DENO" }), 900);
+                "", 0, 0m, 0m, 0, "", 0, 7, "I", Grid(new[] { "DENO" }), 900);
             Assert.True(rem > 0 && ben > 0 && tt > 0);   // a hit does not refuse the save
 
             Assert.Equal(rem, Convert.ToInt32(One(aml.GetSusResultMng(cc, 1, 1).Tables[0])["SUSRD_REF"]));
@@ -153,7 +142,7 @@ namespace TALTAREL.Tests
             Assert.Equal(tt, Convert.ToInt64(One(det.Tables[1])["RM_REF"]));
             Assert.Single(aml.GetSusChkClr(cc, 1, tt, 0).Tables[0].Select("SUSRD_SOURCE = 3"));
 
-            DataTable items = Table(new[] { "SLNO", "TYP", "REMARKS", "USERID" }, new object[] { sus["SUSRD_SLNO"], 1, "False match", 7 },
+            DataTable items = Grid(new[] { "SLNO", "TYP", "REMARKS", "USERID" }, new object[] { sus["SUSRD_SLNO"], 1, "False match", 7 },
                 new object[] { viol["AMLRM_SLNO"], 2, "Known customer", 7 });
             Assert.True(aml.GetSusChkOpr(cc, items, "Clear") > 0);
             Assert.Empty(aml.GetSusResultMng(cc, 3, 1).Tables[0].Rows);
@@ -266,8 +255,8 @@ namespace TALTAREL.Tests
 
         // ---- Cashier ----
 
-        static DataTable Denominations(params object[][] rows) { return Table(new[] { "DENO", "QTY" }, rows); }
-        static DataTable Amounts(params object[][] rows) { return Table(new[] { "CURR", "QTY" }, rows); }
+        static DataTable Denominations(params object[][] rows) { return Grid(new[] { "DENO", "QTY" }, rows); }
+        static DataTable Amounts(params object[][] rows) { return Grid(new[] { "CURR", "QTY" }, rows); }
 
         /// <summary>A cashier (user) of company cc holding 4000 LKR, entered on the balance-entry screen.</summary>
         static int CashierWithFloat(int cc)
@@ -401,14 +390,14 @@ namespace TALTAREL.Tests
                 rm[i] = Convert.ToInt64(TestEnv.Sql("INSERT INTO PBC147RM (RM_CCODE, RM_REM, RM_CURR, RM_LCAMT, RM_CHARGE, RM_BR, RM_PAYTYPE) VALUES (@p0, @p1, 'LKR', 100, 5, 1, 1); SELECT LAST_INSERT_ID();", cc, cust));
             Assert.Equal(3, cash.BulckTTRetrive(cc, (int)cust, 1, 1).Rows.Count);
 
-            DataTable items = Table(new[] { "MODE", "AMT" }, new object[] { "CASH", "105" });
+            DataTable items = Grid(new[] { "MODE", "AMT" }, new object[] { "CASH", "105" });
             long single = cash.CRApproveProces(cc, 1, 7, rm[0], 1, 105m, 0m, 0m, 0m, 105m, "CASH", "", 1, "Insert", items, "Sam Sender");
             Assert.True(single > 0);
             Assert.Equal(0, cash.CRApproveProces(cc, 1, 7, rm[0], 1, 105m, 0m, 0m, 0m, 105m, "CASH", "", 1, "Insert", items, "Sam Sender"));
             Assert.Equal(2, cash.BulckTTRetrive(cc, (int)cust, 1, 1).Rows.Count);
 
-            DataTable receipts = Table(new[] { "RM_REF", "AMT" }, new object[] { rm[1], "105" }, new object[] { rm[2], "105" });
-            DataTable cheques = Table(new[] { "CHQNO", "BANK", "AMT" }, new object[] { "000123", "1", "110" });
+            DataTable receipts = Grid(new[] { "RM_REF", "AMT" }, new object[] { rm[1], "105" }, new object[] { rm[2], "105" });
+            DataTable cheques = Grid(new[] { "CHQNO", "BANK", "AMT" }, new object[] { "000123", "1", "110" });
             long bulk = cash.BTTRecApproveProces(cc, 1, "CHEQUE", 210m, "", 0m, 100m, 110m, 0m, 7, "Sam Sender", "Insert", receipts, cheques);
             Assert.True(bulk > single);
             Assert.Empty(cash.BulckTTRetrive(cc, (int)cust, 1, 1).Rows);
