@@ -15,6 +15,9 @@
 --  * Vouchers (@operation): I insert (the OUT is the new reference), U update, D delete, A approve
 --    (status = the sent status); the OUT is the reference, 0 when it does not exist; another value
 --    raises 45000. A journal voucher must balance (debits = credits) or nothing is saved (RM_REF 0).
+--  * Approving a voucher (status 2) posts it to the general ledger once (GL_Post, db/functions.sql);
+--    an approved cash deposit, withdrawal, payment or receipt voucher may still be deleted, which
+--    takes its posting back.
 --  * XML grids (@xmlString rows <dtDetails …/>) are read by attribute name, else by position.
 DELIMITER $$
 
@@ -352,6 +355,20 @@ BEGIN
     ORDER BY c.CHQ_CHQNO;
 END $$
 
+CREATE FUNCTION ACC_LeafUsed(cc INT, acc BIGINT, no INT) RETURNS INT READS SQL DATA
+BEGIN
+    -- 1 when leaf no of the bank account acc (PBC230RBANK.RBANK_ACC) is already used (CHQ_STAT 2).
+    RETURN EXISTS (SELECT 1 FROM PBC139CHQ c JOIN PBC230RBANK b ON b.RBANK_CCODE = c.CHQ_CCODE AND b.RBANK_CODE = c.CHQ_BANK
+                   AND b.RBANK_CURR = c.CHQ_CUR WHERE c.CHQ_CCODE = cc AND b.RBANK_ACC = acc AND c.CHQ_CHQNO = no AND c.CHQ_STAT = 2);
+END $$
+
+CREATE PROCEDURE ACC_Leaf(IN cc INT, IN acc BIGINT, IN no INT, IN stat INT)
+BEGIN
+    -- Sets leaf no of the bank account acc to stat: 2 used, 1 given back.
+    UPDATE PBC139CHQ c JOIN PBC230RBANK b ON b.RBANK_CCODE = c.CHQ_CCODE AND b.RBANK_CODE = c.CHQ_BANK AND b.RBANK_CURR = c.CHQ_CUR
+    SET c.CHQ_STAT = stat
+    WHERE c.CHQ_CCODE = cc AND b.RBANK_ACC = acc AND c.CHQ_CHQNO = no;
+END $$
 
 -- ---- Journal vouchers ----
 
@@ -432,7 +449,9 @@ END $$
 CREATE PROCEDURE sp_PBC182_ApproveJVD(IN JVM_REF BIGINT, IN JVM_STATUS INT, IN JVM_APPBY INT, IN CCODE INT,
     IN operation VARCHAR(10))
 BEGIN
-    -- Approves or rejects (status as sent) a pending voucher; 0 rows when it is not pending.
+    -- Approves or rejects (status as sent) a pending voucher; 0 rows when it is not pending. Approved
+    -- (2): its lines are posted to the ledger first, so that the update stays the last statement.
+    IF JVM_STATUS = 2 THEN CALL GL_Post(CCODE, 'JV', JVM_REF, 1); END IF;
     UPDATE PBC181JVM m SET m.JVM_STATUS = JVM_STATUS, m.JVM_APPBY = JVM_APPBY, m.JVM_APPDT = NOW()
     WHERE m.JVM_CCODE = CCODE AND m.JVM_REF = JVM_REF AND m.JVM_STATUS = 1;
 END $$
@@ -444,6 +463,7 @@ CREATE PROCEDURE Sp_PBC183CD_CashDeposite(IN CCODE INT, IN BrCode INT, IN CD_REF
     IN CD_STATUS INT, IN CD_MADEBY INT, IN CD_INSERT INT, IN operation VARCHAR(10), OUT NewCode BIGINT)
 BEGIN
     DECLARE r BIGINT DEFAULT NULL;
+    DECLARE st INT;
     IF IFNULL(operation, '') NOT IN ('I', 'U', 'D', 'A') THEN
         SIGNAL SQLSTATE '45000' SET MESSAGE_TEXT = 'Sp_PBC183CD_CashDeposite: unknown operation';
     END IF;
@@ -455,8 +475,10 @@ BEGIN
             CD_MADEBY, NOW());
         SET NewCode = LAST_INSERT_ID();
     ELSE
-        SELECT c.CD_REF INTO r FROM PBC183CD c WHERE c.CD_CCODE = CCODE AND c.CD_REF = CD_REF AND c.CD_STATUS = 1;
+        SELECT c.CD_REF, c.CD_STATUS INTO r, st FROM PBC183CD c
+        WHERE c.CD_CCODE = CCODE AND c.CD_REF = CD_REF AND (c.CD_STATUS = 1 OR operation = 'D');
         IF r IS NOT NULL THEN
+            IF operation = 'A' AND IFNULL(CD_STATUS, 2) = 2 OR st = 2 THEN CALL GL_Post(CCODE, 'CD', r, IF(st = 2, -1, 1)); END IF;
             IF operation = 'U' THEN
                 UPDATE PBC183CD c SET c.CD_BR = BrCode, c.CD_DATE = CD_DATE, c.CD_CURR = CD_CURR, c.CD_AMT = CD_AMT,
                     c.CD_DACC = CD_DACC, c.CD_CACC = CD_CACC, c.CD_RMRK = CD_RMRK, c.CD_MADEBY = CD_MADEBY
@@ -498,26 +520,35 @@ CREATE PROCEDURE Sp_PBC184CW_CashWithdrawal(IN CCODE INT, IN BrCode INT, IN CW_R
     IN CW_CHQDT DATETIME, IN CW_RMRK VARCHAR(500), IN CW_STATUS INT, IN MADEBY INT, IN CW_INSERT INT,
     IN operation VARCHAR(10), OUT NewCode BIGINT)
 BEGIN
-    -- A withdrawal by cheque uses the leaf CW_CHQNO of the bank account CW_CACC (CHQ_STAT 2).
+    -- A withdrawal by cheque uses the leaf CW_CHQNO of the bank account CW_CACC (CHQ_STAT 2), refused (0)
+    -- when another already used it; a delete or a change of leaf gives the leaf back.
     DECLARE r BIGINT DEFAULT NULL;
+    DECLARE st INT;
+    DECLARE oacc BIGINT;
+    DECLARE ono INT;
     IF IFNULL(operation, '') NOT IN ('I', 'U', 'D', 'A') THEN
         SIGNAL SQLSTATE '45000' SET MESSAGE_TEXT = 'Sp_PBC184CW_CashWithdrawal: unknown operation';
     END IF;
     SET NewCode = 0;
+    IF operation IN ('I', 'U') AND ACC_LeafUsed(CCODE, CW_CACC, CW_CHQNO) AND NOT EXISTS (SELECT 1 FROM PBC184CW c
+        WHERE c.CW_CCODE = CCODE AND c.CW_REF = CW_REF AND c.CW_CACC = CW_CACC AND c.CW_CHQNO = CW_CHQNO) THEN
+        SET operation = '';   -- another's leaf: refused
+    END IF;
     IF operation = 'I' THEN
         INSERT INTO PBC184CW (CW_CCODE, CW_BR, CW_DATE, CW_CURR, CW_AMT, CW_DACC, CW_CACC, CW_CHQNO, CW_CHQDT, CW_RMRK,
             CW_STATUS, CW_INSERT, CW_MADEBY, CW_MADEDT)
         VALUES (CCODE, BrCode, CW_DATE, CW_CURR, CW_AMT, CW_DACC, CW_CACC, CW_CHQNO, CW_CHQDT, CW_RMRK,
             IFNULL(CW_STATUS, 1), CW_INSERT, MADEBY, NOW());
         SET NewCode = LAST_INSERT_ID();
-        UPDATE PBC139CHQ c JOIN PBC230RBANK b ON b.RBANK_CCODE = c.CHQ_CCODE AND b.RBANK_CODE = c.CHQ_BANK
-            AND b.RBANK_CURR = c.CHQ_CUR
-        SET c.CHQ_STAT = 2
-        WHERE c.CHQ_CCODE = CCODE AND b.RBANK_ACC = CW_CACC AND c.CHQ_CHQNO = CW_CHQNO;
-    ELSE
-        SELECT c.CW_REF INTO r FROM PBC184CW c WHERE c.CW_CCODE = CCODE AND c.CW_REF = CW_REF AND c.CW_STATUS = 1;
+        CALL ACC_Leaf(CCODE, CW_CACC, CW_CHQNO, 2);
+    ELSEIF operation <> '' THEN
+        SELECT c.CW_REF, c.CW_STATUS, c.CW_CACC, c.CW_CHQNO INTO r, st, oacc, ono FROM PBC184CW c
+        WHERE c.CW_CCODE = CCODE AND c.CW_REF = CW_REF AND (c.CW_STATUS = 1 OR operation = 'D');
         IF r IS NOT NULL THEN
+            IF operation = 'A' AND IFNULL(CW_STATUS, 2) = 2 OR st = 2 THEN CALL GL_Post(CCODE, 'CW', r, IF(st = 2, -1, 1)); END IF;
+            IF operation IN ('U', 'D') THEN CALL ACC_Leaf(CCODE, oacc, ono, 1); END IF;
             IF operation = 'U' THEN
+                CALL ACC_Leaf(CCODE, CW_CACC, CW_CHQNO, 2);
                 UPDATE PBC184CW c SET c.CW_BR = BrCode, c.CW_DATE = CW_DATE, c.CW_CURR = CW_CURR, c.CW_AMT = CW_AMT,
                     c.CW_DACC = CW_DACC, c.CW_CACC = CW_CACC, c.CW_CHQNO = CW_CHQNO, c.CW_CHQDT = CW_CHQDT,
                     c.CW_RMRK = CW_RMRK, c.CW_MADEBY = MADEBY
@@ -560,28 +591,35 @@ CREATE PROCEDURE Sp_PBC185PVM_PVM(IN PVM_CCODE INT, IN BrCode INT, IN PVM_REF BI
     IN PVM_MADEBY INT, IN operation VARCHAR(10), IN PVM_INSERT INT, IN PVM_DELETE INT, IN PVM_CUS INT, IN PVM_ENT INT,
     OUT NewCode BIGINT)
 BEGIN
-    -- A payment by cheque uses the leaf PVM_CHQNO of the bank account credited (PVM_CACC).
+    -- A payment by cheque uses the leaf PVM_CHQNO of the bank account credited (PVM_CACC), refused (0)
+    -- when another already used it; a delete or a change of leaf gives the leaf back.
     DECLARE r BIGINT DEFAULT NULL;
+    DECLARE st INT;
+    DECLARE oacc BIGINT;
+    DECLARE ono INT;
     IF IFNULL(operation, '') NOT IN ('I', 'U', 'D', 'A') THEN
         SIGNAL SQLSTATE '45000' SET MESSAGE_TEXT = 'Sp_PBC185PVM_PVM: unknown operation';
     END IF;
     SET NewCode = 0;
+    IF operation IN ('I', 'U') AND ACC_LeafUsed(PVM_CCODE, PVM_CACC, PVM_CHQNO) AND NOT EXISTS (SELECT 1 FROM PBC185PVM p
+        WHERE p.PVM_CCODE = PVM_CCODE AND p.PVM_REF = PVM_REF AND p.PVM_CACC = PVM_CACC AND p.PVM_CHQNO = PVM_CHQNO) THEN
+        SET operation = '';   -- another's leaf: refused
+    END IF;
     IF operation = 'I' THEN
         INSERT INTO PBC185PVM (PVM_CCODE, PVM_BR, PVM_DATE, PVM_TYP, PVM_CURR, PVM_AMT, PVM_CACC, PVM_DACC, PVM_PAYTO,
             PVM_CHQNO, PVM_CHQDT, PVM_RMRK, PVM_STAT, PVM_INSERT, PVM_DELETE, PVM_CUS, PVM_ENT, PVM_MADEBY, PVM_MADEDT)
         VALUES (PVM_CCODE, BrCode, PVM_DATE, PVM_TYP, PVM_CURR, PVM_AMT, PVM_CACC, PVM_DACC, PVM_PAYTO, PVM_CHQNO,
             PVM_CHQDT, PVM_RMRK, IFNULL(PVM_STAT, 1), PVM_INSERT, PVM_DELETE, PVM_CUS, PVM_ENT, PVM_MADEBY, NOW());
         SET NewCode = LAST_INSERT_ID();
-        IF IFNULL(PVM_CHQNO, 0) <> 0 THEN
-            UPDATE PBC139CHQ c JOIN PBC230RBANK b ON b.RBANK_CCODE = c.CHQ_CCODE AND b.RBANK_CODE = c.CHQ_BANK
-                AND b.RBANK_CURR = c.CHQ_CUR
-            SET c.CHQ_STAT = 2
-            WHERE c.CHQ_CCODE = PVM_CCODE AND b.RBANK_ACC = PVM_CACC AND c.CHQ_CHQNO = PVM_CHQNO;
-        END IF;
-    ELSE
-        SELECT p.PVM_REF INTO r FROM PBC185PVM p WHERE p.PVM_CCODE = PVM_CCODE AND p.PVM_REF = PVM_REF AND p.PVM_STAT = 1;
+        CALL ACC_Leaf(PVM_CCODE, PVM_CACC, PVM_CHQNO, 2);
+    ELSEIF operation <> '' THEN
+        SELECT p.PVM_REF, p.PVM_STAT, p.PVM_CACC, p.PVM_CHQNO INTO r, st, oacc, ono FROM PBC185PVM p
+        WHERE p.PVM_CCODE = PVM_CCODE AND p.PVM_REF = PVM_REF AND (p.PVM_STAT = 1 OR operation = 'D');
         IF r IS NOT NULL THEN
+            IF operation = 'A' AND IFNULL(PVM_STAT, 2) = 2 OR st = 2 THEN CALL GL_Post(PVM_CCODE, 'PV', r, IF(st = 2, -1, 1)); END IF;
+            IF operation IN ('U', 'D') THEN CALL ACC_Leaf(PVM_CCODE, oacc, ono, 1); END IF;
             IF operation = 'U' THEN
+                CALL ACC_Leaf(PVM_CCODE, PVM_CACC, PVM_CHQNO, 2);
                 UPDATE PBC185PVM p SET p.PVM_BR = BrCode, p.PVM_DATE = PVM_DATE, p.PVM_TYP = PVM_TYP, p.PVM_CURR = PVM_CURR,
                     p.PVM_AMT = PVM_AMT, p.PVM_CACC = PVM_CACC, p.PVM_DACC = PVM_DACC, p.PVM_PAYTO = PVM_PAYTO,
                     p.PVM_CHQNO = PVM_CHQNO, p.PVM_CHQDT = PVM_CHQDT, p.PVM_RMRK = PVM_RMRK, p.PVM_CUS = PVM_CUS,
@@ -629,6 +667,7 @@ BEGIN
     -- A receipt with a cheque number also enters the cheque in the received-cheque register
     -- (PBC155RCH, RCH_REF = the voucher, in hand), from where it is deposited to a bank.
     DECLARE r BIGINT DEFAULT NULL;
+    DECLARE st INT;
     IF IFNULL(operation, '') NOT IN ('I', 'U', 'D', 'A') THEN
         SIGNAL SQLSTATE '45000' SET MESSAGE_TEXT = 'SP_PBC187_Cash_Cheque_Receipt_Voucher: unknown operation';
     END IF;
@@ -648,8 +687,10 @@ BEGIN
                 IFNULL(RVM_CHQDT, RVM_DATE), 1);
         END IF;
     ELSE
-        SELECT v.RVM_REF INTO r FROM PBC187RVM v WHERE v.RVM_CCODE = CCODE AND v.RVM_REF = RVM_REF AND v.RVM_STAT = 1;
+        SELECT v.RVM_REF, v.RVM_STAT INTO r, st FROM PBC187RVM v
+        WHERE v.RVM_CCODE = CCODE AND v.RVM_REF = RVM_REF AND (v.RVM_STAT = 1 OR operation = 'D');
         IF r IS NOT NULL THEN
+            IF operation = 'A' AND IFNULL(RVM_STAT, 2) = 2 OR st = 2 THEN CALL GL_Post(CCODE, 'RV', r, IF(st = 2, -1, 1)); END IF;
             IF operation = 'U' THEN
                 UPDATE PBC187RVM v SET v.RVM_DATE = RVM_DATE, v.RVM_TYP = RVM_TYP, v.RVM_CURR = RVM_CURR, v.RVM_AMT = RVM_AMT,
                     v.RVM_RVMAMT = RVM_RVMAMT, v.RVM_CHRG = RVM_CHRG, v.RVM_CACC = RVM_CACC, v.RVM_RVDFRM = RVM_RVDFRM,
@@ -1065,14 +1106,17 @@ END $$
 CREATE PROCEDURE SP_FDJV_APPROVE(IN CCODE INT, IN FDJV_REF BIGINT, IN FDJV_STATUS INT, IN FDJV_APPBY INT, IN Operation INT,
     OUT Newno BIGINT)
 BEGIN
-    -- Approves (status 2) or rejects (3: the deposits' booked interest is taken back) a pending
-    -- voucher; Newno the voucher, 0 when it is not pending.
+    -- Approves (status 2: the interest is posted to the ledger, the deposit's bank account debited and
+    -- its interest account credited) or rejects (3: the deposits' booked interest is taken back) a
+    -- pending voucher; Newno the voucher, 0 when it is not pending.
     SET Newno = 0;
     IF EXISTS (SELECT 1 FROM PBC262FDJV j WHERE j.FDJV_CCODE = CCODE AND j.FDJV_REF = FDJV_REF AND j.FDJV_STATUS = 1) THEN
         IF FDJV_STATUS = 3 THEN
             UPDATE PBC261FDM f JOIN PBC262FDJVD d ON d.FDJVD_FDM = f.FDM_REF
             SET f.FDM_CALCTILL = d.FDJVD_FROMDT, f.FDM_CALCFC = f.FDM_CALCFC - d.FDJVD_FC, f.FDM_CALCLC = f.FDM_CALCLC - d.FDJVD_LC
             WHERE d.FDJVD_REF = FDJV_REF;
+        ELSEIF FDJV_STATUS = 2 THEN
+            CALL GL_Post(CCODE, 'FD', FDJV_REF, 1);
         END IF;
         UPDATE PBC262FDJV j SET j.FDJV_STATUS = FDJV_STATUS, j.FDJV_APPBY = FDJV_APPBY, j.FDJV_APPDT = NOW()
         WHERE j.FDJV_REF = FDJV_REF;

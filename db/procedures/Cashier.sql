@@ -141,7 +141,8 @@ CREATE PROCEDURE SP_PBC172CPMNT_DBOperations(IN CCODE INT, IN CPMNT_EN INT, IN C
     IN CPMNT_RMRK VARCHAR(500), IN CPMNT_STATUS INT, IN CPMNT_MADEBY INT, IN Operation INT)
 BEGIN
     -- 1 pays CPMNT_AMTPAID on the reference (refused, no row, when it is more than CPMNT_AMT less what
-    -- was paid on it before); 2 approves its payments; 3 deletes its unapproved payments.
+    -- was paid on it before); 2 approves its payments (posted first, as the cash the payer paid out
+    -- of the till: GL_Post); 3 deletes its unapproved payments.
     DECLARE paid DECIMAL(18,4);
     IF IFNULL(Operation, 0) NOT IN (1, 2, 3) THEN SIGNAL SQLSTATE '45000' SET MESSAGE_TEXT = 'Unknown operation'; END IF;
     IF Operation = 1 THEN
@@ -152,6 +153,7 @@ BEGIN
                CPMNT_RMRK, IFNULL(NULLIF(CPMNT_STATUS, 0), 1), CPMNT_MADEBY, NOW()
           FROM DUAL WHERE CPMNT_AMTPAID > 0 AND CPMNT_AMTPAID <= IFNULL(CPMNT_AMT, 0) - paid;
     ELSEIF Operation = 2 THEN
+        CALL GL_Post(CCODE, 'CP', CPMNT_REF, 1);
         UPDATE PBC172CPMNT p SET p.CPMNT_STATUS = 2 WHERE p.CPMNT_CCODE = CCODE AND p.CPMNT_REF = CPMNT_REF AND p.CPMNT_STATUS = 1;
     ELSE
         DELETE p FROM PBC172CPMNT p WHERE p.CPMNT_CCODE = CCODE AND p.CPMNT_REF = CPMNT_REF AND p.CPMNT_STATUS = 1;
@@ -164,8 +166,10 @@ CREATE PROCEDURE SP_SingleReceipt_DbOperationNew(IN CCODE INT, IN BrCode INT, IN
     IN CusName VARCHAR(300), IN xmlString LONGTEXT, OUT NewCode BIGINT)
 BEGIN
     -- I records the receipt of a reference (one per reference and source: a second gives 0), with its
-    -- @xmlString items; U changes it, A approves it, R / D remove it (all by RCPT_REF and RCPT_SRC).
+    -- @xmlString items; U changes it, A approves it (its cash posted to the till once: GL_Post), R / D
+    -- remove it (an approved one's posting taken back) (all by RCPT_REF and RCPT_SRC).
     DECLARE op CHAR(1) DEFAULT OpCode(Operation, 'IUDAR');
+    DECLARE st INT;
     DECLARE no BIGINT;
     DECLARE n INT;
     DECLARE i INT DEFAULT 1;
@@ -187,6 +191,8 @@ BEGIN
         END WHILE;
         SET NewCode = no;
     ELSEIF op <> 'I' AND no IS NOT NULL THEN
+        SELECT r.CREG_STATUS INTO st FROM CREG r WHERE r.CREG_CCODE = CCODE AND r.CREG_NO = no;
+        IF op = 'A' AND st <> 2 OR op IN ('D', 'R') AND st = 2 THEN CALL GL_Post(CCODE, 'CR', no, IF(op = 'A', 1, -1)); END IF;
         IF op = 'U' THEN
             UPDATE CREG r SET r.CREG_CUSNAME = CusName, r.CREG_PAYTYPE = CREG_PAYTYPE, r.CREG_CAMT = CREG_CAMT, r.CREG_CHQAMT = CREG_CHQAMT,
                    r.CREG_CCAMT = CREG_CCAMT, r.CREG_BAL = CREG_BAL, r.CREG_RCVD = CREG_RCVD, r.CREG_RMRK = CREG_RMRK
@@ -219,7 +225,8 @@ CREATE PROCEDURE SP_BulkReceipt_DbOperation(IN CCODE INT, IN BrCode INT, IN CREG
     IN xmlString1 LONGTEXT, OUT NewCode BIGINT)
 BEGIN
     -- Records one receipt for several remittances (<Receipt> rows of @xmlString1) paid partly by the
-    -- cheques of @xmlString (<Cheque> rows). A remittance that already has a receipt refuses it (0).
+    -- cheques of @xmlString (<Cheque> rows), its cash posted to the till (GL_Post). A remittance that
+    -- already has a receipt refuses it (0).
     -- Only I: the C# sends no receipt number to change.
     DECLARE no BIGINT;
     DECLARE n INT;
@@ -256,6 +263,7 @@ BEGIN
                     XmlAttr(xmlString, 'Cheque', i, NULL, 3, 'decode'));
             SET i = i + 1;
         END WHILE;
+        CALL GL_Post(CCODE, 'CR', no, 1);
         SET NewCode = no;
     END IF;
 END $$

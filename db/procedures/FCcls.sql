@@ -124,10 +124,12 @@ END $$
 CREATE PROCEDURE sp_PBC170FCM_DeleteApprove(IN CCODE INT, IN FCM_REF BIGINT, IN FCM_MADEBY INT, IN Operation INT)
 BEGIN
     -- @Operation 1 deletes, 2 approves an unapproved, undeleted transaction (@FCM_MADEBY: who).
-    -- Returns the number of transactions changed (1, or 0 when there is none to change).
+    -- Returns the number of transactions changed (1, or 0 when there is none to change). An approval
+    -- posts its lines (the teller's till against FCM_DACC: GL_Post).
     IF IFNULL(Operation, 0) NOT IN (1, 2) THEN
         SIGNAL SQLSTATE '45000' SET MESSAGE_TEXT = 'sp_PBC170FCM_DeleteApprove: unknown operation';
     END IF;
+    IF Operation = 2 THEN CALL GL_Post(CCODE, 'FC', FCM_REF, 1); END IF;
     UPDATE PBC170FCM m
     SET m.FCM_DEL = IF(Operation = 1, 1, m.FCM_DEL), m.FCM_STATUS = IF(Operation = 2, 1, m.FCM_STATUS),
         m.FCM_APPBY = FCM_MADEBY, m.FCM_APPDT = NOW()
@@ -147,8 +149,11 @@ END $$
 
 CREATE PROCEDURE SP_PBC189SGL_GetBalance(IN CCODE INT, IN BRANCHCODE INT, IN USERID INT, IN CURRENCY VARCHAR(10), IN TYPE VARCHAR(2))
 BEGIN
-    -- The stock of @CURRENCY: the branch's for @TYPE 'B', otherwise teller @USERID's own.
-    SELECT CURRENCY AS CURRENCY, FCcls_Stock(CCODE, BRANCHCODE, IF(UPPER(IFNULL(TYPE, '')) = 'B', NULL, USERID), CURRENCY) AS BALANCE;
+    -- The cash-ledger balance of @CURRENCY (PBC189SGL cash lines, SGL_GLTYPE 4): the branch's for @TYPE
+    -- 'B', otherwise teller @USERID's own.
+    SELECT CURRENCY AS CURRENCY, IFNULL(SUM(s.SGL_FCAMT), 0) AS BALANCE FROM PBC189SGL s
+    WHERE s.SGL_CCODE = CCODE AND s.SGL_GLTYPE = 4 AND s.SGL_EN = BRANCHCODE AND s.SGL_CURR = CURRENCY
+      AND (UPPER(IFNULL(TYPE, '')) = 'B' OR s.SGL_USER = USERID);
 END $$
 
 CREATE PROCEDURE SP_FETCHFC(IN CCODE INT, IN FC_REF BIGINT)

@@ -11,7 +11,7 @@
 --    sale's reference and amount); deleting it puts the asset back in use. A depreciation voucher
 --    (@xmlString rows: FAM_FANO, DEP_AMT, by name or position) books each amount on its asset
 --    (depreciation so far up, book value down, depreciated up to the voucher date); deleting the
---    voucher reverses that.
+--    voucher reverses that. Approving it posts it to the ledger (FAM_DRACC debited, FAM_CRACC credited).
 --  * Depreciation due (SP_GetFAJournelVoucherDetails): per asset in use, from FAM_DEPTILLDT (else
 --    FAM_DEPSTDT) to the date sent, base * FAM_DEPPER / 100 * days / 365 (base FAM_PURVAL for
 --    type 1, FAM_BOOKVAL for type 2), rounded to 2 places and at most the book value.
@@ -164,8 +164,14 @@ BEGIN
             v.DEPJVM_SOURC = COALESCE(DEPJVM_SOURC, v.DEPJVM_SOURC)
         WHERE v.DEPJVM_REF = ref;
     ELSEIF Operation = 4 THEN
+        IF NOT EXISTS (SELECT 1 FROM PBC218DEPJVM v WHERE v.DEPJVM_REF = ref AND v.DEPJVM_STATUS = 2) THEN
+            CALL GL_Post(DEPJVM_CCODE, 'FA', ref, 1);   -- approved: the depreciation posted to the ledger once
+        END IF;
         UPDATE PBC218DEPJVM v SET v.DEPJVM_STATUS = 2 WHERE v.DEPJVM_REF = ref;
     ELSE
+        IF EXISTS (SELECT 1 FROM PBC218DEPJVM v WHERE v.DEPJVM_REF = ref AND v.DEPJVM_STATUS = 2) THEN
+            CALL GL_Post(DEPJVM_CCODE, 'FA', ref, -1);  -- an approved voucher deleted: its posting taken back
+        END IF;
         UPDATE PBC217FAM m JOIN PBC218DEPJVD d ON d.DEPJVD_FANO = m.FAM_FANO AND d.DEPJVD_MREF = ref
         SET m.FAM_DEPTILLAMT = m.FAM_DEPTILLAMT - d.DEPJVD_AMT, m.FAM_BOOKVAL = m.FAM_BOOKVAL + d.DEPJVD_AMT,
             m.FAM_DEPTILLDT = d.DEPJVD_PREVDT;

@@ -379,7 +379,9 @@ END $$
 
 CREATE PROCEDURE SPBACKOFF_TTAPPROVE(IN REFNO BIGINT, IN USERID INT, IN CCODE INT, IN BR INT, IN `TYPE` INT)
 BEGIN
-    -- Approves an entered TT (status 1); one awaiting its special rate is not approved.
+    -- Approves an entered TT (status 1); one awaiting its special rate is not approved. A cash TT is
+    -- posted first (the till against the product's PDT_POSTACC: GL_Post).
+    CALL GL_Post(CCODE, 'TT', REFNO, 1);
     UPDATE PBC147RM r SET r.RM_STATUS = '1', r.RM_APPBY = USERID, r.RM_APPDT = NOW()
     WHERE r.RM_CCODE = CCODE AND r.RM_REF = REFNO AND r.RM_STATUS = '0' AND IFNULL(r.RM_SPLSTAT, 0) <> 1;
 END $$

@@ -116,8 +116,18 @@ namespace TALTAREL.Tests
             Assert.Equal(0, acc.JVProcess(CC, "1", 0, Day, 0, 1, 1, "Unbalanced", 1, 1, "I",
                 Grid(cols, new object[] { dr, 100, 0, "" }, new object[] { cr, 0, 90, "" })));
             Assert.Equal(jv, acc.JVProcess(CC, "1", 0, Day, jv, 1, 1, "Rent", 1, 1, "U", lines));
-            Assert.Equal(1, acc.ApproveJV(CC, jv, 2, "A", 7));
+            Assert.True(acc.JVProcess(CC, "1", 0, Day, 0, 1, 1, "Pending", 1, 1, "I",
+                Grid(cols, new object[] { dr, 40, 0, "" }, new object[] { cr, 0, 40, "" })) > 0);
+            Assert.Equal(3, acc.ApproveJV(CC, jv, 2, "A", 7));                              // the voucher and its two ledger lines
             Assert.Equal(0, acc.ApproveJV(CC, jv, 3, "R", 7));                              // not pending any more
+            Assert.Equal(0, acc.ApproveJV(CC, jv, 2, "A", 7));                              // posted once
+            Report rpt = new Report();
+            DataTable tb = rpt.FetchTrialBalance(CC, 1, Day);
+            Assert.Equal(250m, Rows(tb, "SGL_ACC", dr).Single()["DEBIT"]);                   // not the pending 40
+            Assert.Equal(-250m, Rows(tb, "SGL_ACC", cr).Single()["BALANCE"]);
+            DataRow gl = rpt.FetchGLAccount(CC, 1, cr, "2026-03-10", "2026-03-10").Rows.Cast<DataRow>().Single();
+            Assert.Equal(250m, gl["CREDIT"]);
+            Assert.Equal("Cash", gl["SGL_NARR"]);
             Assert.Equal(2, acc.GetJournalVoucherData(CC, jv).Tables[0].Rows[0]["JVM_STATUS"]);
             Assert.Equal(0, acc.JVProcess(CC, "1", 0, Day, jv, 1, 1, "", 1, 1, "D", lines)); // approved: kept
             Assert.Equal(0, acc.JVProcess(CC, "1", 0, Day, 0, 1, 1, "", 1, 1, "X", lines));  // unknown operation
@@ -138,7 +148,12 @@ namespace TALTAREL.Tests
             Assert.Equal(500m, acc.GetCashDepositDetails(CC, cd.ToString()).Rows[0]["CD_AMT"]);
             Assert.Equal(cd, acc.CashDepositProcess(CC, 1, cd, Day, "USD", 600m, bankAcc, cash, "Till cash", 2, 1, 0, "A"));
             Assert.Equal(2, acc.GetCashDepositDetails(CC, cd.ToString()).Rows[0]["CD_STATUS"]);
-            Assert.Equal(0, acc.CashDepositProcess(CC, 1, cd, Day, "USD", 600m, bankAcc, cash, "", 1, 1, 0, "D"));
+            Func<long, object> balance = a => Rows(new Report().FetchTrialBalance(CC, 1, Day), "SGL_ACC", a).Single()["BALANCE"];
+            Assert.Equal(400m, balance(bankAcc));                                          // the 500 USD as posted, at 1.25
+            Assert.Equal(-400m, balance(cash));
+            Assert.Equal(cd, acc.CashDepositProcess(CC, 1, cd, Day, "USD", 600m, bankAcc, cash, "", 1, 1, 0, "D"));
+            Assert.Equal(0m, balance(bankAcc));                                            // deleted: taken back
+            Assert.Equal(0m, balance(cash));
             Assert.Equal(-1, acc.CashDepositProcess(CC, 1, 0, Day, "USD", 1m, bankAcc, cash, "", 1, 1, 1, "Z"));
             Assert.Single(Rows(acc.GetCashdepositPoups(CC, "USD", "USD", 0).Tables[2], "RBANK_CODE", bank));
 
@@ -152,6 +167,24 @@ namespace TALTAREL.Tests
             Assert.Equal(90m, acc.GetCashWithdrawalDetails(CC, cw).Rows[0]["CW_AMT"]);
             Assert.Equal(cw, acc.CashWithdrawalProces(CC, 1, cw, Day, "USD", 0m, cash, bankAcc, 0, Day, "", 1, 1, 0, "D"));
             Assert.Empty(acc.GetCashWithdrawalDetails(CC, cw).Rows);
+        }
+
+        [Fact]
+        public void ChequeLeaves_AUsedLeafIsRefused_DeleteOrChangeGivesItBack()
+        {
+            long bankAcc;
+            int bank = Bank(out bankAcc);
+            long exp = Account("E");
+            Assert.Equal(3, acc.ChequeProcess(CC, bank, "USD", 1, 3, 1, 1));
+            long cw = acc.CashWithdrawalProces(CC, 1, 0, Day, "USD", 80m, exp, bankAcc, 1, Day, "Petty", 1, 1, 1, "I");
+            Assert.True(cw > 0);
+            Assert.Equal(0, acc.CashWithdrawalProces(CC, 1, 0, Day, "USD", 80m, exp, bankAcc, 1, Day, "Again", 1, 1, 1, "I"));
+            Assert.Equal(0, acc.PaymentVaucherProces(CC, 1, 0, Day, "Q", "USD", 50m, bankAcc, exp, "Payee", 1, Day, "", 1, 1, "I", 1, 0, 0, 1));
+            long pv = acc.PaymentVaucherProces(CC, 1, 0, Day, "Q", "USD", 50m, bankAcc, exp, "Payee", 2, Day, "", 1, 1, "I", 1, 0, 0, 1);
+            Assert.Equal(0, acc.PaymentVaucherProces(CC, 1, pv, Day, "Q", "USD", 50m, bankAcc, exp, "Payee", 1, Day, "", 1, 1, "U", 0, 0, 0, 1));
+            Assert.Equal(pv, acc.PaymentVaucherProces(CC, 1, pv, Day, "Q", "USD", 50m, bankAcc, exp, "Payee", 3, Day, "", 1, 1, "U", 0, 0, 0, 1));
+            Assert.Equal(cw, acc.CashWithdrawalProces(CC, 1, cw, Day, "USD", 80m, exp, bankAcc, 1, Day, "", 1, 1, 0, "D"));
+            Assert.Equal(new[] { 1, 2 }, acc.PvGetChequeDetails(CC, bankAcc, "USD").Rows.Cast<DataRow>().Select(r => (int)r["CHQ_CHQNO"]));
         }
 
         [Fact]
@@ -215,7 +248,7 @@ namespace TALTAREL.Tests
             Assert.Equal(200m, b["IEBUD_MAR"]);
             long jv = acc.JVProcess(CC, en.ToString(), 0, Day, 0, 1, 1, "", 1, 1, "I", Grid(new[] { "a", "d", "c" },
                 new object[] { exp, 150, 0 }, new object[] { cash, 0, 150 }));
-            Assert.Equal(1, acc.ApproveJV(CC, jv, 2, "A", 1));
+            Assert.Equal(3, acc.ApproveJV(CC, jv, 2, "A", 1));
             DataRow an = Rows(acc.TEBudgetAnalRetrive(CC, 2026, "3", 'E'), "IEBUD_ACC", exp).Single();
             Assert.Equal(200m, an["BUDGET"]);
             Assert.Equal(150m, an["ACTUAL"]);

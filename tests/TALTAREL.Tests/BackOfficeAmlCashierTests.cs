@@ -334,11 +334,9 @@ namespace TALTAREL.Tests
             Assert.Equal(0, cash.CPApproveProces(cc, 1, 1, rm, "Mary Payee", 200m, 100m, -50m, "", 1, 7, 1));   // more than the rest
             Assert.Equal(1, cash.CPCHECKTRANEXIST(cc, rm));
             Assert.Equal(50m, One(cash.GETREFNODETAILS(cc, rm, 1))["BALANCE"]);
-            Assert.Equal(1, cash.CPApproveProces(cc, 1, 1, rm, "", 0m, 0m, 0m, "", 2, 8, 2));
-
-            int emp = 900000 + Next();
-            TestEnv.Sql("INSERT INTO PBC189SGL (SGL_CCODE, SGL_EN, SGL_GLTYPE, SGL_CURR, SGL_FCAMT, SGL_LCAMT, SGL_USER) VALUES (@p0, 1, 4, 'LKR', 300, 300, @p1), (@p0, 1, 4, 'LKR', -120, -120, @p1)", cc, emp);
-            Assert.Equal(180m, One(cash.CPGetbalanceDetails(cc, 1, emp))["FCBALANCE"]);
+            Assert.Empty(cash.CPGetbalanceDetails(cc, 1, 7).Rows);                                   // not approved yet
+            Assert.Equal(3, cash.CPApproveProces(cc, 1, 1, rm, "", 0m, 0m, 0m, "", 2, 8, 2));   // the payment and its two ledger lines
+            Assert.Equal(-150m, One(cash.CPGetbalanceDetails(cc, 1, 7))["FCBALANCE"]);            // paid out of cashier 7's till
         }
 
         [Fact]

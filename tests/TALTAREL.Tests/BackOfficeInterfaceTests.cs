@@ -278,14 +278,14 @@ namespace TALTAREL.Tests
             DataSet ds = fc.GetFCDetails(100, buy);
             Assert.Equal(name, ds.Tables[0].Rows[0]["FCM_NAME"]);
             Assert.Equal(100m, ds.Tables[1].Rows[0]["FCMD_FCAMT"]);
-            Assert.Equal(100m, fc.GetSGLBalance(100, br, teller, "USD", 'T').Rows[0]["BALANCE"]);
             long sell = Fc(br, teller, 2, 30m, name);
-            Assert.Equal(70m, fc.GetSGLBalance(100, br, teller, "USD", 'B').Rows[0]["BALANCE"]);
-            Assert.Equal(0m, fc.GetSGLBalance(100, br, teller + 1, "USD", 'T').Rows[0]["BALANCE"]);
             Assert.Equal(2, fc.FCPopupSearchDetails(100, 0, Day, Day, 0, 0, name, "", "", "", -1).Rows.Count);
 
             Assert.Equal(0, Fc(br, teller, 2, 500m, name));   // not enough notes in stock
+            Assert.Equal(0m, fc.GetSGLBalance(100, br, teller, "USD", 'T').Rows[0]["BALANCE"]);   // none approved yet
             Assert.Equal(1, fc.FcDeleteApprove(100, buy, 2, 2));
+            Assert.Equal(100m, fc.GetSGLBalance(100, br, teller, "USD", 'T').Rows[0]["BALANCE"]);  // the approved buy's notes
+            Assert.Equal(0m, fc.GetSGLBalance(100, br, teller + 1, "USD", 'T').Rows[0]["BALANCE"]);
             Assert.Equal(0, fc.FcDeleteApprove(100, buy, 2, 1));   // approved: cannot be deleted
             Assert.Equal(1, fc.FcDeleteApprove(100, sell, 2, 1));
             Assert.Single(fc.FCPopupSearchDetails(100, 0, Day, Day, 0, 0, name, "", "", "", 1).Rows);

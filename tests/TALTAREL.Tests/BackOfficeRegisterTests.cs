@@ -112,7 +112,7 @@ namespace TALTAREL.Tests
             int n = Next(), bank = 900000 + n, branch = 60000 + n;
             int[] p = Party("Ord" + n, bank, 1, "OR" + n + Guid.NewGuid().ToString("N").Substring(0, 6));
             long tt1 = SaveTT(p, 10m, branch), tt2 = SaveTT(p, 30m, branch);
-            Assert.Equal(1, trx.ApproveTT(100, tt1, 9, branch, 0));
+            Assert.Equal(3, trx.ApproveTT(100, tt1, 9, branch, 0));
             DataTable refs = Grid(new[] { "RM_REF" }, tt1);
             long po = trx.POProcess(100, 0, "LKR", 1, bank, 0m, "", 0, 9, branch, refs, "I");
             Assert.True(po > 0);

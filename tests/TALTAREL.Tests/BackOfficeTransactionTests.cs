@@ -166,7 +166,7 @@ namespace TALTAREL.Tests
             Assert.Equal(0, trx.ApproveSpecialRt(100, 379m, (int)deal, 9, tt));
             Assert.Single(trx.BindTTApproval(100, 1).Select("RM_REF = " + tt));
             Assert.Single(trx.BindTTApprovalNew(100, 0, Today.ToString("dd/MM/yyyy"), Today.ToString("yyyy-MM-dd")).Select("RM_REF = " + tt));
-            Assert.Equal(1, trx.ApproveTT(100, tt, 9, 900, 0));
+            Assert.Equal(3, trx.ApproveTT(100, tt, 9, 900, 0));   // the TT and its two ledger lines
             DataRow row = trx.BindTTSale(100, tt).Rows[0];
             Assert.Equal("1", row["RM_STATUS"]);
             Assert.Equal(379m, row["RM_RATE"]);
@@ -179,7 +179,7 @@ namespace TALTAREL.Tests
             int[] p = Party("Cheque", 0);
             long tt = SaveTT(p, 500m, paytype: 2);
             Assert.Single(trx.CheckChqClr(100, tt).Rows);
-            Assert.Equal(1, trx.ApproveTT(100, tt, 9, 900, 2));
+            Assert.Equal(1, trx.ApproveTT(100, tt, 9, 900, 2));   // a cheque TT posts no cash
             Assert.Empty(trx.CheckChqClr(100, tt).Rows);
         }
 
@@ -188,7 +188,7 @@ namespace TALTAREL.Tests
         long ApprovedTT(int[] p, decimal fc)
         {
             long tt = SaveTT(p, fc);
-            Assert.Equal(1, trx.ApproveTT(100, tt, 9, 900, 0));
+            Assert.Equal(3, trx.ApproveTT(100, tt, 9, 900, 0));
             return tt;
         }
 
