@@ -450,7 +450,7 @@ CREATE PROCEDURE sp_PBC182_ApproveJVD(IN JVM_REF BIGINT, IN JVM_STATUS INT, IN J
     IN operation VARCHAR(10))
 BEGIN
     -- Approves or rejects (status as sent) a pending voucher; 0 rows when it is not pending. Approved
-    -- (2): its lines are posted to the ledger first, so that the update stays the last statement.
+    -- (2): its lines are posted to the ledger (GL_Post; the rows affected count them too).
     IF JVM_STATUS = 2 THEN CALL GL_Post(CCODE, 'JV', JVM_REF, 1); END IF;
     UPDATE PBC181JVM m SET m.JVM_STATUS = JVM_STATUS, m.JVM_APPBY = JVM_APPBY, m.JVM_APPDT = NOW()
     WHERE m.JVM_CCODE = CCODE AND m.JVM_REF = JVM_REF AND m.JVM_STATUS = 1;

@@ -141,8 +141,8 @@ CREATE PROCEDURE SP_PBC172CPMNT_DBOperations(IN CCODE INT, IN CPMNT_EN INT, IN C
     IN CPMNT_RMRK VARCHAR(500), IN CPMNT_STATUS INT, IN CPMNT_MADEBY INT, IN Operation INT)
 BEGIN
     -- 1 pays CPMNT_AMTPAID on the reference (refused, no row, when it is more than CPMNT_AMT less what
-    -- was paid on it before); 2 approves its payments (posted first, as the cash the payer paid out
-    -- of the till: GL_Post); 3 deletes its unapproved payments.
+    -- was paid on it before); 2 approves its payments (first posted as cash out of the paying cashier's
+    -- till: GL_Post); 3 deletes its unapproved payments.
     DECLARE paid DECIMAL(18,4);
     IF IFNULL(Operation, 0) NOT IN (1, 2, 3) THEN SIGNAL SQLSTATE '45000' SET MESSAGE_TEXT = 'Unknown operation'; END IF;
     IF Operation = 1 THEN
