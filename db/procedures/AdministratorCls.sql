@@ -835,9 +835,9 @@ CREATE PROCEDURE SPBACKOFF_PBC143REMINSUPTEST(IN Ref INT,
     IN REM_RELATEDOTHER VARCHAR(200),
     IN xmlStrKYC LONGTEXT, OUT NewNo INT, OUT NewRes INT)
 BEGIN
-    -- Customer (KYC) save. NewNo = the customer's code (numbered on insert); NewRes = the result
-    -- the screen reads: the customer's code when saved, 0 when nothing was saved (the customer to
-    -- change is not there, or another customer already holds this ID type and number). Its grids
+    -- Customer (KYC) save. NewNo = the customer's code (numbered on insert), 0 when nothing was
+    -- saved; NewRes = the result the screen reads: 1 saved, 0 nothing saved (the customer to change
+    -- is not there, or another customer already holds this ID type and number). Its grids
     -- go to ADMXMLD (REMID, REMCOU, REMCOUPRD, REMKYC).
     DECLARE op CHAR(1) DEFAULT ADM_OP(Operation);
     DECLARE c INT DEFAULT IFNULL(REM_CODE, 0);
@@ -976,7 +976,7 @@ BEGIN
         IF IFNULL(xmlStrCOUPRD, '') <> '' THEN CALL ADM_SAVEXML(CCODE, 'REMCOUPRD', c, xmlStrCOUPRD); END IF;
         IF IFNULL(xmlStrKYC, '') <> '' THEN CALL ADM_SAVEXML(CCODE, 'REMKYC', c, xmlStrKYC); END IF;
     END IF;
-    SET NewNo = c, NewRes = c;
+    SET NewNo = c, NewRes = (c <> 0);
 END $$
 
 

@@ -1692,8 +1692,8 @@ namespace TALTAREL.Commonclasses
                 command.CommandText = "SPBACKOFF_PBC143REMINSUPTEST";
                 command.Connection = connection;
                 command.ExecuteNonQuery();
-                // The caller gets @NewRes: the saved customer's code, 0 when nothing was saved.
-                // A NULL or non-numeric value becomes -1.
+                // The caller gets @NewRes, not the new customer number. A NULL or non-numeric
+                // value becomes -1.
                 int validation = int.Parse(command.Parameters["@NewRes"].Value.ToString());
                 return validation;
                 

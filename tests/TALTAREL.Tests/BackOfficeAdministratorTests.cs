@@ -224,19 +224,25 @@ namespace TALTAREL.Tests
                 Grid("1", idNo), Grid("IN", "India"), Grid("IN", "1"), 1, 0, 0, 0, "", Grid("PP", "passport.pdf"));
         }
 
+        // A new customer, found by its ID number: the save answers 1, not the customer's number.
+        int NewCustomer(string first, string idNo, string mobile = "", string email = "", int category = 1)
+        {
+            Assert.Equal(1, SaveCustomer(0, first, idNo, mobile, email, "I", category));
+            return Convert.ToInt32(adm.GetCustomerDetByID(100, 0, "", idNo).Tables[0].Rows[0]["REM_CODE"]);
+        }
+
         [Fact]
         public void Customer_SaveFetchSearchUpdate_AndDuplicates()
         {
             int n = Next();
             string id = "ID" + n, mob = "97" + n, mail = "c" + n + "@mail.example";
             Assert.Equal(0, adm.CheckCustDup(100, 1, id, "I", 0));
-            int code = SaveCustomer(0, "Ravi", id, mob, mail, "I");
+            int code = NewCustomer("Ravi", id, mob, mail);
             Assert.True(code > 0);
             DataSet cust = adm.GetCustomerDet(100, code, "");
             Assert.Equal(id, cust.Tables[0].Rows[0]["REM_IDNO"]);
             Assert.Equal(id, cust.Tables[1].Rows[0]["DET_COL2"]);
             Assert.Equal("passport.pdf", cust.Tables[4].Rows[0]["DET_COL2"]);
-            Assert.Equal(code, adm.GetCustomerDetByID(100, 0, "", id).Tables[0].Rows[0]["REM_CODE"]);
             Assert.Single(adm.SearchCustomer(100, "", "", "Ravi", "", "", "", mob, "", "", "").Rows);
 
             Assert.Equal(1, adm.CheckCustDup(100, 1, id, "I", 0));
@@ -247,7 +253,7 @@ namespace TALTAREL.Tests
             Assert.Single(adm.CustMobleDuplication(100, 0, mob).Tables[0].Rows);
             Assert.Equal(0, SaveCustomer(0, "Copy", id, "1", "x@mail.example", "I"));
 
-            Assert.Equal(code, SaveCustomer(code, "Ravindran", id, mob, mail, "U"));
+            Assert.Equal(1, SaveCustomer(code, "Ravindran", id, mob, mail, "U"));
             Assert.Equal("Ravindran Nair", adm.GetCustomerDet(100, code, "").Tables[0].Rows[0]["REM_FULLNAME"]);
             Assert.Equal(0, SaveCustomer(999999, "Nobody", "NONE" + n, "", "", "U"));
             Assert.Equal(-1, SaveCustomer(0, "Bad", "B" + n, "", "", "?"));
@@ -261,7 +267,7 @@ namespace TALTAREL.Tests
             Assert.Equal(2, adm.GetPrimeAct(100).Rows.Count);
             Assert.Equal(2, adm.GetSecAct(100, 1).Rows.Count);
             Assert.Equal("LK", adm.GetCountryPrdt(100).Rows[0]["COU_CODE"]);
-            int corp = SaveCustomer(0, "Corp" + n, "C" + n, "", "", "I", 2);
+            int corp = NewCustomer("Corp" + n, "C" + n, category: 2);
             Assert.Single(adm.GetCorporateEntity(100).Select("REM_CODE = " + corp));
             Assert.Equal("PP", adm.GETKYCDOCLIST(100, corp, 1, 1).Rows[0]["DOC_TYPE"]);
 
@@ -278,7 +284,7 @@ namespace TALTAREL.Tests
         {
             int n = Next();
             string mail = "a" + n + "@mail.example";
-            int code = SaveCustomer(0, "Asha", "A" + n, "96" + n, mail, "I");
+            int code = NewCustomer("Asha", "A" + n, "96" + n, mail);
             DataRow online = adm.ProcessOActivate(100, code, 1, mail, "96" + n).Tables[0].Rows[0];
             string pwd = (string)online["REM_PASSWORD"];
             Assert.Equal(code, adm.AuthenticateUser(100, mail, pwd).Rows[0]["REM_CODE"]);
@@ -320,7 +326,7 @@ namespace TALTAREL.Tests
             Assert.Empty(adm.GetCorrBnkByPrdt(100, 1).Rows);
             Assert.Equal("LK", adm.FILLBENECOUNTRY(100, 0).Rows[0]["COU_CODE"]);
             int n = Next();
-            int rem = SaveCustomer(0, "Only", "O" + n, "", "", "I");   // its country grid lists only IN
+            int rem = NewCustomer("Only", "O" + n);   // its country grid lists only IN
             Assert.Empty(adm.FILLBENECOUNTRY(100, rem).Rows);
         }
 
@@ -328,7 +334,7 @@ namespace TALTAREL.Tests
         public void Beneficiary_SaveSearchFetchUpdateDelete()
         {
             int n = Next();
-            int rem = SaveCustomer(0, "Sender", "S" + n, "", "", "I");
+            int rem = NewCustomer("Sender", "S" + n);
             int ben = SaveBene(rem, 0, "Kamal", "I");
             Assert.True(ben > 0);
             Assert.Equal("Kamal", adm.SearchBene(100, rem, 0, "Kam", "", "", "", "").Rows[0]["BEN_FNAME"]);
@@ -368,7 +374,7 @@ namespace TALTAREL.Tests
         public void Loyalty_AddRedeemBalance_AndSourcePoints()
         {
             int n = Next();
-            int rem = SaveCustomer(0, "Loyal", "L" + n, "", "", "I");
+            int rem = NewCustomer("Loyal", "L" + n);
             Assert.Equal(50L, Convert.ToInt64(adm.PromoOperations(100, rem, "ADD", "PROMO", "Welcome", 50, 1).Tables[0].Rows[0]["TOTALPTS"]));
             DataSet after = adm.PromoOperations(100, rem, "REDEEM", "SHOP", "Voucher", 20, 1);
             Assert.Equal(30L, Convert.ToInt64(after.Tables[0].Rows[0]["TOTALPTS"]));

@@ -42,12 +42,13 @@ namespace TALTAREL.Tests
             int n = Next();
             DateTime d = new DateTime(2026, 1, 1), dob = new DateTime(1990, 5, 1);
             string id = "TX" + n + Guid.NewGuid().ToString("N").Substring(0, 6);
-            int rem = adm.InsertCustomer(100, 1, "REM", "2026", "1", 1, 0, d, d, 1, 1, "IN", 1, id, "", "IN", "Police",
+            Assert.Equal(1, adm.InsertCustomer(100, 1, "REM", "2026", "1", 1, 0, d, d, 1, 1, "IN", 1, id, "", "IN", "Police",
                 d, d.AddYears(5), 0, "M", "Mr", first, "", "Nair", "", "", dob, "Kochi", "IN", 1, "", "1", "", "Acme", "",
                 "", 1, 1000m, 0, 0m, 1, 2, 500m, "", "", "", "", "", "", "Manama", "", "", "", "IN", "BH", "", "17000000",
                 "", "96" + n, 1, 1, "", d, 0, "", 1, 1, 1, 0, "I", "", "", 0, "", d, d, "", "", "", "", 1, 1, 11,
                 Grid(new[] { "CODE", "NAME" }, "1", id), Grid(new[] { "CODE", "NAME" }, "IN", "India"),
-                Grid(new[] { "CODE", "NAME" }, "IN", "1"), 1, 0, 0, 0, "", Grid(new[] { "CODE", "NAME" }, "PP", "p.pdf"));
+                Grid(new[] { "CODE", "NAME" }, "IN", "1"), 1, 0, 0, 0, "", Grid(new[] { "CODE", "NAME" }, "PP", "p.pdf")));
+            int rem = Convert.ToInt32(adm.GetCustomerDetByID(100, 0, "", id).Tables[0].Rows[0]["REM_CODE"]);
             int ben = adm.InsertBene(100, rem, 0, "LK", 1, "LKR", 1, "Mr", "Bene" + n, "", "Perera", "", "", dob,
                 "9477" + n, "", "", "", 1, "N" + n, "", d, d.AddYears(5), "Colombo", "Colombo", "", "", "LK", "Bene Perera",
                 "1234567890", 1, 1, "", "", "", "", "", "", "", d, 0, "", 1, 0, 0, 1, 0, "I", bank, "Kamal", "");
