@@ -18,8 +18,9 @@ CREATE PROCEDURE Sp_PBC164IR_InwardRemittance(IN CCODE INT, IN BrCODE INT, IN IR
 BEGIN
     -- I (INSERT/SAVE/NEW/ADD/1): records an inward remittance with its agent rows (@xmlString columns
     -- AGENT, AGREF, CURR, FCAMT, RATE, LCAMT, else by position); IR_AGENT = the first row's agent. A
-    -- settlement amount above 0 settles it at once (PBC166IRST). U (UPDATE/EDIT/MODIFY/2): changes a
-    -- live one (its agent rows replaced when rows are sent). D (DELETE/DEL/3): deletes it (status 9).
+    -- settlement amount above 0 settles it at once (PBC166IRST), on insert or on the update that
+    -- first sends one. U (UPDATE/EDIT/MODIFY/2): changes a live one (its agent rows replaced when
+    -- rows are sent). D (DELETE/DEL/3): deletes it (status 9).
     -- NewCode = its reference, 0 when none changed. 45000: unknown operation, no agent row on a new
     -- remittance, an unknown beneficiary customer (@IR_BCARD), or an agent reference already recorded
     -- for that agent on a live remittance.
@@ -61,10 +62,6 @@ BEGIN
                 IR_BMNAME, IR_BLNAME, IR_BNAT, IR_BIDTYP, IR_BIDREF, IR_BIDATE, IR_BEXPDATE, IR_BPH, IR_BMOB, IR_BRMRK,
                 IR_SETTAMT, IR_CEN, IFNULL(IR_STATUS, 0), IR_MADEBY, NOW());
             SET r = LAST_INSERT_ID();
-            IF IFNULL(IR_SETTAMT, 0) > 0 THEN
-                INSERT INTO PBC166IRST (IRST_CCODE, IRST_IRREF, IRST_DATE, IRST_AMT, IRST_BR, IRST_STATUS, IRST_MADEBY)
-                VALUES (CCODE, r, NOW(), IR_SETTAMT, BrCODE, 1, IR_MADEBY);
-            END IF;
         ELSE
             UPDATE PBC164IR t SET t.IR_DATE = IFNULL(IR_DATE, t.IR_DATE), t.IR_COMM = IR_COMM, t.IR_NET = IR_NET,
                 t.IR_RFNAME = IR_RFNAME, t.IR_RMNAME = IR_RMNAME, t.IR_RLNAME = IR_RLNAME, t.IR_RCOU = IR_RCOU,
@@ -72,10 +69,14 @@ BEGIN
                 t.IR_BCARD = IR_BCARD, t.IR_BFNAME = IR_BFNAME, t.IR_BMNAME = IR_BMNAME, t.IR_BLNAME = IR_BLNAME,
                 t.IR_BNAT = IR_BNAT, t.IR_BIDTYP = IR_BIDTYP, t.IR_BIDREF = IR_BIDREF, t.IR_BIDATE = IR_BIDATE,
                 t.IR_BEXPDATE = IR_BEXPDATE, t.IR_BPH = IR_BPH, t.IR_BMOB = IR_BMOB, t.IR_BRMRK = IR_BRMRK,
-                t.IR_CEN = IR_CEN, t.IR_STATUS = IFNULL(IR_STATUS, t.IR_STATUS), t.IR_MODIDT = NOW(),
+                t.IR_SETTAMT = IR_SETTAMT, t.IR_CEN = IR_CEN, t.IR_STATUS = IFNULL(IR_STATUS, t.IR_STATUS), t.IR_MODIDT = NOW(),
                 t.IR_AGENT = IFNULL(XmlAttr(xmlString, 'dtDetails', 1, 'AGENT', 1, 'trim'), t.IR_AGENT)
             WHERE t.IR_CCODE = CCODE AND t.IR_REF = r AND t.IR_STATUS <> 9;
             IF ROW_COUNT() = 0 THEN SET r = 0; END IF;
+        END IF;
+        IF r > 0 AND IFNULL(IR_SETTAMT, 0) > 0 AND NOT EXISTS (SELECT 1 FROM PBC166IRST s WHERE s.IRST_IRREF = r) THEN
+            INSERT INTO PBC166IRST (IRST_CCODE, IRST_IRREF, IRST_DATE, IRST_AMT, IRST_BR, IRST_STATUS, IRST_MADEBY)
+            VALUES (CCODE, r, NOW(), IR_SETTAMT, BrCODE, 1, IR_MADEBY);
         END IF;
         IF r > 0 AND n > 0 THEN
             DELETE a FROM PBC164IRAG a WHERE a.IRA_REF = r;

@@ -116,7 +116,10 @@ namespace TALTAREL.Tests
             Assert.Equal(1, inf.GetProductDetails(100, code).Tables[0].Rows[0]["PDT_STATE"]);
             Assert.Equal(code, inf.ProductProcess(100, 1, "PD", "2026", "1", 0, code, name, "LKR", "1", "SVC", "Service", 2, 10m, "LK",
                 800m, "LKR", 1, 1, 1, 3m, 1m, 0.5m, "1001", 1, 1, 1, 1, 0, 1, 1, 1, 1, 0, "U", Grid("0,800,5"), 1, 900));
-            Assert.Single(inf.GetProductDetails(100, code).Tables[1].Rows);
+            DataSet kept = inf.GetProductDetails(100, code);
+            Assert.Single(kept.Tables[1].Rows);
+            DataRow row = kept.Tables[0].Rows[0];   // the fields the older save does not give stay
+            Assert.Equal(new object[] { "1002", "/files", 1, "GBP" }, new[] { row["PDT_EXCHCHARGEACC"], row["PDT_FILEGENPATH"], row["PDT_ISPREFERED"], row["PDT_CHARGECURR"] });
             Assert.Single(inf.GetBenBankByCntry(100, "LK").Select("BBM_CODE = 1"));
             Assert.Equal(-1, SaveProduct(987654321, name, 0, "U"));   // no such product
         }

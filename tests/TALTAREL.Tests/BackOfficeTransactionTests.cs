@@ -429,5 +429,17 @@ namespace TALTAREL.Tests
             Assert.Empty(ir.IRRETRIVE(100, irRef).Tables[0].Rows);
             Assert.True(SaveIR(0, "Dup", agRef, 0m) > 0);   // the deleted one no longer clashes
         }
+
+        [Fact]
+        public void InwardRemittance_SavedUnsettled_IsSettledByTheUpdateThatSendsTheAmount()
+        {
+            string agRef = "AS" + Next();
+            long irRef = SaveIR(0, "Later", agRef, 0m);
+            Assert.Equal(irRef, SaveIR(0, "Later", agRef, 36.6m, "U", irRef));
+            Assert.Equal(irRef, SaveIR(0, "Later", agRef, 36.6m, "U", irRef));   // settled once
+            DataSet one = ir.IRRETRIVE(100, irRef);
+            Assert.Equal(36.6m, one.Tables[0].Rows[0]["IR_SETTAMT"]);
+            Assert.Equal(36.6m, ((DataRow)Assert.Single(one.Tables[2].Rows))["IRST_AMT"]);
+        }
     }
 }
