@@ -355,7 +355,8 @@ CREATE PROCEDURE SPMOB_UPDATEREMITTERDETAILS(IN REMID INT, IN CCODE INT, IN CUST
     IN CUSTLNAME VARCHAR(100), IN MOBILE VARCHAR(30), IN EMAIL VARCHAR(200))
 BEGIN
     -- Profile edit: the customer's names, mobile and e-mail (a NULL or empty value, or mobile 0,
-    -- keeps the old one). Status 1 done, 0 no such customer.
+    -- keeps the old one; so does a mobile that differs from it only by leading zeros, as the app
+    -- sends it as a number); the mobile user's mobile follows. Status 1 done, 0 no such customer.
     IF NOT EXISTS (SELECT 1 FROM PBC143REM r WHERE r.REM_CCODE = CCODE AND r.REM_CODE = REMID) THEN
         SELECT 0 AS Status;
     ELSE
@@ -363,13 +364,17 @@ BEGIN
         SET r.REM_FNAME = COALESCE(NULLIF(CUSTFNAME, ''), r.REM_FNAME),
             r.REM_MNAME = COALESCE(CUSTMNAME, r.REM_MNAME),
             r.REM_LNAME = COALESCE(NULLIF(CUSTLNAME, ''), r.REM_LNAME),
-            r.REM_LMOBILE = COALESCE(NULLIF(NULLIF(MOBILE, ''), '0'), r.REM_LMOBILE),
+            r.REM_LMOBILE = IF(IFNULL(TRIM(LEADING '0' FROM MOBILE), '') IN ('', TRIM(LEADING '0' FROM r.REM_LMOBILE)),
+                               r.REM_LMOBILE, MOBILE),
             r.REM_EMAIL = COALESCE(NULLIF(EMAIL, ''), r.REM_EMAIL),
             r.REM_MODIDT = NOW()
         WHERE r.REM_CODE = REMID;
         UPDATE PBC143REM r
         SET r.REM_FULLNAME = TRIM(CONCAT_WS(' ', NULLIF(r.REM_FNAME, ''), NULLIF(r.REM_MNAME, ''), NULLIF(r.REM_LNAME, '')))
         WHERE r.REM_CODE = REMID;
+        UPDATE MOBUSR u JOIN PBC143REM r ON r.REM_CCODE = u.MUSR_CCODE AND r.REM_CODE = u.MUSR_REMCODE
+        SET u.MUSR_MOBILE = r.REM_LMOBILE
+        WHERE u.MUSR_CCODE = CCODE AND u.MUSR_REMCODE = REMID;
         SELECT 1 AS Status;
     END IF;
 END $$

@@ -19,7 +19,7 @@ namespace TALTAREL.Tests
         /// <summary>A customer registered through the app (AddNewCustomer, then its OTP through VerifyNewCustOTP).</summary>
         Customer NewCustomer()
         {
-            string tag = Guid.NewGuid().ToString("N").Substring(0, 8) + Interlocked.Increment(ref counter);
+            string tag = (Guid.NewGuid().GetHashCode() & 0x7FFFFFF).ToString("D9") + Interlocked.Increment(ref counter);
             Customer c = new Customer { IdNo = "ID" + tag, Mobile = "07" + tag, Email = tag + "@example.com" };
             AddCustomerRequest add = new AddCustomerRequest { serviceName = "AddNewCustomer", dateStamp = Day, CompanyCode = Company, DeviceId = "DEV-REG", SubmittedBy = "self",
                 CustomerNationality = "IN", CustomerMobileNo = c.Mobile, CustomerIDType = "1", CustomerIDNo = c.IdNo, CustomerFirstName = "Asha", CustomerLastName = "Rao", CustomerLanguage = "1", CustomerEmail = c.Email };
@@ -126,6 +126,20 @@ namespace TALTAREL.Tests
 
             FetchActivateAccountRequest ask = new FetchActivateAccountRequest { signature = "unchecked", cprno = c.IdNo, Phone = c.Mobile, DeviceId = "DEV-A", serviceName = "FetchDeviceId", dateStamp = Day, CompanyCode = Company };
             Assert.Equal("DEV-A", api.FetchDeviceId(ask).UID);
+        }
+
+        [Fact]
+        public void EditProfile_MovesTheMobileUsersNumber_ANumberThatOnlyLostItsLeadingZeroIsUnchanged()
+        {
+            Customer c = ActiveCustomer();
+            EditProfileRequest edit = new EditProfileRequest { signature = "unchecked", serviceName = "EditProfile", dateStamp = Day, companyCode = Company, deviceId = "DEV-A",
+                custid = long.Parse(c.Id), CustFirstName = "Asha", CustLastName = "Rao", MobileNo = long.Parse(c.Mobile) };
+            Func<string, string> device = m => api.FetchDeviceId(new FetchActivateAccountRequest { signature = "unchecked", cprno = c.IdNo, Phone = m, DeviceId = "DEV-A", serviceName = "FetchDeviceId", dateStamp = Day, CompanyCode = Company }).UID;
+            Assert.Equal(1, api.EditProfile(edit).ApiResponse.StatusCode);
+            Assert.Equal("DEV-A", device(c.Mobile));
+            edit.MobileNo += 1;
+            Assert.Equal(1, api.EditProfile(edit).ApiResponse.StatusCode);
+            Assert.Equal("DEV-A", device(edit.MobileNo.ToString()));
         }
 
         [Fact]
