@@ -6,7 +6,8 @@
 DELIMITER $$
 
 -- Remittance: a new transaction of customer RM_REMID to its verified beneficiary RM_BENSLNO, with a
--- transaction OTP (10 minutes; the app gets one through SPMOB_RESENDOTP_TXN). An amount paid in
+-- transaction OTP (5 minutes, the other OTPs' default, as no OTPLIMIT is sent; the app gets one
+-- through SPMOB_RESENDOTP_TXN). An amount paid in
 -- (RM_LCAMNT) over the customer's REM_TXNLIMIT stores nothing and answers AmtExceedStatus 1.
 CREATE PROCEDURE SPMOB_TT_INSERT_V2_TEST(
     IN RM_CCODE INT, IN RM_REMID INT, IN RM_BENSLNO INT, IN RM_FCAMT DECIMAL(18,4), IN RM_SOI INT,
@@ -42,7 +43,7 @@ BEGIN
                 CHARGEINUSD, RM_AMT, REMIDTYPE, ISBENEFIT, REMARKS);
         SET v_ref = LAST_INSERT_ID();
         INSERT INTO MOBOTP (OTP_CCODE, OTP_REMCODE, OTP_PURPOSE, OTP_REF, OTP_VALUE, OTP_EXPIRY)
-        VALUES (RM_CCODE, RM_REMID, 'TXN', v_ref, CAST(FLOOR(100000 + RAND() * 900000) AS CHAR), NOW() + INTERVAL 10 MINUTE);
+        VALUES (RM_CCODE, RM_REMID, 'TXN', v_ref, CAST(FLOOR(100000 + RAND() * 900000) AS CHAR), NOW() + INTERVAL 5 MINUTE);
         SELECT CAST(v_ref AS CHAR) AS transactionId, '0' AS AmtExceedStatus, '' AS AmtExceedStatusMsg;
     END IF;
 END $$
@@ -101,7 +102,8 @@ BEGIN
      WHERE r.RM_CCODE = RM_CCODE AND r.RM_REF = RM_TXNREFNO AND r.RM_REM = RM_REMID AND r.RM_BENSLNO = RM_BENSLNO;
 END $$
 
--- DisplayTransactionStatus: the customer's transactions, newest first (class Txns).
+-- DisplayTransactionStatus: the customer's transactions, newest first (class Txns), with the documents
+-- of the customer's latest TxnLtImageUpload (photo ID, address proof, source of funds).
 CREATE PROCEDURE SPMOB_TT_GETTXNFORREMID_V2(IN RM_CCODE INT, IN RM_REMID INT)
 BEGIN
     SELECT CAST(r.RM_REF AS CHAR) AS txnRefNo,
@@ -117,9 +119,12 @@ BEGIN
            IF(r.RM_IMGNAME IS NULL, '0', '1') AS ImgTxnStatus,
            COALESCE(a.REM_FULLNAME, CONCAT_WS(' ', a.REM_FNAME, a.REM_LNAME), '') AS AgentDetail,
            IF(r.RM_DEPOSITREF IS NULL, '0', '1') AS SlipStatus,
-           '' AS PrimaryDoc, '' AS SecondaryDoc, '' AS SOIDoc
+           IFNULL(d.TLI_PHOTOID, '') AS PrimaryDoc, IFNULL(d.TLI_ADDRID, '') AS SecondaryDoc,
+           IFNULL(d.TLI_SOFUNDID, '') AS SOIDoc
       FROM PBC147RM r
       LEFT JOIN PBC144BENE b ON b.BEN_SLNO = r.RM_BENSLNO
+      LEFT JOIN PBC143TXNLT_IMG d ON d.TLI_ID = (SELECT MAX(x.TLI_ID) FROM PBC143TXNLT_IMG x
+                                                  WHERE x.TLI_CCODE = r.RM_CCODE AND x.TLI_REMCODE = r.RM_REM)
       LEFT JOIN PBC113COU cou ON cou.COU_CCODE = r.RM_CCODE AND cou.COU_CODE = b.BEN_DCOU
       LEFT JOIN PBC143REM a ON a.REM_CODE = r.RM_AGENTID
      WHERE r.RM_CCODE = RM_CCODE AND r.RM_REM = RM_REMID
@@ -158,7 +163,7 @@ END $$
 -- customer's country.
 CREATE PROCEDURE GETJUDOPAYTXN(IN TXN_REFNO VARCHAR(30))
 BEGIN
-    SELECT r.RM_REF AS TransRef, c.REM_COU AS Country,
+    SELECT r.RM_REF AS TransRef, c.REM_LCNTRY AS Country,
            COALESCE(c.REM_FULLNAME, CONCAT_WS(' ', c.REM_FNAME, c.REM_LNAME)) AS FulName,
            c.REM_ADDR1 AS Adress1, c.REM_ADDR2 AS Adress2, c.REM_ADDR3 AS Adress3,
            c.REM_LMOBILE AS Mobile, c.REM_EMAIL AS Email, c.REM_TOWN AS Town,
@@ -167,7 +172,7 @@ BEGIN
            CAST(c.REM_CODE AS CHAR) AS REMCODE, c.REM_POSTCODE AS POCODE
       FROM PBC147RM r
       JOIN PBC143REM c ON c.REM_CODE = r.RM_REM
-      LEFT JOIN PBC113COU cou ON cou.COU_CCODE = r.RM_CCODE AND cou.COU_CODE = c.REM_COU
+      LEFT JOIN PBC113COU cou ON cou.COU_CCODE = r.RM_CCODE AND cou.COU_CODE = c.REM_LCNTRY
      WHERE r.RM_REF = TXN_REFNO;
 END $$
 

@@ -163,10 +163,11 @@ namespace TALTAREL.Tests
             int n = Next();
             int[] p = Party("Cust" + n, 900000 + n, n, "CU" + n + Guid.NewGuid().ToString("N").Substring(0, 6));
             Assert.Equal("Cust" + n, rpt.FetchRptREMDTS(100, p[0]).Tables[0].Rows[0]["REM_FNAME"]);
+            Assert.Equal("BH", rpt.FetchRptREMDTS(100, p[0]).Tables[0].Rows[0]["REM_LCNTRY"]);   // the country the save keeps
             Assert.Single(rpt.FetchRptBENDTS(100, p[0], 0).Tables[0].Rows);
             Assert.Empty(rpt.FetchRptBENDTS(100, p[0], p[1] + 100000).Tables[0].Rows);
             DataSet print = rpt.GETCUSTOMERPRINT(100, p[0]);
-            Assert.Single(print.Tables[0].Rows);
+            Assert.Equal("BH", Assert.Single(print.Tables[0].Select())["REM_LCNTRY"]);
             Assert.Equal(p[1], Convert.ToInt32(print.Tables[1].Rows[0]["BEN_SLNO"]));
             Assert.Equal(1, Count(rpt.FillREM(100), "REM_CODE = " + p[0]));
             Assert.Equal(1, Count(rpt.FillBEN(100), "BEN_SLNO = " + p[1]));

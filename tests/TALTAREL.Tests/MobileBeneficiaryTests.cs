@@ -126,8 +126,11 @@ namespace TALTAREL.Tests
         public void FetchBeneficiaryList_GivesTheBeneficiariesAndTheFormLists()
         {
             var (customer, bene) = VerifiedBene();
+            string country = "Z" + Guid.NewGuid().ToString("N").Substring(0, 8);   // a country saved with its phone code
+            Assert.Equal(1, new TALTAREL.Commonclasses.GeographicCls().CountryProcess(100, country, "Zed " + country, 94, "", "", "LKR", 1, 1, "I"));
             FetchBeneficiaryResponse answer = List(customer);
             Assert.Equal(1, answer.ApiResponse.StatusCode);
+            Assert.Equal("94", answer.DestinationCountry.Single(c => c.CODE == country).PhoneCode);
             FetchBeneficiaryDetail row = answer.beneData.Single();
             Assert.Equal((bene, "Kamal", "LK", "Bank of Ceylon", "Brother", "Lanka Payout"), (row.BENESERIALNO, row.FIRSTNAME, row.DESTCOUCODE, row.BENEFICIARYBANK, row.BeneCustRel, row.AgentName));
             Assert.Contains(answer.Currency, c => c.CODE == "LKR");

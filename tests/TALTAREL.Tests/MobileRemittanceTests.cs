@@ -20,7 +20,7 @@ namespace TALTAREL.Tests
             using (SqlConnection con = new SqlConnection(ConfigurationManager.ConnectionStrings["con_string"].ConnectionString))
             {
                 con.Open();
-                SqlCommand cmd = new SqlCommand("INSERT INTO PBC143REM (REM_CCODE, REM_FNAME, REM_LNAME, REM_LMOBILE, REM_EMAIL, REM_ISAGENT, REM_TXNLIMIT, REM_ADDR1, REM_TOWN, REM_POSTCODE, REM_COU) VALUES (100, 'Asha', 'Rao', @mob, 'asha@example.com', @agent, @limit, '1 High Street', 'London', 'E1 6AN', 'GB'); SELECT LAST_INSERT_ID();", con);
+                SqlCommand cmd = new SqlCommand("INSERT INTO PBC143REM (REM_CCODE, REM_FNAME, REM_LNAME, REM_LMOBILE, REM_EMAIL, REM_ISAGENT, REM_TXNLIMIT, REM_ADDR1, REM_TOWN, REM_POSTCODE, REM_LCNTRY) VALUES (100, 'Asha', 'Rao', @mob, 'asha@example.com', @agent, @limit, '1 High Street', 'London', 'E1 6AN', 'GB'); SELECT LAST_INSERT_ID();", con);
                 cmd.Parameters.AddWithValue("@mob", "07" + Guid.NewGuid().ToString("N").Substring(0, 9));
                 cmd.Parameters.AddWithValue("@agent", agent);
                 cmd.Parameters.AddWithValue("@limit", (object)limit ?? DBNull.Value);
@@ -94,6 +94,19 @@ namespace TALTAREL.Tests
         }
 
         [Fact]
+        public void TheTransactionListShowsTheDocumentsTheCustomerUploaded()
+        {
+            var (customer, bene) = NewCustomer();
+            Remit(customer, bene);
+            TxnLTImageUploadRequest up = new TxnLTImageUploadRequest { serviceName = "TxnLtImageUpload", dateStamp = Day, CompanyCode = "100", DeviceId = device, CustId = customer,
+                imgPhotoId = "photo.jpg", imgAddrId = "addr.jpg", imgSOFundId = "payslip.pdf", imgPrmyKey = "1" };
+            up.signature = TestEnv.Sign("YOUR_SIGNATURE_KEY", up.dateStamp, up.serviceName, up.CompanyCode, up.DeviceId, customer, up.imgPhotoId, up.imgAddrId, up.imgSOFundId, up.imgPrmyKey);
+            Assert.Equal(1, api.TxnLtImageUpload(up).ApiResponse.StatusCode);
+            Txns shown = api.DisplayTransactionStatus(new FetchTransactionStatusRequest { signature = "-", dateStamp = Day, serviceName = "DisplayTransactionStatus", companyCode = "100", customerID = customer, DeviceId = device }).Transactions.Single();
+            Assert.Equal(new[] { "photo.jpg", "addr.jpg", "payslip.pdf" }, new[] { shown.PrimaryDoc, shown.SecondaryDoc, shown.SOIDoc });
+        }
+
+        [Fact]
         public void AnAmountOverTheCustomersLimitGetsTheLimitMessage()
         {
             var (customer, bene) = NewCustomer(limit: 500);
@@ -139,7 +152,7 @@ namespace TALTAREL.Tests
             JudoTxnResponse judo = api.JudoTxnDetails(new JudoTxnRequest { txnRefno = txn });
             Assert.Equal(1, judo.ApiResponse.StatusCode);
             Assert.Equal(105m, judo.Amount);
-            Assert.Equal(new[] { "Asha Rao", "1 High Street", "London", "GBP" }, new[] { judo.FulName, judo.Adress1, judo.Town, judo.Curcode });
+            Assert.Equal(new[] { "Asha Rao", "1 High Street", "London", "GB", "GBP" }, new[] { judo.FulName, judo.Adress1, judo.Town, judo.Country, judo.Curcode });
             JudoPayStatusResponse paid = api.UpdateJudoPayStatus(new JudoPayStatusRequest { referenceNo = txn, Status = "1", Message = "Success", ReceiptID = "R1", PaymentRef = "P1" });
             Assert.Equal("1", paid.flag);
             TxnSucessResponse confirmed = api.TxnSucessDetails(new TxnSucessRequest { signature = "-", dateStamp = Day, serviceName = "TxnSucessDetails", DeviceId = device, CompanyCode = "100", CustID = customer, txnRefno = txn });
