@@ -1230,8 +1230,10 @@ CREATE TABLE PBC117CM (
 -- PBC118CRMT: exchange rates: units of CRMT_CR for one CRMT_BC (the base currency). CRMT_NOR is the
 -- displayed rate; head-office, branch and teller rates with the teller's and the customer's limits.
 -- Currency.CurrencyUpdate writes a rate with the status its screen sends; CurrencyApprove sets the
--- status (1 = approved, the rate in force, which PBC118CRM_Fetch lists).
+-- status (1 = approved, the rate in force, which PBC118CRM_Fetch lists). A rate is kept per currency
+-- pair, operation, type, group, bank and product: the one in force and one awaiting approval.
 CREATE TABLE PBC118CRMT (
+    CRMT_ID          INT           NOT NULL AUTO_INCREMENT,
     CRMT_CCODE       INT           NOT NULL,
     CRMT_CR          VARCHAR(10)   NOT NULL,
     CRMT_BC          VARCHAR(10)   NOT NULL,
@@ -1255,7 +1257,8 @@ CREATE TABLE PBC118CRMT (
     CRMT_MODIDT      DATETIME      NULL,
     CRMT_APPBY       INT           NULL,
     CRMT_APPDT       DATETIME      NULL,
-    PRIMARY KEY (CRMT_CCODE, CRMT_CR, CRMT_BC)
+    PRIMARY KEY (CRMT_ID),
+    KEY (CRMT_CCODE, CRMT_CR, CRMT_BC)
 );
 
 -- PBC126BBM: beneficiary banks (by country); BBM_ACCNOLEN: the account-number length.

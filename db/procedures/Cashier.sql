@@ -31,15 +31,16 @@ END $$
 CREATE PROCEDURE TLRPOSITION(IN CCODE INT, IN CID INT, IN BC VARCHAR(10), IN EN INT, IN DT VARCHAR(50))
 BEGIN
     -- A cashier's (CID; 0 = every cashier of branch EN) cash per currency and its value in the base
-    -- currency BC at the teller rate (units of the currency for one BC). The position is the current
-    -- one: DT (sent by ReportCls) does not narrow it.
+    -- currency BC at the teller rate (units of the currency for one BC; the highest where several
+    -- groups, banks or products have one approved). The position is the current one: DT (sent by
+    -- ReportCls) does not narrow it.
     SELECT f.FCLC_EMP AS CASHIER, u.UM_NAME, f.FCLC_EN AS ENTITY, f.FCLC_CURR AS CURRENCY, m.CM_NAME, f.FCLC_AMT AS BALANCE,
            x.RATE, ROUND(f.FCLC_AMT / x.RATE, 4) AS BCAMOUNT
       FROM PBC311FCLC f
       LEFT JOIN PBC106UM u ON u.UM_CCODE = f.FCLC_CCODE AND u.UM_EMP = f.FCLC_EMP
       LEFT JOIN PBC117CM m ON m.CM_CCODE = f.FCLC_CCODE AND m.CM_CODE = f.FCLC_CURR
-      LEFT JOIN (SELECT r.CRMT_CR, COALESCE(r.CRMT_TELLRATE, r.CRMT_NOR) AS RATE FROM PBC118CRMT r
-                  WHERE r.CRMT_CCODE = CCODE AND r.CRMT_BC = BC AND r.CRMT_STATUS = 1
+      LEFT JOIN (SELECT r.CRMT_CR, MAX(COALESCE(r.CRMT_TELLRATE, r.CRMT_NOR)) AS RATE FROM PBC118CRMT r
+                  WHERE r.CRMT_CCODE = CCODE AND r.CRMT_BC = BC AND r.CRMT_STATUS = 1 GROUP BY r.CRMT_CR
                  UNION ALL SELECT BC, 1) x ON x.CRMT_CR = f.FCLC_CURR
      WHERE f.FCLC_CCODE = CCODE
        AND (IFNULL(CID, 0) = 0 OR f.FCLC_EMP = CID)

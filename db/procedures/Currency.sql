@@ -1,7 +1,7 @@
 -- Procedures called by src/Commonclasses/Currency.cs: currency master (PBC117CM, its grid rows in
--- PBC117CMD), exchange rates (PBC118CRMT: the rate of each currency pair with its approval
--- status, 1 = approved), rate variance (RTVAR), rate discount (RTDIS, slabs in RTDISD)
--- and charge variance (PBC967CHVAR, slabs in PBC967CHVARD).
+-- PBC117CMD), exchange rates (PBC118CRMT: the rate of each currency pair, operation, type, group,
+-- bank and product with its approval status, 1 = approved), rate variance (RTVAR), rate discount
+-- (RTDIS, slabs in RTDISD) and charge variance (PBC967CHVAR, slabs in PBC967CHVARD).
 --
 -- Conventions: operations (case-insensitive, trimmed) insert I/INSERT/ADD/NEW/SAVE/1, update
 -- U/UPDATE/EDIT/MODIFY/2, delete D/DELETE/DEL/3, approve A/APPROVE/AUTHORISE/AUTHORIZE/AUTH/4
@@ -118,6 +118,18 @@ END $$
 
 -- ---------------------------------------------------------------- exchange rates
 
+CREATE FUNCTION Currency_Rate(cc INT, bc VARCHAR(10), cr VARCHAR(10), opr VARCHAR(2), typ VARCHAR(20), grp VARCHAR(20),
+    bank INT, product INT, approved BOOL) RETURNS INT READS SQL DATA
+BEGIN
+    -- The row (CRMT_ID) of the rate of cr against bc for that operation, type, group, bank and
+    -- product: the one in force when approved, else the one awaiting approval; NULL when none. A
+    -- function, so the saves' rows affected count only the rows they write.
+    RETURN (SELECT MAX(t.CRMT_ID) FROM PBC118CRMT t
+            WHERE (t.CRMT_CCODE, t.CRMT_BC, t.CRMT_CR, t.CRMT_OPR, t.CRMT_TYP, t.CRMT_GRP, t.CRMT_BANK, t.CRMT_PRODUCT)
+                  <=> (cc, bc, cr, opr, typ, grp, bank, product)
+              AND (t.CRMT_STATUS = 1) = approved);
+END $$
+
 CREATE PROCEDURE SPBACKOFF_PBC118CRMTUPDATE(IN CRMT_BC VARCHAR(10), IN CRMT_CR VARCHAR(10), IN CRMT_OPR VARCHAR(2),
     IN CRMT_TYP VARCHAR(20), IN CRMT_NOR DECIMAL(18,8), IN CRMT_GRP VARCHAR(20), IN CRMT_BANK INT, IN CRMT_PRODUCT INT,
     IN CRMT_STATUS INT, IN CRMT_MODIBY INT, IN CCODE INT, IN CRMT_HORATE DECIMAL(18,8), IN CRMT_BRRATE DECIMAL(18,8),
@@ -125,10 +137,13 @@ CREATE PROCEDURE SPBACKOFF_PBC118CRMTUPDATE(IN CRMT_BC VARCHAR(10), IN CRMT_CR V
     IN CRMT_CORRDEALMIN DECIMAL(18,8), IN CRMT_CORRDEALMAX DECIMAL(18,8), IN CRMT_CUSTDEALMIN DECIMAL(18,8),
     IN CRMT_CUSTDEALMAX DECIMAL(18,8))
 BEGIN
-    -- Rate maintenance: stores the rate of currency CR against base BC (one per pair: a new row,
-    -- or the pair's row changed) with its type, group, bank, product and the status sent, for
-    -- approval; rows affected 1.
-    IF EXISTS (SELECT 1 FROM PBC118CRMT t WHERE t.CRMT_CCODE = CCODE AND t.CRMT_BC = CRMT_BC AND t.CRMT_CR = CRMT_CR) THEN
+    -- Rate maintenance: stores the rate of currency CR against base BC for the operation, type,
+    -- group, bank and product sent, with the status sent: sent approved (1) it changes that rate in
+    -- force, else that rate awaiting approval (a new row when there is none), so the rate in force
+    -- stays until CurrencyApprove approves the new one; rows affected 1.
+    DECLARE id INT DEFAULT Currency_Rate(CCODE, CRMT_BC, CRMT_CR, CRMT_OPR, CRMT_TYP, CRMT_GRP, CRMT_BANK, CRMT_PRODUCT,
+        IFNULL(CRMT_STATUS, 0) = 1);
+    IF id IS NOT NULL THEN
         UPDATE PBC118CRMT t
         SET t.CRMT_OPR = CRMT_OPR, t.CRMT_TYP = CRMT_TYP, t.CRMT_GRP = CRMT_GRP, t.CRMT_BANK = CRMT_BANK,
             t.CRMT_PRODUCT = CRMT_PRODUCT, t.CRMT_NOR = CRMT_NOR, t.CRMT_HORATE = CRMT_HORATE, t.CRMT_BRRATE = CRMT_BRRATE,
@@ -136,7 +151,7 @@ BEGIN
             t.CRMT_CORRDEALMIN = CRMT_CORRDEALMIN, t.CRMT_CORRDEALMAX = CRMT_CORRDEALMAX,
             t.CRMT_CUSTDEALMIN = CRMT_CUSTDEALMIN, t.CRMT_CUSTDEALMAX = CRMT_CUSTDEALMAX,
             t.CRMT_STATUS = IFNULL(CRMT_STATUS, 0), t.CRMT_MODIBY = CRMT_MODIBY, t.CRMT_MODIDT = NOW()
-        WHERE t.CRMT_CCODE = CCODE AND t.CRMT_BC = CRMT_BC AND t.CRMT_CR = CRMT_CR;
+        WHERE t.CRMT_ID = id;
     ELSE
         INSERT INTO PBC118CRMT (CRMT_CCODE, CRMT_BC, CRMT_CR, CRMT_OPR, CRMT_TYP, CRMT_GRP, CRMT_BANK, CRMT_PRODUCT,
             CRMT_NOR, CRMT_HORATE, CRMT_BRRATE, CRMT_TELLRATE, CRMT_TELLMIN, CRMT_TELLMAX, CRMT_CORRDEALMIN,
@@ -151,11 +166,18 @@ CREATE PROCEDURE SPBACKOFF_PBC118CRMUPDATE(IN CRMT_BC VARCHAR(10), IN CRMT_CR VA
     IN CRMT_TYP VARCHAR(20), IN CRMT_GRP VARCHAR(20), IN CRMT_BANK INT, IN CRMT_PRODUCT INT, IN CRMT_STATUS INT,
     IN CRMT_APPBY INT, IN CCODE INT)
 BEGIN
-    -- Rate approval: sets the status of the maintained rate of CR against BC to CRMT_STATUS
-    -- (1 = approved: the rate in force). Rows affected 1 when the rate is there.
+    -- Rate approval: sets the status of the rate of CR against BC for the operation, type, group,
+    -- bank and product sent that awaits approval (else of that rate in force) to CRMT_STATUS; the
+    -- one approved (1) replaces the rate in force. Rows affected: the rows written, 0 when there
+    -- is no such rate.
+    DECLARE id INT DEFAULT Currency_Rate(CCODE, CRMT_BC, CRMT_CR, CRMT_OPR, CRMT_TYP, CRMT_GRP, CRMT_BANK, CRMT_PRODUCT, FALSE);
+    DECLARE live INT DEFAULT Currency_Rate(CCODE, CRMT_BC, CRMT_CR, CRMT_OPR, CRMT_TYP, CRMT_GRP, CRMT_BANK, CRMT_PRODUCT, TRUE);
+    IF id IS NOT NULL AND CRMT_STATUS = 1 THEN
+        DELETE t FROM PBC118CRMT t WHERE t.CRMT_ID = live;
+    END IF;
     UPDATE PBC118CRMT t
     SET t.CRMT_STATUS = IFNULL(CRMT_STATUS, t.CRMT_STATUS), t.CRMT_APPBY = CRMT_APPBY, t.CRMT_APPDT = NOW()
-    WHERE t.CRMT_CCODE = CCODE AND t.CRMT_BC = CRMT_BC AND t.CRMT_CR = CRMT_CR;
+    WHERE t.CRMT_ID = IFNULL(id, live);
 END $$
 
 CREATE PROCEDURE SPBACKOFF_FILLCURRENCYRATE(IN CURRENCY VARCHAR(20), IN TYPE VARCHAR(20), IN STATUS INT, IN CCODE INT,

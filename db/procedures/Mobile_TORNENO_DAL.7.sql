@@ -345,7 +345,8 @@ BEGIN
      ORDER BY s.SLB_FROMAMT;
 END $$
 
--- DisplayRate: the displayed rate of each active product's currency with the product's limits.
+-- DisplayRate: the displayed rate of each active product's currency with the product's limits (a rate
+-- kept for one product shows with that product only).
 CREATE PROCEDURE SPMOB_GETDISPLAYRATE(IN CCODE INT)
 BEGIN
     SELECT r.CRMT_BC AS BC, r.CRMT_GRP AS Grp, cur.CM_NAME AS Name, CAST(r.CRMT_NOR AS CHAR) AS Normal,
@@ -354,6 +355,7 @@ BEGIN
            CAST(p.PDT_DELTYPE AS CHAR) AS delCode, p.PDT_DESTCNTRY AS Flag
       FROM PBC118CRMT r
       JOIN PBC142PDT p ON p.PDT_CCODE = r.CRMT_CCODE AND p.PDT_CURR = r.CRMT_CR AND p.PDT_STATUS = 1
+                      AND IFNULL(r.CRMT_PRODUCT, 0) IN (0, p.PDT_CODE)
       LEFT JOIN PBC117CM cur ON cur.CM_CCODE = r.CRMT_CCODE AND cur.CM_CODE = r.CRMT_CR
       LEFT JOIN PBC113COU cou ON cou.COU_CCODE = p.PDT_CCODE AND cou.COU_CODE = p.PDT_DESTCNTRY
      WHERE r.CRMT_CCODE = CCODE AND r.CRMT_STATUS = 1
@@ -361,8 +363,8 @@ BEGIN
 END $$
 
 -- FetchBeneficiaryRate: for the customer's beneficiary, the rates of its currency and the charges of its
--- product (or, when it has none, the first product for its currency, country and delivery type); no row
--- when the beneficiary is not the customer's or has no rate.
+-- product (or, when it has none, the first product for its currency, country and delivery type), the
+-- rate kept for that product first; no row when the beneficiary is not the customer's or has no rate.
 CREATE PROCEDURE SPMOB_GETREMBEN_RATE_TEST(IN RM_REMID INT, IN RM_BENID INT, IN RM_CCODE INT)
 BEGIN
     SELECT r.CRMT_OPR AS Operator, r.CRMT_HORATE AS HORate, r.CRMT_BRRATE AS BranchRate, r.CRMT_TELLRATE AS TellerRate,
@@ -376,6 +378,7 @@ BEGIN
            (SELECT MIN(q.PDT_CODE) FROM PBC142PDT q WHERE q.PDT_CCODE = b.BEN_CCODE AND q.PDT_CURR = b.BEN_TTCURR
                AND q.PDT_DESTCNTRY = b.BEN_DCOU AND q.PDT_DELTYPE = b.BEN_DELTYPE AND q.PDT_STATUS = 1))
      WHERE b.BEN_SLNO = RM_BENID AND b.BEN_REM = RM_REMID AND b.BEN_CCODE = RM_CCODE AND b.BEN_STATUS <> 2
+     ORDER BY r.CRMT_PRODUCT = p.PDT_CODE DESC
      LIMIT 1;
 END $$
 

@@ -73,6 +73,21 @@ namespace TALTAREL.Tests
             Assert.Equal(0, cur.CurrencyApprove(100, "BHD", Code(), "*", 0, 0, 1, "TT", "G1", 2));
         }
 
+        [Fact]
+        public void ExchangeRate_KeptPerGroup_TheApprovedOneStaysInForceUntilTheNewOneIsApproved()
+        {
+            string cr = Code();
+            Func<string, decimal, int> save = (grp, rate) => cur.CurrencyUpdate(100, "BHD", cr, "*", 0, 0, rate, rate, rate, rate, 0m, 9m, 0m, 9m, 0m, 9m, 2, "TT", grp, 1);
+            Func<string, int> approve = grp => cur.CurrencyApprove(100, "BHD", cr, "*", 0, 0, 1, "TT", grp, 2);
+            Func<string, object> inForce = grp => Assert.Single(cur.GetApprovedCurr(100, cr, "BHD").Select("CRMT_GRP = '" + grp + "'"))["CRMT_NOR"];
+            Assert.Equal(1, save("G1", 0.38m) * approve("G1") * save("G2", 0.50m) * approve("G2"));
+            Assert.Equal(1, save("G1", 0.40m));
+            Assert.Equal(new object[] { 0.38m, 0.50m }, new[] { inForce("G1"), inForce("G2") });
+            Assert.Equal(0.40m, cur.FetchCurrencyRate(100, cr, 2, "TT", "G1").Rows[0]["CRMT_NOR"]);
+            Assert.Equal(2, approve("G1"));   // the new rate replaces the one in force
+            Assert.Equal(new object[] { 0.40m, 0.50m }, new[] { inForce("G1"), inForce("G2") });
+        }
+
         int RateVariance(string curr, int slno, string op)
         {
             return cur.RateVarianceProcess(100, curr, "G1", 1, 0, "TT", 1, 0.01m, 0.02m, 0.03m, 1, 0.1m, 0.2m, 0.3m, 0.4m,
