@@ -7,8 +7,8 @@ DELIMITER $$
 
 -- Remittance: a new transaction of customer RM_REMID to its verified beneficiary RM_BENSLNO, with a
 -- transaction OTP (5 minutes, the other OTPs' default, as no OTPLIMIT is sent; the app gets one
--- through SPMOB_RESENDOTP_TXN). An amount paid in
--- (RM_LCAMNT) over the customer's REM_TXNLIMIT stores nothing and answers AmtExceedStatus 1.
+-- through SPMOB_RESENDOTP_TXN). An amount paid in (RM_LCAMNT) over the customer's REM_TXNLIMIT
+-- stores nothing and answers AmtExceedStatus 1.
 CREATE PROCEDURE SPMOB_TT_INSERT_V2_TEST(
     IN RM_CCODE INT, IN RM_REMID INT, IN RM_BENSLNO INT, IN RM_FCAMT DECIMAL(18,4), IN RM_SOI INT,
     IN RM_POT INT, IN RM_RATE DECIMAL(18,8), IN RM_LCAMNT DECIMAL(18,4), IN RM_AMT DECIMAL(18,4),
