@@ -252,6 +252,7 @@ namespace TALTAREL.Tests
             Assert.Equal(1, adm.CheckPhoneDup(100, 0, mob));
             Assert.Single(adm.CustMobleDuplication(100, 0, mob).Tables[0].Rows);
             Assert.Equal(0, SaveCustomer(0, "Copy", id, "1", "x@mail.example", "I"));
+            Assert.NotEqual(code, NewCustomer("Other", "X" + id));   // another ID: another customer, the save answering 1 again
 
             Assert.Equal(1, SaveCustomer(code, "Ravindran", id, mob, mail, "U"));
             Assert.Equal("Ravindran Nair", adm.GetCustomerDet(100, code, "").Tables[0].Rows[0]["REM_FULLNAME"]);
