@@ -120,15 +120,16 @@ namespace TALTAREL.Tests
                 Grid(new[] { "COU", "FLAG" }, new object[] { "LK", "1" }), Grid(new[] { "CURR" }, new object[] { "LKR" }), "Insert", 1);
             aml.AmlRuleProcess(cc, rule, "Big to LK", null, 0, 0, 0, 0, 0, 0m, null, null, 8, 0, 0, null, null, "Approve", 1);
 
-            int rem = adm.InsertCustomer(cc, 1, "REM", "2026", "1", 1, 0, d, d, 1, 1, "IN", 1, "K" + n, "", "IN", "", d, d, 0, "M",
+            Assert.Equal(1, adm.InsertCustomer(cc, 1, "REM", "2026", "1", 1, 0, d, d, 1, 1, "IN", 1, "K" + n, "", "IN", "", d, d, 0, "M",
                 "Mr", "Ali", "", "Khan", "", "", d, "", "IN", 1, "", "1", "", "", "", "", 1, 0m, 0, 0m, 1, 0, 0m, "", "", "", "", "",
                 "", "", "", "", "", "IN", "BH", "", "", "", "39" + n, 1, 1, "", d, 0, "", 1, 1, 1, 0, "I", "", "", 0, "", d, d, "", "",
-                "", "", 1, 1, 11, none, none, none, 1, 0, 0, 0, "", none);
+                "", "", 1, 1, 11, none, none, none, 1, 0, 0, 0, "", none));
+            int rem = Convert.ToInt32(adm.GetCustomerDetByID(cc, 0, "", "K" + n).Tables[0].Rows[0]["REM_CODE"]);
             int ben = adm.InsertBene(cc, rem, 0, "LK", 1, "LKR", 1, "Mr", "Nimal", "", "Silva", "", "", d, "", "", "", "", 1, "", "",
                 d, d, "", "", "", "", "LK", "", "ACC" + n, 1, 1, "", "", "", "", "", "", "", d, 0, "", 1, 0, 0, 1, 0, "I", 0, "", "");
             long tt = new Transaction().OTProcess(cc, 0, d, rem, 1, ben, 1, d, 5000m, 380.5m, 13.14m, 0, 0, 0m, 0m, 0m, 13.14m, 1,
                 "", 0, 0m, 0m, 0, "", 0, 7, "I", Grid(new[] { "DENO" }), 900);
-            Assert.True(rem > 0 && ben > 0 && tt > 0);   // a hit does not refuse the save
+            Assert.True(ben > 0 && tt > 0);   // a hit does not refuse the save
 
             Assert.Equal(rem, Convert.ToInt32(One(aml.GetSusResultMng(cc, 1, 1).Tables[0])["SUSRD_REF"]));
             Assert.Empty(aml.GetSusResultMng(cc, 2, 1).Tables[0].Rows);   // the word is not blocked for beneficiaries

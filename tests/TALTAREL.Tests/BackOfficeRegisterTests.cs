@@ -21,12 +21,13 @@ namespace TALTAREL.Tests
         {
             AdministratorCls adm = new AdministratorCls();
             DateTime d = new DateTime(2026, 1, 1), dob = new DateTime(1990, 5, 1);
-            int rem = adm.InsertCustomer(100, 1, "REM", "2026", "1", 1, 0, Today, d, 1, type, "IN", 1, id, "", "IN", "Police",
+            Assert.Equal(1, adm.InsertCustomer(100, 1, "REM", "2026", "1", 1, 0, Today, d, 1, type, "IN", 1, id, "", "IN", "Police",
                 d, d.AddYears(5), 0, "M", "Mr", first, "", "Nair", "", "", dob, "Kochi", "IN", 1, "", "1", "", "Acme", "",
                 "", 1, 1000m, 0, 0m, 1, 2, 500m, "", "", "", "", "", "", "Manama", "", "", "", "IN", "BH", "", "17000000",
                 "", "97" + bank, 1, 1, "", d, 0, "", 1, 1, 1, 0, "I", "", "", 0, "", d, d, "", "", "", "", 1, 1, 11,
                 Grid(new[] { "CODE", "NAME" }, new object[] { "1", id }), Grid(new[] { "CODE", "NAME" }, new object[] { "IN", "India" }),
-                Grid(new[] { "CODE", "NAME" }, new object[] { "IN", "1" }), 1, 0, 0, 0, "", Grid(new[] { "CODE", "NAME" }, new object[] { "PP", "p.pdf" }));
+                Grid(new[] { "CODE", "NAME" }, new object[] { "IN", "1" }), 1, 0, 0, 0, "", Grid(new[] { "CODE", "NAME" }, new object[] { "PP", "p.pdf" })));
+            int rem = Convert.ToInt32(adm.GetCustomerDetByID(100, 0, "", id).Tables[0].Rows[0]["REM_CODE"]);
             int ben = adm.InsertBene(100, rem, 0, "LK", 1, "LKR", 1, "Mr", "Ben" + first, "", "Perera", "", "", dob,
                 "9478" + bank, "", "", "", 1, "N" + bank, "", d, d.AddYears(5), "Colombo", "Colombo", "", "", "LK", "Ben Perera",
                 "1234567890", 1, 1, "", "", "", "", "", "", "", d, 0, "", 1, 0, 0, 1, 0, "I", bank, "Kamal", "");
@@ -146,10 +147,11 @@ namespace TALTAREL.Tests
             int n = Next();
             int[] p = Party("Cust" + n, 900000 + n, n, "CU" + n + Guid.NewGuid().ToString("N").Substring(0, 6));
             Assert.Equal("Cust" + n, rpt.FetchRptREMDTS(100, p[0]).Tables[0].Rows[0]["REM_FNAME"]);
+            Assert.Equal("BH", rpt.FetchRptREMDTS(100, p[0]).Tables[0].Rows[0]["REM_LCNTRY"]);   // the country the save keeps
             Assert.Single(rpt.FetchRptBENDTS(100, p[0], 0).Tables[0].Rows);
             Assert.Empty(rpt.FetchRptBENDTS(100, p[0], p[1] + 100000).Tables[0].Rows);
             DataSet print = rpt.GETCUSTOMERPRINT(100, p[0]);
-            Assert.Single(print.Tables[0].Rows);
+            Assert.Equal("BH", Assert.Single(print.Tables[0].Select())["REM_LCNTRY"]);
             Assert.Equal(p[1], Convert.ToInt32(print.Tables[1].Rows[0]["BEN_SLNO"]));
             Assert.Equal(1, Count(rpt.FillREM(100), "REM_CODE = " + p[0]));
             Assert.Equal(1, Count(rpt.FillBEN(100), "BEN_SLNO = " + p[1]));

@@ -24,12 +24,13 @@ namespace TALTAREL.Tests
             int n = Next();
             DateTime d = new DateTime(2026, 1, 1), dob = new DateTime(1990, 5, 1);
             string id = "TX" + n + Guid.NewGuid().ToString("N").Substring(0, 6);
-            int rem = adm.InsertCustomer(100, 1, "REM", "2026", "1", 1, 0, d, d, 1, 1, "IN", 1, id, "", "IN", "Police",
+            Assert.Equal(1, adm.InsertCustomer(100, 1, "REM", "2026", "1", 1, 0, d, d, 1, 1, "IN", 1, id, "", "IN", "Police",
                 d, d.AddYears(5), 0, "M", "Mr", first, "", "Nair", "", "", dob, "Kochi", "IN", 1, "", "1", "", "Acme", "",
                 "", 1, 1000m, 0, 0m, 1, 2, 500m, "", "", "", "", "", "", "Manama", "", "", "", "IN", "BH", "", "17000000",
                 "", "96" + n, 1, 1, "", d, 0, "", 1, 1, 1, 0, "I", "", "", 0, "", d, d, "", "", "", "", 1, 1, 11,
                 Grid(new[] { "CODE", "NAME" }, new object[] { "1", id }), Grid(new[] { "CODE", "NAME" }, new object[] { "IN", "India" }),
-                Grid(new[] { "CODE", "NAME" }, new object[] { "IN", "1" }), 1, 0, 0, 0, "", Grid(new[] { "CODE", "NAME" }, new object[] { "PP", "p.pdf" }));
+                Grid(new[] { "CODE", "NAME" }, new object[] { "IN", "1" }), 1, 0, 0, 0, "", Grid(new[] { "CODE", "NAME" }, new object[] { "PP", "p.pdf" })));
+            int rem = Convert.ToInt32(adm.GetCustomerDetByID(100, 0, "", id).Tables[0].Rows[0]["REM_CODE"]);
             int ben = adm.InsertBene(100, rem, 0, "LK", 1, "LKR", 1, "Mr", "Bene" + n, "", "Perera", "", "", dob,
                 "9477" + n, "", "", "", 1, "N" + n, "", d, d.AddYears(5), "Colombo", "Colombo", "", "", "LK", "Bene Perera",
                 "1234567890", 1, 1, "", "", "", "", "", "", "", d, 0, "", 1, 0, 0, 1, 0, "I", bank, "Kamal", "");
@@ -443,6 +444,18 @@ namespace TALTAREL.Tests
             Assert.Equal(irRef, SaveIR(0, "Dup", agRef, 0m, "D", irRef));
             Assert.Empty(ir.IRRETRIVE(100, irRef).Tables[0].Rows);
             Assert.True(SaveIR(0, "Dup", agRef, 0m) > 0);   // the deleted one no longer clashes
+        }
+
+        [Fact]
+        public void InwardRemittance_SavedUnsettled_IsSettledByTheUpdateThatSendsTheAmount()
+        {
+            string agRef = "AS" + Next();
+            long irRef = SaveIR(0, "Later", agRef, 0m);
+            Assert.Equal(irRef, SaveIR(0, "Later", agRef, 36.6m, "U", irRef));
+            Assert.Equal(irRef, SaveIR(0, "Later", agRef, 36.6m, "U", irRef));   // settled once
+            DataSet one = ir.IRRETRIVE(100, irRef);
+            Assert.Equal(36.6m, one.Tables[0].Rows[0]["IR_SETTAMT"]);
+            Assert.Equal(36.6m, ((DataRow)Assert.Single(one.Tables[2].Rows))["IRST_AMT"]);
         }
     }
 }
