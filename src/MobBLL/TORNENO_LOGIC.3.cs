@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Data.SqlClient;
+using TALTAREL.Commonclasses;
 using TALTAREL.MobHelper;
 
 namespace TALTAREL.MobBLL
@@ -14,6 +16,17 @@ namespace TALTAREL.MobBLL
         public DataTable AuthenticateUser(SignatureData signatureData)
         {
             return dal.AuthenticateUser(signatureData.UserName, signatureData.deviceUID);
+        }
+
+        /// <summary>SP_LOGFAIL: a sign-in refused for its password (an unknown user name the procedure above
+        /// records itself), for the failed-login report; company 100, as the DAL's AuthenticateUser.</summary>
+        public void LogFailedLogin(SignatureData signatureData)
+        {
+            SqlCommand cmd = new SqlCommand();
+            cmd.Parameters.AddWithValue("@CCODE", 100);
+            cmd.Parameters.AddWithValue("@LF_TYPE", 2);
+            cmd.Parameters.AddWithValue("@LF_USER", signatureData.UserName);
+            new commonclass().ExecuteQuery("SP_LOGFAIL", cmd);
         }
 
         /// <summary>SPMOB_REM_VALIDATECUSTOMERWITHMPIN_V5: the customer row when the mPIN matches.</summary>

@@ -24,6 +24,8 @@ namespace TALTAREL.MobHelper
                 }
                 else
                 {
+                    if (data != null && data.Rows.Count > 0)
+                        logic.LogFailedLogin(signatureData);
                     response.ApiResponse = GetApiResponse(2, "FAILURE", "Invalid user name or password");
                 }
             }
@@ -60,6 +62,8 @@ namespace TALTAREL.MobHelper
                 }
                 else
                 {
+                    if (data != null && data.Rows.Count > 0)
+                        logic.LogFailedLogin(signatureData);
                     response.latestDataFetchTime = DateTime.UtcNow.Date.ToString();
                     response.ApiResponse = GetApiResponse(2, "FAILURE", "Invalid user name or password");
                 }

@@ -215,6 +215,12 @@ namespace TALTAREL.Tests
             SignatureDataMPIN forged = PinLogin(c, "2468", "DEV-A");
             forged.mPIN = "2469";
             Assert.Equal("Authentication is failed", api.AuthenticateUserWithPIN(forged).ApiResponse.Details);
+
+            // The failed-login report lists each refusal: the user name tried, else the device's customer or the mobile.
+            System.Data.DataTable failed = new Commonclasses.Report().LOGINFAILEDREPORT(100, 2, "", "", "");
+            Assert.Equal(2, failed.Select("LF_USER = 'u" + c.Id + "'").Length);
+            Assert.Single(failed.Select("LF_USER = '" + c.Id + "'"));
+            Assert.Single(failed.Select("LF_USER = '" + c.Mobile + "'"));
         }
 
         [Fact]
