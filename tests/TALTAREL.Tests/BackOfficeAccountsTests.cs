@@ -235,7 +235,9 @@ namespace TALTAREL.Tests
             long[] cust = new long[2];
             for (int i = 0; i < 2; i++)
                 cust[i] = Convert.ToInt64(TestEnv.Sql("INSERT INTO PBC143REM (REM_CCODE, REM_FNAME) VALUES (@p0, 'Client'); SELECT LAST_INSERT_ID();", cc));
-            TestEnv.Sql("INSERT INTO PBC189SGL (SGL_CCODE, SGL_EN, SGL_ACC, SGL_GLTYPE, SGL_CUST, SGL_CURR, SGL_LCAMT) VALUES (@p0, 1, @p1, 2, @p2, 'USD', 75)", cc, ledger, cust[1]);
+            long rv = acc.ReceiptVaucherProces(cc, 0, "C", "USD", 75m, 75m, 0m, ledger, "Client", cash, "", "", "", Day, "Deposit", 1, 1, 1, "I", (int)cust[1], 1, Day, 0);
+            Assert.Empty(acc.GetClientDetails(cc, ledger).Rows);   // not yet approved: nothing posted
+            acc.ReceiptVaucherProces(cc, rv, "C", "USD", 75m, 75m, 0m, ledger, "Client", cash, "", "", "", Day, "Deposit", 2, 1, 1, "A", (int)cust[1], 1, Day, 0);
             Assert.Equal(cust[1], Convert.ToInt64(acc.GetClientDetails(cc, ledger).Rows.Cast<DataRow>().Single()["REM_CODE"]));
             Assert.Equal(2, acc.GetClientDetails(cc, 0).Rows.Count);
             Assert.Equal(cash, Convert.ToInt64(acc.GetCashdepositPoups(CC, "USD", "USD", cash).Tables[1].Rows.Cast<DataRow>().Single()["COA5_ACCODE"]));
