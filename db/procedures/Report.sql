@@ -665,15 +665,15 @@ BEGIN
 END $$
 
 -- CB7 / CB17: correspondent banks (PBC123BM), active, set up by ToDate, with their country; with en,
--- those the branch's ledger has postings with (SGL_BANK) up to ToDate.
+-- those the branch's TTs went through (RM_BANK, the product's correspondent) up to ToDate.
 CREATE PROCEDURE RptCB17NofCorr(IN CCODE INT, IN ToDate DATETIME, IN en INT)
 BEGIN
     SELECT b.BM_CODE, b.BM_NME, b.BM_COU, b.BM_SWIFTCODE, b.BM_ACCTYP, b.BM_STATUS
     FROM PBC123BM b
     WHERE b.BM_CCODE = CCODE AND IFNULL(b.BM_STATUS, 1) = 1
       AND (ToDate IS NULL OR b.BM_MADEDT IS NULL OR DATE(b.BM_MADEDT) <= DATE(ToDate))
-      AND (IFNULL(en, 0) = 0 OR EXISTS (SELECT 1 FROM PBC189SGL g WHERE g.SGL_CCODE = CCODE AND g.SGL_BANK = b.BM_CODE
-           AND g.SGL_EN = en AND (ToDate IS NULL OR DATE(g.SGL_DATE) <= DATE(ToDate))))
+      AND (IFNULL(en, 0) = 0 OR EXISTS (SELECT 1 FROM PBC147RM t WHERE t.RM_CCODE = CCODE AND t.RM_BANK = b.BM_CODE
+           AND t.RM_BR = en AND (ToDate IS NULL OR DATE(t.RM_DATE) <= DATE(ToDate))))
     ORDER BY b.BM_COU, b.BM_CODE;
 END $$
 

@@ -97,8 +97,6 @@ namespace TALTAREL.Tests
             Assert.Equal(625m, D(Row(rpt.FetchCB13(cc, 1, "2025-03-31"), "SGL_CURR", "USD"), "FCBALANCE"));
             DataRow reval = Row(rpt.FetchCurrReval(cc, 1, 3, 7001), "SGL_CURR", "USD");
             Assert.Equal(1624m / 1.25m - 1499m, D(reval, "GAINLOSS"));
-            Assert.Equal(2, rpt.FetchCB7(cc, 1, "2025-03-31").Rows.Count);
-            Assert.Equal(2, rpt.FetchCB17(cc, 1, "2025-03-31").Rows.Count);
 
             TestEnv.Sql("INSERT INTO PBC261FDM (FDM_CCODE, FDM_NAME, FDM_BANK, FDM_CURR, FDM_DEPAMT, FDM_DOD, FDM_DOM) VALUES"
                 + " (@p0, 'Running', @p1, 'USD', 1000, '2025-01-01', '2025-12-31'), (@p0, 'Matured', @p1, 'USD', 1000, '2024-01-01', '2024-12-31')", cc, due);
@@ -132,7 +130,7 @@ namespace TALTAREL.Tests
             int cc = Company(), used = Next(), idle = Next(), late = Next();
             TestEnv.Sql("INSERT INTO PBC123BM (BM_CCODE, BM_CODE, BM_NME, BM_STATUS, BM_MADEDT) VALUES (@p0, @p1, 'Used Bank', 1, '2025-01-01'),"
                 + " (@p0, @p2, 'Idle Bank', 1, '2025-01-01'), (@p0, @p3, 'Later Bank', 1, '2025-05-01')", cc, used, idle, late);
-            Gl(cc, Mar10, 7001, "A", 100, 3, null, used);
+            TestEnv.Sql("INSERT INTO PBC147RM (RM_CCODE, RM_REM, RM_BR, RM_DATE, RM_BANK, RM_CURR, RM_FCAMT) VALUES (@p0, 0, 1, @p1, @p2, 'LKR', 100)", cc, Mar10, used);
             Assert.Equal(used, Convert.ToInt32(One(rpt.FetchCB7(cc, 1, "2025-03-31"))["BM_CODE"]));   // branch 1's correspondents
             Assert.Equal(2, rpt.FetchCB17(cc, 0, "2025-03-31").Rows.Count);                          // not yet the later bank
 
