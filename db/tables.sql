@@ -2145,7 +2145,7 @@ CREATE TABLE PBC357SCR (
 );
 
 -- PBC357SUSPCHKFLD: the fields the suspect check compares (one setting per company; FLD_LIST1 the
--- chosen field codes, comma separated, from SP_FILLSUSCHKFLD's list).
+-- chosen field codes, comma separated, among those SP_AMLSCREEN reads; SP_FILLSUSCHKFLD lists them).
 CREATE TABLE PBC357SUSPCHKFLD (
     FLD_CCODE    INT           NOT NULL,
     FLD_SLNO     INT           NOT NULL,
