@@ -2455,9 +2455,9 @@ CREATE TABLE PBC177FCDL (
 -- + debit, - credit). SGL_ACC the account (chart of accounts, level 5), SGL_ACCTYP its class:
 -- A asset, L liability, C capital, I income, E expense. SGL_GLTYPE: 1 general, 2 customer
 -- (SGL_CUST), 3 bank (SGL_BANK = PBC123BM.BM_CODE), 4 cash. SGL_SRC the voucher kind that posted
--- it (1 JV, 2 cash deposit, 3 cash withdrawal, 4 PV, 5 RV, 6 TT, 7 FC, 8 revaluation), SGL_SRCREF
--- its reference; SGL_USER the cashier/user. Read by the ledger reports (Report) and the cash
--- balances (Cashier, FCCls).
+-- it (1 JV, 2 cash deposit, 3 cash withdrawal, 4 PV, 5 RV, 6 TT, 7 FC, 8 revaluation, 9 FD interest,
+-- 10 depreciation, 11 customer payment, 12 cashier receipt), SGL_SRCREF its reference; SGL_USER
+-- the cashier/user. Read by the ledger reports (Report) and the cash balances (Cashier, FCCls).
 CREATE TABLE PBC189SGL (
     SGL_CCODE   INT           NOT NULL,
     SGL_SLNO    BIGINT        NOT NULL AUTO_INCREMENT,

@@ -203,12 +203,12 @@ BEGIN
     ORDER BY g.SGL_DATE, g.SGL_SLNO;
 END $$
 
--- Custodian summary: cash held per cashier and currency as on a date.
+-- Custodian summary: cash held per cashier and currency as on a date (the cash lines, SGL_GLTYPE 4).
 CREATE PROCEDURE PBC189FetchCustodianSummRpT(IN CCODE INT, IN SGL_EN INT, IN SGL_CURR VARCHAR(10), IN SGL_DATE DATETIME)
 BEGIN
     SELECT g.SGL_EN, g.SGL_USER, g.SGL_CURR, SUM(g.SGL_FCAMT) AS FCBALANCE, SUM(g.SGL_LCAMT) AS LCBALANCE
     FROM PBC189SGL g
-    WHERE g.SGL_CCODE = CCODE AND g.SGL_USER IS NOT NULL
+    WHERE g.SGL_CCODE = CCODE AND g.SGL_USER IS NOT NULL AND g.SGL_GLTYPE = 4
       AND (IFNULL(SGL_EN, 0) = 0 OR g.SGL_EN = SGL_EN)
       AND (IFNULL(SGL_CURR, '') = '' OR g.SGL_CURR = SGL_CURR)
       AND (SGL_DATE IS NULL OR DATE(g.SGL_DATE) <= DATE(SGL_DATE))

@@ -299,6 +299,9 @@ namespace TALTAREL.Tests
             Assert.Single(Rows(acc.FDJVRetrive(CC, new DateTime(2026, 1, 31)), "FDM_REF", fd));
             Assert.Equal(0, acc.FDJVapprove(CC, jv, 2, 2, 1));
             Assert.Equal(-1, acc.FDJVOperations(CC, 1, dod, "", 1, 1, 5, grid));
+            jv = acc.FDJVOperations(CC, 1, new DateTime(2026, 1, 31), "Jan interest", 1, 1, 1, grid);
+            Assert.Equal(jv, acc.FDJVapprove(CC, jv, 2, 2, 1));                 // posted under the interest vouchers' own source
+            Assert.Equal(600m, new Report().FetchDailyJournelExp(CC, 1, dod, dom).Select("SGL_SRC = 9 AND SGL_SRCREF = " + jv).Single()["DEBIT"]);
         }
 
         [Fact]

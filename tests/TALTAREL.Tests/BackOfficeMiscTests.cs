@@ -283,6 +283,8 @@ namespace TALTAREL.Tests
             Assert.Equal(no, Convert.ToInt64(fa.GetFAJournelVoucherDetailsByRef(100, jv).Rows[0]["DEPJVD_FANO"]));
             Assert.Equal(36400m, Convert.ToDecimal(fa.GetFAmasterRrtrive(100, no).Rows[0]["FAM_BOOKVAL"]));
             Assert.Empty(fa.GetFAJournelVoucherDetails(100, branch, jvDate).Rows);
+            Assert.Equal(jv, fa.FAJVprocess(100, branch, jv, 1, jvDate, 7, 2, 4, rows));   // approved: posted under its own source
+            Assert.Equal(100m, Assert.Single(new Report().FetchDailyJournelExp(100, branch, jvDate, jvDate).Select("SGL_SRC = 10 AND SGL_SRCREF = " + jv))["DEBIT"]);
             Assert.Equal(jv, fa.FAJVprocess(100, branch, jv, 1, jvDate, 7, 1, 3, Grid(new[] { "FAM_FANO" })));
             Assert.Equal(36500m, Convert.ToDecimal(fa.GetFAmasterRrtrive(100, no).Rows[0]["FAM_BOOKVAL"]));
         }

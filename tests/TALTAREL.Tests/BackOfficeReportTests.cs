@@ -75,7 +75,6 @@ namespace TALTAREL.Tests
             Assert.Equal(100m, D(One(rpt.FetchUCB2(cc, 1, "2025-03-31")), "AMOUNT"));
             Assert.Equal(100m, D(One(rpt.FetchClientSubLedger(cc, 1, 900, 2, "2025-03-31")), "SGL_LCAMT"));
             Assert.Equal(11L, Convert.ToInt64(One(rpt.FetchAuditTrial(cc, 1, 7, 1, "2025-03-01", "2025-03-31"))["SGL_SRCREF"]));
-            Assert.Equal(100m, D(One(rpt.FetchCustodianSumm(cc, 1, "GBP", "2025-03-31")), "LCBALANCE"));
             Assert.Empty(rpt.FetchStatementOfAccount(cc, 2, 5001, "GBP", 0, 0, 0, "", Mar1, Mar31).Rows);
         }
 

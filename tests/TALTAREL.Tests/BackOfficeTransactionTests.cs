@@ -182,6 +182,26 @@ namespace TALTAREL.Tests
             Assert.Equal(points, Convert.ToInt32(adm.PromoOperations(100, p[0], "", "", "", 0, 1).Tables[0].Rows[0]["TOTALPTS"]));
         }
 
+        [Fact]
+        public void ReceiptedTT_Approved_CashStaysInTheReceiptsTill_TheTTIsOwedToItsCorrespondent()
+        {
+            Cashier cash = new Cashier();
+            Report rpt = new Report();
+            int bank = 70000 + Next(), teller = 80000 + Next();
+            long tt = SaveTT(Party("Owed", bank), 38050m);                                 // 100 + 3 charge
+            Func<int, decimal> till = u => { object s = cash.CPGetbalanceDetails(100, 0, u).Compute("SUM(LCBALANCE)", ""); return s is DBNull ? 0m : (decimal)s; };
+            DataTable items = Grid(new[] { "MODE", "AMT" }, new object[] { "CASH", "103" });
+            Assert.True(cash.CRApproveProces(100, 900, teller, tt, 1, 103m, 0m, 0m, 0m, 103m, "CASH", "", 1, "Insert", items, "Owed") > 0);
+            Assert.True(cash.CRApproveProces(100, 900, teller, tt, 1, 103m, 0m, 0m, 0m, 103m, "CASH", "", 1, "Approve", items, "Owed") > 0);
+            decimal maker = till(7);
+            Assert.True(trx.ApproveTT(100, tt, 9, 900, 0) > 0);
+            Assert.Equal(maker, till(7));                                                    // not counted again in the maker's till
+            Assert.Equal(103m, till(teller));
+            Assert.Equal(103m, Convert.ToDecimal(rpt.FetchCustodianSumm(100, 0, "", "2099-12-31").Select("SGL_USER = " + teller)[0]["LCBALANCE"]));
+            Assert.Equal(-103m, Convert.ToDecimal(rpt.FetchBankBalance(100, 0, "2000-01-01", "2099-12-31").Select("SGL_BANK = " + bank)[0]["BALANCE"]));
+            Assert.Equal(-103m, Convert.ToDecimal(rpt.FetchCB12(100, 0, "2099-12-31").Select("SGL_BANK = " + bank)[0]["LCBALANCE"]));
+        }
+
         // ------------------------------------------------------------------ payment orders
 
         long ApprovedTT(int[] p, decimal fc)
