@@ -388,6 +388,7 @@ BEGIN
     -- PBC354SUSRD result with a PBC354SUSRDW row per hit. A transaction above an approved, active AML
     -- rule's amount, to one of its countries in one of its currencies (PBC351AMLRLD sets 1 and 2; none
     -- listed: any), is a pending PBC353AMLRM violation. Nothing is refused: the clearance screens decide.
+    -- BEN_NAME is the beneficiary's name with its empty parts left out, as REM_FULLNAME is built.
     DECLARE rem INT DEFAULT IF(SOURCE = 1, REF, NULL);
     DECLARE ben INT DEFAULT IF(SOURCE = 2, REF, NULL);
     DECLARE flds VARCHAR(1000) DEFAULT (SELECT REPLACE(f.FLD_LIST1, ' ', '') FROM PBC357SUSPCHKFLD f
@@ -400,8 +401,9 @@ BEGIN
     END IF;
     SELECT JSON_OBJECT('REM_FULLNAME', c.REM_FULLNAME, 'REM_IDNO', c.REM_IDNO, 'REM_LMOBILE', c.REM_LMOBILE,
                'REM_NATIONALITY', c.REM_NATIONALITY, 'REM_LCNTRY', c.REM_LCNTRY, 'BEN_NAME',
-               CONCAT_WS(' ', b.BEN_FNAME, b.BEN_MNAME, b.BEN_LNAME), 'BEN_ACCNO', b.BEN_DDACCNO, 'BEN_DCOU', b.BEN_DCOU,
-               'BEN_NAT', b.BEN_NAT), COALESCE(c.REM_FULLNAME, CONCAT_WS(' ', b.BEN_FNAME, b.BEN_MNAME, b.BEN_LNAME))
+               CONCAT_WS(' ', NULLIF(b.BEN_FNAME, ''), NULLIF(b.BEN_MNAME, ''), NULLIF(b.BEN_LNAME, '')), 'BEN_ACCNO', b.BEN_DDACCNO,
+               'BEN_DCOU', b.BEN_DCOU, 'BEN_NAT', b.BEN_NAT),
+           COALESCE(c.REM_FULLNAME, CONCAT_WS(' ', NULLIF(b.BEN_FNAME, ''), NULLIF(b.BEN_MNAME, ''), NULLIF(b.BEN_LNAME, '')))
       INTO rec, nm
       FROM (SELECT 1) x LEFT JOIN PBC143REM c ON c.REM_CODE = rem LEFT JOIN PBC144BENE b ON b.BEN_SLNO = ben;
     INSERT INTO PBC354SUSRD (SUSRD_CCODE, SUSRD_SOURCE, SUSRD_CHKLOC, SUSRD_REF, SUSRD_NAME, SUSRD_DATE)

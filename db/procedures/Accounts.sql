@@ -363,19 +363,20 @@ BEGIN
     ORDER BY c.CHQ_CHQNO;
 END $$
 
-CREATE FUNCTION ACC_LeafUsed(cc INT, acc BIGINT, no INT) RETURNS INT READS SQL DATA
+CREATE FUNCTION ACC_LeafUsed(cc INT, acc BIGINT, cur VARCHAR(10), no INT) RETURNS INT READS SQL DATA
 BEGIN
-    -- 1 when leaf no of the bank account acc (PBC230RBANK.RBANK_ACC) is already used (CHQ_STAT 2).
+    -- 1 when leaf no in currency cur of the bank account acc (PBC230RBANK.RBANK_ACC) is used (CHQ_STAT 2).
     RETURN EXISTS (SELECT 1 FROM PBC139CHQ c JOIN PBC230RBANK b ON b.RBANK_CCODE = c.CHQ_CCODE AND b.RBANK_CODE = c.CHQ_BANK
-                   AND b.RBANK_CURR = c.CHQ_CUR WHERE c.CHQ_CCODE = cc AND b.RBANK_ACC = acc AND c.CHQ_CHQNO = no AND c.CHQ_STAT = 2);
+                   AND b.RBANK_CURR = c.CHQ_CUR WHERE c.CHQ_CCODE = cc AND b.RBANK_ACC = acc AND c.CHQ_CUR = cur
+                   AND c.CHQ_CHQNO = no AND c.CHQ_STAT = 2);
 END $$
 
-CREATE PROCEDURE ACC_Leaf(IN cc INT, IN acc BIGINT, IN no INT, IN stat INT)
+CREATE PROCEDURE ACC_Leaf(IN cc INT, IN acc BIGINT, IN cur VARCHAR(10), IN no INT, IN stat INT)
 BEGIN
-    -- Sets leaf no of the bank account acc to stat: 2 used, 1 given back.
+    -- Sets leaf no of the bank account acc in currency cur to stat: 2 used, 1 given back.
     UPDATE PBC139CHQ c JOIN PBC230RBANK b ON b.RBANK_CCODE = c.CHQ_CCODE AND b.RBANK_CODE = c.CHQ_BANK AND b.RBANK_CURR = c.CHQ_CUR
     SET c.CHQ_STAT = stat
-    WHERE c.CHQ_CCODE = cc AND b.RBANK_ACC = acc AND c.CHQ_CHQNO = no;
+    WHERE c.CHQ_CCODE = cc AND b.RBANK_ACC = acc AND c.CHQ_CUR = cur AND c.CHQ_CHQNO = no;
 END $$
 
 -- ---- Journal vouchers ----
@@ -528,18 +529,19 @@ CREATE PROCEDURE Sp_PBC184CW_CashWithdrawal(IN CCODE INT, IN BrCode INT, IN CW_R
     IN CW_CHQDT DATETIME, IN CW_RMRK VARCHAR(500), IN CW_STATUS INT, IN MADEBY INT, IN CW_INSERT INT,
     IN operation VARCHAR(10), OUT NewCode BIGINT)
 BEGIN
-    -- A withdrawal by cheque uses the leaf CW_CHQNO of the bank account CW_CACC (CHQ_STAT 2), refused (0)
-    -- when another already used it; a delete or a change of leaf gives the leaf back.
+    -- A withdrawal by cheque uses the leaf CW_CHQNO in CW_CURR of the bank account CW_CACC (CHQ_STAT 2),
+    -- refused (0) when another already used it; a delete or a change of leaf gives the leaf back.
     DECLARE r BIGINT DEFAULT NULL;
     DECLARE st INT;
     DECLARE oacc BIGINT;
     DECLARE ono INT;
+    DECLARE ocur VARCHAR(10);
     IF IFNULL(operation, '') NOT IN ('I', 'U', 'D', 'A') THEN
         SIGNAL SQLSTATE '45000' SET MESSAGE_TEXT = 'Sp_PBC184CW_CashWithdrawal: unknown operation';
     END IF;
     SET NewCode = 0;
-    IF operation IN ('I', 'U') AND ACC_LeafUsed(CCODE, CW_CACC, CW_CHQNO) AND NOT EXISTS (SELECT 1 FROM PBC184CW c
-        WHERE c.CW_CCODE = CCODE AND c.CW_REF = CW_REF AND c.CW_CACC = CW_CACC AND c.CW_CHQNO = CW_CHQNO) THEN
+    IF operation IN ('I', 'U') AND ACC_LeafUsed(CCODE, CW_CACC, CW_CURR, CW_CHQNO) AND NOT EXISTS (SELECT 1 FROM PBC184CW c
+        WHERE c.CW_CCODE = CCODE AND c.CW_REF = CW_REF AND c.CW_CACC = CW_CACC AND c.CW_CURR = CW_CURR AND c.CW_CHQNO = CW_CHQNO) THEN
         SET operation = '';   -- another's leaf: refused
     END IF;
     IF operation = 'I' THEN
@@ -548,15 +550,15 @@ BEGIN
         VALUES (CCODE, BrCode, CW_DATE, CW_CURR, CW_AMT, CW_DACC, CW_CACC, CW_CHQNO, CW_CHQDT, CW_RMRK,
             IFNULL(CW_STATUS, 1), CW_INSERT, MADEBY, NOW());
         SET NewCode = LAST_INSERT_ID();
-        CALL ACC_Leaf(CCODE, CW_CACC, CW_CHQNO, 2);
+        CALL ACC_Leaf(CCODE, CW_CACC, CW_CURR, CW_CHQNO, 2);
     ELSEIF operation <> '' THEN
-        SELECT c.CW_REF, c.CW_STATUS, c.CW_CACC, c.CW_CHQNO INTO r, st, oacc, ono FROM PBC184CW c
+        SELECT c.CW_REF, c.CW_STATUS, c.CW_CACC, c.CW_CURR, c.CW_CHQNO INTO r, st, oacc, ocur, ono FROM PBC184CW c
         WHERE c.CW_CCODE = CCODE AND c.CW_REF = CW_REF AND (c.CW_STATUS = 1 OR operation = 'D');
         IF r IS NOT NULL THEN
             IF operation = 'A' AND IFNULL(CW_STATUS, 2) = 2 OR st = 2 THEN CALL GL_Post(CCODE, 'CW', r, IF(st = 2, -1, 1)); END IF;
-            IF operation IN ('U', 'D') THEN CALL ACC_Leaf(CCODE, oacc, ono, 1); END IF;
+            IF operation IN ('U', 'D') THEN CALL ACC_Leaf(CCODE, oacc, ocur, ono, 1); END IF;
             IF operation = 'U' THEN
-                CALL ACC_Leaf(CCODE, CW_CACC, CW_CHQNO, 2);
+                CALL ACC_Leaf(CCODE, CW_CACC, CW_CURR, CW_CHQNO, 2);
                 UPDATE PBC184CW c SET c.CW_BR = BrCode, c.CW_DATE = CW_DATE, c.CW_CURR = CW_CURR, c.CW_AMT = CW_AMT,
                     c.CW_DACC = CW_DACC, c.CW_CACC = CW_CACC, c.CW_CHQNO = CW_CHQNO, c.CW_CHQDT = CW_CHQDT,
                     c.CW_RMRK = CW_RMRK, c.CW_MADEBY = MADEBY
@@ -599,18 +601,20 @@ CREATE PROCEDURE Sp_PBC185PVM_PVM(IN PVM_CCODE INT, IN BrCode INT, IN PVM_REF BI
     IN PVM_MADEBY INT, IN operation VARCHAR(10), IN PVM_INSERT INT, IN PVM_DELETE INT, IN PVM_CUS INT, IN PVM_ENT INT,
     OUT NewCode BIGINT)
 BEGIN
-    -- A payment by cheque uses the leaf PVM_CHQNO of the bank account credited (PVM_CACC), refused (0)
-    -- when another already used it; a delete or a change of leaf gives the leaf back.
+    -- A payment by cheque uses the leaf PVM_CHQNO in PVM_CURR of the bank account credited (PVM_CACC),
+    -- refused (0) when another already used it; a delete or a change of leaf gives the leaf back.
     DECLARE r BIGINT DEFAULT NULL;
     DECLARE st INT;
     DECLARE oacc BIGINT;
     DECLARE ono INT;
+    DECLARE ocur VARCHAR(10);
     IF IFNULL(operation, '') NOT IN ('I', 'U', 'D', 'A') THEN
         SIGNAL SQLSTATE '45000' SET MESSAGE_TEXT = 'Sp_PBC185PVM_PVM: unknown operation';
     END IF;
     SET NewCode = 0;
-    IF operation IN ('I', 'U') AND ACC_LeafUsed(PVM_CCODE, PVM_CACC, PVM_CHQNO) AND NOT EXISTS (SELECT 1 FROM PBC185PVM p
-        WHERE p.PVM_CCODE = PVM_CCODE AND p.PVM_REF = PVM_REF AND p.PVM_CACC = PVM_CACC AND p.PVM_CHQNO = PVM_CHQNO) THEN
+    IF operation IN ('I', 'U') AND ACC_LeafUsed(PVM_CCODE, PVM_CACC, PVM_CURR, PVM_CHQNO) AND NOT EXISTS (SELECT 1 FROM PBC185PVM p
+        WHERE p.PVM_CCODE = PVM_CCODE AND p.PVM_REF = PVM_REF AND p.PVM_CACC = PVM_CACC
+          AND p.PVM_CURR = PVM_CURR AND p.PVM_CHQNO = PVM_CHQNO) THEN
         SET operation = '';   -- another's leaf: refused
     END IF;
     IF operation = 'I' THEN
@@ -619,15 +623,15 @@ BEGIN
         VALUES (PVM_CCODE, BrCode, PVM_DATE, PVM_TYP, PVM_CURR, PVM_AMT, PVM_CACC, PVM_DACC, PVM_PAYTO, PVM_CHQNO,
             PVM_CHQDT, PVM_RMRK, IFNULL(PVM_STAT, 1), PVM_INSERT, PVM_DELETE, PVM_CUS, PVM_ENT, PVM_MADEBY, NOW());
         SET NewCode = LAST_INSERT_ID();
-        CALL ACC_Leaf(PVM_CCODE, PVM_CACC, PVM_CHQNO, 2);
+        CALL ACC_Leaf(PVM_CCODE, PVM_CACC, PVM_CURR, PVM_CHQNO, 2);
     ELSEIF operation <> '' THEN
-        SELECT p.PVM_REF, p.PVM_STAT, p.PVM_CACC, p.PVM_CHQNO INTO r, st, oacc, ono FROM PBC185PVM p
+        SELECT p.PVM_REF, p.PVM_STAT, p.PVM_CACC, p.PVM_CURR, p.PVM_CHQNO INTO r, st, oacc, ocur, ono FROM PBC185PVM p
         WHERE p.PVM_CCODE = PVM_CCODE AND p.PVM_REF = PVM_REF AND (p.PVM_STAT = 1 OR operation = 'D');
         IF r IS NOT NULL THEN
             IF operation = 'A' AND IFNULL(PVM_STAT, 2) = 2 OR st = 2 THEN CALL GL_Post(PVM_CCODE, 'PV', r, IF(st = 2, -1, 1)); END IF;
-            IF operation IN ('U', 'D') THEN CALL ACC_Leaf(PVM_CCODE, oacc, ono, 1); END IF;
+            IF operation IN ('U', 'D') THEN CALL ACC_Leaf(PVM_CCODE, oacc, ocur, ono, 1); END IF;
             IF operation = 'U' THEN
-                CALL ACC_Leaf(PVM_CCODE, PVM_CACC, PVM_CHQNO, 2);
+                CALL ACC_Leaf(PVM_CCODE, PVM_CACC, PVM_CURR, PVM_CHQNO, 2);
                 UPDATE PBC185PVM p SET p.PVM_BR = BrCode, p.PVM_DATE = PVM_DATE, p.PVM_TYP = PVM_TYP, p.PVM_CURR = PVM_CURR,
                     p.PVM_AMT = PVM_AMT, p.PVM_CACC = PVM_CACC, p.PVM_DACC = PVM_DACC, p.PVM_PAYTO = PVM_PAYTO,
                     p.PVM_CHQNO = PVM_CHQNO, p.PVM_CHQDT = PVM_CHQDT, p.PVM_RMRK = PVM_RMRK, p.PVM_CUS = PVM_CUS,

@@ -36,12 +36,16 @@ END $$
 
 CREATE PROCEDURE SPBACKOFF_FILLCURRPOPUPVALUE(IN CCODE INT, IN TYPE INT)
 BEGIN
-    -- The currency pop-up: each note currency's approved rate against its base currency; RATE is
-    -- the teller's buying limit (TELLMIN) for @TYPE 1 (buy), the selling limit (TELLMAX) for 2
+    -- The currency pop-up: each note currency once per base currency, with its approved rate that
+    -- TLRPOSITION values a till at (the highest teller rate of those kept per group, bank or product);
+    -- RATE is the teller's buying limit (TELLMIN) for @TYPE 1 (buy), the selling limit (TELLMAX) for 2
     -- (sell), the teller rate otherwise.
     SELECT c.CM_CODE, c.CM_NAME, r.CRMT_BC, r.CRMT_OPR, r.CRMT_TELLRATE, r.CRMT_TELLMIN, r.CRMT_TELLMAX,
         CASE TYPE WHEN 1 THEN r.CRMT_TELLMIN WHEN 2 THEN r.CRMT_TELLMAX ELSE r.CRMT_TELLRATE END AS RATE
-    FROM PBC117CM c JOIN PBC118CRMT r ON r.CRMT_CCODE = c.CM_CCODE AND r.CRMT_CR = c.CM_CODE AND r.CRMT_STATUS = 1
+    FROM PBC117CM c JOIN (SELECT t.*, ROW_NUMBER() OVER (PARTITION BY t.CRMT_CR, t.CRMT_BC
+                              ORDER BY COALESCE(t.CRMT_TELLRATE, t.CRMT_NOR) DESC, t.CRMT_ID) AS k
+                          FROM PBC118CRMT t WHERE t.CRMT_CCODE = CCODE AND t.CRMT_STATUS = 1) r
+      ON r.CRMT_CR = c.CM_CODE AND r.k = 1
     WHERE c.CM_CCODE = CCODE AND c.CM_STATUS = 1 AND IFNULL(c.CM_FCALLOWED, 1) = 1
     ORDER BY c.CM_CODE, r.CRMT_BC;
 END $$

@@ -355,7 +355,7 @@ BEGIN
 END $$
 
 -- DisplayRate: the displayed rate of each active product's currency with the product's limits (a rate
--- kept for one product shows with that product only).
+-- kept for one product shows with that product only, in place of its group's general rate).
 CREATE PROCEDURE SPMOB_GETDISPLAYRATE(IN CCODE INT)
 BEGIN
     SELECT r.CRMT_BC AS BC, r.CRMT_GRP AS Grp, cur.CM_NAME AS Name, CAST(r.CRMT_NOR AS CHAR) AS Normal,
@@ -368,6 +368,9 @@ BEGIN
       LEFT JOIN PBC117CM cur ON cur.CM_CCODE = r.CRMT_CCODE AND cur.CM_CODE = r.CRMT_CR
       LEFT JOIN PBC113COU cou ON cou.COU_CCODE = p.PDT_CCODE AND cou.COU_CODE = p.PDT_DESTCNTRY
      WHERE r.CRMT_CCODE = CCODE AND r.CRMT_STATUS = 1
+       AND (r.CRMT_PRODUCT = p.PDT_CODE OR NOT EXISTS (SELECT 1 FROM PBC118CRMT o WHERE o.CRMT_CCODE = r.CRMT_CCODE
+            AND o.CRMT_CR = r.CRMT_CR AND o.CRMT_BC = r.CRMT_BC AND o.CRMT_GRP <=> r.CRMT_GRP
+            AND o.CRMT_PRODUCT = p.PDT_CODE AND o.CRMT_STATUS = 1))
      ORDER BY r.CRMT_CR, p.PDT_CODE;
 END $$
 

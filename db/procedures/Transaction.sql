@@ -411,9 +411,10 @@ CREATE PROCEDURE SP_PBC159_PREPAREPO(IN CCODE INT, IN POM_REF BIGINT, IN POM_BAN
 BEGIN
     -- I: prepares a payment order of the approved TTs of its bank and currency listed in @xmlString
     -- (column RM_REF, else the first); its amount is @POM_AMT, else the TTs' FC total. U: changes a
-    -- prepared order and adds the listed TTs of its bank and currency. D: deletes a prepared order and
-    -- frees its TTs. Newno = the order's reference, 0 when no such prepared order. A new order none of
-    -- whose listed TTs is approved and free raises 45000.
+    -- prepared order, frees its TTs no longer of its bank and currency and adds the listed TTs of its
+    -- bank and currency. D: deletes a prepared order and frees its TTs. Newno = the order's reference,
+    -- 0 when no such prepared order. A new order none of whose listed TTs is approved and free raises
+    -- 45000.
     DECLARE op CHAR(1) DEFAULT OpCode(Operation, 'IUD');
     DECLARE n INT DEFAULT XmlCount(xmlString, 'dtDetails');
     DECLARE i INT DEFAULT 1;
@@ -448,6 +449,8 @@ BEGIN
             UPDATE PBC159POM p SET p.POM_BANK = POM_BANK, p.POM_PDT = POM_PDT, p.POM_CURR = POM_CURR,
                 p.POM_AMT = NULLIF(POM_AMT, 0), p.POM_RMRK = POM_RMRK, p.POM_MODIBY = POM_MADEBY
             WHERE p.POM_CCODE = CCODE AND p.POM_REF = po;
+            UPDATE PBC147RM r SET r.RM_POREF = NULL, r.RM_STATUS = '1'
+            WHERE r.RM_CCODE = CCODE AND r.RM_POREF = po AND NOT (r.RM_BANK <=> POM_BANK AND r.RM_CURR <=> POM_CURR);
         END IF;
         WHILE i <= n DO
             UPDATE PBC147RM r SET r.RM_POREF = po, r.RM_STATUS = '2'

@@ -160,7 +160,7 @@ namespace TALTAREL.Tests
         }
 
         [Fact]
-        public void ChequeLeaves_AUsedLeafIsRefused_DeleteOrChangeGivesItBack()
+        public void ChequeLeaves_AUsedLeafOfTheCurrencyIsRefused_DeleteOrChangeGivesItBack()
         {
             long bankAcc;
             int bank = Bank(out bankAcc);
@@ -169,12 +169,15 @@ namespace TALTAREL.Tests
             long cw = acc.CashWithdrawalProces(CC, 1, 0, Day, "USD", 80m, exp, bankAcc, 1, Day, "Petty", 1, 1, 1, "I");
             Assert.True(cw > 0);
             Assert.Equal(0, acc.CashWithdrawalProces(CC, 1, 0, Day, "USD", 80m, exp, bankAcc, 1, Day, "Again", 1, 1, 1, "I"));
+            Assert.Equal(1, acc.BankReconciliationInsert(CC, bank, "Bank GBP", bankAcc, "GBP", 1, 1) * acc.ChequeProcess(CC, bank, "GBP", 1, 1, 1, 1));
+            Assert.True(acc.CashWithdrawalProces(CC, 1, 0, Day, "GBP", 80m, exp, bankAcc, 1, Day, "GBP book", 1, 1, 1, "I") > 0);   // its own leaf 1
             Assert.Equal(0, acc.PaymentVaucherProces(CC, 1, 0, Day, "Q", "USD", 50m, bankAcc, exp, "Payee", 1, Day, "", 1, 1, "I", 1, 0, 0, 1));
             long pv = acc.PaymentVaucherProces(CC, 1, 0, Day, "Q", "USD", 50m, bankAcc, exp, "Payee", 2, Day, "", 1, 1, "I", 1, 0, 0, 1);
             Assert.Equal(0, acc.PaymentVaucherProces(CC, 1, pv, Day, "Q", "USD", 50m, bankAcc, exp, "Payee", 1, Day, "", 1, 1, "U", 0, 0, 0, 1));
             Assert.Equal(pv, acc.PaymentVaucherProces(CC, 1, pv, Day, "Q", "USD", 50m, bankAcc, exp, "Payee", 3, Day, "", 1, 1, "U", 0, 0, 0, 1));
             Assert.Equal(cw, acc.CashWithdrawalProces(CC, 1, cw, Day, "USD", 80m, exp, bankAcc, 1, Day, "", 1, 1, 0, "D"));
             Assert.Equal(new[] { 1, 2 }, acc.PvGetChequeDetails(CC, bankAcc, "USD").Rows.Cast<DataRow>().Select(r => (int)r["CHQ_CHQNO"]));
+            Assert.Empty(acc.PvGetChequeDetails(CC, bankAcc, "GBP").Rows);   // the USD leaf given back, not the GBP one
         }
 
         [Fact]

@@ -112,9 +112,10 @@ namespace TALTAREL.Tests
             int cc = Company(), n = Next();
             DateTime d = new DateTime(2026, 1, 1);
             DataTable none = Grid(new[] { "CODE" });
-            aml.SuspChkFld(cc, "REM_FULLNAME,BEN_ACCNO", "", 1, 7, "Insert");
+            aml.SuspChkFld(cc, "REM_FULLNAME,BEN_ACCNO,BEN_NAME", "", 1, 7, "Insert");
             aml.SuspChkFld(cc, "", "", 1, 8, "Approve");
             aml.InsUpBlk(cc, "0", "ALI KHAN", 1, 0, 1, "", 1, 7, "Insert");
+            aml.InsUpBlk(cc, "0", "NIMAL SILVA", 0, 1, 0, "", 1, 7, "Insert");
             aml.ApproveBlk(cc, 8, 1, "Approve");
             int rule = aml.AmlRuleProcess(cc, 0, "Big to LK", "", 1, 0, 0, 0, 0, 1000m, "Over 1000 LKR to LK", "", 7, 1, 1,
                 Grid(new[] { "COU", "FLAG" }, new object[] { "LK", "1" }), Grid(new[] { "CURR" }, new object[] { "LKR" }), "Insert", 1);
@@ -132,7 +133,7 @@ namespace TALTAREL.Tests
             Assert.True(ben > 0 && tt > 0);   // a hit does not refuse the save
 
             Assert.Equal(rem, Convert.ToInt32(One(aml.GetSusResultMng(cc, 1, 1).Tables[0])["SUSRD_REF"]));
-            Assert.Empty(aml.GetSusResultMng(cc, 2, 1).Tables[0].Rows);   // the word is not blocked for beneficiaries
+            Assert.Equal("Nimal Silva", One(aml.GetSusResultMng(cc, 2, 1).Tables[0])["SUSRD_NAME"]);   // no middle name: one space
             DataRow sus = One(aml.GetSusResultMng(cc, 3, 1).Tables[0]);   // the transaction's customer
             Assert.Equal(1L, Convert.ToInt64(sus["MATCHES"]));
             Assert.Equal("Ali Khan", One(aml.GetSusResultWord(cc, (long)sus["SUSRD_SLNO"], 1, 2).Tables[1])["SUSRDW_WORD"]);

@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Linq;
 using TALTAREL.Commonclasses;
 using Xunit;
 using static TALTAREL.Tests.TestEnv;
@@ -14,9 +15,9 @@ namespace TALTAREL.Tests
 
         static readonly string[] Slabs = { "FROMAMT", "TOAMT", "VALUE" };
 
-        int SaveCurrency(string code, string name, string op)
+        int SaveCurrency(string code, string name, string op, int cc = 100)
         {
-            return cur.CurrencyProcess(100, code, name, "", name + " FR", "", "RG1", 5, "2", 0.5m, 0.25m, 0.1m, 1, 1, op, 1,
+            return cur.CurrencyProcess(cc, code, name, "", name + " FR", "", "RG1", 5, "2", 0.5m, 0.25m, 0.1m, 1, 1, op, 1,
                 1, 1, 0, "*", Grid(Slabs, new object[] { "0", "100", "1" }, new object[] { "100", "500", "2" }), "N4");
         }
 
@@ -79,6 +80,23 @@ namespace TALTAREL.Tests
             Assert.Equal(0.40m, cur.FetchCurrencyRate(100, cr, 2, "TT", "G1").Rows[0]["CRMT_NOR"]);
             Assert.Equal(2, approve("G1"));   // the new rate replaces the one in force
             Assert.Equal(new object[] { 0.40m, 0.50m }, new[] { inForce("G1"), inForce("G2") });
+        }
+
+        [Fact]
+        public void RateLookUps_ListACurrencyOnceAcrossGroups_AProductsOwnRateInPlaceOfTheGeneralOne()
+        {
+            string cr = Code();
+            int cc = 3000000 + Next(), pdt = Next();   // a company of its own: its product lists no other
+            SaveCurrency(cr, "Mark " + cr, "I", cc);
+            Sql("INSERT INTO PBC142PDT (PDT_CCODE, PDT_CODE, PDT_NAME, PDT_CURR) VALUES (@p0, @p1, 'Pdt', @p2)", cc, pdt, cr);
+            Func<string, int, decimal, int> rate = (grp, product, r) => cur.CurrencyUpdate(cc, "GBP", cr, "*", 0, product,
+                r, r, r, r, r - 1, r + 1, 0m, 9m, 0m, 9m, 1, "TT", grp, 1);
+            Assert.Equal(1, rate("G1", 0, 10m) * rate("G2", 0, 20m) * rate("G1", pdt, 15m));
+            DataRow popup = Assert.Single(new FCCls().GetCurrPopUpValue(cc, 1).Tables[0].Rows.Cast<DataRow>());
+            Assert.Equal(19m, popup["RATE"]);   // the buying limit of the highest teller rate
+            var shown = new WS_MobileAPI().DisplayRate(new MobHelper.FetchRateRequest { dateStamp = "20261213", companyCode = cc.ToString(),
+                serviceName = "DisplayRate", customerID = "1", DeviceId = "DEV-1", signature = "unchecked" }).rateandcharge;
+            Assert.Equal(new[] { "G1 15", "G2 20" }, shown.Select(x => x.Grp + " " + decimal.Parse(x.Normal).ToString("0")).OrderBy(x => x));
         }
 
         int RateVariance(string curr, int slno, string op)

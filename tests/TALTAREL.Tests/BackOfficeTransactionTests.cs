@@ -299,13 +299,16 @@ namespace TALTAREL.Tests
         [Fact]
         public void PaymentOrderTakesOnlyItsBankAndCurrency_RefundOnlyAfterAConfirmedStop()
         {
-            int bank = 70000 + Next();
-            long tt = ApprovedTT(Party("Pomatch", bank), 10m), other = ApprovedTT(Party("Poother", 70000 + Next()), 10m);
+            int bank = 70000 + Next(), bank2 = 70000 + Next();
+            long tt = ApprovedTT(Party("Pomatch", bank), 10m), other = ApprovedTT(Party("Poother", bank2), 10m);
             Assert.Equal(-1L, trx.POProcess(100, 0, "USD", 1, bank, 0m, "", 0, 9, 900, Refs(tt), "I"));     // another currency
             Assert.Equal(-1L, trx.POProcess(100, 0, "LKR", 1, bank, 0m, "", 0, 9, 900, Refs(other), "I"));  // another bank
             long po = trx.POProcess(100, 0, "LKR", 1, bank, 0m, "", 0, 9, 900, Refs(tt), "I");
             Assert.Equal(po, trx.POProcess(100, po, "LKR", 1, bank, 0m, "", 0, 9, 900, Refs(other), "U"));
             Assert.Single(trx.BindTransByPO(100, po).Rows);
+            Assert.Equal(po, trx.POProcess(100, po, "LKR", 1, bank2, 0m, "", 0, 9, 900, Refs(), "U"));   // moved: its TT leaves it
+            Assert.Empty(trx.BindTransByPO(100, po).Rows);
+            Assert.Single(trx.BindPreparePO(100, Today, Today, bank, 0, "LKR").Rows);
 
             long sp = StopPayment(other);
             Assert.Equal(0L, Refund(other));   // stop requested, not confirmed
