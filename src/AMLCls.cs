@@ -87,7 +87,7 @@ namespace TALTAREL
                 cmd.CommandType = CommandType.StoredProcedure;
                 cmd.CommandText = "PBC352SUS_INSERT";
                 cmd.Connection = cnn;
-                cmd.ExecuteNonQuery();
+                using (cnn) cmd.ExecuteNonQuery();
                 // The output value is read through ToString and int.Parse. If the procedure leaves
                 // @Newno unset, the DBNull becomes an empty string, Parse throws, and the method
                 // returns -1 just as for a database error.
@@ -154,7 +154,7 @@ namespace TALTAREL
                 cmd.CommandType = CommandType.StoredProcedure;
                 cmd.CommandText = "PBC352SUSSRC_INSERT";
                 cmd.Connection = cnn;
-                cmd.ExecuteNonQuery();
+                using (cnn) cmd.ExecuteNonQuery();
                 int returnValue = int.Parse(cmd.Parameters["@Newno"].Value.ToString());
 
                 return returnValue;
@@ -255,7 +255,7 @@ namespace TALTAREL
                 cmd.CommandType = CommandType.StoredProcedure;
                 cmd.CommandText = "PBC352SUSCTL_INSERT";
                 cmd.Connection = cnn;
-                cmd.ExecuteNonQuery();
+                using (cnn) cmd.ExecuteNonQuery();
                 int returnValue = int.Parse(cmd.Parameters["@Newno"].Value.ToString());
 
                 return returnValue;
@@ -357,7 +357,7 @@ namespace TALTAREL
                 cmd.CommandType = CommandType.StoredProcedure;
                 cmd.CommandText = "SP_PBC351AMLRD_PROCESS";
                 cmd.Connection = cnn;
-                cmd.ExecuteNonQuery();
+                using (cnn) cmd.ExecuteNonQuery();
                 int returnValue = int.Parse(cmd.Parameters["@Newno"].Value.ToString());
 
                 return returnValue;
@@ -554,7 +554,7 @@ namespace TALTAREL
                 cmd.CommandType = CommandType.StoredProcedure;
                 cmd.CommandText = "SP_PBC357BLCOU_OPERATION";
                 cmd.Connection = cnn;
-                cmd.ExecuteNonQuery();
+                using (cnn) cmd.ExecuteNonQuery();
                 int returnValue = int.Parse(cmd.Parameters["@NewNo"].Value.ToString());
 
                 return returnValue;
@@ -691,7 +691,7 @@ namespace TALTAREL
                 cmd.CommandType = CommandType.StoredProcedure;
                 cmd.CommandText = "SP_PBC357BLK_OPERATION";
                 cmd.Connection = cnn;
-                cmd.ExecuteNonQuery();
+                using (cnn) cmd.ExecuteNonQuery();
                 int returnValue = int.Parse(cmd.Parameters["@NewNo"].Value.ToString());
 
                 return returnValue;
@@ -874,7 +874,7 @@ namespace TALTAREL
                     cmd.CommandType = CommandType.StoredProcedure;
                     cmd.CommandText = "SP_PBC357SUSPCHKLST_OPERATION";
                     cmd.Connection = cnn;
-                    cmd.ExecuteNonQuery();
+                    using (cnn) cmd.ExecuteNonQuery();
                     // On insert, an unset @NewNo makes int.Parse throw, and the caller sees -1.
                     int returnValue = int.Parse(cmd.Parameters["@NewNo"].Value.ToString());
 
@@ -885,7 +885,7 @@ namespace TALTAREL
                     cmd.CommandType = CommandType.StoredProcedure;
                     cmd.CommandText = "SP_PBC357SUSPCHKLST_OPERATION";
                     cmd.Connection = cnn;
-                    cmd.ExecuteNonQuery();
+                    using (cnn) cmd.ExecuteNonQuery();
                     return 1;
                 }
             }
@@ -1052,7 +1052,7 @@ namespace TALTAREL
                 cmd.CommandType = CommandType.StoredProcedure;
                 cmd.CommandText = "SP_PBC357SCR_OPERATION";
                 cmd.Connection = cnn;
-                cmd.ExecuteNonQuery();
+                using (cnn) cmd.ExecuteNonQuery();
                 int returnValue = int.Parse(cmd.Parameters["@NewNo"].Value.ToString());
 
                 return returnValue;
@@ -1182,7 +1182,7 @@ namespace TALTAREL
                 cmd.CommandType = CommandType.StoredProcedure;
                 cmd.CommandText = "SPBACKOFF_PBC357SUSCHKCLR_OPR";
                 cmd.Connection = cnn;
-                cmd.ExecuteNonQuery();
+                using (cnn) cmd.ExecuteNonQuery();
                 // Convert.ToInt64 of an empty string throws. An unset @Newno therefore also yields
                 // -1.
                 long returnValue = Convert.ToInt64(cmd.Parameters["@Newno"].Value.ToString());
@@ -1214,7 +1214,7 @@ namespace TALTAREL
                 cmd.CommandType = CommandType.StoredProcedure;
                 cmd.CommandText = "SP_PBC357SUSPCHKFLD_OPERATION";
                 cmd.Connection = cnn;
-                cmd.ExecuteNonQuery();
+                using (cnn) cmd.ExecuteNonQuery();
                 long returnValue = Convert.ToInt64(cmd.Parameters["@Newno"].Value.ToString());
 
                 return returnValue;
