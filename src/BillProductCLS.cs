@@ -15,13 +15,14 @@ namespace TALTAREL
                                             int CustType, int ProviderChrgTyp, decimal ProviderCharge, int CostDedType, decimal MaxBillAmtRec, decimal CustCharge, decimal CostDedAmt,
                                             string SettlCurr, long SettlCurrACCNT, string ChrgSettlCurr, decimal ChrgSettlCurrAmt, long ExchCommACCNT, string Remarks, int MadeBy, System.Data.DataTable DtItems)
         {
+            SqlConnection Conn = null;
             try
             {
                 // The item rows travel to the procedure as one XML string in @xmlString, so
                 // DtItems' column names must match what PBC962_Operations reads from that XML.
                 string strXml = objComCls.ConvertDataTableToXML(DtItems);
                 SqlCommand cmd = new SqlCommand();
-                SqlConnection Conn = objComCls.NewConnection();
+                Conn = objComCls.NewConnection();
 
                 cmd.CommandType = CommandType.StoredProcedure;
 
@@ -77,6 +78,10 @@ namespace TALTAREL
                 // the exception is dropped. Callers must treat -1 as failure, so a procedure
                 // result of -1 cannot be told apart from an error.
                 return -1;
+            }
+            finally
+            {
+                if (Conn != null) Conn.Dispose();
             }
         }
 
@@ -138,12 +143,13 @@ namespace TALTAREL
         public long CustBillRegOperations(long CustCode, string Remarks, int Status, int MadeBy,
                                         int CCODE, int BRcde, string Operation, System.Data.DataTable DtItems)
         {
+            SqlConnection Conn = null;
             try
             {
                 // The column names in DtItems become the XML element names the procedure reads.
                 string strXml = objComCls.ConvertDataTableToXML(DtItems);
                 SqlCommand cmd = new SqlCommand();
-                SqlConnection Conn = objComCls.NewConnection();
+                Conn = objComCls.NewConnection();
 
                 cmd.CommandType = CommandType.StoredProcedure;
 
@@ -176,6 +182,10 @@ namespace TALTAREL
             {
                 // Every exception collapses to -1, so callers only learn that the call failed.
                 return -1;
+            }
+            finally
+            {
+                if (Conn != null) Conn.Dispose();
             }
         }
 
@@ -319,10 +329,11 @@ namespace TALTAREL
         public long CustBillCancelOperations(int CCODE, int BRcde, long CancelRef, long TranRref, DateTime DATE, int status,
                                             long CUSTNO, decimal RefundCharge, decimal PaybackCharge, decimal RefundAmount, string Remarks, int MadeBy, string Operation)
         {
+            SqlConnection Conn = null;
             try
             {
                 SqlCommand cmd = new SqlCommand();
-                SqlConnection Conn = objComCls.NewConnection();
+                Conn = objComCls.NewConnection();
 
                 cmd.CommandType = CommandType.StoredProcedure;
                 cmd.Parameters.AddWithValue("@CCODE", CCODE);
@@ -359,6 +370,10 @@ namespace TALTAREL
             catch (Exception e)
             {
                 return -1;
+            }
+            finally
+            {
+                if (Conn != null) Conn.Dispose();
             }
         }
 
