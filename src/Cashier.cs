@@ -82,7 +82,10 @@ namespace TALTAREL
                 cmd.CommandText = "SP_SingleReceipt_DbOperationNew";
                 cmd.Connection = con;
 
-                cmd.ExecuteNonQuery();
+                using (con)
+                {
+                    cmd.ExecuteNonQuery();
+                }
 
 
 
@@ -480,7 +483,10 @@ namespace TALTAREL
                 cmd.CommandText = "sp_PBC196_InsertBLTRM";
                 cmd.Connection = con;
 
-                cmd.ExecuteNonQuery();
+                using (con)
+                {
+                    cmd.ExecuteNonQuery();
+                }
 
 
                 // A DBNull output here ends in the catch and a result of -1, the same as any other
@@ -529,7 +535,10 @@ namespace TALTAREL
                 cmd.CommandText = "GetBalQty_Bulk";
                 cmd.Connection = con;
 
-                cmd.ExecuteNonQuery();
+                using (con)
+                {
+                    cmd.ExecuteNonQuery();
+                }
 
 
                 // The value goes through Int64 before the cast to decimal. The result never has a
@@ -609,7 +618,10 @@ namespace TALTAREL
                 cmd.CommandText = "sp_PBC192_InsertTLTRMD";
                 cmd.Connection = con;
 
-                cmd.ExecuteNonQuery();
+                using (con)
+                {
+                    cmd.ExecuteNonQuery();
+                }
 
 
                 long NewCode = Convert.ToInt64(cmd.Parameters["@NewCode"].Value.ToString());
@@ -938,7 +950,10 @@ namespace TALTAREL
                 cmd.CommandText = "SP_BulkReceipt_DbOperation";
                 cmd.Connection = con;
 
-                cmd.ExecuteNonQuery();
+                using (con)
+                {
+                    cmd.ExecuteNonQuery();
+                }
 
 
 
