@@ -389,11 +389,12 @@ namespace TALTAREL.Commonclasses
         public long CashDepositProcess(int CCODE, int BrCode, long REF, DateTime DATE, string CURR, decimal AMT, long DACC, long CACC,
           string RMRK, int STATUS, int MADEBY, int INSERT, string operation)
         {
+            SqlConnection SqlCon = null;
             try
             {
                 SqlCommand SqlCom = new SqlCommand();
 
-                SqlConnection SqlCon = objComCls.NewConnection();
+                SqlCon = objComCls.NewConnection();
 
                 SqlCom.Parameters.AddWithValue("@CCODE", CCODE);
                 SqlCom.Parameters.AddWithValue("@BrCode", BrCode);
@@ -429,6 +430,10 @@ namespace TALTAREL.Commonclasses
             {
 
                 return -1;
+            }
+            finally
+            {
+                if (SqlCon != null) SqlCon.Dispose();
             }
         }
         /// <summary>
@@ -494,6 +499,7 @@ namespace TALTAREL.Commonclasses
         public long ChequeDepositeSubmit(int CCODE, int BrCode, long REF, DateTime DATE, int TYPE, int BANK, DateTime SUBDT,
            string REMARK, int CHQDMstatus, int userId, int INSERT, int STATUS, DataTable DtItems)
         {
+            SqlConnection SqlCon = null;
             try
             {
                 string xmlString = objComCls.ConvertDataTableToXML(DtItems);
@@ -501,7 +507,7 @@ namespace TALTAREL.Commonclasses
                 SqlCommand SqlCom = new SqlCommand();
 
 
-                SqlConnection SqlCon = objComCls.NewConnection();
+                SqlCon = objComCls.NewConnection();
                 SqlCom.Parameters.AddWithValue("@CCODE", CCODE);
                 SqlCom.Parameters.AddWithValue("@BrCode", BrCode);
                 SqlCom.Parameters.AddWithValue("@CHQDM_REF", REF);
@@ -532,6 +538,10 @@ namespace TALTAREL.Commonclasses
                 // On exception this method returns 0, not -1 like the other write methods. A 0
                 // here therefore covers both failure and a procedure that set @NewCode to 0.
                 return 0;
+            }
+            finally
+            {
+                if (SqlCon != null) SqlCon.Dispose();
             }
         }
 
@@ -594,11 +604,12 @@ namespace TALTAREL.Commonclasses
         public long CashWithdrawalProces(int CCODE, int BrCode, long REF, DateTime DATE, string CURR, decimal AMT, long DACC,
             long CACC, int CHQNO, DateTime CHQDT, string RMRK, int STATUS, int MADEBY, int INSERT, string operation)
         {
+            SqlConnection SqlCon = null;
             try
             {
                 SqlCommand SqlCom = new SqlCommand();
 
-                SqlConnection SqlCon = objComCls.NewConnection();
+                SqlCon = objComCls.NewConnection();
                 SqlCom.Parameters.AddWithValue("@CCODE", CCODE);
                 SqlCom.Parameters.AddWithValue("@BrCode", BrCode);
                 SqlCom.Parameters.AddWithValue("@CW_REF", REF);
@@ -628,6 +639,10 @@ namespace TALTAREL.Commonclasses
             {
 
                 return -1;
+            }
+            finally
+            {
+                if (SqlCon != null) SqlCon.Dispose();
             }
         }
         /// <summary>
@@ -752,12 +767,13 @@ namespace TALTAREL.Commonclasses
         }
         public long PaymentVaucherProces(int CCODE, int BrCode, long REF, DateTime DATE, string TYP, string CurrCde, decimal AMT, long CrACC, long DrACC, string PAYTO, int CHQNO, DateTime CHQDT, string RMRK, int STATUS, int MADEBY, string operation, int INSERT, int DELETE, int CUS, int EntityCde)
         {
+            SqlConnection SqlCon = null;
             try
             {
                 SqlCommand SqlCom = new SqlCommand();
 
 
-                SqlConnection SqlCon = objComCls.NewConnection();
+                SqlCon = objComCls.NewConnection();
                 SqlCom.Parameters.AddWithValue("@PVM_CCODE", CCODE);
                 SqlCom.Parameters.AddWithValue("@BrCode", BrCode);
                 SqlCom.Parameters.AddWithValue("@PVM_REF", REF);
@@ -792,6 +808,10 @@ namespace TALTAREL.Commonclasses
             {
 
                 return -1;
+            }
+            finally
+            {
+                if (SqlCon != null) SqlCon.Dispose();
             }
         }
         public DataTable GetPaymentVaucherDetails(int Ccode, long REF)
@@ -837,12 +857,13 @@ namespace TALTAREL.Commonclasses
         public long ReceiptVaucherProces(int CCODE, long REF, string TYP, string CURR, decimal AMT, decimal RVMAMT, decimal CHRG, long CACC, string RecivedFRM, long DACC, string CHQNO, string ReceiptBANK, string ReceiptBRANCH,
            DateTime CHQDT, string RMRK, int STAT, int UserId, int INSERT, string operation, int ClientCode, int Entity, DateTime Date, long PVREF)
         {
+            SqlConnection SqlCon = null;
             try
             {
                 SqlCommand SqlCom = new SqlCommand();
 
 
-                SqlConnection SqlCon = objComCls.NewConnection();
+                SqlCon = objComCls.NewConnection();
                 SqlCom.Parameters.AddWithValue("@CCODE", CCODE);
                 SqlCom.Parameters.AddWithValue("@RVM_REF", REF);
                 SqlCom.Parameters.AddWithValue("@RVM_TYP", TYP);
@@ -882,6 +903,10 @@ namespace TALTAREL.Commonclasses
             {
 
                 return -1;
+            }
+            finally
+            {
+                if (SqlCon != null) SqlCon.Dispose();
             }
         }
         public DataTable FetchReciptVouvherRETRIVEpopupDtls(int Ccode, DateTime FrmDate, DateTime ToDate)
@@ -1094,11 +1119,12 @@ namespace TALTAREL.Commonclasses
         public long RecChkRetOperations(int CCODE, int BrCode, int UserId, long REFNO, int SRC, long SRCREF,
         decimal SRCAMT, decimal NETAMT, decimal CHQAMT, int STATUS)
         {
+            SqlConnection sqlcon = null;
             try
             {
                 SqlCommand sqlcom = new SqlCommand();
 
-                SqlConnection sqlcon = objComCls.NewConnection();
+                sqlcon = objComCls.NewConnection();
                 // The parameter names for CCODE and BrCode end with a space. They are matched to
                 // the procedure's parameters as written.
                 sqlcom.Parameters.AddWithValue("@CCODE ", CCODE);
@@ -1125,6 +1151,10 @@ namespace TALTAREL.Commonclasses
             {
 
                 return -1;
+            }
+            finally
+            {
+                if (sqlcon != null) sqlcon.Dispose();
             }
         }
         #endregion
@@ -1213,11 +1243,12 @@ namespace TALTAREL.Commonclasses
         #region FixedDeposite
         public long FDJVOperations(int CCODE, int BrCode, DateTime DATE, string RMRK, int STATUS, int MADEBY, int Operation, DataTable DtItems)
         {
+            SqlConnection sqlcon = null;
             try
             {
                 SqlCommand sqlcom = new SqlCommand();
 
-                SqlConnection sqlcon = objComCls.NewConnection();
+                sqlcon = objComCls.NewConnection();
                 // Serialisation happens after NewConnection. A failure here still returns -1 and
                 // nothing is executed.
                 string xmlString = objComCls.ConvertDataTableToXML(DtItems);
@@ -1244,6 +1275,10 @@ namespace TALTAREL.Commonclasses
             {
 
                 return -1;
+            }
+            finally
+            {
+                if (sqlcon != null) sqlcon.Dispose();
             }
         }
         public DataTable FDJVRetrive(int CCODE, DateTime FDJVDate)
@@ -1297,10 +1332,11 @@ namespace TALTAREL.Commonclasses
         }
         public long FDJVapprove(int CCODE, long Ref, int Status, int AppBy, int Operation)
         {
+            SqlConnection SqlCon = null;
             try
             {
                 SqlCommand SqlCom = new SqlCommand();
-                SqlConnection SqlCon = objComCls.NewConnection();
+                SqlCon = objComCls.NewConnection();
                 SqlCom.Parameters.AddWithValue("@CCODE", CCODE);
                 SqlCom.Parameters.AddWithValue("@FDJV_REF", Ref);
                 SqlCom.Parameters.AddWithValue("@FDJV_STATUS", Status);
@@ -1320,6 +1356,10 @@ namespace TALTAREL.Commonclasses
             {
                 return -1;
             }
+            finally
+            {
+                if (SqlCon != null) SqlCon.Dispose();
+            }
         }
         /// <summary>
         /// All amounts and rates are doubles, bound as SQL float. IntdateofDeposite and type are
@@ -1331,11 +1371,12 @@ namespace TALTAREL.Commonclasses
             double OpTillFC, double OpTillLC, DateTime CALCTILL, double CalcFC, double CalcLC, string Remark,
             int Status, int Operation, DateTime IntdateofDeposite, int type)
         {
+            SqlConnection sqlcon = null;
             try
             {
                 SqlCommand sqlcom = new SqlCommand();
 
-                SqlConnection sqlcon = objComCls.NewConnection();
+                sqlcon = objComCls.NewConnection();
 
                 sqlcom.Parameters.AddWithValue("@CCODE ", CCODE);
                 sqlcom.Parameters.AddWithValue("@BrCode ", BrCode);
@@ -1379,6 +1420,10 @@ namespace TALTAREL.Commonclasses
             {
 
                 return -1;
+            }
+            finally
+            {
+                if (sqlcon != null) sqlcon.Dispose();
             }
         }
         public DataTable GetFDbank(int CCODE)
@@ -1611,11 +1656,12 @@ namespace TALTAREL.Commonclasses
         /// </summary>
         public int ImportBnkStmtInsert(int CCODE, int UserId, int STNO, int BankCde, long AccCde, string Curr, DateTime FrmDate, DateTime ToDate, decimal OpenBal, decimal ClosingBal, int Status, string Operation, string Remarks, DataTable DtItems)
         {
+            SqlConnection sqlcon = null;
             try
             {
                 SqlCommand sqlcom = new SqlCommand();
 
-                SqlConnection sqlcon = objComCls.NewConnection();
+                sqlcon = objComCls.NewConnection();
                 string xmlString = objComCls.ConvertDataTableToXML(DtItems);
                 sqlcom.Parameters.AddWithValue("@CCODE", CCODE);
                 sqlcom.Parameters.AddWithValue("@BSTM_STNO", STNO);
@@ -1648,6 +1694,10 @@ namespace TALTAREL.Commonclasses
             {
 
                 return -1;
+            }
+            finally
+            {
+                if (sqlcon != null) sqlcon.Dispose();
             }
         }
         #endregion
@@ -2172,11 +2222,12 @@ namespace TALTAREL.Commonclasses
         public long LevelFiveOperations(int CCODE, int LvOneCde, int LvTwoCde, int LvThreeCde, int LvFourCde,
             int LvFiveCde, string NAME, string Type, int Status, string Discription, int UserID, int operation)
         {
+            SqlConnection SqlCon = null;
             try
             {
                 SqlCommand SqlCom = new SqlCommand();
 
-                SqlConnection SqlCon = objComCls.NewConnection();
+                SqlCon = objComCls.NewConnection();
                 SqlCom.Parameters.AddWithValue("@CCODE", CCODE);
                 SqlCom.Parameters.AddWithValue("@COA5_COA1", LvOneCde);
                 SqlCom.Parameters.AddWithValue("@COA5_COA2", LvTwoCde);
@@ -2203,6 +2254,10 @@ namespace TALTAREL.Commonclasses
             {
 
                 return -1;
+            }
+            finally
+            {
+                if (SqlCon != null) SqlCon.Dispose();
             }
         }
         #endregion
