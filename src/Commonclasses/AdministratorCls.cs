@@ -45,7 +45,7 @@ namespace TALTAREL.Commonclasses
                 command.Connection = connection;
                 // The output parameter holds its value only after ExecuteNonQuery returns, so the
                 // read has to come after this call.
-                command.ExecuteNonQuery();
+                using (connection) command.ExecuteNonQuery();
                 // If the procedure leaves @Newno as NULL, Value is DBNull and ToString gives an
                 // empty string. int.Parse then throws, and the catch turns that into -1, so -1
                 // covers both a failed call and a missing result.
@@ -76,7 +76,7 @@ namespace TALTAREL.Commonclasses
                 command.CommandType = CommandType.StoredProcedure;
                 command.CommandText = "sp_PBC103_UpdateUG";
                 command.Connection = connection;
-                command.ExecuteNonQuery();
+                using (connection) command.ExecuteNonQuery();
                 int validation = int.Parse(command.Parameters["@Newno"].Value.ToString());
                 return validation;
             }
@@ -361,7 +361,7 @@ namespace TALTAREL.Commonclasses
                 command.CommandType = CommandType.StoredProcedure;
                 command.CommandText = "SPBACKOFF_PBC109UGDUGDDBOPERATIONS";
                 command.Connection = connection;
-                command.ExecuteNonQuery();
+                using (connection) command.ExecuteNonQuery();
                 // A DBNull or non-numeric @Newno ends in -1, the same as a database error.
                 int validation = int.Parse(command.Parameters["@Newno"].Value.ToString());
                 return validation;
@@ -457,7 +457,8 @@ namespace TALTAREL.Commonclasses
                 // The procedure's row count is returned as is. ADO.NET reports -1 when no count is
                 // produced, for example under SET NOCOUNT ON, and that value cannot be told apart
                 // from the -1 in the catch.
-                int rowAffctd = command.ExecuteNonQuery();
+                int rowAffctd;
+                using (connection) rowAffctd = command.ExecuteNonQuery();
                 return rowAffctd;
             }
             catch (Exception ex)
@@ -578,7 +579,7 @@ namespace TALTAREL.Commonclasses
                 command.CommandType = CommandType.StoredProcedure;
                 command.CommandText = "SPBACKOFF_PBC105EMEMPLOYEE";
                 command.Connection = connection;
-                command.ExecuteNonQuery();
+                using (connection) command.ExecuteNonQuery();
                 // Any NULL or non-numeric result is returned as -1.
                 int validation = int.Parse(command.Parameters["@Newno"].Value.ToString());
                 return validation;
@@ -760,7 +761,7 @@ namespace TALTAREL.Commonclasses
                 command.CommandType = CommandType.StoredProcedure;
                 command.CommandText = "SP_PBC123BM_INSERT_NEW";
                 command.Connection = connection;
-                command.ExecuteNonQuery();
+                using (connection) command.ExecuteNonQuery();
                 // A NULL or non-numeric @Newno becomes -1.
                 int validation = int.Parse(command.Parameters["@Newno"].Value.ToString());
                 return validation;
@@ -937,7 +938,7 @@ namespace TALTAREL.Commonclasses
                 command.CommandType = CommandType.StoredProcedure;
                 command.CommandText = "SPBACKOFF_PBC126INSERTBBM_NEW";
                 command.Connection = connection;
-                command.ExecuteNonQuery();
+                using (connection) command.ExecuteNonQuery();
                 // A NULL or non-numeric @Newno becomes -1.
                 int validation = int.Parse(command.Parameters["@Newno"].Value.ToString());
                 return validation;
@@ -1093,7 +1094,7 @@ namespace TALTAREL.Commonclasses
                 command.CommandType = CommandType.StoredProcedure;
                 command.CommandText = "SPBACKOFF_PBC127BBRBENEFICIARYBANKBRANCH1";
                 command.Connection = connection;
-                command.ExecuteNonQuery();
+                using (connection) command.ExecuteNonQuery();
                 int validation =int.Parse(command.Parameters["@Newno"].Value.ToString());
                 return validation;
             }
@@ -1408,7 +1409,7 @@ namespace TALTAREL.Commonclasses
                 command.CommandType = CommandType.StoredProcedure;
                 command.CommandText = "SPBACKOFF_PBC144BENE";
                 command.Connection = connection;
-                command.ExecuteNonQuery();
+                using (connection) command.ExecuteNonQuery();
                 int validation = int.Parse(command.Parameters["@Newno"].Value.ToString());
                 return validation;
             }
@@ -1497,8 +1498,8 @@ namespace TALTAREL.Commonclasses
             {
                 SqlCommand command = new SqlCommand();
                 command.CommandType = CommandType.StoredProcedure;
-                command.Connection = objComCls.NewConnection();
                 var xmlData = objComCls.ConvertDataTableToXML(dtParams);
+                command.Connection = objComCls.NewConnection();
                 command.Parameters.AddWithValue("@CCODE", cCode);
                 command.Parameters.AddWithValue("@CODE", code);
                 command.Parameters.AddWithValue("@xmlData", xmlData);
@@ -1508,7 +1509,7 @@ namespace TALTAREL.Commonclasses
                 rel.Direction = ParameterDirection.Output;
                 command.Parameters.Add(rel);
                 command.CommandText = "PBC144BENE_InsertBeneficiaryParams";
-                command.ExecuteNonQuery();
+                using (command.Connection) command.ExecuteNonQuery();
                 int relt = int.Parse(command.Parameters["@NewNo"].Value.ToString());
                 return relt;
             }
@@ -1691,7 +1692,7 @@ namespace TALTAREL.Commonclasses
                 command.CommandType = CommandType.StoredProcedure;
                 command.CommandText = "SPBACKOFF_PBC143REMINSUPTEST";
                 command.Connection = connection;
-                command.ExecuteNonQuery();
+                using (connection) command.ExecuteNonQuery();
                 // The caller gets @NewRes, not the new customer number. A NULL or non-numeric
                 // value becomes -1.
                 int validation = int.Parse(command.Parameters["@NewRes"].Value.ToString());
@@ -2115,7 +2116,7 @@ namespace TALTAREL.Commonclasses
                 command.CommandType = CommandType.StoredProcedure;
                 command.CommandText = "PBC127BG_INSBRGRP";
                 command.Connection = connection;
-                command.ExecuteNonQuery();
+                using (connection) command.ExecuteNonQuery();
                 int validation = int.Parse(command.Parameters["@BrGrpCode"].Value.ToString());
                 return validation;
 
