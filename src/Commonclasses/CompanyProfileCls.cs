@@ -76,7 +76,10 @@ namespace TALTAREL.Commonclasses
                 cmd.CommandType = CommandType.StoredProcedure;
                 cmd.CommandText = "sp_PBC103_UpdateCP";
                 cmd.Connection = cn;
-                cmd.ExecuteNonQuery();
+                using (cn)
+                {
+                    cmd.ExecuteNonQuery();
+                }
                 // NewID = -1, Record Duplicated
                 // NewID = -2, Record Already in Use
                 // NewID = Else New Code
