@@ -360,10 +360,10 @@ namespace TALTAREL.Commonclasses
         int mrginType, decimal BHO, decimal HOB, decimal BC, int vType, decimal tMIN, decimal tMAX, decimal tDDRMIN, decimal tDDRMAX,
         decimal DCRMIN, decimal DCRMAX, int UserId, int slno, string Operation)
         {
+            SqlConnection Con = null;
             try
             {
                 SqlCommand cmd = new SqlCommand();
-                SqlConnection Con;
                 Con = objComCls.NewConnection();
 
                 cmd.Parameters.AddWithValue("@CCODE", Ccode);
@@ -414,6 +414,10 @@ namespace TALTAREL.Commonclasses
             {
                 return -1;
             }
+            finally
+            {
+                if (Con != null) Con.Dispose();
+            }
         }
 
         /*
@@ -423,10 +427,10 @@ namespace TALTAREL.Commonclasses
         public int RateDiscountProcess(int Ccode, string curr, string group, int status, int state, string tranType,
         int cat, int subcat, string catval, int caltype, int UserId, int slno, string Operation,DataTable DtItems)
         {
+            SqlConnection Con = null;
             try
             {
                 SqlCommand cmd = new SqlCommand();
-                SqlConnection Con;
                 Con = objComCls.NewConnection();
 
                 // The detail rows travel as a single XML string built from DtItems. Rows and
@@ -467,6 +471,10 @@ namespace TALTAREL.Commonclasses
             catch (Exception ex)
             {
                 return -1;
+            }
+            finally
+            {
+                if (Con != null) Con.Dispose();
             }
         }
 
@@ -546,13 +554,13 @@ namespace TALTAREL.Commonclasses
                                         decimal DISC, int MADEBY, string Operation, DataTable DtItems)
         {
 
+            SqlConnection Con = null;
             try
             {
                 // The XML is built before the connection is opened. A failed conversion therefore
                 // returns -1 before NewConnection is called.
                 String xmlString = objComCls.ConvertDataTableToXML(DtItems);
                 SqlCommand cmd = new SqlCommand();
-                SqlConnection Con;
                 Con = objComCls.NewConnection();
                 cmd.CommandType = CommandType.StoredProcedure;
                 cmd.Parameters.AddWithValue("@Operation", Operation);
@@ -591,6 +599,10 @@ namespace TALTAREL.Commonclasses
             catch (Exception ex)
             {
                 return -1;
+            }
+            finally
+            {
+                if (Con != null) Con.Dispose();
             }
         }
         /// <summary>
