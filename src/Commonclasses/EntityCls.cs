@@ -46,10 +46,10 @@ namespace TALTAREL.Commonclasses
         {
             // An exception returns -1, which matches the procedure's "Record Duplicated" code.
             // Both are handled the same way by any caller that only checks the number.
+            SqlConnection cn = null;
             try
             {
                 SqlCommand cmd = new SqlCommand();
-                SqlConnection cn;
                 cn = objComCls.NewConnection();
                 cmd.Parameters.AddWithValue("@EN_CODE", code);
                 cmd.Parameters.AddWithValue("@EN_NAME", brName);
@@ -98,6 +98,11 @@ namespace TALTAREL.Commonclasses
             catch (System.Exception)
             {
                 return -1;
+            }
+            finally
+            {
+                if (cn != null)
+                    cn.Dispose();
             }
         }
 
