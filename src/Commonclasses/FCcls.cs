@@ -60,11 +60,12 @@ namespace TALTAREL.Commonclasses
 
 
         {
+            SqlConnection con = null;
             try
             {
                 string xmlString = objComCls.ConvertDataTableToXML(DtItems);
                 SqlCommand cmd = new SqlCommand();
-                SqlConnection con = objComCls.NewConnection();
+                con = objComCls.NewConnection();
                 cmd.Parameters.AddWithValue("@CCODE", CCODE);
                 cmd.Parameters.AddWithValue("@BrCode", BrCode);
                 cmd.Parameters.AddWithValue("@FCM_REF", REF);
@@ -113,6 +114,8 @@ namespace TALTAREL.Commonclasses
             }
             catch (Exception)
             { return 0; }
+            finally
+            { if (con != null) con.Dispose(); }
         }
 
         public int FcDeleteApprove(int Ccode, Int64 REF, int userID, int Operation)
@@ -205,11 +208,12 @@ namespace TALTAREL.Commonclasses
                                                                               string DlType, decimal FCAmnt, decimal Rate, DateTime ValueDate, decimal MargAdv, int MargType,
                                                                               int Status, string Remark, int UserId, string Operation)
         {
+            SqlConnection con = null;
             try
             {
 
                 SqlCommand cmd = new SqlCommand();
-                SqlConnection con = objComCls.NewConnection();
+                con = objComCls.NewConnection();
                 cmd.Parameters.AddWithValue("@CCODE", CCODE);
                 cmd.Parameters.AddWithValue("@BrCode", BrCode);
                 cmd.Parameters.AddWithValue("@FCDL_REF", REF);
@@ -240,6 +244,8 @@ namespace TALTAREL.Commonclasses
             }
             catch (Exception)
             { return 0; }
+            finally
+            { if (con != null) con.Dispose(); }
         }
 
         public DataTable FCDealSearchPopUp(int Ccode, Int64 RefNo, int CustType, int Customer, string Currency,
