@@ -23,13 +23,15 @@ namespace TALTAREL.Commonclasses
             , string BFNAME, string BMNAME, string BLNAME, string BNAT, int BIDTYP, string BIDREF, string BIDATE, string BEXPDATE
             , string BPH, string BMOB, string BRMRK, decimal SETTAMT, int CEN, int STATUS, int MADEBY, string operation,DataTable DtAgent)
         {
+            SqlCommand sqlComd = null;
+            SqlConnection conn = null;
             try
             {
                 // The agent rows are serialised to XML before anything else happens. If conversion
                 // throws, the method returns 0 without contacting the database.
                 string xmlString = objComCls.ConvertDataTableToXML(DtAgent);
-                SqlCommand sqlComd = new SqlCommand();
-                SqlConnection conn = objComCls.NewConnection();
+                sqlComd = new SqlCommand();
+                conn = objComCls.NewConnection();
                 sqlComd.Parameters.AddWithValue("@CCODE", CCODE);
                 sqlComd.Parameters.AddWithValue("@BrCODE", BrCODE);
                 sqlComd.Parameters.AddWithValue("@IR_REF", irREF);
@@ -85,6 +87,11 @@ namespace TALTAREL.Commonclasses
             catch (Exception)
             {
                 return 0;
+            }
+            finally
+            {
+                if (sqlComd != null) sqlComd.Dispose();
+                if (conn != null) conn.Dispose();
             }
         }
 
