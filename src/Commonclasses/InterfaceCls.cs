@@ -17,13 +17,14 @@ namespace TALTAREL.Commonclasses
         commonclass objComCls = new commonclass();
         public int InterFaceProcess(int Ccode, int InfNo, string InfName, string InfFolder, string InfDes, int UserID, DateTime MadeOn, int Status, string Operation)
         {
+            SqlConnection objcon = null;
             try
             {
                 // This command gets its connection from NewConnection and runs it with
                 // ExecuteNonQuery. ExecuteNonQuery throws unless the connection is already open,
                 // so this method depends on NewConnection returning an open connection.
                 SqlCommand objcmd = new SqlCommand();
-                SqlConnection objcon = objComCls.NewConnection();
+                objcon = objComCls.NewConnection();
                 objcmd.Parameters.AddWithValue("@INF_NO", InfNo);
                 objcmd.Parameters.AddWithValue("@INF_NAME", InfName);
                 objcmd.Parameters.AddWithValue("@INF_FOLDERNM", InfFolder);
@@ -58,6 +59,13 @@ namespace TALTAREL.Commonclasses
             catch (Exception ex)
             {
                  return -1;
+            }
+            finally
+            {
+                if (objcon != null)
+                {
+                    objcon.Dispose();
+                }
             }
         }
         /// <summary>
@@ -163,12 +171,13 @@ namespace TALTAREL.Commonclasses
         #region *********POT POST OFFICE***********
         public int POTProcess(int Ccode, int PotCode, string BnkCode, string PotName, string PotDes, int UserId,int CorBank,int State, string operation)
         {
+            SqlConnection objcon = null;
             try
             {
                 SqlCommand objcmd = new SqlCommand();
                 // As in the other save methods, ExecuteNonQuery needs this connection to be open
                 // when it runs.
-                SqlConnection objcon = objComCls.NewConnection();
+                objcon = objComCls.NewConnection();
                 objcmd.Parameters.AddWithValue("@POT_CODE", PotCode);
                 objcmd.Parameters.AddWithValue("@POT_BCODE", BnkCode);
                 objcmd.Parameters.AddWithValue("@POT_NAME", PotName);
@@ -194,6 +203,13 @@ namespace TALTAREL.Commonclasses
             catch (Exception ex)
             {
                  return -1;
+            }
+            finally
+            {
+                if (objcon != null)
+                {
+                    objcon.Dispose();
+                }
             }
         }
         /// <summary>
@@ -269,10 +285,11 @@ namespace TALTAREL.Commonclasses
         #region *******SOI Sub Post Office***********
         public int SOIProcess(int Ccode, int SOICode, string BnkCode, string SOIName, string SOIDes, int UserId, int CorBank, int State, string operation)
         {
+            SqlConnection objcon = null;
             try
             {
                 SqlCommand objcmd = new SqlCommand();
-                SqlConnection objcon = objComCls.NewConnection();
+                objcon = objComCls.NewConnection();
                 objcmd.Parameters.AddWithValue("@SOI_CODE", SOICode);
                 objcmd.Parameters.AddWithValue("@SOI_BCODE", BnkCode);
                 objcmd.Parameters.AddWithValue("@SOI_NAME", SOIName);
@@ -299,6 +316,13 @@ namespace TALTAREL.Commonclasses
             catch (Exception ex)
             {
                 return -1;
+            }
+            finally
+            {
+                if (objcon != null)
+                {
+                    objcon.Dispose();
+                }
             }
         }
         /// <summary>
@@ -425,10 +449,11 @@ namespace TALTAREL.Commonclasses
         }
         public long ProductProcessNew(int Ccode, int RefNo, string srName, string year, string Entity, int startNo, long Code, string Name, string Currency, string Bank, string ServiceCode, string ServiceName, int DelType, decimal MinAmt, string DestCntry, decimal MaxAmt, string SetCurrency, int CustChrgeType, int BankChargeType, int BackChargeType, decimal CustCharge, decimal BankCharge, decimal BackCharge, string BankAccnt, string EXCHACCNT, int chgPostType, int TransType, int FileGenType, int FileMode, string FileGenPath, int FileLayout, int PostType, int MadeBy, int Status, int State, string Operation, DataTable DtItems, int BenType, int BranchCode, int TRNSTYPEII,int TRNSTYPEIC,int TRNSTYPECI,int TRNSTYPECC,decimal BRANCHSHARE,string CHARGECURR,int CHARGETYPE,decimal CHARGE,string SETTLCURR,string POSTMETHOD,long POSTACC,int preferd,int transmissnmode,int Duration)
         {
+            SqlConnection objcon = null;
             try
             {
                 SqlCommand objcmd = new SqlCommand();
-                SqlConnection objcon = objComCls.NewConnection();
+                objcon = objComCls.NewConnection();
                 // The item table is turned into one XML string and sent as @xmlString. It is
                 // converted before any parameter is added, inside the try, so a failed conversion
                 // also returns -1.
@@ -513,13 +538,21 @@ namespace TALTAREL.Commonclasses
             {
                 return -1;
             }
+            finally
+            {
+                if (objcon != null)
+                {
+                    objcon.Dispose();
+                }
+            }
         }
         public long ProductProcess(int Ccode, int RefNo, string srName, string year, string Entity, int startNo, long Code, string Name, string Currency, string Bank, string ServiceCode, string ServiceName, int DelType, decimal MinAmt, string DestCntry, decimal MaxAmt, string SetCurrency, int CustChrgeType, int BankChargeType, int BackChargeType, decimal CustCharge, decimal BankCharge, decimal BackCharge, string BankAccnt, int chgPostType, int TransType, int FileGenType, int FileMode, int FileGenPath, int FileLayout, int PostType, int MadeBy, int Status, int State, string Operation, DataTable DtItems, int BenType, int BranchCode)
         {
+            SqlConnection objcon = null;
             try
             {
                 SqlCommand objcmd = new SqlCommand();
-                SqlConnection objcon = objComCls.NewConnection();
+                objcon = objComCls.NewConnection();
                 // Same XML conversion as ProductProcessNew. A failed conversion returns -1 before
                 // the command runs.
                 string XMLString = objComCls.ConvertDataTableToXML(DtItems);
@@ -584,6 +617,10 @@ namespace TALTAREL.Commonclasses
             {
                 return -1;
             }
+            finally
+            {
+                if (objcon != null) objcon.Dispose();
+            }
         }
 
         /// <summary>
@@ -633,10 +670,11 @@ namespace TALTAREL.Commonclasses
         #region *********Messages*************
         public int MessageProcess(int Ccode, int MsgCode, string MsgName, string MsgDes, int UserId, string operation)
         {
+            SqlConnection objcon = null;
             try
             {
                 SqlCommand objcmd = new SqlCommand();
-                SqlConnection objcon = objComCls.NewConnection();
+                objcon = objComCls.NewConnection();
                 objcmd.Parameters.AddWithValue("@MSG_CODE", MsgCode);
                 objcmd.Parameters.AddWithValue("@MSG_NAME", MsgName);
                 objcmd.Parameters.AddWithValue("@MSG_DESC", MsgDes);
@@ -660,6 +698,13 @@ namespace TALTAREL.Commonclasses
             catch (Exception ex)
             {
                  return -1;
+            }
+            finally
+            {
+                if (objcon != null)
+                {
+                    objcon.Dispose();
+                }
             }
         }
         /// <summary>
@@ -746,10 +791,11 @@ namespace TALTAREL.Commonclasses
         }
         public int ClientProcess(int Ccode, int RefNo, string srName, string year, string Entity, int startNo, int ClintNo, string ClintName, string ClintAddr, string ClintContact, int UserId, string Nationality, int IdType, string IdRef, string Mobile, string Operation)
         {
+            SqlConnection objcon = null;
             try
             {
                 SqlCommand objcmd = new SqlCommand();
-                SqlConnection objcon = objComCls.NewConnection();
+                objcon = objComCls.NewConnection();
                 // Numbering inputs, the same set the product and deal saves send. They must stay
                 // in step with what the procedure expects.
                 objcmd.Parameters.AddWithValue("@Ref", RefNo);
@@ -785,6 +831,13 @@ namespace TALTAREL.Commonclasses
             catch (Exception ex)
             {
                  return -1;
+            }
+            finally
+            {
+                if (objcon != null)
+                {
+                    objcon.Dispose();
+                }
             }
         }
         /// <summary>
@@ -856,10 +909,11 @@ namespace TALTAREL.Commonclasses
         /// </summary>
         public long TTDealProcess(int CCODE, int RefNo, string srName, string year, string Entity, int startNo, long TTNO, DateTime TTDate, string TTType, int TTDLAgent, string TTDLCurrency, Decimal TTDLAmount, string SettCurrency, Decimal DealRate, string TTOpeartor, Decimal SettAmount, string BC, Decimal LCRate, Decimal LCAmount, long SettAgent, Decimal AvailAmount, DateTime ValueDate, string Remark, int Status, int UserId, string DelRemark, string setlmentRmrk, int Dealticketnumber, int Insert, int Delete, string Operation)
         {
+            SqlConnection objcon = null;
             try
             {
                 SqlCommand objcmd = new SqlCommand();
-                SqlConnection objcon = objComCls.NewConnection();
+                objcon = objComCls.NewConnection();
                 objcmd.Parameters.AddWithValue("@Ref", RefNo);
                 objcmd.Parameters.AddWithValue("@Nme", srName);
                 objcmd.Parameters.AddWithValue("@Yr", year);
@@ -908,6 +962,13 @@ namespace TALTAREL.Commonclasses
             {
                 return -1;
             }
+            finally
+            {
+                if (objcon != null)
+                {
+                    objcon.Dispose();
+                }
+            }
         }
         /// <summary>
         /// Returns one deal by company and reference, or null on failure.
@@ -955,10 +1016,11 @@ namespace TALTAREL.Commonclasses
         /// </summary>
         public long BranchDealProcess(int CCODE, int RefNo, string srName, string year, string Entity, int startNo, long TTDLNO, DateTime TTDLDate, DateTime ValueDate, string TTDLCurrency, Decimal TTDLAmount, Decimal IntBrRate, char TTDLOpeartor, Decimal MinSellRate, Decimal NormalRate, Decimal DealRate, Decimal AvailableAmt, Decimal AGDLRate, int DLRef, string Remark, int Status, int UserId, int AgentCode,int Type,string HoRemark,string Operation)
         {
+            SqlConnection objcon = null;
             try
             {
                 SqlCommand objcmd = new SqlCommand();
-                SqlConnection objcon = objComCls.NewConnection();
+                objcon = objComCls.NewConnection();
                 objcmd.Parameters.AddWithValue("@Ref", RefNo);
                 objcmd.Parameters.AddWithValue("@Nme", srName);
                 objcmd.Parameters.AddWithValue("@Yr", year);
@@ -1001,6 +1063,13 @@ namespace TALTAREL.Commonclasses
             catch (Exception ex)
             {
                 return -1;
+            }
+            finally
+            {
+                if (objcon != null)
+                {
+                    objcon.Dispose();
+                }
             }
         }
         /// <summary>
@@ -1173,10 +1242,11 @@ namespace TALTAREL.Commonclasses
                             string TYPLIMIT, DateTime DOFORG, string PURPOSE, DateTime DOFEXP,
                             decimal SECURITY, int STATUS, int Userid,int Opr)
         {
+            SqlConnection objcon = null;
             try
             {
                 SqlCommand objcmd = new SqlCommand();
-                SqlConnection objcon = objComCls.NewConnection();
+                objcon = objComCls.NewConnection();
                 objcmd.Parameters.AddWithValue("@CCODE ", CCODE);
                 objcmd.Parameters.AddWithValue("@SLNO", SLNO);
                 objcmd.Parameters.AddWithValue("@NAMELOC", NAMELOC);
@@ -1207,6 +1277,10 @@ namespace TALTAREL.Commonclasses
             catch (Exception ex)
             {
                   return -1;
+            }
+            finally
+            {
+                if (objcon != null) objcon.Dispose();
             }
         }
 
@@ -1251,10 +1325,11 @@ namespace TALTAREL.Commonclasses
             int ISSBANK, string BENE, decimal AMT, string PURPOSE, decimal SECURITY,
             int STATUS, int UserId, int Opr)
         {
+            SqlConnection objcon = null;
             try
             {
                 SqlCommand objcmd = new SqlCommand();
-                SqlConnection objcon = objComCls.NewConnection();
+                objcon = objComCls.NewConnection();
                 objcmd.Parameters.AddWithValue("@CCODE ", CCODE);
                 objcmd.Parameters.AddWithValue("@SLNO", SLNO);
                 objcmd.Parameters.AddWithValue("@LOG", LOG);
@@ -1283,6 +1358,10 @@ namespace TALTAREL.Commonclasses
             catch (Exception ex)
             {
                   return -1;
+            }
+            finally
+            {
+                if (objcon != null) objcon.Dispose();
             }
         }
 
@@ -1314,10 +1393,11 @@ namespace TALTAREL.Commonclasses
         public long CCMasterinsertOperations(int CCODE, int BrCode, string Name, int BANK, decimal BankCOM,
             decimal OurCOM, decimal TotalCOM, int UserId)
         {
+            SqlConnection objcon = null;
             try
             {
                 SqlCommand objcmd = new SqlCommand();
-                SqlConnection objcon = objComCls.NewConnection();
+                objcon = objComCls.NewConnection();
                 objcmd.Parameters.AddWithValue("@CCODE ", CCODE);
                 objcmd.Parameters.AddWithValue("@BrCode ", BrCode);
                 objcmd.Parameters.AddWithValue("@CCM_NAME", Name);
@@ -1342,6 +1422,10 @@ namespace TALTAREL.Commonclasses
             catch (Exception ex)
             {
                  return -1;
+            }
+            finally
+            {
+                if (objcon != null) objcon.Dispose();
             }
         }
 
@@ -1471,10 +1555,11 @@ namespace TALTAREL.Commonclasses
         public int BIAProcess(int CCODE, int SLNO, string NAME, string ADD, string TYPOFUNT,
             DateTime DOFOP, string OWNDET, string FUN, string LICAPPBY, int STATUS, int MADEBY, int Opr)
         {
+            SqlConnection objcon = null;
             try
             {
                 SqlCommand objcmd = new SqlCommand();
-                SqlConnection objcon = objComCls.NewConnection();
+                objcon = objComCls.NewConnection();
                 objcmd.Parameters.AddWithValue("@CCODE ", CCODE);
                 objcmd.Parameters.AddWithValue("@SLNO", SLNO);
                 objcmd.Parameters.AddWithValue("@NAME", NAME);
@@ -1506,6 +1591,10 @@ namespace TALTAREL.Commonclasses
             {
                  return -1;
             }
+            finally
+            {
+                if (objcon != null) objcon.Dispose();
+            }
         }
 
 
@@ -1536,10 +1625,11 @@ namespace TALTAREL.Commonclasses
             int VALIDYR, string HNAME, string NATION, string IDDET, decimal AMT, decimal BCOMM, decimal OCOMM,
             decimal Total, string REMARKS, int STATUS, int UserId, string operaton, int CCODE, int BrCode, string ECARDNO)
         {
+            SqlConnection objcon = null;
             try
             {
                 SqlCommand objcmd = new SqlCommand();
-                SqlConnection objcon = objComCls.NewConnection();
+                objcon = objComCls.NewConnection();
                 objcmd.Parameters.AddWithValue("@CCODE", CCODE);
                 objcmd.Parameters.AddWithValue("@BrCode", BrCode);
                 objcmd.Parameters.AddWithValue("@PACC_REF", REF);
@@ -1581,6 +1671,13 @@ namespace TALTAREL.Commonclasses
             catch (Exception ex)
             {
                  return -1;
+            }
+            finally
+            {
+                if (objcon != null)
+                {
+                    objcon.Dispose();
+                }
             }
         }
 
