@@ -108,10 +108,11 @@ namespace TALTAREL.Commonclasses
         /// </summary>
         public Int64 OTProcessUpdateRefundStatus(Int64 CCODE, Int64 TRANSREFNO, int REFUNDSTATUS, string COMMENTS, int MODIBY)
         {
+            SqlConnection SqlConn = null;
             try
             {
                 SqlCommand cmd1 = new SqlCommand();
-                SqlConnection SqlConn = objComCls.NewConnection();
+                SqlConn = objComCls.NewConnection();
                 cmd1.Connection = SqlConn;
                 cmd1.Parameters.AddWithValue("@RM_CCODE", CCODE);
                 cmd1.Parameters.AddWithValue("@RM_TRANSREFNO", TRANSREFNO);
@@ -130,6 +131,10 @@ namespace TALTAREL.Commonclasses
             {
                 return -1;
             }
+            finally
+            {
+                if (SqlConn != null) SqlConn.Dispose();
+            }
 
         }
         /// <summary>
@@ -138,10 +143,11 @@ namespace TALTAREL.Commonclasses
         /// </summary>
         public Int64 OTProcessUpdateStatus(Int64 CCODE, Int64 TRANSREFNO, int STATUS, string COMMENTS, int MODIBY)
         {
+            SqlConnection SqlConn = null;
             try
             {
                  SqlCommand cmd1 = new SqlCommand();
-                 SqlConnection SqlConn = objComCls.NewConnection();
+                 SqlConn = objComCls.NewConnection();
                  cmd1.Connection = SqlConn;
                  cmd1.Parameters.AddWithValue("@RM_CCODE", CCODE);
                  cmd1.Parameters.AddWithValue("@RM_TRANSREFNO",TRANSREFNO);
@@ -159,6 +165,10 @@ namespace TALTAREL.Commonclasses
             catch (Exception)
             {
                 return -1;
+            }
+            finally
+            {
+                if (SqlConn != null) SqlConn.Dispose();
             }
 
         }
@@ -466,6 +476,7 @@ namespace TALTAREL.Commonclasses
 
         public Int64 POProcess(int CCODE, Int64 PORefNo, string Currency, Int64 Product, int Bank, decimal Amount, string Remark, int Status, int UserId, int BranchCode, DataTable DtItems, string Operation)
         {
+            SqlConnection SqlConn = null;
             try
             {
                 // This XML is the only channel for the transfer rows. The procedure reads them
@@ -473,7 +484,7 @@ namespace TALTAREL.Commonclasses
                 string XMLstring = objComCls.ConvertDataTableToXML(DtItems);
                 SqlCommand cmd = new SqlCommand();
 
-                SqlConnection SqlConn = objComCls.NewConnection();
+                SqlConn = objComCls.NewConnection();
                 cmd.Parameters.AddWithValue("@CCODE", CCODE);
                 cmd.Parameters.AddWithValue("@POM_REF", PORefNo);
                 cmd.Parameters.AddWithValue("@POM_BANK", Bank);
@@ -504,6 +515,10 @@ namespace TALTAREL.Commonclasses
             catch (Exception)
             {
                 return -1;
+            }
+            finally
+            {
+                if (SqlConn != null) SqlConn.Dispose();
             }
         }
 
@@ -1775,11 +1790,12 @@ namespace TALTAREL.Commonclasses
 
         public Int64 Insert_OVERSOLD(Int32 Ccode, Int32 RefNo, String srName, String year, String Entity, Int32 startNo,Int32 UserID, DataTable DtItems)
         {
+            SqlConnection SqlConn = null;
             try
             {
                 string XMLstring = objComCls.ConvertDataTableToXML(DtItems);
                 SqlCommand cmd = new SqlCommand();
-                SqlConnection SqlConn = objComCls.NewConnection();
+                SqlConn = objComCls.NewConnection();
                 cmd.Parameters.AddWithValue("@Ref", RefNo);
                 cmd.Parameters.AddWithValue("@Nme", srName);
                 cmd.Parameters.AddWithValue("@Yr", year);
@@ -1804,6 +1820,10 @@ namespace TALTAREL.Commonclasses
             catch (Exception )
             {
                 return -1;
+            }
+            finally
+            {
+                if (SqlConn != null) SqlConn.Dispose();
             }
         }
 
@@ -1851,10 +1871,11 @@ namespace TALTAREL.Commonclasses
         /// </summary>
         public void  UPDATE_OVERSOLD(int Ccode,int Status, Int64 RefNo)
         {
+            SqlConnection SqlConn = null;
             try
             {
                 SqlCommand cmd1 = new SqlCommand();
-                SqlConnection SqlConn = objComCls.NewConnection();
+                SqlConn = objComCls.NewConnection();
                 cmd1.Parameters.AddWithValue("@CCODE", Ccode);
                 cmd1.Parameters.AddWithValue("@STATUS", Status);
                 cmd1.Parameters.AddWithValue("@REFNO", RefNo);
@@ -1868,6 +1889,10 @@ namespace TALTAREL.Commonclasses
                 // Rethrows with the original stack trace. Unlike the other methods, there is no
                 // sentinel result.
                 throw;
+            }
+            finally
+            {
+                if (SqlConn != null) SqlConn.Dispose();
             }
         }
 
