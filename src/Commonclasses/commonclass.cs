@@ -9,6 +9,7 @@ using System.Data.SqlClient;
 using System.IO;
 using System.Net.Mail;
 using System.Runtime.Remoting.Messaging;
+using System.Security;
 using System.Text;
 using System.Xml;
 
@@ -540,10 +541,10 @@ namespace TALTAREL.Commonclasses
             {
                 string strEmailbody = ReadFileFromPath("OnlineActivation");
 
-                strEmailbody = strEmailbody.Replace("{0}", Name);
+                strEmailbody = strEmailbody.Replace("{0}", SecurityElement.Escape(Name));
                 strEmailbody = strEmailbody.Replace("{1}", "Thanks for registering BRIGHTWAY. You can access our online application using below credential.");
-                strEmailbody = strEmailbody.Replace("{2}", toEmail);
-                strEmailbody = strEmailbody.Replace("{3}", Message);
+                strEmailbody = strEmailbody.Replace("{2}", SecurityElement.Escape(toEmail));
+                strEmailbody = strEmailbody.Replace("{3}", SecurityElement.Escape(Message));
 
                 return strEmailbody;
             }
@@ -551,10 +552,10 @@ namespace TALTAREL.Commonclasses
             {
                 string strEmailbody = ReadFileFromPath("MobileActivation");
 
-                strEmailbody = strEmailbody.Replace("{0}", Name);
+                strEmailbody = strEmailbody.Replace("{0}", SecurityElement.Escape(Name));
                 strEmailbody = strEmailbody.Replace("{1}", "Thanks for using the Mobile App for BRIGHTWAY , Your Login Credential are");
-                strEmailbody = strEmailbody.Replace("{2}", toEmail);
-                strEmailbody = strEmailbody.Replace("{3}", Message);
+                strEmailbody = strEmailbody.Replace("{2}", SecurityElement.Escape(toEmail));
+                strEmailbody = strEmailbody.Replace("{3}", SecurityElement.Escape(Message));
                 
 
                 return strEmailbody;
@@ -563,10 +564,10 @@ namespace TALTAREL.Commonclasses
             {
                 string strEmailbody = ReadFileFromPath("OnlineMobile");
 
-                strEmailbody = strEmailbody.Replace("{0}", Name);
+                strEmailbody = strEmailbody.Replace("{0}", SecurityElement.Escape(Name));
                 strEmailbody = strEmailbody.Replace("{1}", "Thanks for registering BRIGHTWAY. You can access our online application using below credential.");
-                strEmailbody = strEmailbody.Replace("{2}", toEmail);
-                strEmailbody = strEmailbody.Replace("{3}", Message);
+                strEmailbody = strEmailbody.Replace("{2}", SecurityElement.Escape(toEmail));
+                strEmailbody = strEmailbody.Replace("{3}", SecurityElement.Escape(Message));
 
 
                 return strEmailbody;
@@ -575,8 +576,8 @@ namespace TALTAREL.Commonclasses
             {
                 string strEmailbody = ReadFileFromPath("ForgetPassword");
 
-                strEmailbody = strEmailbody.Replace("{0}", Name);
-                strEmailbody = strEmailbody.Replace("{1}", Message);
+                strEmailbody = strEmailbody.Replace("{0}", SecurityElement.Escape(Name));
+                strEmailbody = strEmailbody.Replace("{1}", SecurityElement.Escape(Message));
 
                 return strEmailbody;
             }
@@ -639,12 +640,16 @@ namespace TALTAREL.Commonclasses
             DataSet xmlDs = new DataSet();
             // The filled-in template is parsed as XML. Its first table's first row must have
             // "subject" and "Message" columns. Name, message and address are substituted
-            // unescaped, so characters that are special in XML change how the template parses.
+            // XML-escaped, so they are read back as plain text.
             xmlDs.ReadXml(StrRdr);
             MobMail objMail = new MobMail();
             MobMailFactory objFactory1 = new MobMailFactory();
             SqlConnection _connection = null;
             _connection = objMobile_TORNENO_DAL.openConnection(_connection);
+            if (_connection != null)
+            {
+                _connection.Close();
+            }
             objMail.To.Add(new System.Net.Mail.MailAddress(toEmail, Name));
 
             MobMailFactory objFactory = new MobMailFactory();
