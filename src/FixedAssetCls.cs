@@ -70,12 +70,13 @@ namespace TALTAREL
         /// </summary>
         public long FixedAssetmasterProces( int CCODE,int BrCode, int UserId,long FANO, string GroupCde, string Name, string Location, DateTime PurchaseDt, decimal PurchaseVal, DateTime DepreStrtDt, int DepType, decimal DeprePercent, decimal DepreTillAmt, DateTime DepreTillDt, decimal BookVal, long DrAcc, long CrAcc, int AssetStatus, string Remarks, int Status,long SaleRef,decimal SaleAmt,int Operation)
         {
+            SqlConnection conn = null;
             try
             {
                 SqlCommand sqlComd = new SqlCommand();
                 // The connection comes from the helper and is attached to the command below.
                 // Unlike the SpDtTbl path, this method runs the command itself.
-                SqlConnection conn = objComCls.NewConnection();
+                conn = objComCls.NewConnection();
                 sqlComd.Parameters.AddWithValue("@FAM_CCODE", CCODE);
                 sqlComd.Parameters.AddWithValue("@FAM_ENT", BrCode);
                 sqlComd.Parameters.AddWithValue("@FAM_FANO", FANO);
@@ -127,6 +128,10 @@ namespace TALTAREL
             catch (Exception)
             {
                 return -1;
+            }
+            finally
+            {
+                if (conn != null) conn.Dispose();
             }
         }
 
@@ -235,10 +240,11 @@ namespace TALTAREL
         /// </summary>
         public long FAJVprocess(int CCODE, int Brcode, long RefNo, int SOURCE, DateTime DATE, int UserID, int STATUS, int Operation, DataTable DtItems)
         {
+            SqlConnection conn = null;
             try
             {
                 SqlCommand sqlComd = new SqlCommand();
-                SqlConnection conn = objComCls.NewConnection();
+                conn = objComCls.NewConnection();
                 // The line items travel as a single XML string instead of one call per row. The
                 // procedure shreds the XML, so the column names in DtItems must be the ones it
                 // expects.
@@ -272,6 +278,10 @@ namespace TALTAREL
             catch (Exception)
             {
                 return -1;
+            }
+            finally
+            {
+                if (conn != null) conn.Dispose();
             }
         }
 
@@ -380,10 +390,11 @@ namespace TALTAREL
         /// </summary>
         public long FAWriteOffProcess(int CCODE, int BrCode, long RefNo, DateTime FAWOdate, int FamStatus, int FAWoNo, long CRACC, decimal AMT, long DRACC, string RMRK, int STATUS, int ASTATUS, int MADEBY, int Operation)
         {
+            SqlConnection conn = null;
             try
             {
                 SqlCommand sqlComd = new SqlCommand();
-                SqlConnection conn = objComCls.NewConnection();
+                conn = objComCls.NewConnection();
                 sqlComd.Parameters.AddWithValue("@CCODE", CCODE);
                 sqlComd.Parameters.AddWithValue("@BRCODE", BrCode);
                 sqlComd.Parameters.AddWithValue("@FAWOF_REF", RefNo);
@@ -418,6 +429,10 @@ namespace TALTAREL
             catch (Exception)
             {
                 return -1;
+            }
+            finally
+            {
+                if (conn != null) conn.Dispose();
             }
         }
 
@@ -484,10 +499,11 @@ namespace TALTAREL
         /// </summary>
         public long FASaleProcess(int CCODE, int BrCode, long RefNo, DateTime DATE, int NO, long CRACC, decimal AMT, int PTYP, long DRACC, string RMRK, int STATUS, int MADEBY, int FAM_STATUS, int FAM_ASTATUS, int Operation)
         {
+            SqlConnection conn = null;
             try
             {
                 SqlCommand sqlComd = new SqlCommand();
-                SqlConnection conn = objComCls.NewConnection();
+                conn = objComCls.NewConnection();
                 sqlComd.Parameters.AddWithValue("@CCODE", CCODE);
                 sqlComd.Parameters.AddWithValue("@BrCode", BrCode);
                 sqlComd.Parameters.AddWithValue("@FASAL_REF", RefNo);
@@ -520,6 +536,10 @@ namespace TALTAREL
             catch (Exception)
             {
                 return -1;
+            }
+            finally
+            {
+                if (conn != null) conn.Dispose();
             }
         }
 
