@@ -96,12 +96,22 @@ namespace TALTAREL.MobHelper
             MobMailFactory mailFactory = new MobMailFactory();
             SqlConnection connection = null;
             connection = mobileObj.openConnection(connection);
+            try
+            {
             objMail.To.Add(new System.Net.Mail.MailAddress(toEmail,Name));
             MobMailFactory objMailFactory = new MobMailFactory();
             objMail.Subject = theDataSet.Tables[0].Rows[0]["subject"].ToString();
             objMail.Body = theDataSet.Tables[0].Rows[0]["Message"].ToString();
             objMail.Priority = System.Net.Mail.MailPriority.Normal;            
             objMailFactory.SendEmail(objMail);
+            }
+            finally
+            {
+                if (connection != null)
+                {
+                    connection.Dispose();
+                }
+            }
         }
 
         public bool SendMail(string toEmail, string Name, string otp, string fromMethod,string mesg)
