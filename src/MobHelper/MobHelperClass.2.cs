@@ -333,7 +333,10 @@ namespace TALTAREL.MobHelper
             mlog.tableName = "PBC143MUSR";
             mlog.serviceName = "AuthenticateUserChangePwd";
 
-            mlog.reqValue = Newtonsoft.Json.JsonConvert.SerializeObject(objUser);
+            Newtonsoft.Json.Linq.JObject reqLog = Newtonsoft.Json.Linq.JObject.FromObject(objUser);
+            reqLog.Remove("Passwrd");
+            reqLog.Remove("OldPwd");
+            mlog.reqValue = reqLog.ToString(Newtonsoft.Json.Formatting.None);
             mlog.resValue = Newtonsoft.Json.JsonConvert.SerializeObject(objRespPwd);
             mlog.deviceID = Convert.ToString(objUser.DeviceId);
             if (Convert.ToString(objUser.customerID) != string.Empty)
@@ -475,7 +478,7 @@ namespace TALTAREL.MobHelper
             bool flag = VerifySignatureForCustomerChangeRedeem(Convert.ToString(ChangeCustomerLoyaltyStatus.signature), Convert.ToString(ChangeCustomerLoyaltyStatus.dateStamp), Convert.ToString(ChangeCustomerLoyaltyStatus.serviceName), Convert.ToString(ChangeCustomerLoyaltyStatus.companyCode), Convert.ToString(ChangeCustomerLoyaltyStatus.deviceId));
             if (flag == true)
             {
-                updateCustomerLoyalityStatusResponse.ApiResponse = GetApiResponse(1, "SUCCESS", "cancel  Succesfully");
+                updateCustomerLoyalityStatusResponse.ApiResponse = GetApiResponse(2, "FAILURE", "cancel failed");
                 System.Data.DataTable dt = logic.UpdateCustomerLoyaltyStatus(ChangeCustomerLoyaltyStatus);
                 updateCustomerLoyalityStatusResponse.latestDataFetchTime = DateTime.UtcNow.Date.ToString();
                 if (dt != null && dt.Rows.Count > 0)
@@ -644,19 +647,15 @@ namespace TALTAREL.MobHelper
                 TALTAREL.AppClasses.AppLog.TraceError("Receipt Download Result", "dtReceipt:" + objStrArray);
                 objReceipt.DtValues = objStrArray;
 
-                var r = new Random();
-                int randomNumber = 4;
-                int start = 1;
-                int end = 20;
-                int p = 0;
-                for (int i = 0; i < randomNumber; i++)
+                byte[] tokenBytes = new byte[16];
+                using (var rng = RandomNumberGenerator.Create())
                 {
-                    p = r.Next(start, end);
+                    rng.GetBytes(tokenBytes);
                 }
-
-                objReceipt.Pdfname = p + TransReceipt.transrefno + ".pdf";
+                string token = BitConverter.ToString(tokenBytes).Replace("-", "");
+                objReceipt.Pdfname = token + TransReceipt.transrefno + ".pdf";
                 TALTAREL.AppClasses.AppLog.TraceError("Receipt Download", "Pdfname:" + objReceipt.Pdfname);
-                objReceipt.Pdflinkname = System.Configuration.ConfigurationManager.AppSettings["ReceiptDownload"].ToString() + p + TransReceipt.transrefno + ".pdf";
+                objReceipt.Pdflinkname = System.Configuration.ConfigurationManager.AppSettings["ReceiptDownload"].ToString() + token + TransReceipt.transrefno + ".pdf";
                 objReceipt.ApiResponse = GetApiResponse(1, "SUCCESS", "Details fetched Succesfully");
                 TALTAREL.AppClasses.AppLog.TraceError("Receipt Download", "Pdfname:" + objReceipt.Pdfname + " Pdflinkname:" + objReceipt.Pdflinkname);
 
