@@ -30,6 +30,7 @@ namespace SOLVIDEX
 
         public Int64 CRMOperations(int CCODE, int BR, string Operation, Int64 CMPLM_REF, DateTime CMPLM_DT, int CMPL_EN, int CMPL_TRTYP, Int64 CMPL_TRREF, string CMPL_REMARKS, string CMPL_Header, int CMPLD_MADEBY, DataSet DsItems, long CMPL_CusCode)
         {
+            SqlConnection con = null;
             try
             {
                 DataTable dt1 = DsItems.Tables["table1"];
@@ -37,7 +38,7 @@ namespace SOLVIDEX
                 string xmlString1 = objComCls.ConvertDataTableToXML(dt1);
                 string xmlString2 = objComCls.ConvertDataTableToXML(dt2);
                 SqlCommand cmd = new SqlCommand();
-                SqlConnection con = objComCls.NewConnection();
+                con = objComCls.NewConnection();
                 cmd.CommandType = CommandType.StoredProcedure;
                 cmd.Parameters.AddWithValue("@Operation", Operation);
                 cmd.Parameters.AddWithValue("@CMPLM_REF", CMPLM_REF);
@@ -65,6 +66,10 @@ namespace SOLVIDEX
             }
             catch (Exception)
             { return -1; }
+            finally
+            {
+                if (con != null) con.Dispose();
+            }
         }
 
         public DataSet FetchCRM(long REF, long TRANSREF, int CCODE)
