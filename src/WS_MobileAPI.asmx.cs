@@ -304,6 +304,7 @@ namespace TALTAREL
             catch (Exception ex)
             {
                 AppLog.TraceService("MObileAPISecondServiceErrorLog", " ActivateUserAccount-Internals 2 nd service" + Convert.ToString(ex.ToString()));
+                response.ApiResponse = mobhelper.GetApiResponse(Constants.FAILURE_CODE, Constants.FAILURE_MESSAGE, ex.Message);
             }
             GC.Collect();
             return response;
@@ -330,6 +331,7 @@ namespace TALTAREL
             catch (Exception ex)
             {
                 AppLog.TraceService("MObileAPISecondServiceErrorLog", " FetchDeviceId-Internals 2 nd service" + Convert.ToString(ex.ToString()));
+                response.ApiResponse = mobhelper.GetApiResponse(Constants.FAILURE_CODE, Constants.FAILURE_MESSAGE, ex.Message);
             }
             GC.Collect();
             return response;
@@ -1324,8 +1326,9 @@ namespace TALTAREL
                     response = mobhelper.PreRegistration(PreRegistrationData);
                 }
             }
-            catch(Exception)
+            catch(Exception ex)
             {
+                response.ApiResponse = mobhelper.GetApiResponse(Constants.FAILURE_CODE, Constants.FAILURE_MESSAGE, ex.Message);
               
             }
             GC.Collect();
@@ -1480,8 +1483,9 @@ namespace TALTAREL
                     response = mobhelper.CustCardDetails(CustCardData);
                 }
             }
-            catch(Exception)
+            catch(Exception ex)
             {
+                response.ApiResponse = mobhelper.GetApiResponse(Constants.FAILURE_CODE, Constants.FAILURE_MESSAGE, ex.Message);
                
             }
             GC.Collect();
@@ -1502,8 +1506,9 @@ namespace TALTAREL
                     response = mobhelper.TxnSucessDetails(TxnSucessData);
                 }
             }
-            catch(Exception)
+            catch(Exception ex)
             {
+                response.ApiResponse = mobhelper.GetApiResponse(Constants.FAILURE_CODE, Constants.FAILURE_MESSAGE, ex.Message);
               
             }
             GC.Collect();
@@ -1677,6 +1682,7 @@ namespace TALTAREL
             catch (Exception ex)
             {
                 AppLog.TraceService("MObileAPISecondServiceErrorLog", " ActivateUserAccount-Internals 2 nd service" + Convert.ToString(ex.ToString()));
+                response.ApiResponse = mobhelper.GetApiResponse(Constants.FAILURE_CODE, Constants.FAILURE_MESSAGE, ex.Message);
             }
             GC.Collect();
             return response;
@@ -1697,8 +1703,9 @@ namespace TALTAREL
                 }
             }
 
-            catch (Exception)
+            catch (Exception ex)
             {
+                response.ApiResponse = mobhelper.GetApiResponse(Constants.FAILURE_CODE, Constants.FAILURE_MESSAGE, ex.Message);
 
             }
             GC.Collect();
