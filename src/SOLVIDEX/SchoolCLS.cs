@@ -73,6 +73,7 @@ namespace SOLVIDEX
 
         public Int64 ScholFeeProcess(Int32 CCODE, Int32 BRcde, Int64 SCF_SCHOOLCODE, Int32 SCF_STATUS, Int32 SCF_STATE, Int32 SCF_ACADYEAR, string SCF_REMARK, Int32 SCF_MADEBY, DataTable DtItems, string Operation)
         {
+            SqlConnection con = null;
             try
             {
                // The line items go to the procedure as a single XML string in @xmlString, not as a
@@ -80,7 +81,7 @@ namespace SOLVIDEX
                // returns for it.
                string x = objComCls.ConvertDataTableToXML(DtItems);
                 SqlCommand cmd = new SqlCommand();
-                SqlConnection con = objComCls.NewConnection();
+                con = objComCls.NewConnection();
                 cmd.Parameters.AddWithValue("@CCODE", CCODE);
                 cmd.Parameters.AddWithValue("@BRcde", BRcde);
                 cmd.Parameters.AddWithValue("@SCF_SCHOOLCODE", SCF_SCHOOLCODE);
@@ -99,8 +100,7 @@ namespace SOLVIDEX
                 cmd.CommandText = "SP_PBC956_SchoolFee";
                 cmd.Connection = con;
                 // The procedure runs on the connection from NewConnection, so that connection has
-                // to be open by now; the command is never disposed here and the connection is
-                // never closed by this method.
+                // to be open by now. The finally block closes it.
                 cmd.ExecuteNonQuery();
                 // Reads the output back as text and parses it. A DBNull output becomes an empty
                 // string, Convert.ToInt64 throws on it, and the catch turns that into -1.
@@ -109,6 +109,10 @@ namespace SOLVIDEX
             }
 
             catch (Exception le) { return -1; }
+            finally
+            {
+                if (con != null) con.Dispose();
+            }
         }
 
        /// <summary>
@@ -167,13 +171,14 @@ namespace SOLVIDEX
                                               Int32 State, Int64 ParentID, Int32 CustID, Int32 ApplfeeStrct, Int32 ApplyfeeType, Int32 AnnualfeeCheck, Int32 fromMonth, Int32 ToMonth,
                                               Decimal TotalAmount, string Remarks, Int32 UserID, string Operation, DataTable DtItems, string Nationality, Int32 IDtype, string IdNo, string MobileNo)
         {
+            SqlConnection con = null;
             try
             {
                 // Payment line items are serialized to XML the same way as in ScholFeeProcess, and
                 // the procedure receives them in @xmlString.
                 string x = objComCls.ConvertDataTableToXML(DtItems);
                 SqlCommand cmd = new SqlCommand();
-                SqlConnection con = objComCls.NewConnection();
+                con = objComCls.NewConnection();
                 cmd.Parameters.AddWithValue("@Ref", RefNo);
                 cmd.Parameters.AddWithValue("@Nme", srName);
                 cmd.Parameters.AddWithValue("@Yr", year);
@@ -214,6 +219,10 @@ namespace SOLVIDEX
                 return newno;
             }
             catch (Exception le) { return -1; }
+            finally
+            {
+                if (con != null) con.Dispose();
+            }
         }
 
         /// <summary>
@@ -298,10 +307,11 @@ namespace SOLVIDEX
                                             string Remarks, Int32 UserId, Int32 STATUS, Int32 STATE, string Operation,string BranchCode, Int32 RefNo, string srName, string year, string Entity,
                                              Int32 Monthly ,Int32 Quarterly, Int32 HalfYearly, Int32 Annualy,Int32 OnlyAnuly, Int32 Periodic)
         {
+            SqlConnection con = null;
             try
             {
                 SqlCommand cmd = new SqlCommand();
-                SqlConnection con = objComCls.NewConnection();
+                con = objComCls.NewConnection();
                 cmd.Parameters.AddWithValue("@CCODE", Ccode);
                 cmd.Parameters.AddWithValue("@SCL_REF", RegNo);
                 cmd.Parameters.AddWithValue("@SCL_NAME", Name);
@@ -363,6 +373,10 @@ namespace SOLVIDEX
                 return newno;
             }
             catch (Exception le) { return -1; }
+            finally
+            {
+                if (con != null) con.Dispose();
+            }
         }
         /// <summary>
         /// Returns all result sets for one school's master and fee details.
@@ -417,13 +431,14 @@ namespace SOLVIDEX
         }
         public Int32 Insert_FeeSettlement(Int32 Ccode, Int32 RefNo, string srName, string year, string Entity, Int32 startNo, Int32 PageRefNo, DateTime Date, Int32 status, Int32 State, Int64 SchoolCode, decimal TotalFee, Int32 SettlmtMode, Int64 BankCode, Int32 Cheque, DateTime ChequeDate, string AccName, string AccNo, string Accbank, string AccBranch, string remarks, Int32 Userid, string Operation, DataTable DtItems)
         {
+            SqlConnection con = null;
             try
             {
                 // Settlement line items are serialized to XML and passed in @xmlString, like the
                 // other insert methods.
                 string x = objComCls.ConvertDataTableToXML(DtItems);
                 SqlCommand cmd = new SqlCommand();
-                SqlConnection con = objComCls.NewConnection();
+                con = objComCls.NewConnection();
                 cmd.Parameters.AddWithValue("@Ref", RefNo);
                 cmd.Parameters.AddWithValue("@Nme", srName);
                 cmd.Parameters.AddWithValue("@Yr", year);
@@ -459,6 +474,10 @@ namespace SOLVIDEX
                 return newno;
             }
             catch (Exception le) { return -1; }
+            finally
+            {
+                if (con != null) con.Dispose();
+            }
         }
         /// <summary>
         /// Returns all result sets for one settlement reference.
