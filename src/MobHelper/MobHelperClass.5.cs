@@ -3,6 +3,7 @@ using System;
 using System.Configuration;
 using System.Linq;
 using System.Web;
+using System.Security;
 using System.Security.Cryptography;
 using System.Data.SqlClient;
 using System.Data.Odbc;
@@ -861,9 +862,9 @@ namespace TALTAREL.MobHelper
         public string PrepareMailBodyWithCustomer(string Name, string refNo, string fromMethod, string msg)
         {
             string messegeContent = ReadFileFromPath(fromMethod);
-            messegeContent = messegeContent.Replace("{0}", Name);
-            messegeContent = messegeContent.Replace("{1}", refNo);
-            messegeContent = messegeContent.Replace("{2}", msg);
+            messegeContent = messegeContent.Replace("{0}", SecurityElement.Escape(Name));
+            messegeContent = messegeContent.Replace("{1}", SecurityElement.Escape(refNo));
+            messegeContent = messegeContent.Replace("{2}", SecurityElement.Escape(msg));
             return messegeContent;
         }
 
@@ -881,20 +882,20 @@ namespace TALTAREL.MobHelper
                 messegeContent = ReadFileFromPath("ForgotPIN");
             }
 
-            messegeContent = messegeContent.Replace("{0}", Name);
-            messegeContent = messegeContent.Replace("{1}", otp);
+            messegeContent = messegeContent.Replace("{0}", SecurityElement.Escape(Name));
+            messegeContent = messegeContent.Replace("{1}", SecurityElement.Escape(otp));
             return messegeContent;
         }
         public string PrepareMailBodyWithChangePwd(string Name, string Password)
         {
             string messegeContent = ReadFileFromPath("ChangePassword");
-            messegeContent = messegeContent.Replace("{0}", Name);
+            messegeContent = messegeContent.Replace("{0}", SecurityElement.Escape(Name));
             return messegeContent;
         }
         public string PrepareMailBodyWithChangePIN(string Name, string Password)
         {
             string messegeContent = ReadFileFromPath("ChangePIN");
-            messegeContent = messegeContent.Replace("{0}", Name);
+            messegeContent = messegeContent.Replace("{0}", SecurityElement.Escape(Name));
             return messegeContent;
         }
     }
