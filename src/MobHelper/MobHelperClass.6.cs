@@ -332,7 +332,9 @@ namespace TALTAREL.MobHelper
             MLog dao = new MLog();
             dao.tableName = "PBC143MUSR";
             dao.serviceName = "ForgetPINWithOTP";
-            dao.reqValue = JsonConvert.SerializeObject(forgetPIN);
+            Newtonsoft.Json.Linq.JObject reqLog = Newtonsoft.Json.Linq.JObject.FromObject(forgetPIN);
+            reqLog.Remove("Passwrd");
+            dao.reqValue = reqLog.ToString(Formatting.None);
             dao.resValue = JsonConvert.SerializeObject(response);
             dao.deviceID = Convert.ToString(forgetPIN.DeviceId);
             dao.userID = string.Empty;
@@ -381,7 +383,9 @@ namespace TALTAREL.MobHelper
             MLog dao = new MLog();
             dao.tableName = "PBC143MUSR";
             dao.serviceName = "authenticateAndUpdateMPIN";
-            dao.reqValue = JsonConvert.SerializeObject(updatePIN);
+            Newtonsoft.Json.Linq.JObject reqLog = Newtonsoft.Json.Linq.JObject.FromObject(updatePIN);
+            reqLog.Remove("newPassword");
+            dao.reqValue = reqLog.ToString(Formatting.None);
             dao.resValue = JsonConvert.SerializeObject(response);
             dao.deviceID = Convert.ToString(updatePIN.DeviceID);
             dao.userID = Convert.ToString(updatePIN.custID);
