@@ -32,6 +32,9 @@ namespace TALTAREL.Tests
             Assert.Equal(name, adm.SearchUserGroup(100, 0, name, 1).Rows[0]["UG_NME"]);
             Assert.Equal(code, adm.UpdateGroup(100, name, "Front office", 2, code, 1));
             Assert.Equal("Front office", adm.FetchUserGroupDet(100, code).Rows[0]["UG_DESC"]);
+            // Each save gives its connection back: more open screens than the pool's 100 connections can all save.
+            AdministratorCls[] screens = Enumerable.Range(0, 101).Select(i => new AdministratorCls()).ToArray();
+            Assert.All(screens, screen => Assert.Equal(code, screen.UpdateGroup(100, name, "Front office", 2, code, 1)));
             Assert.Equal(0, adm.UpdateGroup(100, name, "x", 2, 999999, 1));
             Assert.Equal(1, adm.DeleteGroup(100, 1, code));
             Assert.Empty(adm.FetchUserGroupDet(100, code).Rows);

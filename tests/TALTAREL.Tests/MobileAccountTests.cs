@@ -1,6 +1,7 @@
 using System;
 using System.Configuration;
 using System.Data.SqlClient;
+using System.IO;
 using System.Threading;
 using TALTAREL.MobHelper;
 using Xunit;
@@ -239,6 +240,8 @@ namespace TALTAREL.Tests
             Assert.Equal(1, resent.ApiResponse.StatusCode);
 
             Assert.Equal(c.Id, VerifyPinOtp(c, "DEV-B", resent.CustomerMail[0].OTP).customerId);
+            string serviceLog = Path.Combine(TestEnv.LogFolder, "MobileSummaryLog_" + DateTime.Now.ToString("yyyyMMdd") + ".log");
+            int logged = File.ReadAllText(serviceLog).Length;
             UpdatePINResponse updated = UpdatePin(c, "DEV-B", "1357");
             Assert.Equal("Sucess", updated.flag);
             Assert.Equal(c.IdNo, updated.IDNo);
@@ -254,6 +257,13 @@ namespace TALTAREL.Tests
             Assert.Equal("Sucess", changed.flag);
             Assert.Equal(c.Email, changed.CustomerMail[0].Email);
             Assert.Equal(1, api.AuthenticateUser(Login(c, "8642", "DEV-B")).ApiResponse.StatusCode);
+
+            // The service log keeps these requests without their PINs.
+            string lines = File.ReadAllText(serviceLog).Substring(logged);
+            Assert.Contains("authenticateAndUpdateMPIN", lines);
+            Assert.DoesNotContain("\"newPassword\":\"1357\"", lines);
+            Assert.DoesNotContain("\"OldPwd\":\"1357\"", lines);
+            Assert.DoesNotContain("\"Passwrd\":\"8642\"", lines);
         }
 
         [Fact]
