@@ -38,7 +38,7 @@ INSERT INTO PBC150 (MNU_NO, MNU_MMNO, MNU_NAME, MNU_ORDER) VALUES
     (21, 2, 'Customers', 1),
     (22, 2, 'Beneficiaries', 2);
 
--- Beneficiaries, payout reference data, rates and charges (Mobile_TORNENO_DAL.7.sql): currencies, the
+-- Beneficiaries, payout reference data, rates and charges (Mobile_TORNENO_DAL.Beneficiaries.sql): currencies, the
 -- GBP rates, product 1 (LKR bank transfer to Sri Lanka, country LK) with its charge slabs, bank 1 with
 -- branch 1 in state WP / district CMB, payout agent 155 with a sub-agent, and the beneficiary form's settings.
 INSERT IGNORE INTO PBC113COU (COU_CCODE, COU_CODE, COU_NME, COU_CURR, COU_ALPHA3COUCODE, COU_STATUS) VALUES
@@ -83,7 +83,7 @@ INSERT INTO PBC144BENEF (FLD_CCODE, FLD_SECTION, FLD_ID, FLD_CTRL, FLD_NME, VBEN
     (100, 3, 'BEN_DDACCNO', 'TEXT', 'Account number', 1, 1, 'LK');
 
 -- App version, terms, contact text, a branch, a loyalty partner and a school with its fee
--- structure (Mobile_TORNENO_DAL.9.sql). School 9001, fee structure 9001 and branch 900 are numbers
+-- structure (Mobile_TORNENO_DAL.Services.sql). School 9001, fee structure 9001 and branch 900 are numbers
 -- the back-office jobs' own numbering (highest + 1) steps over.
 INSERT INTO PBC143MOBVER (VER_CCODE, VER_PLATFORM, VER_BUILD, VER_URL) VALUES
     (100, 'android', '2.0', 'http://127.0.0.1:8080/app/android'),

@@ -187,7 +187,7 @@ CREATE TABLE PBC143REM (
     REM_TOWN        VARCHAR(100)  NULL,
     REM_POSTCODE    VARCHAR(20)   NULL,
     REM_COU         VARCHAR(20)   NULL,
-    -- e-KYC / self-registration details (Mobile_TORNENO_DAL.5.sql): ID issue date, place and
+    -- e-KYC / self-registration details (Mobile_TORNENO_DAL.Registration.sql): ID issue date, place and
     -- country, place and country of birth, source of income, service industry, who submitted it;
     -- REM_KYCSTATUS 0 none, 1 KYC submitted awaiting back-office approval.
     REM_IDISSUEDATE DATETIME      NULL,
@@ -292,7 +292,7 @@ CREATE TABLE PBC144BENE (
     BEN_DDBBRC    INT          NULL,
     BEN_STATUS    INT          NOT NULL DEFAULT 0,
     BEN_MADEDT    DATETIME     NULL,
-    -- Mobile beneficiary jobs (Mobile_TORNENO_DAL.7.sql). BEN_STATUS there: 0 awaiting OTP (MOBOTP
+    -- Mobile beneficiary jobs (Mobile_TORNENO_DAL.Beneficiaries.sql). BEN_STATUS there: 0 awaiting OTP (MOBOTP
     -- purpose BENE, OTP_REF = BEN_SLNO), 1 verified, 2 deleted.
     BEN_FANAME          VARCHAR(200) NULL,
     BEN_SWIFT           VARCHAR(50)  NULL,
@@ -362,7 +362,7 @@ CREATE TABLE PBC147RM (
     RM_SOI      VARCHAR(20)   NULL,
     RM_STATUS   VARCHAR(20)   NULL,
     RM_MADEDT   DATETIME      NULL,
-    -- Mobile remittance (Mobile_TORNENO_DAL.8.sql). RM_STATUS there: 0 awaiting OTP, 1 OTP verified,
+    -- Mobile remittance (Mobile_TORNENO_DAL.Remittance.sql). RM_STATUS there: 0 awaiting OTP, 1 OTP verified,
     -- 2 paid, 3 cash collected by an agent; anything else is what RemittanceUpdateStatus set.
     RM_BENAMT        DECIMAL(18,4) NULL,
     RM_CHGUSD        DECIMAL(18,4) NULL,
@@ -699,7 +699,7 @@ CREATE TABLE PBC106UM (
 -- MOBREGLIST: the lists the mobile registration form offers (SPMOB_REG_GETNATIONALITYANDID_V1).
 -- LST_TYPE: IDTYPE (LST_EXTRA = IDMCODE), SOI, PROF, INCOME, SPONSOR, SUBSPONSOR, ADDRTYPE,
 -- ADVERT (LST_NAME = image URL, LST_EXTRA = hours), BANNER (LST_NAME = image URL); the beneficiary
--- jobs (Mobile_TORNENO_DAL.7.sql) add POT (purposes of transfer), DELTYPE (delivery types) and RELATION.
+-- jobs (Mobile_TORNENO_DAL.Beneficiaries.sql) add POT (purposes of transfer), DELTYPE (delivery types) and RELATION.
 CREATE TABLE MOBREGLIST (
     LST_CCODE   INT          NOT NULL,
     LST_TYPE    VARCHAR(20)  NOT NULL,

@@ -204,7 +204,7 @@ namespace TALTAREL.MobBLL
         }
         #endregion
 
-        #region "Rates, receipts, transactions, loyalty, password" (MobHelperClass.2.cs)
+        #region "Rates, receipts, transactions, loyalty, password" (MobHelperClass.RatesReceiptsLoyalty.cs)
         public List<RateandCharge> DisplayRate(FetchRateRequest objRate)
         {
             return ToList<RateandCharge>(dal.GetRate(objRate));

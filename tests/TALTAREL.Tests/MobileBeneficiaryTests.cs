@@ -7,13 +7,13 @@ using Xunit;
 
 namespace TALTAREL.Tests
 {
-    /// <summary>Beneficiaries, payout reference data (seeded: product 1 to LK, bank 1, branch 1, agent 155), rates and charges (issue 7).</summary>
+    /// <summary>Beneficiaries, payout reference data (seeded: product 1 to LK, bank 1, branch 1, agent 155), rates and charges.</summary>
     public class MobileBeneficiaryTests
     {
         private const string Day = "20261213";
-        private const string Key = "SIGNING_KEY_PLACEHOLDER";            // MobHelperClass.5.cs, .7.cs
+        private const string Key = "SIGNING_KEY_PLACEHOLDER";            // MobHelperClass.Signatures.cs, .BeneficiariesPromotions.cs
         private const string OtpKey = "YOUR_SIGNING_SECRET";             // MobHelperClass.cs
-        private const string Key4 = "SIGNATURE_SECRET_PLACEHOLDER";      // MobHelperClass.4.cs
+        private const string Key4 = "SIGNATURE_SECRET_PLACEHOLDER";      // MobHelperClass.ProfileServices.cs
         private readonly WS_MobileAPI api = new WS_MobileAPI();
         private readonly string device = "DEV-" + Guid.NewGuid().ToString("N").Substring(0, 8);
 

@@ -5,9 +5,9 @@ using Xunit;
 namespace TALTAREL.Tests
 {
     /// <summary>
-    /// Issue 5's mobile jobs through the web service: basic self-registration with OTP, e-KYC
+    /// The registration jobs through the web service: basic self-registration with OTP, e-KYC
     /// onboarding, and KYC/profile maintenance, signed as the app signs (the secrets of
-    /// MobHelperClass.5.cs and MobHelperClass.3.cs).
+    /// MobHelperClass.Signatures.cs and MobHelperClass.RegistrationKyc.cs).
     /// </summary>
     public class MobileRegistrationTests
     {

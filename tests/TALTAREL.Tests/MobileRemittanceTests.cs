@@ -7,7 +7,7 @@ using Xunit;
 
 namespace TALTAREL.Tests
 {
-    /// <summary>Remittance and its status, card payment, receipts and agent functions (issue 8).</summary>
+    /// <summary>Remittance and its status, card payment, receipts and agent functions.</summary>
     public class MobileRemittanceTests
     {
         private const string Day = "20261213";

@@ -1,4 +1,4 @@
--- Mobile_TORNENO_DAL (part 6): account activation and device binding, sign-in, PIN recovery and
+-- Mobile_TORNENO_DAL: account activation and device binding, sign-in, PIN recovery and
 -- change. Customers are PBC143REM rows (made at a branch or by app registration); MOBUSR holds the
 -- customer's mobile user (bound device, user name, PIN); MOBOTP the OTPs (purpose ACT or MPIN).
 -- Activation: SPMOB_ACTIVATEACCOUNT_V1 (ID + mobile) -> ACT OTP for the asking device ->

@@ -1,4 +1,4 @@
--- Mobile_TORNENO_DAL procedures of the remittance, card-payment, receipt and agent jobs (issue 8).
+-- Mobile_TORNENO_DAL procedures of the remittance, card-payment, receipt and agent jobs.
 -- Transactions are PBC147RM (RM_STATUS: 0 awaiting OTP, 1 OTP verified, 2 paid, 3 cash collected by
 -- an agent, else what RemittanceUpdateStatus set), customers PBC143REM, beneficiaries PBC144BENE,
 -- OTPs MOBOTP (purpose TXN, OTP_REF = the transaction), saved cards PBC143REMCARD.

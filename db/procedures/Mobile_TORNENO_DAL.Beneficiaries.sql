@@ -1,4 +1,4 @@
--- Mobile_TORNENO_DAL procedures of issue 7: beneficiaries (add with OTP, verify, resend, list, update,
+-- Mobile_TORNENO_DAL procedures: beneficiaries (add with OTP, verify, resend, list, update,
 -- delete), payout reference data (products, banks, states, districts, branches, agents, form
 -- parameters, purposes and sources of income) and rates and charges.
 -- Beneficiaries: PBC144BENE, BEN_STATUS 0 awaiting its OTP (MOBOTP purpose BENE, OTP_REF = BEN_SLNO),

@@ -619,7 +619,7 @@ namespace TALTAREL.MobHelper
             return false;
         }
 
-        /// <summary>FetchActivateAccountRequest: cprno, dateStamp, Phone, DeviceId, serviceName, CompanyCode (object style of MobHelperClass.3.cs).</summary>
+        /// <summary>FetchActivateAccountRequest: cprno, dateStamp, Phone, DeviceId, serviceName, CompanyCode (object style of MobHelperClass.RegistrationKyc.cs).</summary>
         private bool VerifySignatureForActivateAccount(FetchActivateAccountRequest ActivateAccount)
         {
             string testSignature = Convert.ToBase64String(getActivateAccountSignatureKey(ActivateAccount));
@@ -643,7 +643,7 @@ namespace TALTAREL.MobHelper
             return kSigning;
         }
 
-        /// <summary>FetchForgetPINRequest: IDNo, dateStamp, Phone, DeviceId, serviceName, CompanyCode (object style of MobHelperClass.3.cs).</summary>
+        /// <summary>FetchForgetPINRequest: IDNo, dateStamp, Phone, DeviceId, serviceName, CompanyCode (object style of MobHelperClass.RegistrationKyc.cs).</summary>
         private bool VerifySignatureForForgetPIN(FetchForgetPINRequest forgetPIN)
         {
             string testSignature = Convert.ToBase64String(getForgetPINSignatureKey(forgetPIN));
@@ -667,7 +667,7 @@ namespace TALTAREL.MobHelper
             return kSigning;
         }
 
-        /// <summary>FetchMPinResetRequest: dateStamp, Phone, DeviceId, serviceName, CompanyCode (getVerifyKYCOTPSignatureKey of MobHelperClass.3.cs without the OTP).</summary>
+        /// <summary>FetchMPinResetRequest: dateStamp, Phone, DeviceId, serviceName, CompanyCode (getVerifyKYCOTPSignatureKey of MobHelperClass.RegistrationKyc.cs without the OTP).</summary>
         private bool VerifySignatureForResetMPin(FetchMPinResetRequest FetchResetMPinData)
         {
             string testSignature = Convert.ToBase64String(getResetMPinSignatureKey(FetchResetMPinData));
@@ -690,7 +690,7 @@ namespace TALTAREL.MobHelper
             return kSigning;
         }
 
-        /// <summary>FetchBuildVerRequest: dateStamp, serviceName, companyCode, deviceId (chain of getfcmCheckData, MobHelperClass.5.cs).</summary>
+        /// <summary>FetchBuildVerRequest: dateStamp, serviceName, companyCode, deviceId (chain of getfcmCheckData, MobHelperClass.Signatures.cs).</summary>
         private bool VerifySignatureForBuildVersion(string signatureReceived, string dateStamp, string serviceName, string CompanyCode, string deviceID)
         {
             string testSignature = Convert.ToBase64String(getfcmCheckData(dateStamp, serviceName, CompanyCode, deviceID));
@@ -701,7 +701,7 @@ namespace TALTAREL.MobHelper
             return false;
         }
 
-        /// <summary>FetchUpdatePINRequest: dateStamp, CompanyCode, serviceName, custID, DeviceID, newPassword (chain of getChangePwdSignatureKey, MobHelperClass.5.cs, without the old PIN).</summary>
+        /// <summary>FetchUpdatePINRequest: dateStamp, CompanyCode, serviceName, custID, DeviceID, newPassword (chain of getChangePwdSignatureKey, MobHelperClass.Signatures.cs, without the old PIN).</summary>
         private bool VerifySignatureForUpdatePIN(string signatureReceived, string dateStamp, string serviceName, string CustomerID, string CompanyCode, string deviceID, string newPwd)
         {
             string testSignature = Convert.ToBase64String(getUpdatePINSignatureKey(dateStamp, serviceName, CustomerID, CompanyCode, deviceID, newPwd));

@@ -8,7 +8,7 @@ using TALTAREL.MobHelper;
 namespace TALTAREL.MobBLL
 {
     /// <summary>
-    /// Sign-in, account activation, PIN and self-registration members (MobHelperClass.6.cs).
+    /// Sign-in, account activation, PIN and self-registration members (MobHelperClass.SignInPin.cs).
     /// </summary>
     public partial class TORNENO_LOGIC
     {

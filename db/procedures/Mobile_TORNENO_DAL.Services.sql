@@ -1,4 +1,4 @@
--- Mobile_TORNENO_DAL (part 9): app version and terms, school fees, loyalty and refer-a-friend,
+-- Mobile_TORNENO_DAL: app version and terms, school fees, loyalty and refer-a-friend,
 -- notifications and push token, contact us, live chat, branch locator.
 -- Tables: PBC143MOBVER (latest build per platform), PBC143MOBTC (terms), MOBNOTIF, MOBUSR (push
 -- token), PBC143CONTACTUS, PBC103CP (the company's contact text), PBC143LIVECHAT, PBC104EN

@@ -7,7 +7,7 @@ using TALTAREL.MobHelper;
 namespace TALTAREL.MobBLL
 {
     /// <summary>
-    /// The members called from MobHelperClass.3.cs, .4.cs and MobHelper.cs (CashCollectReport):
+    /// The members called from MobHelperClass.RegistrationKyc.cs, .ProfileServices.cs and MobHelper.cs (CashCollectReport):
     /// KYC onboarding, uploads, card and payment confirmation, reference data, live chat, profile.
     /// A null from the DAL is passed on, or leaves the response's lists unset.
     /// </summary>

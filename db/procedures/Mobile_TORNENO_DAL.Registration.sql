@@ -1,4 +1,4 @@
--- Procedures called by src/MobDAL/Mobile_TORNENO_DAL.cs for the mobile jobs of issue 5:
+-- Procedures called by src/MobDAL/Mobile_TORNENO_DAL.cs for the mobile registration jobs:
 -- basic self-registration with OTP (FetchRegistrationRequest, AddNewCustomer, VerifyNewCustOTP,
 -- ResendCustRegOTP), e-KYC onboarding (PreRegistration, PreRegVerifyOTP, NewCustomerRegistration,
 -- VideoUpload, DocUpload, KycApprove, KYCIDMISSIONLOG, OfflineKYC) and KYC/profile maintenance
