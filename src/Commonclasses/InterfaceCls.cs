@@ -62,10 +62,7 @@ namespace TALTAREL.Commonclasses
             }
             finally
             {
-                if (objcon != null)
-                {
-                    objcon.Dispose();
-                }
+                if (objcon != null) objcon.Dispose();
             }
         }
         /// <summary>
@@ -206,10 +203,7 @@ namespace TALTAREL.Commonclasses
             }
             finally
             {
-                if (objcon != null)
-                {
-                    objcon.Dispose();
-                }
+                if (objcon != null) objcon.Dispose();
             }
         }
         /// <summary>
@@ -319,10 +313,7 @@ namespace TALTAREL.Commonclasses
             }
             finally
             {
-                if (objcon != null)
-                {
-                    objcon.Dispose();
-                }
+                if (objcon != null) objcon.Dispose();
             }
         }
         /// <summary>
@@ -540,10 +531,7 @@ namespace TALTAREL.Commonclasses
             }
             finally
             {
-                if (objcon != null)
-                {
-                    objcon.Dispose();
-                }
+                if (objcon != null) objcon.Dispose();
             }
         }
         public long ProductProcess(int Ccode, int RefNo, string srName, string year, string Entity, int startNo, long Code, string Name, string Currency, string Bank, string ServiceCode, string ServiceName, int DelType, decimal MinAmt, string DestCntry, decimal MaxAmt, string SetCurrency, int CustChrgeType, int BankChargeType, int BackChargeType, decimal CustCharge, decimal BankCharge, decimal BackCharge, string BankAccnt, int chgPostType, int TransType, int FileGenType, int FileMode, int FileGenPath, int FileLayout, int PostType, int MadeBy, int Status, int State, string Operation, DataTable DtItems, int BenType, int BranchCode)
@@ -701,10 +689,7 @@ namespace TALTAREL.Commonclasses
             }
             finally
             {
-                if (objcon != null)
-                {
-                    objcon.Dispose();
-                }
+                if (objcon != null) objcon.Dispose();
             }
         }
         /// <summary>
@@ -834,10 +819,7 @@ namespace TALTAREL.Commonclasses
             }
             finally
             {
-                if (objcon != null)
-                {
-                    objcon.Dispose();
-                }
+                if (objcon != null) objcon.Dispose();
             }
         }
         /// <summary>
@@ -964,10 +946,7 @@ namespace TALTAREL.Commonclasses
             }
             finally
             {
-                if (objcon != null)
-                {
-                    objcon.Dispose();
-                }
+                if (objcon != null) objcon.Dispose();
             }
         }
         /// <summary>
@@ -1066,10 +1045,7 @@ namespace TALTAREL.Commonclasses
             }
             finally
             {
-                if (objcon != null)
-                {
-                    objcon.Dispose();
-                }
+                if (objcon != null) objcon.Dispose();
             }
         }
         /// <summary>
@@ -1674,10 +1650,7 @@ namespace TALTAREL.Commonclasses
             }
             finally
             {
-                if (objcon != null)
-                {
-                    objcon.Dispose();
-                }
+                if (objcon != null) objcon.Dispose();
             }
         }
 

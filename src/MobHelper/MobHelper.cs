@@ -44,6 +44,17 @@ namespace TALTAREL.MobHelper
             return new ApiResponseData { StatusCode = statusCode, Message = status, Details = message, TimeStamp = DateTime.UtcNow.ToString("yyyy-MM-dd HH:mm:ss") };
         }
 
+        /// <summary>
+        /// The request as JSON for the service log, with the named PIN fields left out.
+        /// </summary>
+        private static string RequestWithout(object request, params string[] pinFields)
+        {
+            Newtonsoft.Json.Linq.JObject logged = Newtonsoft.Json.Linq.JObject.FromObject(request);
+            foreach (string field in pinFields)
+                logged.Remove(field);
+            return logged.ToString(Formatting.None);
+        }
+
         private static byte[] HmacSHA256(string data, byte[] key)
         {
             using (HMACSHA256 hmac = new HMACSHA256(key))

@@ -333,10 +333,7 @@ namespace TALTAREL.MobHelper
             mlog.tableName = "PBC143MUSR";
             mlog.serviceName = "AuthenticateUserChangePwd";
 
-            Newtonsoft.Json.Linq.JObject reqLog = Newtonsoft.Json.Linq.JObject.FromObject(objUser);
-            reqLog.Remove("Passwrd");
-            reqLog.Remove("OldPwd");
-            mlog.reqValue = reqLog.ToString(Newtonsoft.Json.Formatting.None);
+            mlog.reqValue = RequestWithout(objUser, "Passwrd", "OldPwd");
             mlog.resValue = Newtonsoft.Json.JsonConvert.SerializeObject(objRespPwd);
             mlog.deviceID = Convert.ToString(objUser.DeviceId);
             if (Convert.ToString(objUser.customerID) != string.Empty)

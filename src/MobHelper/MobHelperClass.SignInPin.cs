@@ -332,9 +332,7 @@ namespace TALTAREL.MobHelper
             MLog dao = new MLog();
             dao.tableName = "PBC143MUSR";
             dao.serviceName = "ForgetPINWithOTP";
-            Newtonsoft.Json.Linq.JObject reqLog = Newtonsoft.Json.Linq.JObject.FromObject(forgetPIN);
-            reqLog.Remove("Passwrd");
-            dao.reqValue = reqLog.ToString(Formatting.None);
+            dao.reqValue = RequestWithout(forgetPIN, "Passwrd");
             dao.resValue = JsonConvert.SerializeObject(response);
             dao.deviceID = Convert.ToString(forgetPIN.DeviceId);
             dao.userID = string.Empty;
@@ -383,9 +381,7 @@ namespace TALTAREL.MobHelper
             MLog dao = new MLog();
             dao.tableName = "PBC143MUSR";
             dao.serviceName = "authenticateAndUpdateMPIN";
-            Newtonsoft.Json.Linq.JObject reqLog = Newtonsoft.Json.Linq.JObject.FromObject(updatePIN);
-            reqLog.Remove("newPassword");
-            dao.reqValue = reqLog.ToString(Formatting.None);
+            dao.reqValue = RequestWithout(updatePIN, "newPassword");
             dao.resValue = JsonConvert.SerializeObject(response);
             dao.deviceID = Convert.ToString(updatePIN.DeviceID);
             dao.userID = Convert.ToString(updatePIN.custID);
