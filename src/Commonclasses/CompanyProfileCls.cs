@@ -38,8 +38,8 @@ namespace TALTAREL.Commonclasses
         // Processing Query for Add, Modify and Authorization in Company Profile Page
         public int CompanyProcess(long ccode, string cmpName, string address1, string address2, string address3, string city, string country, string phone, string fax, string email, string web, string contact1, string contact2, string LC, double UsdRate, int ModiBy, int Status, int Code, string operation)
         {
-            // An exception returns -1, the same value the procedure uses for a duplicate record.
-            // Callers cannot tell the two apart from the return value alone.
+            // An exception reaches the caller, so a refused save is not read as the procedure's
+            // -1 for a duplicate record.
             try
             {
                 SqlConnection cn;
@@ -88,7 +88,7 @@ namespace TALTAREL.Commonclasses
             }
             catch (System.Exception)
             {
-                return -1;
+                throw;
             }
         }
 

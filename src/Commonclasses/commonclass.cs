@@ -535,8 +535,8 @@ namespace TALTAREL.Commonclasses
         }
         public string PrepareMailBodyWithEmail(string Name, string Message,string toEmail, string Type = null)
         {
-            // Type is matched case-sensitively against fixed names. Any other value, including
-            // null, returns null.
+            // Type is matched case-sensitively against fixed names; the forgotten-password OTP
+            // takes the forgotten-password template. Any other value, including null, returns null.
             if(Type == "OnlineActivation")
             {
                 string strEmailbody = ReadFileFromPath("OnlineActivation");
@@ -572,7 +572,7 @@ namespace TALTAREL.Commonclasses
 
                 return strEmailbody;
             }
-            else if(Type == "OnlineForgetPwd")
+            else if(Type == "OnlineForgetPwd" || Type == "OnlineForgetPwdOTP")
             {
                 string strEmailbody = ReadFileFromPath("ForgetPassword");
 

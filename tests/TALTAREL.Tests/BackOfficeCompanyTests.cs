@@ -68,9 +68,10 @@ namespace TALTAREL.Tests
         }
 
         [Fact]
-        public void Saves_AProcedureErrorIsTheFailureValue()
+        public void Saves_AProcedureErrorIsReported()
         {
-            Assert.Equal(-1, Company(Uniq("Co"), 0, "X"));
+            // A name longer than the profile's column is refused, and not taken for a duplicate (-1).
+            Assert.ThrowsAny<SqlException>(() => Company(Uniq("Co") + new string('x', 200), 0, "I"));
             Assert.Equal(-1, Entity(0, Uniq("B"), Uniq("Br"), "X"));
         }
 

@@ -48,5 +48,17 @@ namespace TALTAREL.Tests
             Assert.True(new MobMailFactory().SendEmail(mail));
             Assert.True(TestEnv.WaitFor(() => File.ReadAllText(TestEnv.MailLog).Contains(subject)));
         }
+
+        [Fact]
+        public void SendMail_ForgottenPasswordOtp_ReachesTheSmtpSink()
+        {
+            string otp = "OTP" + TestEnv.Next();
+            // commonclass is internal to the web application: reached as its screens reach it, by its own SendMail.
+            object common = Activator.CreateInstance(typeof(AppLog).Assembly.GetType("TALTAREL.Commonclasses.commonclass"));
+            Type s = typeof(string);
+            Assert.Equal(true, common.GetType().GetMethod("SendMail", new[] { s, s, s, s })
+                .Invoke(common, new object[] { "customer@example.com", "Customer", otp, "OnlineForgetPwdOTP" }));
+            Assert.True(TestEnv.WaitFor(() => File.ReadAllText(TestEnv.MailLog).Contains(otp)));
+        }
     }
 }
